@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Text;
-using DsCore;
+using SolsaFen;
 using LvLogger;
 
 namespace SyleNo {
@@ -227,10 +227,9 @@ namespace SyleNo {
                 LogDeviceMonitorHandler onLogDeviceMonitor, bool terminalMode) {
             if (data.RestDataBinary.Length == 0) return;
 
-            // Both searches start at position 0, independently of each other, so the end sequence
-            // found may lie before the start sequence.
+            // The end sequence is searched after the start sequence, so equal markers work.
             int foundStartIndex = SearchByteArray(data.RestDataBinary, startBytes);
-            int foundEndIndex = SearchByteArray(data.RestDataBinary, endBytes);
+            int foundEndIndex = SearchByteArray(data.RestDataBinary, endBytes, foundStartIndex + startBytes.Length);
 
             while (foundStartIndex > -1 && foundEndIndex > -1) {
                 int endIndex = foundEndIndex + endBytes.Count();
@@ -258,7 +257,7 @@ namespace SyleNo {
                 }
                 if (!terminalMode) inQueue.Enqueue(dp);
                 foundStartIndex = SearchByteArray(data.RestDataBinary, startBytes);
-                foundEndIndex = SearchByteArray(data.RestDataBinary, endBytes);
+                foundEndIndex = SearchByteArray(data.RestDataBinary, endBytes, foundStartIndex + startBytes.Length);
             }
         }
 
@@ -282,13 +281,13 @@ namespace SyleNo {
         }
 
         /// <summary>
-        /// Returns the first index at which search matches data, or -1. An empty search matches at
-        /// 0, and a search longer than data never matches.
+        /// Returns the first index from start at which search matches data, or -1. An empty search
+        /// matches at start, and a search longer than data never matches.
         /// </summary>
-        public static int SearchByteArray(byte[] data, byte[] search) {
+        public static int SearchByteArray(byte[] data, byte[] search, int start = 0) {
             if (search.Length > data.Length) return -1;
             // create the test for each location
-            for (var i = 0; i < data.Length - search.Length + 1; i++) {
+            for (var i = start; i < data.Length - search.Length + 1; i++) {
                 // the bytes matched if there are no mismatches
                 bool hasMismatch = search.Where((t, j) => data[i + j] != t).Any();
                 if (!hasMismatch) return i;

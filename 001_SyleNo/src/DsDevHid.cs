@@ -110,6 +110,26 @@ namespace SyleNo
 
 		public void EnumAddons()
 		{
+			if (Environment.OSVersion.Platform == PlatformID.Unix)
+			{
+				// hidraw: IDs and name from sysfs (HID_ID=0003:000009DA:00000260), reports as on
+				// Windows, a report ID byte and 64 data bytes
+				var uevent = "/sys/class/hidraw/" + Path.GetFileName(DevicePath) + "/device/uevent";
+				foreach (var line in File.Exists(uevent) ? File.ReadAllLines(uevent) : new string[0])
+				{
+					if (line.StartsWith("HID_ID="))
+					{
+						Vid = line.Split(':')[1].Substring(4);
+						Pid = line.Split(':')[2].Substring(4);
+					}
+					if (line.StartsWith("HID_NAME="))
+						ProductString = line.Substring(9);
+				}
+				FriendlyName = (ProductString ?? "HID") + " (" + Path.GetFileName(DevicePath) + ")";
+				InputReportByteLength = OutputReportByteLength = 65;
+				return;
+			}
+
 			DsHidApi.HIDD_ATTRIBUTES HidAttributes;
 			HidAttributes = new DsHidApi.HIDD_ATTRIBUTES();
 

@@ -27,7 +27,7 @@ namespace SolsaFen
             }
         }
 
-        public int GetItems()
+        public int CountItems()
         {
             return theQueue.Count;
         }

@@ -1,5 +1,5 @@
 using System.Windows.Forms;
-using DsSetupApi;
+using static SyleNo.DsSetupApi;
 
 namespace SyleNo.Spdrp
 {

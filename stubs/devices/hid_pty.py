@@ -1,0 +1,39 @@
+#!/usr/bin/env python3
+"""Stand-in for a USB HID charger polled by the program: a pseudo-terminal linked at LINK that reads
+output reports of --length bytes and answers each one that starts with --poll (any, if not given)
+with the next of the given REPLY reports (cycled), zero-padded to --length bytes. Requests are
+printed as 'rx <hex>' lines.
+
+usage: hid_pty.py LINK [--length 65] [--poll HEX] REPLY...
+  REPLY   'hex:000f2755...' or text with backslash escapes
+Runs until killed; removes LINK on exit."""
+import argparse
+import os
+import signal
+import sys
+
+from framepty import frame, open_pty
+
+p = argparse.ArgumentParser()
+p.add_argument("link")
+p.add_argument("replies", nargs="+")
+p.add_argument("--length", type=int, default=65)
+p.add_argument("--poll", default="")
+a = p.parse_args()
+
+poll = bytes.fromhex(a.poll)
+replies = [frame(r).ljust(a.length, b"\0")[:a.length] for r in a.replies]
+master, slave = open_pty(a.link)
+signal.signal(signal.SIGTERM, lambda *_: sys.exit(0))
+try:
+    pending, sent = b"", 0
+    while True:
+        pending += os.read(master, 4096)
+        while len(pending) >= a.length:
+            request, pending = pending[:a.length], pending[a.length:]
+            print("rx " + request.hex(), flush=True)
+            if request.startswith(poll):
+                os.write(master, replies[sent % len(replies)])
+                sent += 1
+finally:
+    os.remove(a.link)
