@@ -120,8 +120,8 @@ namespace Devart.Data.MySql
         /// Turns a Devart-style connection string into one MySqlConnector accepts: every key/value
         /// MySqlConnector's builder accepts is kept (it knows USERID, PROTOCOL=tcp, POOLING, SERVER,
         /// PORT, DATABASE, Connection Timeout), keys or values it rejects (Devart-only options) are
-        /// dropped. User variables are allowed, CHAR(36) columns stay strings and zero dates read
-        /// as DateTime.MinValue.
+        /// dropped. User variables are allowed, CHAR(36) columns stay strings, zero dates read
+        /// as DateTime.MinValue and TINYINT(1) reads as a number.
         /// </summary>
         internal static string Translate(string devartConnectionString)
         {
@@ -137,6 +137,8 @@ namespace Devart.Data.MySql
             target.AllowUserVariables = true;
             target.GuidFormat = Mc.MySqlGuidFormat.None;
             target.ConvertZeroDateTime = true;
+            // TINYINT(1) columns read as numbers, not as Boolean.
+            target.TreatTinyAsBoolean = false;
             return target.ConnectionString;
         }
     }

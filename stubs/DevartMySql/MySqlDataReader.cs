@@ -62,20 +62,21 @@ namespace Devart.Data.MySql
         public override int GetValues(object[] values) => Guard.Run(() => inner.GetValues(values));
         public override bool IsDBNull(int ordinal) => Guard.Run(() => inner.IsDBNull(ordinal));
 
-        public override bool GetBoolean(int ordinal) => Guard.Run(() => inner.GetBoolean(ordinal));
+        public override bool GetBoolean(int ordinal) => Guard.Run(() => Convert.ToBoolean(inner.GetValue(ordinal)));
         public override byte GetByte(int ordinal) => Guard.Run(() => inner.GetByte(ordinal));
         public sbyte GetSByte(int ordinal) => Guard.Run(() => inner.GetSByte(ordinal));
-        public override short GetInt16(int ordinal) => Guard.Run(() => inner.GetInt16(ordinal));
+        public override short GetInt16(int ordinal) => Guard.Run(() => Convert.ToInt16(inner.GetValue(ordinal)));
         public ushort GetUInt16(int ordinal) => Guard.Run(() => inner.GetUInt16(ordinal));
-        public override int GetInt32(int ordinal) => Guard.Run(() => inner.GetInt32(ordinal));
-        public uint GetUInt32(int ordinal) => Guard.Run(() => inner.GetUInt32(ordinal));
+        public override int GetInt32(int ordinal) => Guard.Run(() => Convert.ToInt32(inner.GetValue(ordinal)));
+        public uint GetUInt32(int ordinal) => Guard.Run(() => Convert.ToUInt32(inner.GetValue(ordinal)));
         public override long GetInt64(int ordinal) => Guard.Run(() => inner.GetInt64(ordinal));
         public ulong GetUInt64(int ordinal) => Guard.Run(() => inner.GetUInt64(ordinal));
         public override float GetFloat(int ordinal) => Guard.Run(() => inner.GetFloat(ordinal));
         public override double GetDouble(int ordinal) => Guard.Run(() => inner.GetDouble(ordinal));
         public override decimal GetDecimal(int ordinal) => Guard.Run(() => inner.GetDecimal(ordinal));
         public override DateTime GetDateTime(int ordinal) => Guard.Run(() => inner.GetDateTime(ordinal));
-        public override string GetString(int ordinal) => Guard.Run(() => inner.GetString(ordinal));
+        // Any column reads as text, as the code expects when it formats numbers with GetString.
+        public override string GetString(int ordinal) => Guard.Run(() => { object v = inner.GetValue(ordinal); return v is string s ? s : v == DBNull.Value ? throw new InvalidCastException("Column is NULL") : Convert.ToString(v); });
         public override char GetChar(int ordinal) => Guard.Run(() => inner.GetChar(ordinal));
 
         /// <summary>Reads a GUID from a GUID, text (e.g. VARCHAR(36)) or 16-byte binary column.</summary>
