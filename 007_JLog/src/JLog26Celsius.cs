@@ -1,8 +1,5 @@
 using System;
 using System.Collections.Generic;
-using DsCore.Data;
-using DsCore.Hardware;
-using DsCore.Serial;
 using JLog.Properties;
 
 namespace JLog

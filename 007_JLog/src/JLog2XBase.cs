@@ -1085,20 +1085,21 @@ namespace JLog
 			switch (channel)
 			{
 			case 1:
-				// A 35-field line gives 31 values (fields 3 to 33), one per channel-1 sensor. A
-				// 24-field line gives only 20, so its row has fewer value columns than the 31
-				// columns the INSERT header lists for channel 0.
-				data = dataList.Length == 35 || dataList.Length == 24;
+				// A 35-field line gives 31 values (fields 3 to 33) and a 24-field line 20. A
+				// variant takes only the length whose values match its own channel-1 sensors,
+				// which are the columns the INSERT header lists for channel 0.
+				data = (dataList.Length == 35 || dataList.Length == 24) && dataList.Length - 4 == Sensors.Count (sensor => sensor.Channel == 1);
 				break;
 
 			case 2:
 				// 20 fields give 16 values (fields 3 to 18), matching the 16 channel-2 sensors and
-				// the 16 column names in the channel-1 INSERT header.
-				data = dataList.Length == 20;
+				// the 16 column names in the channel-1 INSERT header. Variants without channel-2
+				// sensors reject the line.
+				data = dataList.Length == 20 && Sensors.Count (sensor => sensor.Channel == 2) == 16;
 				break;
 
 			case 3:
-				data = dataList.Length == 20;
+				data = dataList.Length == 20 && Sensors.Count (sensor => sensor.Channel == 3) == 16;
 				break;
 
 			}
@@ -1221,15 +1222,15 @@ namespace JLog
 
 			case 2:
 
+				// Channel 2 values start at the first channel-2 sensor, right after the channel-1
+				// sensors (31 in the base list, 20 when a variant removed some).
+				int first2 = Sensors.FindIndex (sensor => sensor.Channel == 2);
 				stc.Append (",");
 				for (int loop = 3; loop < data.Length - 1; loop++)
 				{
 					double value = double.Parse (data[loop]);
-					// Channel 2 values start at Sensors[31], the position right after the 31
-					// channel-1 sensors. Adding or removing a channel-1 sensor shifts this offset
-					// and would misalign every channel-2 column.
-					value *= Sensors [loop - 3 + 31].Factor;
-					value += Sensors [loop - 3 + 31].OffsetSum;
+					value *= Sensors [loop - 3 + first2].Factor;
+					value += Sensors [loop - 3 + first2].OffsetSum;
 					stc.Append ("'" + value.ToString (CultureInfo.InvariantCulture) + "',");
 				}
 				if (DatasetChange [1])
@@ -1245,15 +1246,15 @@ namespace JLog
 
 			case 3:
 
+				// Channel 3 values start at the first channel-3 sensor (47 in the base list). A
+				// 20-field line gives exactly the 16 cell voltage sensors.
+				int first3 = Sensors.FindIndex (sensor => sensor.Channel == 3);
 				std.Append (",");
 				for (int loop = 3; loop < data.Length - 1; loop++)
 				{
 					double value = double.Parse (data[loop]);
-					// Channel 3 values start at Sensors[47] (31 channel-1 plus 16 channel-2
-					// sensors). A 20-field line gives indexes 47 to 62, which are exactly the 16
-					// cell voltage sensors.
-					value *= Sensors [loop - 3 + 31 + 16].Factor;
-					value += Sensors [loop - 3 + 31 + 16].OffsetSum;
+					value *= Sensors [loop - 3 + first3].Factor;
+					value += Sensors [loop - 3 + first3].OffsetSum;
 					std.Append ("'" + value.ToString (CultureInfo.InvariantCulture) + "',");
 				}
 				if (DatasetChange [2])

@@ -143,6 +143,7 @@ namespace SolsaFen
                 DatabaseWriteInterval = Convert.ToInt32(GetValue("Database/WriteInterval"));
                 ServerBindAddress = GetValue("Database/ServerBindAddress");
                 ServerPort = GetValue("Database/ServerPort");
+                ApacheBinding = GetValue("Web/ApacheBinding");
                 // Quotes are removed from the device value.
                 DeviceSingle = GetValue("DeviceModules/SingleDevice").Replace("\"", string.Empty);
                 DeviceSearchPath = GetValue("DeviceModules/SearchPath");

@@ -309,8 +309,8 @@ namespace SolsaFen.Database
             MySqlCommand insertCommand = new MySqlCommand
             {
                 Connection = conn,
-                CommandText = machineName == null ? $"UPDATE project SET DeviceHost = NULL WHERE project.ID = {projectId};"
-                        : $"UPDATE project SET DeviceHost = :machineName WHERE project.ID = {projectId};"
+                CommandText = machineName == null ? $"UPDATE device_settings SET Host = NULL WHERE `SettingID` = (SELECT DeviceSetting FROM project WHERE ID = {projectId});"
+                        : $"UPDATE device_settings SET Host = :machineName WHERE `SettingID` = (SELECT DeviceSetting FROM project WHERE ID = {projectId});"
             };
             if (machineName != null)
             {

@@ -98,15 +98,15 @@ namespace SolsaFen.Database
                         String txt = Regex.Replace(mdr.GetString("Text"), "<(.|\n)*?>", String.Empty);
                         text += string.Format("{0, -40}", txt);
 
-                        // Column indices 17 and 21 depend on the column order of SELECT * across
-                        // project followed by device_settings. Adding or reordering columns in
-                        // either table shifts them. A null at index 21 means there is no matching
-                        // settings row.
-                        if (!mdr.IsDBNull(21))
+                        // Column indices 18 (Host) and 22 (Active) depend on the column order of
+                        // SELECT * across project followed by device_settings. Adding or
+                        // reordering columns in either table shifts them. A null at index 22 means
+                        // there is no matching settings row.
+                        if (!mdr.IsDBNull(22))
                         {
-                            if (mdr.GetBoolean(21))
+                            if (mdr.GetBoolean(22))
                             {
-                                text += " [Used : " + mdr.GetString(17) + "]";
+                                text += " [Used : " + mdr.GetString(18) + "]";
                             }
                             else
                             {
@@ -429,9 +429,9 @@ namespace SolsaFen.Database
                     case 1:
                         Logger.Main.LogVerbose("Fixing last Raw Dataset (ID:{1}) in Table : {0}", dataTableNameToFix,lastDsId);
                         int? maxIndex = DbData.GetMaxIndex(connString, dataTableNameToFix);
-                        // A null maxIndex turns into an empty string, which is passed as the new
-                        // end value.
-                        UpdatePorjectBase(connString, lastDsId, "DatasetEndID", maxIndex.ToString());
+                        // An empty table has no highest index, so the end stays open.
+                        if (maxIndex.HasValue)
+                            UpdatePorjectBase(connString, lastDsId, "DatasetEndID", maxIndex.ToString());
                         break;
                     default:
                         Logger.Main.LogError("There are {0} Raw datasets with missing EndID in Table {1}",

@@ -12,6 +12,7 @@ namespace SolsaFen.Database
         DbRemoteFoundWrongGuid = 4,
         DbLocalCreatedOnline = 5,
         DbLocalFoundOnline = 6,
-        DbRemoteFoundOnline = 7
+        DbRemoteFoundOnline = 7,
+        NotInstalled = 8
     }
 }

@@ -722,10 +722,11 @@ namespace SolsaFen.Device
                     if (this.SourceUsed.GetType() == typeof(DsFile))
                     {
                         // A text file counts as finished only when every counted line has been
-                        // dequeued, nothing was pending in this pass, the queue is empty and the
+                        // dequeued, nothing was pending in this pass, no package came in this pass
+                        // (its rows are counted in the next one), the queue is empty and the
                         // reader has stopped. Stop then clears runCalcThread, so the loop exits
                         // after this pass, and the project is marked inactive.
-                        if (Active && FileLineCount == 0 && dbItemsToProcess == 0 && SourceUsed.InQueue.CountItems() == 0 && !((DsFile)SourceUsed).FileReadActive)
+                        if (Active && FileLineCount == 0 && dbItemsToProcess == 0 && !newData && SourceUsed.InQueue.CountItems() == 0 && !((DsFile)SourceUsed).FileReadActive)
                         {
                             Logger.Device.LogVerbose("Stopping Device because of File Import End");
                             Stop();
@@ -737,8 +738,9 @@ namespace SolsaFen.Device
                     if (this.SourceUsed.GetType() == typeof(DsBinary))
                     {
                         // A binary file counts as finished when RawDataPresent reports fewer than
-                        // 20, nothing is pending, the queue is empty and the reader has stopped.
-                        if (Active && ((DsBinary)SourceUsed).RawDataPresent() < 20 && dbItemsToProcess == 0
+                        // 20, nothing is pending, no package came in this pass, the queue is empty
+                        // and the reader has stopped.
+                        if (Active && ((DsBinary)SourceUsed).RawDataPresent() < 20 && dbItemsToProcess == 0 && !newData
                             && SourceUsed.InQueue.CountItems() == 0 && !((DsBinary)SourceUsed).FileReadActive)
                         {
                             Logger.Device.LogVerbose("Stopping Device because of Binary File Import End. Raw Data Count : " + ((DsBinary)SourceUsed).RawDataPresent());
@@ -939,7 +941,10 @@ namespace SolsaFen.Device
             FailNoFileGiven = 03,
             FailActionAfterStart = 04,
             FailSourceNotStartable = 05,
-            FailNoSourceGiven = 06
+            FailNoSourceGiven = 06,
+            Disabled = 07,
+            NoLicense = 08,
+            NoStart = 09
         }
 
         #endregion

@@ -12,10 +12,8 @@ namespace SolsaFen.Device
             // WriteSettings receives it and returns the id that UpdateDevice links to the device.
             long devSettingsId = Database.DbSettings.CheckSettingExists(connString, device.ProjectId, device.SourceUsed.GetType().FullName);
             // A source with no settings is stored as an empty string, not null.
+            // WriteSettings passes the value as a parameter, so it is stored as given.
             string settings = device.SourceUsed.GetSetting() ?? string.Empty;
-            // Backslashes are doubled before the write, so a value like C:\data becomes C:\\data
-            // in the text handed to WriteSettings.
-            settings = settings.Replace(@"\", @"\\");
             devSettingsId = Database.DbSettings.WriteSettings(connString, devSettingsId, device.ProjectId, device.SourceUsed.GetType().FullName, settings);
             Database.DbSettings.UpdateDevice(connString, device.ProjectId, devSettingsId);
         }

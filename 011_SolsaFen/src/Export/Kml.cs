@@ -7,7 +7,6 @@ using Devart.Data.MySql;
 using DevComponents.DotNetBar.Controls;
 using LvLogger;
 using SolsaFen.Database;
-using SolsaFen.Geography;
 
 namespace SolsaFen.Export
 {
@@ -232,9 +231,9 @@ namespace SolsaFen.Export
                         }
                         // On a colour change the next point is appended, closing the segment so
                         // adjacent Placemarks join without a gap. The segment takes the style of
-                        // the run it ends. Points after the last colour change are never written,
-                        // so a track with a single bucket produces no Placemark.
-                        if (gpsData[i].Idx != gpsData[i + 1].Idx)
+                        // the run it ends. The last pass closes the final segment with the last
+                        // point.
+                        if (gpsData[i].Idx != gpsData[i + 1].Idx || i == gpsData.Count - 2)
                         {
                             string newPoint = gpsData[i + 1].Lon.ToString(culture) + @"," + gpsData[i + 1].Lat.ToString(culture) + @"," + gpsData[i + 1].Height.ToString(culture);
                             
@@ -300,7 +299,7 @@ namespace SolsaFen.Export
                                 savedLine = newLine;
                             }
                         }
-                        if (gpsData[i].Idx != gpsData[i + 1].Idx)
+                        if (gpsData[i].Idx != gpsData[i + 1].Idx || i == gpsData.Count - 2)
                         {
                             string newPoint = gpsData[i + 1].Lon.ToString(culture) + @"," + gpsData[i + 1].Lat.ToString(culture) + @"," + gpsData[i + 1].Height.ToString(culture);
 

@@ -77,7 +77,7 @@ namespace SolsaFen.Helper
 	    /// <summary>
 	    /// Disabling stores the current Explorer navigation sound and blanks it, so the embedded
 	    /// browser does not click. Enabling writes the stored value back. Enabling without an
-	    /// earlier disable leaves ClickSound null.
+	    /// earlier disable has nothing stored and writes nothing.
 	    /// </summary>
 	    public static void SwitchClickSound(bool enabled)
         {
@@ -91,7 +91,7 @@ namespace SolsaFen.Helper
                     true);
                 registryKey?.SetValue(null, string.Empty, RegistryValueKind.ExpandString);
             }
-            else
+            else if (ClickSound != null)
             {
                 registryKey = Registry.CurrentUser.OpenSubKey(@"AppEvents\Schemes\Apps\Explorer\Navigating\.Current",
                     true);

@@ -315,7 +315,8 @@ using LvLogger;
             Gui = 2,
             GuiError = 3,
             DeviceError = 4,
-            GeneralInfo = 5
+            GeneralInfo = 5,
+            DeviceStart = 6
         }
     }
 }

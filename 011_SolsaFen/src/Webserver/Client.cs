@@ -18,10 +18,10 @@ namespace SolsaFen.Webserver
             var headerMsg = data.ResponseData == null ? string.Empty : data.ResponseData.Replace("\r", " ").Replace("\n", " ");
 
             var str = "HTTP/1.1 " + statusMsg +
-                      "\r\nContent-type: text/html; charset=utf-8\r\nContent-Length:" + content.Length + 
+                      "\r\nContent-type: text/html; charset=utf-8\r\nContent-Length:" + Encoding.UTF8.GetByteCount(content) + 
                       "\r\nServer: LogView Webserver 1.0\r\nLV-Msg: "+headerMsg+"\r\nLV-Host: "+Environment.MachineName+"\r\n\r\n" + content;
 
-            byte[] bStr = Encoding.ASCII.GetBytes(str);
+            byte[] bStr = Encoding.UTF8.GetBytes(str);
 
             client.GetStream().Write(bStr, 0, bStr.Length);
 
@@ -59,11 +59,31 @@ namespace SolsaFen.Webserver
         public Client(TcpClient client, string connString)
         {
             var data = new Webdata();
+            try
+            {
+                HandleRequest(client, connString, data);
+            }
+            catch (Exception ex)
+            {
+                // An error answers this request only; the server goes on serving the others.
+                Logger.WebServer.LogException(ex);
+                data.ResponseCode = 500;
+                data.ResponseData = ex.Message;
+                SendError(client, data);
+            }
+        }
+
+        private void HandleRequest(TcpClient client, string connString, Webdata data)
+        {
             var buffer = new byte[1024];
             int read;
+            var received = new MemoryStream();
             while ((read = client.GetStream().Read(buffer, 0, buffer.Length)) > 0)
             {
-                data.Request += Encoding.ASCII.GetString(buffer, 0, read);
+                // The whole request is decoded again, so a character split between two reads
+                // stays whole. Content-Length counts bytes.
+                received.Write(buffer, 0, read);
+                data.Request = Encoding.UTF8.GetString(received.ToArray());
 
                 int pos = data.Request.IndexOf("\r\n\r\n", StringComparison.Ordinal);
                 int cpos = -1;
@@ -78,7 +98,7 @@ namespace SolsaFen.Webserver
                     data.Request = data.Request.Substring(0, data.Request.IndexOf("\r\n\r\n", StringComparison.Ordinal) + 4);
                     break;
                 }
-                if (cpos > -1 && pos > 0 && data.Request.Length >= pos + 4 + cpos)
+                if (cpos > -1 && pos > 0 && received.Length >= pos + 4 + cpos)
                 {
                     break;
                 }
@@ -91,7 +111,7 @@ namespace SolsaFen.Webserver
                 SendError(client, data);
                 return;
             }
-            Match ReqMatch = Regex.Match(data.Request, @"^\w+\s+([^\s\?]+)[^\s]*\s+HTTP/.*|");
+            Match ReqMatch = Regex.Match(data.Request, @"^\w+\s+([^\s\?]+)[^\s]*\s+HTTP/.*");
 
             if (ReqMatch == Match.Empty)
             {
@@ -128,7 +148,7 @@ namespace SolsaFen.Webserver
                     data.ResponseHeader += "Server: LogView Webserver 1.0\r\n";
                     data.ResponseHeader += "LV-Host: " + Environment.MachineName + "\r\n";
                     data.ResponseHeader += "Content-Type: " + data.ContentType + "; charset=utf-8\r\n";
-                    data.ResponseHeader += "Content-Length: " + (data.ResponseData == null ? "0" : data.ResponseData.Length.ToString()) + "\r\n";
+                    data.ResponseHeader += "Content-Length: " + (data.ResponseData == null ? "0" : Encoding.UTF8.GetByteCount(data.ResponseData).ToString()) + "\r\n";
 
                     if (!string.IsNullOrEmpty(data.ResponseHeaderAddon))
                     {
@@ -137,12 +157,12 @@ namespace SolsaFen.Webserver
 
                     data.ResponseHeader += "\r\n";
                     
-                    var buffResponseHeader = Encoding.ASCII.GetBytes(data.ResponseHeader);
+                    var buffResponseHeader = Encoding.UTF8.GetBytes(data.ResponseHeader);
                     client.GetStream().Write(buffResponseHeader, 0, buffResponseHeader.Length);
 
                     if (!string.IsNullOrEmpty(data.ResponseData))
                     {
-                        buffResponseHeader = Encoding.ASCII.GetBytes(data.ResponseData);
+                        buffResponseHeader = Encoding.UTF8.GetBytes(data.ResponseData);
                         client.GetStream().Write(buffResponseHeader, 0, buffResponseHeader.Length);
                     }
                 }
@@ -218,7 +238,7 @@ namespace SolsaFen.Webserver
                        "LV-Host: "+Environment.MachineName+"\r\n" +
                        "Content-Type: " + mime + "; charset=utf-8\r\n" +
                        "Content-Length: " + fs.Length + "\r\n\r\n";
-            var buffer2 = Encoding.ASCII.GetBytes(data.ResponseHeader);
+            var buffer2 = Encoding.UTF8.GetBytes(data.ResponseHeader);
 
             client.GetStream().Write(buffer2, 0, buffer2.Length);
 

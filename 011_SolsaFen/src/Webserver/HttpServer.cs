@@ -73,10 +73,19 @@ namespace SolsaFen.Webserver
         private void EndAcceptTcpClient(IAsyncResult ar)
         {
             var listener = (TcpListener) ar.AsyncState;
-            listener.BeginAcceptTcpClient(EndAcceptTcpClient, listener);
-            var client = listener.EndAcceptTcpClient(ar);
-            Logger.WebServer.LogDebug("---client connect {0}<--{1} ---", client.Client.LocalEndPoint, client.Client.RemoteEndPoint);
-            new Client(client, connString);
+            try
+            {
+                listener.BeginAcceptTcpClient(EndAcceptTcpClient, listener);
+                var client = listener.EndAcceptTcpClient(ar);
+                Logger.WebServer.LogDebug("---client connect {0}<--{1} ---", client.Client.LocalEndPoint, client.Client.RemoteEndPoint);
+                new Client(client, connString);
+            }
+            catch (Exception ex)
+            {
+                // After StopServer the pending accept ends here; an error while answering a
+                // client ends only that client.
+                Logger.WebServer.LogVerbose("Accept ended : " + ex.Message);
+            }
         }
 
 

@@ -9,7 +9,7 @@ namespace SolsaFen.Xml
     /// Thin helpers over System.Xml. Most do nothing, or return null, when a node has no owner
     /// document.
     /// </summary>
-    public class XmlTools
+    public static class XmlTools
     {
         /// <summary>
         /// Create a new XmlDocument and defines a Version and Encoding.
@@ -91,7 +91,7 @@ namespace SolsaFen.Xml
         /// <param name="xmlParent">The node to use for the parent.</param>
         /// <param name="name">Name of the node to create.</param>
         /// <returns>XmlNode which has been created.</returns>
-        public static XmlNode CreateXmlNode(XmlNode xmlParent, string name)
+        public static XmlNode CreateXmlNode(this XmlNode xmlParent, string name)
         {
             // Null when xmlParent is a document. Use CreateRootNode for the top element instead.
             if (xmlParent.OwnerDocument != null)
@@ -180,7 +180,7 @@ namespace SolsaFen.Xml
             return null;
         }
 
-        public static XmlNode ChangeNodeText(XmlDocument xmlDoc, XmlNode parentNnode, string xpath, string text)
+        public static XmlNode ChangeNodeText(this XmlDocument xmlDoc, XmlNode parentNnode, string xpath, string text = null)
         {
             if (parentNnode != null)
             {
@@ -231,7 +231,7 @@ namespace SolsaFen.Xml
         /// <param name="attribute">Name of the attribute</param>
         /// <param name="text">String to set or change the InnerText to.</param>
         /// <returns>The node with the changed InnerText</returns>
-        public static XmlNode ChangeAttribText(XmlDocument xmlDoc, XmlNode node, string attribute, string text)
+        public static XmlNode ChangeAttribText(this XmlDocument xmlDoc, XmlNode node, string attribute, string text)
         {
             if (xmlDoc != null && node != null)
             {
@@ -252,7 +252,7 @@ namespace SolsaFen.Xml
         /// Null when the node is null or has no such attribute. An attribute that is present but
         /// empty gives an empty string.
         /// </summary>
-        public static string ReadAttribute(XmlNode node, string attribute)
+        public static string ReadAttribute(this XmlNode node, string attribute)
         {
             if (node != null)
             {

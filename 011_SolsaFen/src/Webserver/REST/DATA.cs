@@ -130,7 +130,10 @@ namespace SolsaFen.Webserver.REST
             command = "Describe " + Identifier(tableName) + ";";
             Reader.GetRows(connString, command, tableParts);
 
-            var validParts = tableParts.Count - 11 +4; // 11 = Columns in Data Table which not count ; 4 = Project Id etc...
+            // Sensors follow ID, Date and DateUtc (DbData.CreateDataTable) or ID and Date (tables made
+            // by PUT project); the last 6 columns (Break ... SensorReconfig or Events) are fixed.
+            var firstSensor = tableParts[2][0] == "DateUtc" ? 3 : 2;
+            var validParts = tableParts.Count - 6 - firstSensor + 3; // 3 = Project Id, Date and BreakName
             var givenParts = result.Count;
 
             if (validParts != givenParts)
@@ -141,8 +144,8 @@ namespace SolsaFen.Webserver.REST
             }
  
  
-            command = "INSERT INTO " + Identifier(tableName) + " (`Date`, `ms`, ";
-            for (int i = 5; i < tableParts.Count - 6; i++)
+            command = "INSERT INTO " + Identifier(tableName) + " (`Date`, ";
+            for (int i = firstSensor; i < tableParts.Count - 6; i++)
             {
                 command += Identifier(tableParts[i][0]) + ", ";
             }

@@ -1,0 +1,173 @@
+// Stand-in for DevComponents DotNetBar (Controls part) written for this project: the DotNetBar
+// versions of standard WinForms controls. Each one is the WinForms control it is named after, with
+// the extra style members the callers set kept as plain values.
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using DevComponents.DotNetBar;
+
+namespace DevComponents.DotNetBar.Controls
+{
+    /// <summary>A check box (CheckedChanged/Checked come from <see cref="CheckBox"/>).</summary>
+    public class CheckBoxX : CheckBox
+    {
+        public ElementStyle BackgroundStyle { get; } = new ElementStyle();
+        public eDotNetBarStyle Style { get; set; } = eDotNetBarStyle.StyleManagerControlled;
+        public eCheckBoxStyle CheckBoxStyle { get; set; }
+        public eCheckBoxPosition CheckBoxPosition { get; set; }
+        public Color TextColor { get => ForeColor; set { if (!value.IsEmpty) ForeColor = value; } }
+        public bool TextVisible { get; set; } = true;
+        public bool EnableMarkup { get; set; } = true;
+        public int CheckBoxImageSize { get; set; } = 13;
+        public bool FocusCuesEnabled { get; set; } = true;
+
+        /// <summary>Text may hold markup; the box shows it without tags.</summary>
+        public override string Text
+        {
+            get => base.Text;
+            set => base.Text = Markup.Strip(value);
+        }
+    }
+
+    /// <summary>A combo box. Owner-drawn modes draw the item texts (markup stripped) themselves.</summary>
+    public class ComboBoxEx : ComboBox
+    {
+        public eDotNetBarStyle Style { get; set; } = eDotNetBarStyle.StyleManagerControlled;
+        public ElementStyle BackgroundStyle { get; } = new ElementStyle();
+        public string WatermarkText { get; set; } = "";
+        public Color WatermarkColor { get; set; } = SystemColors.GrayText;
+        public Font WatermarkFont { get; set; }
+        public bool WatermarkEnabled { get; set; } = true;
+        public bool FocusCuesEnabled { get; set; } = true;
+        public bool RenderBorder { get; set; }
+        public Color DisabledBackColor { get; set; } = Color.Empty;
+        public Color DisabledForeColor { get; set; } = Color.Empty;
+        public int DropDownColumns { get; set; }
+        public string DropDownColumnsHeaders { get; set; }
+        public Control DropDownControl { get; set; }
+        public bool PreventEnterBeep { get; set; }
+
+        protected override void OnDrawItem(DrawItemEventArgs e)
+        {
+            e.DrawBackground();
+            if (e.Index >= 0 && e.Index < Items.Count)
+            {
+                string text = Markup.Strip(GetItemText(Items[e.Index]));
+                Color fore = (e.State & DrawItemState.Selected) != 0 ? SystemColors.HighlightText :
+                             Enabled ? ForeColor : SystemColors.GrayText;
+                TextRenderer.DrawText(e.Graphics, text, e.Font ?? Font, e.Bounds, fore,
+                    TextFormatFlags.Left | TextFormatFlags.VerticalCenter | TextFormatFlags.NoPrefix | TextFormatFlags.EndEllipsis);
+            }
+            e.DrawFocusRectangle();
+            base.OnDrawItem(e);
+        }
+    }
+
+    /// <summary>A progress bar. Value is clamped to Minimum..Maximum and may be set from any thread.</summary>
+    public class ProgressBarX : ProgressBar
+    {
+        public ElementStyle BackgroundStyle { get; } = new ElementStyle();
+        public eDotNetBarStyle ColorTable { get; set; }
+        public bool TextVisible { get; set; }
+        public eProgressBarItemColor ColorTableSet { get; set; }
+
+        public new int Value
+        {
+            get => base.Value;
+            set
+            {
+                if (InvokeRequired)
+                {
+                    try { BeginInvoke((MethodInvoker)(() => Value = value)); } catch (InvalidOperationException) { }
+                    return;
+                }
+                base.Value = Math.Max(Minimum, Math.Min(Maximum, value));
+            }
+        }
+    }
+
+    public enum eProgressBarItemColor { Normal, Paused, Error }
+
+    /// <summary>A rich text box.</summary>
+    public class RichTextBoxEx : RichTextBox
+    {
+        public ElementStyle BackgroundStyle { get; } = new ElementStyle();
+        public Color BackColorRichTextBox
+        {
+            get => BackColor;
+            set { if (!value.IsEmpty) BackColor = value; }
+        }
+        public bool FocusCuesEnabled { get; set; } = true;
+        public string WatermarkText { get; set; } = "";
+
+        /// <summary>The hosted rich text box (this control itself).</summary>
+        [Browsable(false)]
+        public RichTextBox RichTextBox => this;
+    }
+
+    /// <summary>A text box.</summary>
+    public class TextBoxX : TextBox
+    {
+        public ElementStyle Border { get; } = new ElementStyle();
+        public ElementStyle BackgroundStyle => Border;
+        public bool PreventEnterBeep { get; set; }
+        public Color DisabledBackColor { get; set; } = Color.Empty;
+        public string WatermarkText { get; set; } = "";
+        public Color WatermarkColor { get; set; } = SystemColors.GrayText;
+        public Font WatermarkFont { get; set; }
+        public bool WatermarkEnabled { get; set; } = true;
+        public bool FocusHighlightEnabled { get; set; }
+        public Color FocusHighlightColor { get; set; } = Color.Empty;
+        public bool AutoSelectAll { get; set; }
+        public InputButtonSettingsRef ButtonCustom { get; } = new InputButtonSettingsRef();
+        public InputButtonSettingsRef ButtonCustom2 { get; } = new InputButtonSettingsRef();
+
+        protected override void OnKeyPress(KeyPressEventArgs e)
+        {
+            if (PreventEnterBeep && e.KeyChar == '\r' && !Multiline) e.Handled = true;
+            base.OnKeyPress(e);
+        }
+
+        protected override void OnEnabledChanged(EventArgs e)
+        {
+            base.OnEnabledChanged(e);
+        }
+    }
+
+    /// <summary>Settings of a text box button (values only).</summary>
+    [TypeConverter(typeof(ExpandableObjectConverter))]
+    public class InputButtonSettingsRef : DevComponents.Editors.InputButtonSettings { }
+
+    /// <summary>A list view.</summary>
+    public class ListViewEx : ListView
+    {
+        public ElementStyle Border { get; } = new ElementStyle();
+        public eDotNetBarStyle Style { get; set; } = eDotNetBarStyle.StyleManagerControlled;
+        public Color DisabledBackColor { get; set; } = Color.Empty;
+    }
+
+    /// <summary>An on/off switch shown as a check box.</summary>
+    public class SwitchButton : CheckBox
+    {
+        public ElementStyle BackgroundStyle { get; } = new ElementStyle();
+        public eDotNetBarStyle Style { get; set; } = eDotNetBarStyle.StyleManagerControlled;
+        public string OnText { get; set; } = "ON";
+        public string OffText { get; set; } = "OFF";
+        public Color OnBackColor { get; set; } = Color.Empty;
+        public Color OffBackColor { get; set; } = Color.Empty;
+        public bool Value { get => Checked; set => Checked = value; }
+        public event EventHandler ValueChanged;
+        protected override void OnCheckedChanged(EventArgs e)
+        {
+            base.OnCheckedChanged(e);
+            ValueChanged?.Invoke(this, e);
+        }
+    }
+}
+
+namespace DevComponents.DotNetBar.PropertyGridEx
+{
+    /// <summary>Placeholder so the namespace exists (the callers only import it).</summary>
+    internal static class PropertyGridExNamespace { }
+}

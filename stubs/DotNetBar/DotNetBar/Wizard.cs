@@ -1,0 +1,329 @@
+// Stand-in for DevComponents DotNetBar written for this project: Wizard with WizardPages, a header
+// (page title and description) and Back / Next / Finish / Cancel buttons whose CancelEventHandler
+// events can stop the page change.
+using System;
+using System.Collections.ObjectModel;
+using System.ComponentModel;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+
+namespace DevComponents.DotNetBar
+{
+    /// <summary>One page of a Wizard; its button states decide the footer buttons while it is shown.</summary>
+    public class WizardPage : Panel
+    {
+        private eWizardButtonState nextVisible, nextEnabled, backVisible, backEnabled, finishEnabled, finishVisible, cancelVisible, cancelEnabled, helpVisible;
+        private bool interior = true;
+        private string title = "", description = "";
+
+        public eWizardButtonState NextButtonVisible { get => nextVisible; set { nextVisible = value; Changed(); } }
+        public eWizardButtonState NextButtonEnabled { get => nextEnabled; set { nextEnabled = value; Changed(); } }
+        public eWizardButtonState BackButtonVisible { get => backVisible; set { backVisible = value; Changed(); } }
+        public eWizardButtonState BackButtonEnabled { get => backEnabled; set { backEnabled = value; Changed(); } }
+        public eWizardButtonState FinishButtonEnabled { get => finishEnabled; set { finishEnabled = value; Changed(); } }
+        public eWizardButtonState FinishButtonVisible { get => finishVisible; set { finishVisible = value; Changed(); } }
+        public eWizardButtonState CancelButtonVisible { get => cancelVisible; set { cancelVisible = value; Changed(); } }
+        public eWizardButtonState CancelButtonEnabled { get => cancelEnabled; set { cancelEnabled = value; Changed(); } }
+        public eWizardButtonState HelpButtonVisible { get => helpVisible; set { helpVisible = value; Changed(); } }
+
+        /// <summary>Interior pages show the wizard header; exterior pages (false) use the whole area.</summary>
+        public bool InteriorPage { get => interior; set { interior = value; Changed(); } }
+        public string PageTitle { get => title; set { title = value ?? ""; Changed(); } }
+        public string PageDescription { get => description; set { description = value ?? ""; Changed(); } }
+        public Image PageHeaderImage { get; set; }
+        public ElementStyle Style { get; } = new ElementStyle();
+        public ElementStyle StyleMouseDown { get; } = new ElementStyle();
+        public ElementStyle StyleMouseOver { get; } = new ElementStyle();
+        public bool AntiAlias { get; set; }
+
+        public event CancelEventHandler NextButtonClick;
+        public event CancelEventHandler BackButtonClick;
+        public event CancelEventHandler FinishButtonClick;
+        public event CancelEventHandler CancelButtonClick;
+        public event EventHandler BeforePageDisplayed;
+        public event EventHandler AfterPageDisplayed;
+        public event EventHandler AfterPageHidden;
+
+        internal void RaiseNext(CancelEventArgs e) => NextButtonClick?.Invoke(this, e);
+        internal void RaiseBack(CancelEventArgs e) => BackButtonClick?.Invoke(this, e);
+        internal void RaiseFinish(CancelEventArgs e) => FinishButtonClick?.Invoke(this, e);
+        internal void RaiseCancel(CancelEventArgs e) => CancelButtonClick?.Invoke(this, e);
+        internal void RaiseBeforeDisplayed() => BeforePageDisplayed?.Invoke(this, EventArgs.Empty);
+        internal void RaiseAfterDisplayed() => AfterPageDisplayed?.Invoke(this, EventArgs.Empty);
+        internal void RaiseAfterHidden() => AfterPageHidden?.Invoke(this, EventArgs.Empty);
+
+        internal Wizard Wizard;
+        private void Changed() => Wizard?.UpdateChrome();
+    }
+
+    /// <summary>The pages of a Wizard, in navigation order.</summary>
+    public class WizardPageCollection : Collection<WizardPage>
+    {
+        private readonly Wizard owner;
+        internal WizardPageCollection(Wizard owner) { this.owner = owner; }
+
+        public void AddRange(WizardPage[] pages) { foreach (var p in pages) Add(p); }
+
+        protected override void InsertItem(int index, WizardPage item)
+        {
+            base.InsertItem(index, item);
+            owner.PageAdded(item);
+        }
+
+        protected override void RemoveItem(int index)
+        {
+            var p = this[index];
+            base.RemoveItem(index);
+            owner.PageRemoved(p);
+        }
+
+        protected override void ClearItems()
+        {
+            var all = this.ToList();
+            base.ClearItems();
+            foreach (var p in all) owner.PageRemoved(p);
+        }
+    }
+
+    public class WizardCancelPageChangeEventArgs : CancelEventArgs
+    {
+        public WizardCancelPageChangeEventArgs(WizardPage oldPage, WizardPage newPage, eWizardPageChangeSource source)
+        { OldPage = oldPage; NewPage = newPage; PageChangeSource = source; }
+        public WizardPage OldPage { get; }
+        public WizardPage NewPage { get; set; }
+        public eWizardPageChangeSource PageChangeSource { get; }
+    }
+    public delegate void WizardCancelPageChangeEventHandler(object sender, WizardCancelPageChangeEventArgs e);
+
+    public class WizardPageChangeEventArgs : EventArgs
+    {
+        public WizardPageChangeEventArgs(WizardPage oldPage, WizardPage newPage, eWizardPageChangeSource source)
+        { OldPage = oldPage; NewPage = newPage; PageChangeSource = source; }
+        public WizardPage OldPage { get; }
+        public WizardPage NewPage { get; }
+        public eWizardPageChangeSource PageChangeSource { get; }
+    }
+    public delegate void WizardPageChangeEventHandler(object sender, WizardPageChangeEventArgs e);
+
+    public enum eWizardPageChangeSource { BackButton, NextButton, Code }
+    public enum eWizardStyle { Default, Office2007 }
+
+    /// <summary>A page-by-page dialog body with header and footer buttons.</summary>
+    public class Wizard : UserControl
+    {
+        private readonly Panel header;
+        private readonly Label headerTitle;
+        private readonly Label headerDescription;
+        private readonly Panel footer;
+        private readonly Panel pageArea;
+        private readonly Button backButton, nextButton, finishButton, cancelButton, helpButton;
+        private WizardPage selected;
+
+        public Wizard()
+        {
+            WizardPages = new WizardPageCollection(this);
+            header = new Panel { Dock = DockStyle.Top, Height = 60, BackColor = Color.White, Name = "WizardHeader" };
+            headerTitle = new Label { Location = new Point(12, 8), AutoSize = true, Font = new Font(Font, FontStyle.Bold), Name = "WizardHeaderTitle" };
+            headerDescription = new Label { Location = new Point(28, 28), Size = new Size(600, 30), AutoEllipsis = true, Anchor = AnchorStyles.Left | AnchorStyles.Top | AnchorStyles.Right, Name = "WizardHeaderDescription" };
+            header.Controls.Add(headerTitle);
+            header.Controls.Add(headerDescription);
+
+            footer = new Panel { Dock = DockStyle.Bottom, Height = 46, Name = "WizardFooter" };
+            var flow = new FlowLayoutPanel { Dock = DockStyle.Fill, FlowDirection = FlowDirection.RightToLeft, Padding = new Padding(8, 10, 8, 8), Name = "WizardButtons" };
+            backButton = new Button { Text = "< Back", Name = "ButtonBack", Width = 75 };
+            nextButton = new Button { Text = "Next >", Name = "ButtonNext", Width = 75 };
+            finishButton = new Button { Text = "Finish", Name = "ButtonFinish", Width = 75 };
+            cancelButton = new Button { Text = "Cancel", Name = "ButtonCancel", Width = 75 };
+            helpButton = new Button { Text = "Help", Name = "ButtonHelp", Width = 75, Visible = false };
+            backButton.Click += (s, e) => NavigateBack();
+            nextButton.Click += (s, e) => NavigateNext();
+            finishButton.Click += (s, e) => NavigateFinish();
+            cancelButton.Click += (s, e) => NavigateCancel();
+            helpButton.Click += (s, e) => HelpButtonClick?.Invoke(this, new CancelEventArgs());
+            // right-to-left: Cancel rightmost, then Finish, Next, Back
+            flow.Controls.Add(helpButton);
+            flow.Controls.Add(cancelButton);
+            flow.Controls.Add(finishButton);
+            flow.Controls.Add(nextButton);
+            flow.Controls.Add(backButton);
+            footer.Controls.Add(flow);
+
+            pageArea = new Panel { Dock = DockStyle.Fill, Name = "WizardPageArea" };
+            Controls.Add(pageArea);
+            Controls.Add(header);
+            Controls.Add(footer);
+            Size = new Size(500, 400);
+        }
+
+        public WizardPageCollection WizardPages { get; }
+        public ElementStyle FooterStyle { get; } = new ElementStyle();
+        public ElementStyle HeaderStyle { get; } = new ElementStyle();
+        public Font HeaderCaptionFont { get => headerTitle.Font; set { if (value != null) headerTitle.Font = value; } }
+        public Font HeaderDescriptionFont { get => headerDescription.Font; set { if (value != null) headerDescription.Font = value; } }
+        public int HeaderDescriptionIndent { get => headerDescription.Left - headerTitle.Left; set => headerDescription.Left = headerTitle.Left + value; }
+        public Image HeaderImage { get; set; }
+        public int HeaderHeight { get => header.Height; set => header.Height = value; }
+        public int FooterHeight { get => footer.Height; set => footer.Height = value; }
+        public string LicenseKey { get; set; }
+        public eWizardStyle ButtonStyle { get; set; }
+        public int ButtonWidth { get; set; } = 75;
+        public int ButtonHeight { get; set; } = 23;
+        public int ButtonSpacingMajor { get; set; }
+        public int ButtonSpacingMinor { get; set; }
+        public bool HeaderTitleIndent { get; set; }
+        public bool FinishButtonAlwaysVisible { get; set; } = true;
+        public bool HelpButtonVisible { get => helpButton.Visible; set => helpButton.Visible = value; }
+        public string CancelButtonText { get => cancelButton.Text; set => cancelButton.Text = value; }
+        public string NextButtonText { get => nextButton.Text; set => nextButton.Text = value; }
+        public string BackButtonText { get => backButton.Text; set => backButton.Text = value; }
+        public string FinishButtonText { get => finishButton.Text; set => finishButton.Text = value; }
+        public string HelpButtonText { get => helpButton.Text; set => helpButton.Text = value; }
+        public int CancelButtonTabIndex { get => cancelButton.TabIndex; set => cancelButton.TabIndex = value; }
+        public int NextButtonTabIndex { get => nextButton.TabIndex; set => nextButton.TabIndex = value; }
+        public int BackButtonTabIndex { get => backButton.TabIndex; set => backButton.TabIndex = value; }
+        public int FinishButtonTabIndex { get => finishButton.TabIndex; set => finishButton.TabIndex = value; }
+        public int HelpButtonTabIndex { get => helpButton.TabIndex; set => helpButton.TabIndex = value; }
+
+        /// <summary>The footer buttons (for tests and tools).</summary>
+        [Browsable(false)] public Button BackButton => backButton;
+        [Browsable(false)] public Button NextButton => nextButton;
+        [Browsable(false)] public Button FinishButton => finishButton;
+        [Browsable(false)] public Button CancelButtonControl => cancelButton;
+
+        public event CancelEventHandler NextButtonClick;
+        public event CancelEventHandler BackButtonClick;
+        public event CancelEventHandler FinishButtonClick;
+        public event CancelEventHandler CancelButtonClick;
+        public event CancelEventHandler HelpButtonClick;
+        public event WizardCancelPageChangeEventHandler WizardPageChanging;
+        public event WizardPageChangeEventHandler WizardPageChanged;
+
+        /// <summary>The shown page; setting it shows that page.</summary>
+        [Browsable(false)]
+        public WizardPage SelectedPage
+        {
+            get => selected;
+            set => ShowPage(value, eWizardPageChangeSource.Code);
+        }
+
+        [Browsable(false)]
+        public int SelectedPageIndex
+        {
+            get => selected == null ? -1 : WizardPages.IndexOf(selected);
+            set { if (value >= 0 && value < WizardPages.Count) SelectedPage = WizardPages[value]; }
+        }
+
+        private bool ShowPage(WizardPage page, eWizardPageChangeSource source)
+        {
+            if (page == null || page == selected) return page != null;
+            var old = selected;
+            var ce = new WizardCancelPageChangeEventArgs(old, page, source);
+            WizardPageChanging?.Invoke(this, ce);
+            if (ce.Cancel) return false;
+            page = ce.NewPage ?? page;
+            page.RaiseBeforeDisplayed();
+            selected = page;
+            foreach (var p in WizardPages)
+            {
+                if (p == page) continue;
+                if (p.Visible) { p.Visible = false; if (p == old) p.RaiseAfterHidden(); }
+            }
+            if (page.Parent != pageArea) pageArea.Controls.Add(page);
+            page.Dock = DockStyle.Fill;
+            page.Visible = true;
+            page.BringToFront();
+            UpdateChrome();
+            page.RaiseAfterDisplayed();
+            WizardPageChanged?.Invoke(this, new WizardPageChangeEventArgs(old, page, source));
+            return true;
+        }
+
+        internal void PageAdded(WizardPage p)
+        {
+            p.Wizard = this;
+            pageArea.Controls.Add(p);
+            p.Dock = DockStyle.Fill;
+            if (selected == null) ShowPage(p, eWizardPageChangeSource.Code);
+            else p.Visible = false;
+            UpdateChrome();
+        }
+
+        internal void PageRemoved(WizardPage p)
+        {
+            p.Wizard = null;
+            pageArea.Controls.Remove(p);
+            if (selected == p)
+            {
+                selected = null;
+                if (WizardPages.Count > 0) ShowPage(WizardPages[0], eWizardPageChangeSource.Code);
+            }
+            UpdateChrome();
+        }
+
+        /// <summary>Updates header text and the footer buttons from the shown page.</summary>
+        internal void UpdateChrome()
+        {
+            var p = selected;
+            if (p == null)
+            {
+                backButton.Enabled = nextButton.Enabled = false;
+                return;
+            }
+            int idx = WizardPages.IndexOf(p);
+            header.Visible = p.InteriorPage;
+            headerTitle.Text = Markup.Strip(p.PageTitle);
+            headerDescription.Text = Markup.Strip(p.PageDescription);
+
+            backButton.Visible = p.BackButtonVisible != eWizardButtonState.False;
+            backButton.Enabled = p.BackButtonEnabled == eWizardButtonState.True || p.BackButtonEnabled == eWizardButtonState.Auto && idx > 0;
+            nextButton.Visible = p.NextButtonVisible != eWizardButtonState.False;
+            nextButton.Enabled = p.NextButtonEnabled == eWizardButtonState.True || p.NextButtonEnabled == eWizardButtonState.Auto && idx < WizardPages.Count - 1;
+            finishButton.Visible = p.FinishButtonVisible != eWizardButtonState.False;
+            finishButton.Enabled = p.FinishButtonEnabled != eWizardButtonState.False;
+            cancelButton.Visible = p.CancelButtonVisible != eWizardButtonState.False;
+            cancelButton.Enabled = p.CancelButtonEnabled != eWizardButtonState.False;
+        }
+
+        /// <summary>As the Next button: raises NextButtonClick; unless cancelled shows the next page.</summary>
+        public void NavigateNext()
+        {
+            var e = new CancelEventArgs();
+            selected?.RaiseNext(e);
+            if (!e.Cancel) NextButtonClick?.Invoke(this, e);
+            if (e.Cancel || selected == null) return;
+            int i = WizardPages.IndexOf(selected);
+            if (i >= 0 && i < WizardPages.Count - 1) ShowPage(WizardPages[i + 1], eWizardPageChangeSource.NextButton);
+        }
+
+        /// <summary>As the Back button: raises BackButtonClick; unless cancelled shows the previous page.</summary>
+        public void NavigateBack()
+        {
+            var e = new CancelEventArgs();
+            selected?.RaiseBack(e);
+            if (!e.Cancel) BackButtonClick?.Invoke(this, e);
+            if (e.Cancel || selected == null) return;
+            int i = WizardPages.IndexOf(selected);
+            if (i > 0) ShowPage(WizardPages[i - 1], eWizardPageChangeSource.BackButton);
+        }
+
+        /// <summary>As the Finish button: raises FinishButtonClick (handlers may cancel).</summary>
+        public void NavigateFinish()
+        {
+            var e = new CancelEventArgs();
+            selected?.RaiseFinish(e);
+            if (!e.Cancel) FinishButtonClick?.Invoke(this, e);
+        }
+
+        /// <summary>As the Cancel button: raises CancelButtonClick; unless cancelled closes a modal parent form with Cancel.</summary>
+        public void NavigateCancel()
+        {
+            var e = new CancelEventArgs();
+            selected?.RaiseCancel(e);
+            if (!e.Cancel) CancelButtonClick?.Invoke(this, e);
+            if (e.Cancel) return;
+            var f = FindForm();
+            if (f != null && f.Modal) f.DialogResult = DialogResult.Cancel;
+        }
+    }
+}
