@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 
 namespace LvCmd
 {
@@ -41,7 +42,7 @@ namespace LvCmd
                     {
                         // Quotes are removed, so /ws:"C:\data" becomes C:\data and then C:\data\
                         // below. If "/ws:" is given twice, the last one wins.
-                        ProjectFolder = arg.Replace("/ws:",string.Empty).Replace("\"",string.Empty);
+                        ProjectFolder = Regex.Replace(arg, "/ws:", string.Empty, RegexOptions.IgnoreCase).Replace("\"",string.Empty);
                         if (Environment.OSVersion.Platform == PlatformID.Unix)
                         {
                             // A bare "/ws:" leaves an empty string, so indexing it throws and the
@@ -106,8 +107,8 @@ namespace LvCmd
 
         public static void ShowArguments()
         {
-            Console.WriteLine("LVCMD <Project Path>\r\n");
-            Console.WriteLine("  <Project Path>  Set the Project Path where the data will be stored.");
+            Console.WriteLine("LVCMD /ws:<Folder>\r\n");
+            Console.WriteLine("  /ws:<Folder>    Set the Project Path where the data will be stored.");
             Console.WriteLine("                  Absulute and relative path is useable.");
             Console.WriteLine("                  You can also load a Project from the LvCmd Command prompt.");
             Console.WriteLine("                  Notes:");
