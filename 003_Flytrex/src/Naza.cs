@@ -806,9 +806,8 @@ namespace Flytrex
                 double X2 = this.BaroCalib[9] * Math.Pow(2, 11) / (X1 + this.BaroCalib[10]);
                 double B5 = X1 + X2;
                 double T = (B5 + 8) / (Math.Pow(2, 4)) / 10;
-                // The integer division by 256 is always 0 for a single byte, so byte 8 never
-                // contributes.
-                double UT = dataPackage.DataBinary[6] * 256 + dataPackage.DataBinary[7] + dataPackage.DataBinary[8] / 256;
+                // Byte 8 is the XLSB and adds a fraction of one unit.
+                double UT = dataPackage.DataBinary[6] * 256 + dataPackage.DataBinary[7] + dataPackage.DataBinary[8] / 256.0;
                 double TM = B5 - 4000;
                 double X3 = this.BaroCalib[7] * (TM * TM / Math.Pow(2, 12)) / Math.Pow(2, 11);
                 double X4 = this.BaroCalib[1] * TM / Math.Pow(2, 11);
@@ -1141,7 +1140,7 @@ namespace Flytrex
             }
             var h = Math.Sqrt(r * q) / ff;
             c2 = (3 * h - 1) / (2 * q);
-            hh = (2 * h + 1) / (2 * r);
+            hh = (3 * h + 1) / (2 * r);
 
             return c1 * (1 + f * c2 * Math.Sin(s) * Math.Sin(s) * Math.Cos(d) * Math.Cos(d) - f * hh * Math.Cos(s) * Math.Cos(s) * Math.Sin(d) * Math.Sin(d));
         }
