@@ -1079,7 +1079,7 @@ namespace Hyperion
                     matrix = new[] { 23, -1, 43, 47, 51, 55, 59, 63, 67, 71, 75, 79, 83, 87, -1, -1, -1, -1, -1, -1, 91, 95, 111, -1, 131, 135, 139, 143, 147, 151, 155, 159, 163, 167, 171, 175, -1, -1, -1, -1, -1, -1, 179, 183 };
                     break;
                 case ProtocolType.Ver55:
-                    matrix = new[] { 23, -1, 43, 47, 51, 59, 63, 67, 71, 75, 79, 83, 87, 91, -1, -1, -1, -1, -1, -1, 95, 99, 115, -1, 135, 139, 141, 151, 155, 159, 163, 167, 171, 175, 179, 183, -1, -1, -1, -1, -1, -1, 187, 191 };
+                    matrix = new[] { 23, -1, 43, 47, 51, 59, 63, 67, 71, 75, 79, 83, 87, 91, -1, -1, -1, -1, -1, -1, 95, 99, 115, -1, 135, 139, 143, 151, 155, 159, 163, 167, 171, 175, 179, 183, -1, -1, -1, -1, -1, -1, 187, 191 };
                     // The 10 A limit flag sits at a fixed offset per version: 55 and 147 in Ver55,
                     // and 59 and 179 in Ver58.
                     tempWert = Int32.Parse(dataPackage.DataString.Substring(55, 4), NumberStyles.HexNumber);
@@ -1274,11 +1274,11 @@ namespace Hyperion
                     if (K1InputA != null)
                         sb3.Append("'" + K1InputA.Value.ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                     else
-                        sb3.Append("'NULL', ");
+                        sb3.Append("NULL, ");
                     if (K2InputA != null)
                         sb3.Append("'" + K2InputA.Value.ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                     else
-                        sb3.Append("'NULL', ");
+                        sb3.Append("NULL, ");
                     sb3.Append("'" + (spannung_tot).ToString(CultureInfo.GetCultureInfo("en-GB")) + "',"); //T1
                     sb3.Append("'" + (strom_tot).ToString(CultureInfo.GetCultureInfo("en-GB")) + "',"); //T2
                     sb3.Append("'" + K1VC1.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',"); //1
@@ -1296,67 +1296,67 @@ namespace Hyperion
                     if (K1RC1 != null)
                         sb3.Append("'" + K1RC1.Value.ToString(CultureInfo.GetCultureInfo("en-GB")) + "', "); //1
                     else
-                        sb3.Append("'NULL', ");
+                        sb3.Append("NULL, ");
                     if (K1RC2 != null)
                         sb3.Append("'" + K1RC2.Value.ToString(CultureInfo.GetCultureInfo("en-GB")) + "', "); //2
                     else
-                        sb3.Append("'NULL', ");
+                        sb3.Append("NULL, ");
                     if (K1RC3 != null)
                         sb3.Append("'" + K1RC3.Value.ToString(CultureInfo.GetCultureInfo("en-GB")) + "', "); //3
                     else
-                        sb3.Append("'NULL', ");
+                        sb3.Append("NULL, ");
                     if (K1RC4 != null)
                         sb3.Append("'" + K1RC4.Value.ToString(CultureInfo.GetCultureInfo("en-GB")) + "', "); //4
                     else
-                        sb3.Append("'NULL', ");
+                        sb3.Append("NULL, ");
                     if (K1RC5 != null)
                         sb3.Append("'" + K1RC5.Value.ToString(CultureInfo.GetCultureInfo("en-GB")) + "', "); //5
                     else
-                        sb3.Append("'NULL', ");
+                        sb3.Append("NULL, ");
                     if (K1RC6 != null)
                         sb3.Append("'" + K1RC6.Value.ToString(CultureInfo.GetCultureInfo("en-GB")) + "', "); //6
                     else
-                        sb3.Append("'NULL', ");
+                        sb3.Append("NULL, ");
                     if (K2RC1 != null)
                         sb3.Append("'" + K2RC1.Value.ToString(CultureInfo.GetCultureInfo("en-GB")) + "', "); //7
                     else
-                        sb3.Append("'NULL', ");
+                        sb3.Append("NULL, ");
                     if (K2RC2 != null)
                         sb3.Append("'" + K2RC2.Value.ToString(CultureInfo.GetCultureInfo("en-GB")) + "', "); //8
                     else
-                        sb3.Append("'NULL', ");
+                        sb3.Append("NULL, ");
                     if (K2RC3 != null)
                         sb3.Append("'" + K2RC3.Value.ToString(CultureInfo.GetCultureInfo("en-GB")) + "', "); //9
                     else
-                        sb3.Append("'NULL', ");
+                        sb3.Append("NULL, ");
                     if (K2RC4 != null)
                         sb3.Append("'" + K2RC4.Value.ToString(CultureInfo.GetCultureInfo("en-GB")) + "', "); //10
                     else
-                        sb3.Append("'NULL', ");
+                        sb3.Append("NULL, ");
                     if (K2RC5 != null)
                         sb3.Append("'" + K2RC5.Value.ToString(CultureInfo.GetCultureInfo("en-GB")) + "', "); //11
                     else
-                        sb3.Append("'NULL', ");
+                        sb3.Append("NULL, ");
                     if (K2RC6 != null)
                         sb3.Append("'" + K2RC6.Value.ToString(CultureInfo.GetCultureInfo("en-GB")) + "', "); //12
                     else
-                        sb3.Append("'NULL', ");
+                        sb3.Append("NULL, ");
                     if (K1PackRi != null)
                         sb3.Append("'" + K1PackRi.Value.ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                     else
-                        sb3.Append("'NULL', ");
+                        sb3.Append("NULL, ");
                     if (K2PackRi != null)
                         sb3.Append("'" + K2PackRi.Value.ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                     else
-                        sb3.Append("'NULL', ");
+                        sb3.Append("NULL, ");
                     if (K1Tcs != null)
                         sb3.Append("'" + K1Tcs.Value.ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                     else
-                        sb3.Append("'NULL', ");
+                        sb3.Append("NULL, ");
                     if (K2Tcs != null)
                         sb3.Append("'" + K2Tcs.Value.ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                     else
-                        sb3.Append("'NULL', ");
+                        sb3.Append("NULL, ");
                     //Break
                     if (this.DatasetChange[2])
                     {
@@ -1388,7 +1388,7 @@ namespace Hyperion
                     if (K1InputA != null)
                         sb.Append("'" + K1InputA.Value.ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                     else
-                        sb.Append("'NULL', ");
+                        sb.Append("NULL, ");
                     // Channel 1 writes spannung_tot, its temperature.
                     sb.Append("'" + (spannung_tot).ToString(CultureInfo.GetCultureInfo("en-GB")) + "',"); //T
                     sb.Append("'" + K1VC1.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
@@ -1400,35 +1400,35 @@ namespace Hyperion
                     if (K1RC1 != null)
                         sb.Append("'" + K1RC1.Value.ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                     else
-                        sb.Append("'NULL', ");
+                        sb.Append("NULL, ");
                     if (K1RC2 != null)
                         sb.Append("'" + K1RC2.Value.ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                     else
-                        sb.Append("'NULL', ");
+                        sb.Append("NULL, ");
                     if (K1RC3 != null)
                         sb.Append("'" + K1RC3.Value.ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                     else
-                        sb.Append("'NULL', ");
+                        sb.Append("NULL, ");
                     if (K1RC4 != null)
                         sb.Append("'" + K1RC4.Value.ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                     else
-                        sb.Append("'NULL', ");
+                        sb.Append("NULL, ");
                     if (K1RC5 != null)
                         sb.Append("'" + K1RC5.Value.ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                     else
-                        sb.Append("'NULL', ");
+                        sb.Append("NULL, ");
                     if (K1RC6 != null)
                         sb.Append("'" + K1RC6.Value.ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                     else
-                        sb.Append("'NULL', ");
+                        sb.Append("NULL, ");
                     if (K1PackRi != null)
                         sb.Append("'" + K1PackRi.Value.ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                     else
-                        sb.Append("'NULL', ");
+                        sb.Append("NULL, ");
                     if (K1Tcs != null)
                         sb.Append("'" + K1Tcs.Value.ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                     else
-                        sb.Append("'NULL', ");
+                        sb.Append("NULL, ");
                     //Break
                     if (this.DatasetChange[0])
                     {
@@ -1454,7 +1454,7 @@ namespace Hyperion
                     if (K2InputA != null)
                         sb2.Append("'" + K2InputA.Value.ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                     else
-                        sb2.Append("'NULL', ");
+                        sb2.Append("NULL, ");
                     // Channel 2 writes strom_tot, its temperature.
                     sb2.Append("'" + (strom_tot).ToString(CultureInfo.GetCultureInfo("en-GB")) + "',"); //T
                     sb2.Append("'" + K2VC1.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
@@ -1466,35 +1466,35 @@ namespace Hyperion
                     if (K2RC1 != null)
                         sb2.Append("'" + K2RC1.Value.ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                     else
-                        sb2.Append("'NULL', ");
+                        sb2.Append("NULL, ");
                     if (K2RC2 != null)
                         sb2.Append("'" + K2RC2.Value.ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                     else
-                        sb2.Append("'NULL', ");
+                        sb2.Append("NULL, ");
                     if (K2RC3 != null)
                         sb2.Append("'" + K2RC3.Value.ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                     else
-                        sb2.Append("'NULL', ");
+                        sb2.Append("NULL, ");
                     if (K2RC4 != null)
                         sb2.Append("'" + K2RC4.Value.ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                     else
-                        sb2.Append("'NULL', ");
+                        sb2.Append("NULL, ");
                     if (K2RC5 != null)
                         sb2.Append("'" + K2RC5.Value.ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                     else
-                        sb2.Append("'NULL', ");
+                        sb2.Append("NULL, ");
                     if (K2RC6 != null)
                         sb2.Append("'" + K2RC6.Value.ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                     else
-                        sb2.Append("'NULL', ");
+                        sb2.Append("NULL, ");
                     if (K2PackRi != null)
                         sb2.Append("'" + K2PackRi.Value.ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                     else
-                        sb2.Append("'NULL', ");
+                        sb2.Append("NULL, ");
                     if (K2Tcs != null)
                         sb2.Append("'" + K2Tcs.Value.ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                     else
-                        sb2.Append("'NULL', ");
+                        sb2.Append("NULL, ");
                     //Break
                     if (this.DatasetChange[1])
                     {

@@ -1977,7 +1977,7 @@ namespace Hyperion
             // This is channel 2's temperature despite the name.
             double tempreturePack = 0;
             // cell1R..cell7R belong to channel 1 and cell8R..cell14R to channel 2. They stay null
-            // when the layout lacks them, and null is written as 'NULL'.
+            // when the layout lacks them, and null is written as SQL NULL.
             double? cell1R = null;
             double? cell2R = null;
             double? cell3R = null;
@@ -2013,7 +2013,7 @@ namespace Hyperion
                 case ProtocolType.Old:
                     // The Old layout reads temperatures separately below, so slots 5-7 and 29-31
                     // are -1 here to skip the generic temperature block.
-                    offsets = new[] { 7, -1, 21, 26, 31, -1, -1, -1, 47, 52, 57, 62, 67, 72, 77, -1, -1, -1, -1, -1, -1, -1, -1, -1, 82, -1, 96, 101, 106, -1, -1, -1, 112, 127, 132, 137, 142, 147, 152, -1, -1, -1, -1, -1, -1, -1, -1, -1 };
+                    offsets = new[] { 7, -1, 21, 26, 31, -1, -1, -1, 47, 52, 57, 62, 67, 72, 77, -1, -1, -1, -1, -1, -1, -1, -1, -1, 82, -1, 96, 101, 106, -1, -1, -1, 122, 127, 132, 137, 142, 147, 152, -1, -1, -1, -1, -1, -1, -1, -1, -1 };
                     // The raw value is tenths of a degree. For example, 0x00FA = 250 gives 25.0.
                     tempretureSingle = Int32.Parse(dataPackage.DataString.Substring(36, 4), NumberStyles.HexNumber);
                     tempretureSingle /= 10d;
@@ -2022,14 +2022,14 @@ namespace Hyperion
                     // positive.
                     if (temp == 0) tempretureSingle *= -1;
                     temp = Int32.Parse(dataPackage.DataString.Substring(44, 2), NumberStyles.HexNumber);
-                    if (temp == 1) tempretureSingle = (tempretureSingle - 32) * 0;
+                    if (temp == 1) tempretureSingle = (tempretureSingle - 32) * 5.0 / 9.0;
 
                     tempreturePack = Int32.Parse(dataPackage.DataString.Substring(111, 4), NumberStyles.HexNumber);
                     tempreturePack /= 10d;
                     temp = Int32.Parse(dataPackage.DataString.Substring(116, 2), NumberStyles.HexNumber);
                     if (temp == 0) tempreturePack *= -1;
                     temp = Int32.Parse(dataPackage.DataString.Substring(119, 2), NumberStyles.HexNumber);
-                    if (temp == 1) tempreturePack = (tempreturePack - 32) * 0;
+                    if (temp == 1) tempreturePack = (tempreturePack - 32) * 5.0 / 9.0;
                     break;
 
                 case ProtocolType.Ver32:
@@ -2105,7 +2105,7 @@ namespace Hyperion
                 temp = Int32.Parse(dataPackage.DataString.Substring(offsets[6], 4), NumberStyles.HexNumber);
                 if (temp == 0) tempretureSingle *= -1;
                 temp = Int32.Parse(dataPackage.DataString.Substring(offsets[7], 4), NumberStyles.HexNumber);
-                if (temp == 1) tempretureSingle = (tempretureSingle - 32) * 0;
+                if (temp == 1) tempretureSingle = (tempretureSingle - 32) * 5.0 / 9.0;
             }
 
             // CELLEN
@@ -2182,7 +2182,7 @@ namespace Hyperion
                 temp = Int32.Parse(dataPackage.DataString.Substring(offsets[30], 4), NumberStyles.HexNumber);
                 if (temp == 0) tempreturePack *= -1;
                 temp = Int32.Parse(dataPackage.DataString.Substring(offsets[31], 4), NumberStyles.HexNumber);
-                if (temp == 1) tempreturePack = (tempreturePack - 32) * 0;
+                if (temp == 1) tempreturePack = (tempreturePack - 32) * 5.0 / 9.0;
             }
 
             // CELLEN
@@ -2269,12 +2269,12 @@ namespace Hyperion
                     if (currentIn_0.HasValue)
                         sb_C.Append("'" + ((double)currentIn_0).ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                     else
-                        sb_C.Append("'NULL', ");
+                        sb_C.Append("NULL, ");
 
                     if (currentIn_1.HasValue)
                         sb_C.Append("'" + ((double)currentIn_1).ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                     else
-                        sb_C.Append("'NULL', ");
+                        sb_C.Append("NULL, ");
 
                     // The value order must match the column list for channel 2 in
                     // CreateDbMultiInsertStart exactly, or values land in the wrong columns.
@@ -2298,92 +2298,92 @@ namespace Hyperion
                     if (cell1R.HasValue)
                         sb_C.Append("'" + ((double)cell1R).ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                     else
-                        sb_C.Append("'NULL', ");
+                        sb_C.Append("NULL, ");
 
                     if (cell2R.HasValue)
                         sb_C.Append("'" + ((double)cell2R).ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                     else
-                        sb_C.Append("'NULL', ");
+                        sb_C.Append("NULL, ");
 
                     if (cell3R.HasValue)
                         sb_C.Append("'" + ((double)cell3R).ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                     else
-                        sb_C.Append("'NULL', ");
+                        sb_C.Append("NULL, ");
 
                     if (cell4R.HasValue)
                         sb_C.Append("'" + ((double)cell4R).ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                     else
-                        sb_C.Append("'NULL', ");
+                        sb_C.Append("NULL, ");
 
                     if (cell5R.HasValue)
                         sb_C.Append("'" + ((double)cell5R).ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                     else
-                        sb_C.Append("'NULL', ");
+                        sb_C.Append("NULL, ");
 
                     if (cell6R.HasValue)
                         sb_C.Append("'" + ((double)cell6R).ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                     else
-                        sb_C.Append("'NULL', ");
+                        sb_C.Append("NULL, ");
 
                     if (cell7R.HasValue)
                         sb_C.Append("'" + ((double)cell7R).ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                     else
-                        sb_C.Append("'NULL', ");
+                        sb_C.Append("NULL, ");
 
                     if (cell8R.HasValue)
                         sb_C.Append("'" + ((double)cell8R).ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                     else
-                        sb_C.Append("'NULL', ");
+                        sb_C.Append("NULL, ");
 
                     if (cell9R.HasValue)
                         sb_C.Append("'" + ((double)cell9R).ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                     else
-                        sb_C.Append("'NULL', ");
+                        sb_C.Append("NULL, ");
 
                     if (cell10R.HasValue)
                         sb_C.Append("'" + ((double)cell10R).ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                     else
-                        sb_C.Append("'NULL', ");
+                        sb_C.Append("NULL, ");
 
                     if (cell11R.HasValue)
                         sb_C.Append("'" + ((double)cell11R).ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                     else
-                        sb_C.Append("'NULL', ");
+                        sb_C.Append("NULL, ");
 
                     if (cell12R.HasValue)
                         sb_C.Append("'" + ((double)cell12R).ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                     else
-                        sb_C.Append("'NULL', ");
+                        sb_C.Append("NULL, ");
 
                     if (cell13R.HasValue)
                         sb_C.Append("'" + ((double)cell13R).ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                     else
-                        sb_C.Append("'NULL', ");
+                        sb_C.Append("NULL, ");
 
                     if (cell14R.HasValue)
                         sb_C.Append("'" + ((double)cell14R).ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                     else
-                        sb_C.Append("'NULL', ");
+                        sb_C.Append("NULL, ");
 
                     if (packR_0.HasValue)
                         sb_C.Append("'" + ((double)packR_0).ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                     else
-                        sb_C.Append("'NULL', ");
+                        sb_C.Append("NULL, ");
 
                     if (packR_1.HasValue)
                         sb_C.Append("'" + ((double)packR_1).ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                     else
-                        sb_C.Append("'NULL', ");
+                        sb_C.Append("NULL, ");
 
                     if (tcs_0.HasValue)
                         sb_C.Append("'" + ((double)tcs_0).ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                     else
-                        sb_C.Append("'NULL', ");
+                        sb_C.Append("NULL, ");
 
                     if (tcs_1.HasValue)
                         sb_C.Append("'" + ((double)tcs_1).ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                     else
-                        sb_C.Append("'NULL', ");
+                        sb_C.Append("NULL, ");
 
                     // '1' fills the Break column on a dataset's first row, and its name goes into
                     // BreakName with quotes doubled for SQL. Other rows get NULL for both.
@@ -2412,7 +2412,7 @@ namespace Hyperion
                     if (currentIn_0.HasValue)
                         sb_0.Append("'" + ((double)currentIn_0).ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                     else
-                        sb_0.Append("'NULL', ");
+                        sb_0.Append("NULL, ");
 
                     sb_0.Append("'" + ((double)tempretureSingle).ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
                     sb_0.Append("'" + ((double)cell1_0).ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
@@ -2426,47 +2426,47 @@ namespace Hyperion
                     if (cell1R.HasValue)
                         sb_0.Append("'" + ((double)cell1R).ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                     else
-                        sb_0.Append("'NULL', ");
+                        sb_0.Append("NULL, ");
 
                     if (cell2R.HasValue)
                         sb_0.Append("'" + ((double)cell2R).ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                     else
-                        sb_0.Append("'NULL', ");
+                        sb_0.Append("NULL, ");
 
                     if (cell3R.HasValue)
                         sb_0.Append("'" + ((double)cell3R).ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                     else
-                        sb_0.Append("'NULL', ");
+                        sb_0.Append("NULL, ");
 
                     if (cell4R.HasValue)
                         sb_0.Append("'" + ((double)cell4R).ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                     else
-                        sb_0.Append("'NULL', ");
+                        sb_0.Append("NULL, ");
 
                     if (cell5R.HasValue)
                         sb_0.Append("'" + ((double)cell5R).ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                     else
-                        sb_0.Append("'NULL', ");
+                        sb_0.Append("NULL, ");
 
                     if (cell6R.HasValue)
                         sb_0.Append("'" + ((double)cell6R).ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                     else
-                        sb_0.Append("'NULL', ");
+                        sb_0.Append("NULL, ");
 
                     if (cell7R.HasValue)
                         sb_0.Append("'" + ((double)cell7R).ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                     else
-                        sb_0.Append("'NULL', ");
+                        sb_0.Append("NULL, ");
 
                     if (packR_0.HasValue)
                         sb_0.Append("'" + ((double)packR_0).ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                     else
-                        sb_0.Append("'NULL', ");
+                        sb_0.Append("NULL, ");
 
                     if (tcs_0.HasValue)
                         sb_0.Append("'" + ((double)tcs_0).ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                     else
-                        sb_0.Append("'NULL', ");
+                        sb_0.Append("NULL, ");
 
                     if (DatasetChange[0])
                         sb_0.Append("'1','" + (DatasetName[0] ?? string.Empty).Replace("'", "''") + "'");
@@ -2491,7 +2491,7 @@ namespace Hyperion
                     if (currentIn_1.HasValue)
                         sb_1.Append("'" + ((double)currentIn_1).ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                     else
-                        sb_1.Append("'NULL', ");
+                        sb_1.Append("NULL, ");
 
                     sb_1.Append("'" + ((double)tempreturePack).ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
                     sb_1.Append("'" + ((double)cell1_1).ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
@@ -2505,47 +2505,47 @@ namespace Hyperion
                     if (cell8R.HasValue)
                         sb_1.Append("'" + ((double)cell8R).ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                     else
-                        sb_1.Append("'NULL', ");
+                        sb_1.Append("NULL, ");
 
                     if (cell9R.HasValue)
                         sb_1.Append("'" + ((double)cell9R).ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                     else
-                        sb_1.Append("'NULL', ");
+                        sb_1.Append("NULL, ");
 
                     if (cell10R.HasValue)
                         sb_1.Append("'" + ((double)cell10R).ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                     else
-                        sb_1.Append("'NULL', ");
+                        sb_1.Append("NULL, ");
 
                     if (cell11R.HasValue)
                         sb_1.Append("'" + ((double)cell11R).ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                     else
-                        sb_1.Append("'NULL', ");
+                        sb_1.Append("NULL, ");
 
                     if (cell12R.HasValue)
                         sb_1.Append("'" + ((double)cell12R).ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                     else
-                        sb_1.Append("'NULL', ");
+                        sb_1.Append("NULL, ");
 
                     if (cell13R.HasValue)
                         sb_1.Append("'" + ((double)cell13R).ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                     else
-                        sb_1.Append("'NULL', ");
+                        sb_1.Append("NULL, ");
 
                     if (cell14R.HasValue)
                         sb_1.Append("'" + ((double)cell14R).ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                     else
-                        sb_1.Append("'NULL', ");
+                        sb_1.Append("NULL, ");
 
                     if (packR_1.HasValue)
                         sb_1.Append("'" + ((double)packR_1).ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                     else
-                        sb_1.Append("'NULL', ");
+                        sb_1.Append("NULL, ");
 
                     if (tcs_1.HasValue)
                         sb_1.Append("'" + ((double)tcs_1).ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                     else
-                        sb_1.Append("'NULL', ");
+                        sb_1.Append("NULL, ");
 
                     if (DatasetChange[1])
                         sb_1.Append("'1','" + (DatasetName[1] ?? string.Empty).Replace("'", "''") + "'");

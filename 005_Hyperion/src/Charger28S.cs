@@ -3017,7 +3017,7 @@ namespace Hyperion
             if (value.HasValue)
                 sb.Append("'" + value.Value.ToString(DbCulture) + "', ");
             else
-                sb.Append("'NULL', ");
+                sb.Append("NULL, ");
         }
 
         /// <summary>

@@ -5,7 +5,6 @@ using System.Text;
 using System.Text.RegularExpressions;
 using LvLogger;
 using SolsaFen.Device;
-using SolsaFen.Events;
 
 namespace Hyperion
 {

@@ -27,7 +27,7 @@ namespace Hyperion
 
             Image = Hyperion.Properties.Resources.Hyperion_EOS_0610i_NET;
 
-			// Every index from 0 to 85 receives its own fixed identifier, and that pairing is what
+			// Every index from 0 to 86 receives its own fixed identifier, and that pairing is what
 			// stored logs rely on to find each channel. Moving a value to another index, editing
 			// it, or replacing it with a new one would break the match for data already recorded.
 			// The identifiers differ from the Duo set at every index, so channels of the two
@@ -124,6 +124,7 @@ namespace Hyperion
 			Sensors[83].Guid = Guid.Parse("{89AB7DA8-361D-4822-A5F8-6D326DEA991A}");
 			Sensors[84].Guid = Guid.Parse("{BF7C1E42-DDF3-4770-BA27-4ED6BC35B337}");
 			Sensors[85].Guid = Guid.Parse("{FF0677FB-4F5D-4D18-8EB2-6FD545CCA84C}");
+			Sensors[86].Guid = Guid.Parse("{5556CCC7-54DE-45F7-A8E6-AE2FC502F262}");
         }
 	}
 }

@@ -1,5 +1,4 @@
 using System;
-using Hyperion.Lv.Chargers;
 
 namespace Hyperion
 {
