@@ -10,7 +10,6 @@ namespace VelbeLia
     using SyleNo;
     using SolsaFen.Device;
     using LvLogger;
-    using SolsaFen.Sql;
     using VelbeLia.Properties;
 
     /// <summary>
@@ -684,14 +683,14 @@ namespace VelbeLia
                     if (this.SourceUsed.GetType() == typeof(DsFile))
                     {
                         var dt = ((DsFile)this.SourceUsed).FileCreationTime;
-                        // The start time is cut to whole minutes. Row times are then startTime
-                        // plus (timeSinceStart - startSecond) seconds, so with a start at
-                        // 10:15:00, startSecond 120 and a line at 300 the row is dated 10:18:00.
-                        this.startTime[channelId] = new DateTime(dt.Year, dt.Month, dt.Day, dt.Hour, dt.Minute, 0);
+                        // Row times are startTime plus (timeSinceStart - startSecond) seconds, so
+                        // with a start at 10:15:20, startSecond 120 and a line at 300 the row is
+                        // dated 10:18:20.
+                        this.startTime[channelId] = dt;
                     }
                     else
                     {
-                        this.startTime[channelId] = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, DateTime.Now.Hour, DateTime.Now.Minute, 0);
+                        this.startTime[channelId] = DateTime.Now;
                     }
                 }
                 Logger.Device.LogVerbose("Av4msExp - New Dataset on Channel {0}", channelId + 1);

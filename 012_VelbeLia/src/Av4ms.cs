@@ -878,12 +878,12 @@ namespace VelbeLia
             var channel = dataPackage.DataString[1];
             string[] stringparts = dataPackage.DataString.Split(';');
             // Fields 3 to 6 are always read. Fields 7 to 10 are read only when the split gives
-            // more than 8 parts, and otherwise stay 0 in the stored row.
+            // more than 10 parts, and otherwise stay 0 in the stored row.
             val[0] = double.Parse(stringparts[3]);
             val[1] = double.Parse(stringparts[4]);
             val[2] = double.Parse(stringparts[5]);
             val[3] = double.Parse(stringparts[6]);
-            if (stringparts.Count() > 8)
+            if (stringparts.Count() > 10)
             {
                 val[4] = double.Parse(stringparts[7]);
                 val[5] = double.Parse(stringparts[8]);

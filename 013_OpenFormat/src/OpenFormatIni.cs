@@ -408,11 +408,11 @@ namespace OpenFormat
         {
             var retVal = false;
             // A start sequence is recognised only with exactly 10 characters. Its channel digit
-            // sits at index 2, not at index 1 as in data lines.
+            // sits at index 1, as in data lines ("$1;start\r\n").
             if (dataPackage.DataString.ToLower().Contains("start") && dataPackage.DataString.Length == 10)
             {
                 retVal = true;
-                Logger.Device.LogVerbose("Detect a Start sequence for channel : " + dataPackage.DataString[2]);
+                Logger.Device.LogVerbose("Detect a Start sequence for channel : " + dataPackage.DataString[1]);
             }
             else
             {
@@ -614,15 +614,15 @@ namespace OpenFormat
                 }
                 else
                 {
-                    // Without a time field, every line gets the same fixed offset of TimeStepMs in
-                    // seconds.
+                    // Without a time field, every line comes TimeStepMs after the channel's
+                    // previous line (the first one TimeStepMs after StartZeit).
                     timeStep = TimeStepMs/1000d;
                 }
 
-                // File sources always use StartZeit plus the offset, because receive time carries
-                // no meaning when reading a file.
+                // File sources always use StartZeit (or the previous line) plus the offset,
+                // because receive time carries no meaning when reading a file.
                 if(fileSource)
-                    dataPackage.DataTime = StartZeit[channel].AddSeconds(timeStep);
+                    dataPackage.DataTime = (TimeGiven || LastZeitWert[channel].Year == 1 ? StartZeit[channel] : LastZeitWert[channel]).AddSeconds(timeStep);
                 else
                     dataPackage.DataTime = TimeGiven == false
                         ? dataPackage.ReceiveTime
@@ -640,8 +640,8 @@ namespace OpenFormat
                     }
                     // The new start time is the last time stamp of the previous dataset. If no
                     // line has been seen yet, LastZeitWert is still the default value with year 1,
-                    // so the current time stamp is used instead.
-                    StartZeit[channel] = LastZeitWert[channel].Year == 1 ? dataPackage.DataTime : LastZeitWert[channel];
+                    // so the start time stays as it is.
+                    StartZeit[channel] = LastZeitWert[channel].Year == 1 ? StartZeit[channel] : LastZeitWert[channel];
 
                     //Restart Time from new StartZeit
                     if (fileSource)

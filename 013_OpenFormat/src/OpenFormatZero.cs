@@ -16,7 +16,6 @@ using Gurock.SmartInspect;
 using LvLogger;
 using SolsaFen.Database;
 using SolsaFen.Device;
-using SolsaFen.Tools;
 
 namespace OpenFormat
 {
@@ -486,14 +485,8 @@ namespace OpenFormat
 						if (incMsAndDate.Count() == 2)
 						{
 							Channels[Chn].TimeModeUsed = TimeMode.IncrementStartTime;
-							//split time parts
-							Channels[Chn].TimeIncrementActual = new DateTime(int.Parse(incMsAndDate[0].Substring(1, 2)),//day
-								int.Parse(incMsAndDate[0].Substring(3, 2)),//month
-								int.Parse(incMsAndDate[0].Substring(5, 4)),//year
-								int.Parse(incMsAndDate[0].Substring(10, 2)),//hour
-								int.Parse(incMsAndDate[0].Substring(12, 2)),//min
-								int.Parse(incMsAndDate[0].Substring(14, 2)),//sec
-								int.Parse(incMsAndDate[0].Substring(16, 3)));//millisec
+							//start time from the second field, D.MM.YYYY hh:mm:ss:SSS (day with one or two digits)
+							Channels[Chn].TimeIncrementActual = DateTime.ParseExact(incMsAndDate[1], "d.MM.yyyy HH:mm:ss:fff", CultureInfo.InvariantCulture);
 						}
 					}
 					break;
@@ -802,6 +795,7 @@ namespace OpenFormat
 					else
 					{
 						sbSql.Append("NULL,");
+						y++;
 					}
 					i++;
 				}

@@ -290,9 +290,9 @@ namespace Skyrc
             Sensors.Add(sensor);
 
 
-            // The Windows source must stay first. SourceUsed takes Sources[0], and
-            // RequireDataWithTimer casts SourceUsed to DsHid, which throws for any other source
-            // type.
+            // The Windows source stays first, SourceUsed takes Sources[0]. RequireDataWithTimer
+            // sizes the request by the DsHid output report length, or sends the 7 request bytes
+            // alone on the Linux source.
             var hidSource = new DsHid();
 
             if (enumSource)
@@ -359,9 +359,10 @@ namespace Skyrc
         {
             byte[] output = null;
 
-            // Resizing a null array allocates a zeroed one of the HID output report length. That
-            // length must be at least 7, or the writes below go out of range.
-            Array.Resize(ref output, ((DsHid)SourceUsed).HidDevice.OutputReportByteLength);
+            // Resizing a null array allocates a zeroed one of the HID output report length (7 on
+            // DsHidLinux, which knows no report length). That length must be at least 7, or the
+            // writes below go out of range.
+            Array.Resize(ref output, SourceUsed is DsHid ? ((DsHid)SourceUsed).HidDevice.OutputReportByteLength : 7);
 
             // The checksum is the byte sum of bytes 3 and 4, wrapping at 256: 0x55 + 0x00 gives
             // 0x55. If either byte changes, this stays in step.

@@ -4,8 +4,10 @@ output reports of --length bytes and answers each one that starts with --poll (a
 with the next of the given REPLY reports (cycled), zero-padded to --length bytes. Requests are
 printed as 'rx <hex>' lines.
 
-usage: hid_pty.py LINK [--length 65] [--poll HEX] REPLY...
+usage: hid_pty.py LINK [--length 65] [--request-length N] [--poll HEX] REPLY...
   REPLY   'hex:000f2755...' or text with backslash escapes
+  --request-length N  requests are N bytes long (default: --length), e.g. 7 for a program that
+                      writes only the poll bytes
 Runs until killed; removes LINK on exit."""
 import argparse
 import os
@@ -19,7 +21,9 @@ p.add_argument("link")
 p.add_argument("replies", nargs="+")
 p.add_argument("--length", type=int, default=65)
 p.add_argument("--poll", default="")
+p.add_argument("--request-length", type=int, default=0)
 a = p.parse_args()
+request_length = a.request_length or a.length
 
 poll = bytes.fromhex(a.poll)
 replies = [frame(r).ljust(a.length, b"\0")[:a.length] for r in a.replies]
@@ -29,8 +33,8 @@ try:
     pending, sent = b"", 0
     while True:
         pending += os.read(master, 4096)
-        while len(pending) >= a.length:
-            request, pending = pending[:a.length], pending[a.length:]
+        while len(pending) >= request_length:
+            request, pending = pending[:request_length], pending[request_length:]
             print("rx " + request.hex(), flush=True)
             if request.startswith(poll):
                 os.write(master, replies[sent % len(replies)])
