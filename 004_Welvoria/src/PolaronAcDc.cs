@@ -2,8 +2,6 @@ using System.Net.Sockets;
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using SolsaFen.Logger;
-using SolsaFen.Invoker;
 
 namespace Welvoria
 {

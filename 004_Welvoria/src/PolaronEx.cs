@@ -848,7 +848,7 @@ namespace Welvoria
             sign = (dataPackage.DataBinary[42] * 256) + dataPackage.DataBinary[41];
             if (sign == 1)
             {
-                tempCh1 = (tempCh1 - 32) * 0;
+                tempCh1 = (tempCh1 - 32) * 5 / 9;
             }
 
             double cell1Ch1 = (dataPackage.DataBinary[46] * 256) + dataPackage.DataBinary[45];
@@ -888,7 +888,7 @@ namespace Welvoria
             sign = (dataPackage.DataBinary[156] * 256) + dataPackage.DataBinary[155];
             if (sign == 1)
             {
-                tempCh2 = (tempCh2 - 32) * 0;
+                tempCh2 = (tempCh2 - 32) * 5 / 9;
             }
 
             double cell1Ch2 = (dataPackage.DataBinary[160] * 256) + dataPackage.DataBinary[159];

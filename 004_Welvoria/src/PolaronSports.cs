@@ -376,7 +376,7 @@ namespace Welvoria
 
         /// <summary>
         /// All fields are ASCII hex at fixed offsets. Output 1 data starts around index 5 and
-        /// output 2 data around index 91. Values are scaled to engineering units and queued as one
+        /// output 2 data around index 89. Values are scaled to engineering units and queued as one
         /// database row per active output.
         /// </summary>
         public override void ConvertGraphicData(DataPackage dataPackage)
@@ -411,7 +411,7 @@ namespace Welvoria
             if (tmpInt1 == 0) temp1 *= -1;
             // Unit byte: a value of 01 marks a Fahrenheit reading.
             tmpInt1 = int.Parse(dataPackage.DataString.Substring(33, 2), NumberStyles.HexNumber);
-            if (tmpInt1 == 1) temp1 = (temp1-32) * 0; //in fahrenheit
+            if (tmpInt1 == 1) temp1 = (temp1-32) * 5 / 9; //in fahrenheit
             // Cell voltages use the same millivolt scaling. For example, "1068" = 4200 gives 4.2
             // V.
             double cell1Ch1 = int.Parse(dataPackage.DataString.Substring(35, 4), NumberStyles.HexNumber);
@@ -434,7 +434,7 @@ namespace Welvoria
             //check for valid mode on channel 2
             opMode2 = int.Parse(dataPackage.DataString.Substring(93, 2), NumberStyles.HexNumber);
 
-            double voltIn2 = int.Parse(dataPackage.DataString.Substring(91, 4), NumberStyles.HexNumber);
+            double voltIn2 = int.Parse(dataPackage.DataString.Substring(89, 4), NumberStyles.HexNumber);
             voltIn2 /= 1000;
             double amp2 = int.Parse(dataPackage.DataString.Substring(99, 4), NumberStyles.HexNumber);
             amp2 /= 1000;
@@ -447,7 +447,7 @@ namespace Welvoria
             tmpInt1 = int.Parse(dataPackage.DataString.Substring(115, 2), NumberStyles.HexNumber);
             if (tmpInt1 == 0) temp2 *= -1;
             tmpInt1 = int.Parse(dataPackage.DataString.Substring(117, 2), NumberStyles.HexNumber);
-            if (tmpInt1 == 1) temp2 = (temp2 - 32) * 0; //in fahrenheit
+            if (tmpInt1 == 1) temp2 = (temp2 - 32) * 5 / 9; //in fahrenheit
             double cell1Ch2 = int.Parse(dataPackage.DataString.Substring(119, 4), NumberStyles.HexNumber);
             cell1Ch2 /= 1000;
             double cell2Ch2 = int.Parse(dataPackage.DataString.Substring(123, 4), NumberStyles.HexNumber);

@@ -616,9 +616,9 @@ namespace Welvoria
                                dataPackage.DataString[0] == 0x0C && dataPackage.DataString[125] == '\r';
 
             // The four hex digits at offset 5 are the channel 1 timer field; "4A38" parses to
-            // 19000, which does not trigger, while "4A39" (19001) does. The flag is set on the
-            // package whether or not the line passes the checks above.
-            var testValue = int.Parse(dataPackage.DataString.Substring(5, 4), NumberStyles.HexNumber);
+            // 19000, which does not trigger, while "4A39" (19001) does. It is read only from a
+            // line that passes the checks above; any other line leaves the flag false.
+            var testValue = validPackage ? int.Parse(dataPackage.DataString.Substring(5, 4), NumberStyles.HexNumber) : 0;
             // DoSensorReconfig is only raised here, so SensorReconfig is reached only once the
             // timer field exceeds 19000.
             dataPackage.DoSensorReconfig = testValue > 19000;
@@ -978,9 +978,8 @@ namespace Welvoria
             if (tempSign == 0) b1_IrInt_mOhm1 *= -1;
 
             var tempEnd = int.Parse(dataPackage.DataString.Substring(33, 2), NumberStyles.HexNumber); //Temp End
-            // When the end byte is 1 this expression multiplies by zero, so the stored value is 0
-            // whatever was read.
-            if (tempEnd == 1) b1_IrInt_mOhm1 = (b1_IrInt_mOhm1 - 32) * 0;
+            // When the end byte is 1 the value is in Fahrenheit and is converted to Celsius.
+            if (tempEnd == 1) b1_IrInt_mOhm1 = (b1_IrInt_mOhm1 - 32) * 5 / 9;
 
             // Seven cell voltages follow at four-character steps from offset 35 to 59, each
             // divided by 1000.
@@ -1021,7 +1020,7 @@ namespace Welvoria
             if (tempSign == 0) b2_IrInt_mOhm1 *= -1;
 
             tempEnd = int.Parse(dataPackage.DataString.Substring(91, 2), NumberStyles.HexNumber); //TempEnd
-            if (tempEnd == 1) b2_IrInt_mOhm1 = (b2_IrInt_mOhm1 - 32) * 0;
+            if (tempEnd == 1) b2_IrInt_mOhm1 = (b2_IrInt_mOhm1 - 32) * 5 / 9;
 
             // The channel 2 cell voltages run from offset 93 to 117 in four-character steps,
             // ending before the closing carriage return at 125.
@@ -1129,6 +1128,8 @@ namespace Welvoria
         {
             TestSensorReconfigForm settingForm = new TestSensorReconfigForm();
             DialogResult result = settingForm.ShowDialog();
+            if (result == DialogResult.OK)
+                SensorReconfig(null);
         }
         #endregion
 

@@ -718,10 +718,10 @@ using LvLogger;
             // without the dataset state being tracked for it.
             int[] ops = { 1, 2, 5, 7, 8, 9 };
 
-            // Channel 1's mode is the two hex characters at 9 and channel 2's at 93, so "01" at
+            // Channel 1's mode is the two hex characters at 9 and channel 2's at 95, so "01" at
             // offset 9 gives mode 1.
             int opmode = int.Parse(dataPackage.DataString.Substring(9, 2), NumberStyles.HexNumber);
-            int opmode2 = int.Parse(dataPackage.DataString.Substring(93, 2), NumberStyles.HexNumber);
+            int opmode2 = int.Parse(dataPackage.DataString.Substring(95, 2), NumberStyles.HexNumber);
 
 
             bool valid = ops.Contains(opmode) || ops.Contains(opmode2);
@@ -752,8 +752,8 @@ using LvLogger;
             int status = int.Parse(dataPackage.DataString.Substring(11, 2), NumberStyles.HexNumber);
             int cycle = int.Parse(dataPackage.DataString.Substring(13, 2), NumberStyles.HexNumber);
 
-            int opmode2 = int.Parse(dataPackage.DataString.Substring(93, 2), NumberStyles.HexNumber);
-            int status2 = int.Parse(dataPackage.DataString.Substring(95, 2), NumberStyles.HexNumber);
+            int opmode2 = int.Parse(dataPackage.DataString.Substring(95, 2), NumberStyles.HexNumber);
+            int status2 = int.Parse(dataPackage.DataString.Substring(97, 2), NumberStyles.HexNumber);
 
     
             // A channel whose mode is not in the list never starts a dataset and keeps
@@ -948,8 +948,8 @@ using LvLogger;
             int status = int.Parse(dataPackage.DataString.Substring(11, 2), NumberStyles.HexNumber);
             int cycle = int.Parse(dataPackage.DataString.Substring(13, 2), NumberStyles.HexNumber);
 
-            int opmode2 = int.Parse(dataPackage.DataString.Substring(93, 2), NumberStyles.HexNumber);
-            int status2 = int.Parse(dataPackage.DataString.Substring(95, 2), NumberStyles.HexNumber);
+            int opmode2 = int.Parse(dataPackage.DataString.Substring(95, 2), NumberStyles.HexNumber);
+            int status2 = int.Parse(dataPackage.DataString.Substring(97, 2), NumberStyles.HexNumber);
            
 
             if (DatasetChange[0]) {
@@ -985,7 +985,7 @@ using LvLogger;
             var vals2 = new StringBuilder();
 
             int opmode = int.Parse(dataPackage.DataString.Substring(9, 2), NumberStyles.HexNumber);
-            int opmode2 = int.Parse(dataPackage.DataString.Substring(93, 2), NumberStyles.HexNumber);
+            int opmode2 = int.Parse(dataPackage.DataString.Substring(95, 2), NumberStyles.HexNumber);
 
             // Voltages, currents and cell voltages are sent in thousandths, e.g. "3A98" = 15000,
             // which becomes 15.0 V.

@@ -93,7 +93,7 @@ namespace Welvoria
             var sensor = new SolsaFen.Device.Sensor
             {
                 Title = "Input Voltage",
-                Channel = (UInt32)1,
+                Channel = 1,
                 Order = 1,
                 Guid = Guid.Parse("{8E3EC389-B2EE-4E8C-9119-77620E3D1914}"),
                 Description = "input voltage[CH1]",
@@ -109,7 +109,7 @@ namespace Welvoria
             sensor = new Sensor
             {
                 Title = "Output Voltage",
-                Channel = (UInt32)1,
+                Channel = 1,
                 Order = 2,
                 Guid = Guid.Parse("{F94ABE87-3F20-4049-950E-991654C346F8}"),
                 Description = "output voltage[CH1]",
@@ -127,7 +127,7 @@ namespace Welvoria
             sensor = new Sensor
             {
                 Title = "Output Current",
-                Channel = (UInt32)1,
+                Channel = 1,
                 Order = 3,
                 Guid = Guid.Parse("{145D34A9-2667-484B-A014-8A28AA0AB649}"),
                 Description = "output current[CH1]",
@@ -144,7 +144,7 @@ namespace Welvoria
             sensor = new Sensor
             {
                 Title = "Output Capacity",
-                Channel = (UInt32)1,
+                Channel = 1,
                 Order = 4,
                 Guid = Guid.Parse("{02681CC0-71FC-4257-AC34-39000BBB5A95}"),
                 Description = "output capacity[CH1]",
@@ -161,7 +161,7 @@ namespace Welvoria
             sensor = new Sensor
             {
                 Title = "Power",
-                Channel = (UInt32)1,
+                Channel = 1,
                 Order = 5,
                 Guid = Guid.Parse("{BBD68BA7-1678-4F2D-B282-FCC5088D6CD9}"),
                 Description = "Power for Channel 1",
@@ -177,7 +177,7 @@ namespace Welvoria
             sensor = new Sensor
             {
                 Title = "Battery Temperature",
-                Channel = (UInt32)1,
+                Channel = 1,
                 Order = 6,
                 Guid = Guid.Parse("{CCB12A27-A8A3-4268-AB24-534FD490BD28}"),
                 Description = "battery temperature[CH1]",
@@ -195,7 +195,7 @@ namespace Welvoria
             sensor = new Sensor
             {
                 Title = "Cell 1",
-                Channel = (UInt32)1,
+                Channel = 1,
                 Order = 7,
                 Guid = Guid.Parse("{9C1D99C9-6787-467C-BF2D-07FBE54C5E50}"),
                 Description = "lcb cell voltage[CH1] 1",
@@ -213,7 +213,7 @@ namespace Welvoria
             sensor = new Sensor
             {
                 Title = "Cell 2",
-                Channel = (UInt32)1,
+                Channel = 1,
                 Order = 8,
                 Guid = Guid.Parse("{562F1DDD-59D4-4EED-A727-C3799ACD974C}"),
                 Description = "lcb cell voltage[CH1] 2",
@@ -230,7 +230,7 @@ namespace Welvoria
             sensor = new Sensor
             {
                 Title = "Cell 3",
-                Channel = (UInt32)1,
+                Channel = 1,
                 Order = 9,
                 Guid = Guid.Parse("{0B398BB2-581F-4F02-82BC-D3E4F86BB73F}"),
                 Description = "lcb cell voltage[CH1] 3",
@@ -247,7 +247,7 @@ namespace Welvoria
             sensor = new Sensor
             {
                 Title = "Cell 4",
-                Channel = (UInt32)1,
+                Channel = 1,
                 Order = 10,
                 Guid = Guid.Parse("{115BD0C8-11BB-46C6-BFAA-F50ECA426947}"),
                 Description = "lcb cell voltage[CH1] 4",
@@ -264,7 +264,7 @@ namespace Welvoria
             sensor = new Sensor
             {
                 Title = "Cell 5",
-                Channel = (UInt32)1,
+                Channel = 1,
                 Order = 11,
                 Guid = Guid.Parse("{BEBEC05E-B4F6-4CE2-AA7A-0510742128FE}"),
                 Description = "lcb cell voltage[CH1] 5",
@@ -281,7 +281,7 @@ namespace Welvoria
             sensor = new Sensor
             {
                 Title = "Cell 6",
-                Channel = (UInt32)1,
+                Channel = 1,
                 Order = 12,
                 Guid = Guid.Parse("{E7FF46D7-316C-4BE9-98CC-E8A8B13DD36D}"),
                 Description = "lcb cell voltage[CH1] 6",
@@ -298,7 +298,7 @@ namespace Welvoria
             sensor = new Sensor
             {
                 Title = "Cell 7",
-                Channel = (UInt32)1,
+                Channel = 1,
                 Order = 13,
                 Guid = Guid.Parse("{4A9369A5-8023-4D36-A770-52E9576DA8BF}"),
                 Description = "lcb cell voltage[CH1] 7",
@@ -315,7 +315,7 @@ namespace Welvoria
             sensor = new Sensor
             {
                 Title = "Cell 8",
-                Channel = (UInt32)1,
+                Channel = 1,
                 Order = 14,
                 Guid = Guid.Parse("{FB1332F5-7FE8-44DD-B590-6A612E043DC9}"),
                 Description = "lcb cell voltage[CH1] 8",
@@ -332,7 +332,7 @@ namespace Welvoria
             sensor = new Sensor
             {
                 Title = "Cell 9",
-                Channel = (UInt32)1,
+                Channel = 1,
                 Order = 15,
                 Guid = Guid.Parse("{245268A3-1032-4EF9-B847-D4E0925BFB8F}"),
                 Description = "lcb cell voltage[CH1] 9",
@@ -349,7 +349,7 @@ namespace Welvoria
             sensor = new Sensor
             {
                 Title = "Cell 10",
-                Channel = (UInt32)1,
+                Channel = 1,
                 Order = 16,
                 Guid = Guid.Parse("{4217F3B0-8AA3-459D-88EA-CE89575E875E}"),
                 Description = "lcb cell voltage[CH1] 10",
@@ -366,7 +366,7 @@ namespace Welvoria
             sensor = new Sensor
             {
                 Title = "Cell 11",
-                Channel = (UInt32)1,
+                Channel = 1,
                 Order = 17,
                 Guid = Guid.Parse("{ECB377D8-C76D-41E0-BB37-7A2B12308FA5}"),
                 Description = "lcb cell voltage[CH1] 11",
@@ -383,7 +383,7 @@ namespace Welvoria
             sensor = new Sensor
             {
                 Title = "Cell 12",
-                Channel = (UInt32)1,
+                Channel = 1,
                 Order = 18,
                 Guid = Guid.Parse("{C8BF31CD-83A7-4BDF-8B59-79E7B03BD5D8}"),
                 Description = "lcb cell voltage[CH1] 12",
@@ -400,7 +400,7 @@ namespace Welvoria
             sensor = new Sensor
             {
                 Title = "Cell 13",
-                Channel = (UInt32)1,
+                Channel = 1,
                 Order = 19,
                 Guid = Guid.Parse("{F120B4CE-4CF6-46FE-A143-93E6AFA6E593}"),
                 Description = "lcb cell voltage[CH1] 13",
@@ -417,7 +417,7 @@ namespace Welvoria
             sensor = new Sensor
             {
                 Title = "Cell 14",
-                Channel = (UInt32)1,
+                Channel = 1,
                 Order = 20,
                 Guid = Guid.Parse("{5E6A3B01-1730-459D-8C6D-CE371B8A7602}"),
                 Description = "lcb cell voltage[CH1] 14",
@@ -435,7 +435,7 @@ namespace Welvoria
             sensor = new Sensor
             {
                 Title = "Input Voltage",
-                Channel = (UInt32)2,
+                Channel = 2,
                 Order = 1,
                 Guid = Guid.Parse("{F5AC531C-DACE-4BF2-87BA-4FD151B3E76B}"),
                 Description = "input voltage[CH2]",
@@ -451,7 +451,7 @@ namespace Welvoria
             sensor = new Sensor
             {
                 Title = "Output Voltage",
-                Channel = (UInt32)2,
+                Channel = 2,
                 Order = 2,
                 Guid = Guid.Parse("{2A92B59C-3C61-4CB9-8E27-97B14D219863}"),
                 Description = "output voltage[CH2]",
@@ -469,7 +469,7 @@ namespace Welvoria
             sensor = new Sensor
             {
                 Title = "Output Current",
-                Channel = (UInt32)2,
+                Channel = 2,
                 Order = 3,
                 Guid = Guid.Parse("{EEEEC27F-DBC7-4CBC-B3F2-B8075EA9B442}"),
                 Description = "output current[CH2]",
@@ -486,7 +486,7 @@ namespace Welvoria
             sensor = new Sensor
             {
                 Title = "Output Capacity",
-                Channel = (UInt32)2,
+                Channel = 2,
                 Order = 4,
                 Guid = Guid.Parse("{932EDA5B-7AD7-4995-8441-96A348DE4EC5}"),
                 Description = "output capacity[CH2]",
@@ -503,7 +503,7 @@ namespace Welvoria
             sensor = new Sensor
             {
                 Title = "Power",
-                Channel = (UInt32)2,
+                Channel = 2,
                 Order = 5,
                 Guid = Guid.Parse("{2546D735-5B70-49D8-8A96-F2EED58CA037}"),
                 Description = "Power for Channel 1",
@@ -519,7 +519,7 @@ namespace Welvoria
             sensor = new Sensor
             {
                 Title = "Battery Temperature",
-                Channel = (UInt32)2,
+                Channel = 2,
                 Order = 6,
                 Guid = Guid.Parse("{FE024D7B-D15A-47DB-B69E-E3509EB3728A}"),
                 Description = "battery temperature[CH2]",
@@ -537,9 +537,9 @@ namespace Welvoria
             sensor = new Sensor
             {
                 Title = "Cell 1",
-                Channel = (UInt32)2,
+                Channel = 2,
                 Order = 7,
-                Guid = Guid.Parse("{FE024D7B-D15A-47DB-B69E-E3509EB3728A}"),
+                Guid = Guid.Parse("{4D3FDC0D-3196-494D-A59A-F70C299B0F98}"),
                 Description = "lcb cell voltage[CH2] 1",
                 ValueUnitName = "Volt",
                 ValueUnit = "V",
@@ -555,7 +555,7 @@ namespace Welvoria
             sensor = new Sensor
             {
                 Title = "Cell 2",
-                Channel = (UInt32)2,
+                Channel = 2,
                 Order = 8,
                 Guid = Guid.Parse("{A131909D-533A-4436-B36B-26A414F38ED0}"),
                 Description = "lcb cell voltage[CH2] 2",
@@ -572,7 +572,7 @@ namespace Welvoria
             sensor = new Sensor
             {
                 Title = "Cell 3",
-                Channel = (UInt32)2,
+                Channel = 2,
                 Order = 9,
                 Guid = Guid.Parse("{57DA93F7-F2DE-461A-BA79-1D0A97523106}"),
                 Description = "lcb cell voltage[CH2] 3",
@@ -589,7 +589,7 @@ namespace Welvoria
             sensor = new Sensor
             {
                 Title = "Cell 4",
-                Channel = (UInt32)2,
+                Channel = 2,
                 Order = 10,
                 Guid = Guid.Parse("{F18E0F5D-8F5E-4AC0-BAC8-2256AD8FD435}"),
                 Description = "lcb cell voltage[CH2] 4",

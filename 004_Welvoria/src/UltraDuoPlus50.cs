@@ -1448,7 +1448,7 @@ namespace Welvoria
                 capacityCh1 *= -1;
             typeCh1 = int.Parse(dataPackage.DataString.Substring(33, 2), NumberStyles.HexNumber);
             if (typeCh1 == 1)
-                capacityCh1 = (capacityCh1 - 32) * 0;
+                capacityCh1 = (capacityCh1 - 32) * 5 / 9;
             double c1 = int.Parse(dataPackage.DataString.Substring(35, 4), NumberStyles.HexNumber);
             c1 /= 1000;
             double c2 = int.Parse(dataPackage.DataString.Substring(39, 4), NumberStyles.HexNumber);
@@ -1480,7 +1480,7 @@ namespace Welvoria
                 capacityCh2 *= -1;
             typeCh1 = int.Parse(dataPackage.DataString.Substring(91, 2), NumberStyles.HexNumber);
             if (typeCh1 == 1)
-                capacityCh2 = (capacityCh2 - 32) * 0;
+                capacityCh2 = (capacityCh2 - 32) * 5 / 9;
             double c1Ch2 = int.Parse(dataPackage.DataString.Substring(93, 4), NumberStyles.HexNumber);
             c1Ch2 /= 1000;
             double c2Ch2 = int.Parse(dataPackage.DataString.Substring(97, 4), NumberStyles.HexNumber);

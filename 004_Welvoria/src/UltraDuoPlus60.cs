@@ -8,8 +8,6 @@ using System.Windows.Forms;
 using System.Globalization;
 
 using LvLogger;
-using SolsaFen.Manager.Loader;
-using SolsaFen.Manager.Database;
 using SyleNo;
 
 using SolsaFen.Device;
@@ -201,7 +199,7 @@ namespace Welvoria
                     Title = "Cell 2",
                     Channel = 1,
                     Order = 8,
-                    Guid = Guid.Parse("{4CC8C7EB-41BA-44C1-A739-F0FED6164768}"),
+                    Guid = Guid.Parse("{DCB0C12B-71CE-4410-B67A-B489C4508900}"),
                     Description = "lcb cell voltage[CH1] 2",
                     ValueUnitName = "Volt",
                     ValueUnit = "V",
@@ -1046,8 +1044,8 @@ namespace Welvoria
                     tmpDbMultiInsertValuesSql += ", `Charge complete`,`Charge Ch1`,`Charge Ch2`";
                     tmpDbMultiInsertValuesSql += ", `Power complete`,`Power Ch1`,`Power Ch2`";
                     tmpDbMultiInsertValuesSql += ", `Temperature Ch1`,`Temperature Ch2`";
-                    tmpDbMultiInsertValuesSql += ", `Cell 1`,`Cell 2`,`Cell 3`,`Cell 4`,`Cell 5`,`Cell 6`,`Cell 7`";
-                    tmpDbMultiInsertValuesSql += ", `Cell 8`,`Cell 9`,`Cell 10`,`Cell 11`,`Cell 12`,`Cell 13`,`Cell 14`";
+                    tmpDbMultiInsertValuesSql += ", `Cell A1`,`Cell A2`,`Cell A3`,`Cell A4`,`Cell A5`,`Cell A6`,`Cell A7`";
+                    tmpDbMultiInsertValuesSql += ", `Cell B1`,`Cell B2`,`Cell B3`,`Cell B4`,`Cell B5`,`Cell B6`,`Cell B7`";
                     tmpDbMultiInsertValuesSql += ", `Break`,`BreakName`) VALUES ";
                     break;
             }

@@ -805,7 +805,7 @@ namespace Welvoria
             if (Ch1degC_pos == 0) Ch1degC = Ch1degC * (-1);
 
             var Ch1degF_pos = Int32.Parse(dataPackage.DataString.Substring(31, 2), NumberStyles.HexNumber);
-            if (Ch1degF_pos == 1) Ch1degC = (Ch1degC - 32) * 0;
+            if (Ch1degF_pos == 1) Ch1degC = (Ch1degC - 32) * 5 / 9;
             
             // read the cell-values
             double Ch1Cell1 = Int32.Parse(dataPackage.DataString.Substring(33, 4), NumberStyles.HexNumber);
@@ -851,7 +851,7 @@ namespace Welvoria
             if (Ch2degC_pos == 0) Ch2degC = Ch2degC * (-1);
 
             var Ch2degF_pos = Int32.Parse(dataPackage.DataString.Substring(89, 2), NumberStyles.HexNumber);
-            if (Ch2degF_pos == 1) Ch2degC = (Ch2degC - 32) * 0;
+            if (Ch2degF_pos == 1) Ch2degC = (Ch2degC - 32) * 5 / 9;
 
             // read the cell-values
             double Ch2Cell1 = Int32.Parse(dataPackage.DataString.Substring(91, 4), NumberStyles.HexNumber);

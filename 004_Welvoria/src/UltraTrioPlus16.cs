@@ -6,7 +6,6 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using SyleNo;
 using SolsaFen.Device;
-using SolsaFen.Common;
 using LvLogger;
 using System.Drawing;
 using Gurock.SmartInspect;

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 using SyleNo;
-using SyleNo.Db;
 using LvLogger;
 using SolsaFen.Device;
 
@@ -458,10 +457,10 @@ namespace Welvoria
             /* SYS ST 1,2,4                                  */
             /* ********************************************* */
             var opMode = new[] { 1, 2, 4 };   // Charging : 1, Discharging : 2, OP Finished : 4
-            // Characters 9-10 hold the operating mode as two hex digits. Example: "02" gives 2,
+            // Characters 7-8 hold the operating mode as two hex digits. Example: "02" gives 2,
             // which is discharging. Only 1, 2 and 4 are logged; every other mode is reported as
             // not loggable.
-            var valOpMode = int.Parse(dataPackage.DataString.Substring(9, 2), System.Globalization.NumberStyles.HexNumber);
+            var valOpMode = int.Parse(dataPackage.DataString.Substring(7, 2), System.Globalization.NumberStyles.HexNumber);
             var cntConfig = opMode.Contains(valOpMode);
 
             if (!cntConfig)
@@ -478,10 +477,10 @@ namespace Welvoria
         public override bool CheckDatasetChange(DataPackage dataPackage)
         {
             var opMode = new[] { 1, 2, 4 };
-            // Characters 11-12 hold the cycle number as two hex digits. Example: "05" gives cycle
+            // Characters 9-10 hold the cycle number as two hex digits. Example: "05" gives cycle
             // 5.
-            var valOpMode = int.Parse(dataPackage.DataString.Substring(9, 2), System.Globalization.NumberStyles.HexNumber);
-            var valCycle = int.Parse(dataPackage.DataString.Substring(11, 2), System.Globalization.NumberStyles.HexNumber);
+            var valOpMode = int.Parse(dataPackage.DataString.Substring(7, 2), System.Globalization.NumberStyles.HexNumber);
+            var valCycle = int.Parse(dataPackage.DataString.Substring(9, 2), System.Globalization.NumberStyles.HexNumber);
             var chgDataset = false;
             /* *********************************** */
             /* CHECK DATASET CHANGE                */
@@ -570,8 +569,8 @@ namespace Welvoria
             /* ************************************* */
             /* GET DATASET NAME IF NEW DATASET IS ON */
             /* ************************************* */
-            var valOpMode = int.Parse(dataPackage.DataString.Substring(9, 2), System.Globalization.NumberStyles.HexNumber);
-            var valCycle = int.Parse(dataPackage.DataString.Substring(11, 2), System.Globalization.NumberStyles.HexNumber);
+            var valOpMode = int.Parse(dataPackage.DataString.Substring(7, 2), System.Globalization.NumberStyles.HexNumber);
+            var valCycle = int.Parse(dataPackage.DataString.Substring(9, 2), System.Globalization.NumberStyles.HexNumber);
             // A name is built only when CheckDatasetChange marked this packet as a new dataset.
             // Otherwise the previous name stays, and the INSERT below writes NULL for it anyway.
             if (true == DatasetChange[0])
@@ -595,7 +594,7 @@ namespace Welvoria
         {
             var query = new StringBuilder(); // For Database query
 
-            var valOpMode = int.Parse(dataPackage.DataString.Substring(9, 2), System.Globalization.NumberStyles.HexNumber);
+            var valOpMode = int.Parse(dataPackage.DataString.Substring(7, 2), System.Globalization.NumberStyles.HexNumber);
             /* ************************************************************** */
             /* INPUT VOLTAGE    DC VOLT         CHARACTER SIZE UNIT : X.X V   */
             /* ************************************************************** */
@@ -630,17 +629,17 @@ namespace Welvoria
             valLCBCell05 /= 1000L;
             double valLCBCell06 = int.Parse(dataPackage.DataString.Substring(43, 4), System.Globalization.NumberStyles.HexNumber);
             valLCBCell06 /= 1000L;
-            double valLCBCell07 = int.Parse(dataPackage.DataString.Substring(23, 4), System.Globalization.NumberStyles.HexNumber);
+            double valLCBCell07 = int.Parse(dataPackage.DataString.Substring(47, 4), System.Globalization.NumberStyles.HexNumber);
             valLCBCell07 /= 1000L;
-            double valLCBCell08 = int.Parse(dataPackage.DataString.Substring(27, 4), System.Globalization.NumberStyles.HexNumber);
+            double valLCBCell08 = int.Parse(dataPackage.DataString.Substring(51, 4), System.Globalization.NumberStyles.HexNumber);
             valLCBCell08 /= 1000L;
-            double valLCBCell09 = int.Parse(dataPackage.DataString.Substring(31, 4), System.Globalization.NumberStyles.HexNumber);
+            double valLCBCell09 = int.Parse(dataPackage.DataString.Substring(55, 4), System.Globalization.NumberStyles.HexNumber);
             valLCBCell09 /= 1000L;
-            double valLCBCell10 = int.Parse(dataPackage.DataString.Substring(35, 4), System.Globalization.NumberStyles.HexNumber);
+            double valLCBCell10 = int.Parse(dataPackage.DataString.Substring(59, 4), System.Globalization.NumberStyles.HexNumber);
             valLCBCell10 /= 1000L;
-            double valLCBCell11 = int.Parse(dataPackage.DataString.Substring(39, 4), System.Globalization.NumberStyles.HexNumber);
+            double valLCBCell11 = int.Parse(dataPackage.DataString.Substring(63, 4), System.Globalization.NumberStyles.HexNumber);
             valLCBCell11 /= 1000L;
-            double valLCBCell12 = int.Parse(dataPackage.DataString.Substring(43, 4), System.Globalization.NumberStyles.HexNumber);
+            double valLCBCell12 = int.Parse(dataPackage.DataString.Substring(67, 4), System.Globalization.NumberStyles.HexNumber);
             valLCBCell12 /= 1000L;
 
             // Rows are written only when the mode is above 0, so "Not operation" packets produce
