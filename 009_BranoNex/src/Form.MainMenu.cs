@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using SI = Gurock.SmartInspect;
-using LC = SolsaFen.LvConstants;
 
 namespace BranoNex
 {

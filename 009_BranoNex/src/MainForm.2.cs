@@ -10,8 +10,6 @@ using System.Windows.Forms;
 using DevComponents.AdvTree;
 using DevComponents.DotNetBar;
 using DevComponents.Editors;
-using FormWizard;
-using BranoNex.Launcher;
 using BranoNex.ProjectItems;
 using BranoNex.Views;
 using LvLogger;
@@ -19,11 +17,11 @@ using SolsaFen;
 using SolsaFen.Database;
 using SolsaFen.Device;
 using SolsaFen.Helper;
-using SolsaFen.Misc;
 using Steema.TeeChart.Editors;
 using Steema.TeeChart.Drawing;
 using Steema.TeeChart.Styles;
 using Steema.TeeChart;
+using RawDataset = BranoNex.ProjectItems.RawDataset;
 
 
 namespace BranoNex

@@ -6,9 +6,7 @@ using System.Windows.Forms;
 using DevComponents.AdvTree;
 using DevComponents.DotNetBar;
 using BranoNex.Dialogs;
-using BranoNex.Helper;
 using BranoNex.ProjectItems;
-using BranoNex.Wizard;
 using LvLogger;
 using SolsaFen.Logging;
 using Steema.TeeChart.Styles;
@@ -262,13 +260,13 @@ namespace BranoNex
                         SolsaFen.Device.DeviceHelper.SaveSourceSettingsToDb(proj.ConnectionString, item.DeviceWork);
                         var dwskResult = item.DeviceWork.Start();
 
-                        if (dwskResult == SolsaFen.Device.DeviceBase.StartResult.Successful)
+                        if (dwskResult == SolsaFen.Device.DeviceBase.StartResult.Ok)
                         {                            
                             // Only a successful start marks the device active in the database. A
                             // Disabled result is left without a message.
                             SolsaFen.Database.DbSettings.WriteActive(proj.ConnectionString, item.DeviceWork.ProjectId, true);
                             StatData.DoStatData(item.DeviceWork.Title, item.DeviceWork.SourceUsed.GetSetting(), null,
-                                                StatData.LvTypes.Device, null);
+                                                StatData.LvTypes.DeviceStart, null);
                         }
                         else
                         {

@@ -6,10 +6,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using DevComponents.AdvTree;
 using DevComponents.DotNetBar;
-using SolsaFen.Communication;
-using SolsaFen.DevDefs;
 using SolsaFen.Project;
-using SolsaFen.Tools;
 using Font = System.Drawing.Font;
 
 namespace BranoNex

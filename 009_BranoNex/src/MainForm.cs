@@ -23,6 +23,8 @@ using SolsaFen.Helper;
 using SolsaFen.Logging;
 using SolsaFen.Project;
 using SolsaFen.Support;
+using BranoNex.Views;
+using SplashScreen;
 
 #endregion
 
@@ -31,6 +33,98 @@ namespace BranoNex
     public partial class MainForm : RibbonForm
     {
         #region Start/Close handling (form events) --> Form Closing, Application Thread Exception and Timers
+
+        public MainForm()
+        {
+            // Every Logger session is null until LoggerInit, so logging is set up first.
+            Logger.LoggerInit(true);
+            Logger.Enable(true);
+            InitializeComponent();
+            Application.ThreadException += Application_ThreadException;
+            AppDomain.CurrentDomain.UnhandledException += CurrentDomain_UnhandledException;
+            proj = new BranoNex.ProjectItems.Project { ProjTree = ProjTree };
+            // The log pane shows the logger's list of last entries, LogTimerTick refreshes it.
+            LogBox.DataSource = Logger.LastLogs;
+            LogTimer.Enabled = true;
+            StatusTimer.Enabled = true;
+            DirectHelper.Container = DirectHelpBarTab;
+            DirectHelper.HelpBrowser = DirectHelp;
+            DirectHelper.SwitchClickSound(false);
+            MainFormReloadRecentItems();
+            // Code all over the project takes Application.OpenForms[0] for the main window, so
+            // the splash has to be gone before the main window is shown.
+            Splash.CloseSplash();
+        }
+
+        private void MainForm_Load(object sender, EventArgs e)
+        {
+            Logger.Gui.LogMessage("LogView Studio started");
+        }
+
+        /// <summary>
+        ///     the start window: the wizard opens on its start page to create or open a project
+        /// </summary>
+        private void MainForm_Shown(object sender, EventArgs e)
+        {
+            var sw = new StartWizard();
+            sw.Wizard.FinishButtonClick += WizardFinishButtonClick;
+            sw.ShowDialog();
+        }
+
+        /// <summary>
+        ///     the chart control pane follows the active chart window, the project remembers the active view for saving
+        /// </summary>
+        private void MainFormMdiChildActivate(object sender, EventArgs e)
+        {
+            var vrc = ActiveMdiChild as ViewRawChart;
+            ChartListBox.Chart = vrc != null ? vrc.DrawChart : null;
+            ChartListBox.Tag = vrc;
+            if (ActiveMdiChild == null) return;
+            Node node = GetNodeByViewForm(ProjTree.Nodes, ActiveMdiChild);
+            if (node != null)
+                proj.ActiveMdiView = ((Root)node.Tag).ViewGuid;
+        }
+
+        private static Node GetNodeByViewForm(NodeCollection nodes, Form form)
+        {
+            foreach (Node node in nodes)
+            {
+                if (node.Tag != null && ((Root)node.Tag).ViewForm == form)
+                    return node;
+                Node inner = GetNodeByViewForm(node.Nodes, form);
+                if (inner != null)
+                    return inner;
+            }
+            return null;
+        }
+
+        /// <summary>
+        ///     shows a text in the status bar, StatusTimerTick clears it again after 5 seconds
+        /// </summary>
+        public static void ShowStatus(string text)
+        {
+            var mf = (MainForm)Application.OpenForms[0];
+            mf.StatusTimer.Stop();
+            mf.StatusText.Text = text;
+            mf.bar2.Refresh();
+            mf.StatusTimer.Start();
+        }
+
+        private void StatusTimerTick(object sender, EventArgs e)
+        {
+            StatusTimer.Stop();
+            StatusText.Text = string.Empty;
+        }
+
+        /// <summary>
+        ///     shows " Upd" in the status bar while the project tree is updated from the database
+        /// </summary>
+        public static void ShowTreeUpdate(bool update)
+        {
+            var mf = (MainForm)Application.OpenForms[0];
+            mf.TreeUpdateLabel.Visible = update;
+            mf.bar2.Refresh();
+        }
 
         private void MainFormFormClosing(object sender, FormClosingEventArgs e)
         {
@@ -67,7 +161,7 @@ namespace BranoNex
         {
             Logger.Main.LogVerbose("THREAD PART");
             Logger.Main.LogException(e.Exception);
-            StatData.DoStatData(null, null, e.Exception, StatData.LvTypes.ExceptionUnhandled);
+            StatData.DoStatData(null, null, e.Exception, StatData.LvTypes.GuiError);
             if (e.Exception.InnerException != null)
             {
                 Logger.Main.LogError(e.Exception.InnerException.Message);
@@ -79,7 +173,7 @@ namespace BranoNex
             Application.ThreadException -= Application_ThreadException;
             // A connected database server is stopped before the crash report dialog, using the
             // stop method for the current platform.
-            if (proj.DatabaseState == DbStates.Connected)
+            if (proj.DatabaseState == DbStates.DbLocalCreatedOnline)
             {
                 if (Environment.OSVersion.Platform == PlatformID.Unix)
                     DbMain.StopMysqlLinux(proj.DatabasePath, proj.ProjectFolder);
@@ -100,7 +194,7 @@ namespace BranoNex
             // fail here.
             var ex = (Exception)e.ExceptionObject;
             Logger.Main.LogException(ex);
-            StatData.DoStatData(null, null, ex, StatData.LvTypes.ExceptionUnhandled);
+            StatData.DoStatData(null, null, ex, StatData.LvTypes.GuiError);
             if (ex.InnerException != null)
             {
                 Logger.Main.LogError(ex.InnerException.Message);
@@ -110,7 +204,7 @@ namespace BranoNex
             // the collector dialog.
             AppDomain.CurrentDomain.UnhandledException -= CurrentDomain_UnhandledException;
             Application.ThreadException -= Application_ThreadException;
-            if (proj.DatabaseState == DbStates.Connected)
+            if (proj.DatabaseState == DbStates.DbLocalCreatedOnline)
             {
                 if (Environment.OSVersion.Platform == PlatformID.Unix)
                     DbMain.StopMysqlLinux(proj.DatabasePath,proj.ProjectFolder);
@@ -502,7 +596,7 @@ namespace BranoNex
             }
             else
             {
-                if (testType == typeof(RawDataset) || testType == typeof(Channel))
+                if (testType == typeof(ProjectItems.RawDataset) || testType == typeof(Channel))
                     ProjectTab.Select();
             }
         }
@@ -639,7 +733,7 @@ namespace BranoNex
             {
                 // The source node is updated before the tree is rebuilt, so the changed source
                 // appears in the refreshed tree.
-                DeviceHelper.AddSourceToNode(proj.ConnectionString,prjDevice.DeviceWork, prjNode);
+                DeviceHelper.AddSourceToNode(proj.ConnectionString,prjDevice.DeviceWork, prjNode, null);
                 Base.ProcessBase(proj.ConnectionString, ProjTree, proj);
                 if (prjDevice.DeviceWork.SourceUsed.GetType() == typeof(DsFile) || prjDevice.DeviceWork.SourceUsed.GetType() == typeof(DsBinary))
                 {

@@ -29,12 +29,14 @@ namespace BranoNex.Analysis {
             var mins = new List<double>();
             var maxs = new List<double>();
             var avgs = new List<double>();
+            var counts = new List<int>();
             // One slot per sensor; column i of the result maps to slot i - 1 because column 0 is
             // Date.
             for (var i = 0; i < sensors.Count; i++) {
                 mins.Add(double.MaxValue);
                 maxs.Add(double.MinValue);
                 avgs.Add(0);
+                counts.Add(0);
             }
 
             var conn = new MySqlConnection(connString);
@@ -69,6 +71,7 @@ namespace BranoNex.Analysis {
                         if (val < mins[i - 1]) mins[i - 1] = val;
                         if (val > maxs[i - 1]) maxs[i - 1] = val;
                         avgs[i - 1] = avgs[i - 1] + val;
+                        counts[i - 1]++;
                     }
                 }
                 // Overwritten on every row, so it ends as the Date of the last row read, in reader
@@ -79,9 +82,8 @@ namespace BranoNex.Analysis {
             conn.Close();
 
             for (var i = 0; i < avgs.Count; i++) {
-                // Divides by the number of rows, not by the number of non-NULL values, so NULLs
-                // pull the average down. With zero rows this gives NaN.
-                avgs[i] = avgs[i] / valueCount;
+                // Divides by the number of non-NULL values of the sensor. Without any it gives NaN.
+                avgs[i] = avgs[i] / counts[i];
             }
 
             string result = "Minimum / Maximum / Average Analysis\r\n\r\n" +

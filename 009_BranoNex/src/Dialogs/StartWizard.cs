@@ -73,6 +73,11 @@ namespace BranoNex.Dialogs
         public string ProjectRemoteConnectionString { get; set; }
 
         /// <summary>
+        /// The folder trees give paths with ";" between the node texts, which become this separator
+        /// </summary>
+        private static readonly string Sep = Path.DirectorySeparatorChar.ToString();
+
+        /// <summary>
         /// Runs after InitializeComponent, so the designer's placeholder text in FinalLogging and
         /// VersionLabel is replaced here. The database type is fixed to the first entry and cannot
         /// be changed by the user.
@@ -322,9 +327,9 @@ namespace BranoNex.Dialogs
             try
             {
                 // PathSeparator is ";", so FullPath joins node texts with ";". A drive node's text
-                // already ends in "\", so "C:\;Data" becomes "C:\\Data", which DirectoryInfo
-                // accepts.
-                var di = new DirectoryInfo(rootnode.FullPath.Replace(";", "\\"));
+                // already ends in the separator, so the doubled one is collapsed: "C:\;Data" becomes
+                // "C:\Data", "/;tmp" becomes "/tmp".
+                var di = new DirectoryInfo(rootnode.FullPath.Replace(";", Sep).Replace(Sep + Sep, Sep));
                 foreach (DirectoryInfo dir in di.GetDirectories())
                 {
                     // Folders that fail the access check are still listed, with the access-denied
@@ -387,7 +392,7 @@ namespace BranoNex.Dialogs
                                                                          string.Empty));
                 if (!string.IsNullOrEmpty(newfolder))
                 {
-                    string fullnewfolder = currentnode.FullPath.Replace(";", "\\") + "\\" + newfolder + "\\";
+                    string fullnewfolder = currentnode.FullPath.Replace(";", Sep).Replace(Sep + Sep, Sep) + Sep + newfolder + Sep;
                     if (!Directory.Exists(fullnewfolder))
                     {
                         var newnode = new Node(newfolder) { Tag = "OK", Image = Resources.ProjectPathOK };
@@ -414,8 +419,8 @@ namespace BranoNex.Dialogs
                     ProjectPathText.ForeColor = Color.DarkBlue;
                     // Collapses the doubled backslash after the drive, then adds a trailing one.
                     // For example, "C:\;Data;Proj" becomes "C:\\Data\Proj", then "C:\Data\Proj\".
-                    ProjectPathText.Text = selected.FullPath.Replace(";", @"\").Replace(@"\\", @"\") + @"\";
-                    ProjectPath = selected.FullPath.Replace(";", @"\").Replace(@"\\", @"\") + @"\";
+                    ProjectPathText.Text = selected.FullPath.Replace(";", Sep).Replace(Sep + Sep, Sep) + Sep;
+                    ProjectPath = selected.FullPath.Replace(";", Sep).Replace(Sep + Sep, Sep) + Sep;
                     // A new local project finishes on this page. The remote flow must first go on
                     // to the remote settings page, so it gets Next instead of Finish.
                     if (Action == ActionType.CreateNew)
@@ -587,7 +592,7 @@ namespace BranoNex.Dialogs
         {
             try
             {
-                var di = new DirectoryInfo(rootnode.FullPath.Replace(";", "\\"));
+                var di = new DirectoryInfo(rootnode.FullPath.Replace(";", Sep).Replace(Sep + Sep, Sep));
                 foreach (DirectoryInfo dir in di.GetDirectories())
                 {
                     if (hasWriteAccessToFolder(dir.FullName))
@@ -595,8 +600,8 @@ namespace BranoNex.Dialogs
                         string[] files = Directory.GetFiles(dir.FullName);
                         // Both full paths are matched exactly against the file list. A folder
                         // counts as a project only when it holds both files.
-                        if (files.Contains(dir.FullName + @"\LogViewStudio.xml") &&
-                            files.Contains(dir.FullName + @"\ibdata1"))
+                        if (files.Contains(dir.FullName + Sep + "LogViewStudio.xml") &&
+                            files.Contains(dir.FullName + Sep + "ibdata1"))
                         {
                             var node = new Node(dir.Name) { Image = Resources.ProjectPathOK, Tag = "OK" };
                             rootnode.Nodes.Add(node);
@@ -629,10 +634,10 @@ namespace BranoNex.Dialogs
                 if (null != selected.Tag && (string)selected.Tag == "OK")
                 {
                     OpenPath.ForeColor = Color.DarkBlue;
-                    OpenPath.Text = selected.FullPath.Replace(";", @"\").Replace(@"\\", @"\") + @"\";
+                    OpenPath.Text = selected.FullPath.Replace(";", Sep).Replace(Sep + Sep, Sep) + Sep;
                     // ProjectPath must be set before ReadProjectName, which reads the file from
                     // it.
-                    ProjectPath = selected.FullPath.Replace(";", @"\").Replace(@"\\", @"\") + @"\";
+                    ProjectPath = selected.FullPath.Replace(";", Sep).Replace(Sep + Sep, Sep) + Sep;
                     ProjectNameText.Text = "Project Name : " + ReadProjectName();
                     PageOpenFolder.FinishButtonEnabled = eWizardButtonState.Auto;
                 }
@@ -830,7 +835,11 @@ namespace BranoNex.Dialogs
             {
                 // Attempt to get a list of security permissions from the folder. 
                 // This will raise an excpetion if the path is read only or do not have access to view the permissions. 
-                DirectorySecurity ds = Directory.GetAccessControl(folderPath);
+                // Access control lists are a Windows feature; elsewhere the file listing below is the check.
+                if (Environment.OSVersion.Platform != PlatformID.Unix)
+                {
+                    DirectorySecurity ds = Directory.GetAccessControl(folderPath);
+                }
                 string[] files = Directory.GetFiles(folderPath);
                 return true;
             }
@@ -846,6 +855,9 @@ namespace BranoNex.Dialogs
         {
             // The buffer and cchMax include the terminating null. With wantedLength 86, the
             // compacted path is at most 86 visible characters.
+            // shlwapi exists on Windows only; elsewhere the path is shown as it is.
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+                return longPathName;
             StringBuilder pPath = new StringBuilder(wantedLength + 1);
             PathCompactPathEx(pPath, longPathName, wantedLength + 1, 0);
             return pPath.ToString();

@@ -25,9 +25,11 @@ namespace BranoNex.Dialogs
             Start = start;
             End = end;
 
-            // The preview is only refreshed by this timer's Tick (every 1000 ms), so new values in
+            // The preview is refreshed by this timer's Tick (every 1000 ms), so new values in
             // the inputs show up within about a second.
             CalcTimer.Enabled = true;
+            // Closing computes the shift once more, so OK right after an edit uses the new values.
+            FormClosing += (sender, e) => CalcData();
 
             // Both pickers start at the current time, so with the default "Set Start" mode the
             // first preview moves the span to now.
@@ -115,7 +117,7 @@ namespace BranoNex.Dialogs
             TextNewEndTime.Text = newEnd.ToString("dd.MM.yyyy HH:mm:ss.fff");
 
             // Callers read the result from this shift, not from the new start. It is recomputed on
-            // every tick.
+            // every tick and on closing.
             TimeDiff = newStart - Start;
 
             // For a backward shift every component is negative or zero.

@@ -83,9 +83,9 @@ namespace BranoNex.ProjectItems
                     {
                         // The flag is written and statistics recorded only on a clean start; on
                         // any other result the flag stays false.
-                        case DeviceBase.StartResult.AllFine:
+                        case DeviceBase.StartResult.Ok:
                             DbSettings.WriteActive(Project.ConnectionString, DeviceWork.ProjectId, true);
-                            StatData.DoStatData(DeviceWork.Title, DeviceWork.SourceUsed.GetSetting(), null, StatData.LvTypes.AppDeviceActive);
+                            StatData.DoStatData(DeviceWork.Title, DeviceWork.SourceUsed.GetSetting(), null, StatData.LvTypes.DeviceStart);
                             break;
                         // A missing license ends the start with no dialog and no log entry here.
                         case DeviceBase.StartResult.NoLicense:

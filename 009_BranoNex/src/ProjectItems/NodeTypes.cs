@@ -4,14 +4,7 @@ using DevComponents.AdvTree;
 using DevComponents.DotNetBar.PropertyGridEx;
 
 using SolsaFen;
-using SolsaFen.Engine;
-using SolsaFen.Engine.Devices.Zfsm420;
-using SolsaFen.Engine.Devices.Pcmd;
-using SolsaFen.Engine.Common;
-using SolsaFen.Engine.Devices.Ardu;
 
-using BranoNex.Settings;
-using BranoNex.Collections;
 using BranoNex.Views;
 using DevComponents.WinForms.Controllers;
 using LvLogger;

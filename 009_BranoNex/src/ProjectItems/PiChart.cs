@@ -8,7 +8,6 @@ using DevComponents.AdvTree;
 using DevComponents.DotNetBar;
 using BranoNex.Views;
 using SolsaFen.Device;
-using SolsaFen.UserControlExtensions;
 using SolsaFen.Xml;
 using LvLogger;
 

@@ -54,7 +54,7 @@ namespace BranoNex.ProjectItems
             DatasetUpdate = new Timer { Interval = 10000 };
             DatasetUpdate.Tick += DatasetUpdateTick;
             DatasetUpdate.Enabled = false;
-            DatabaseState = DbStates.Undefined;
+            DatabaseState = DbStates.DbUndefined;
         }
 
         /// <summary>
@@ -330,8 +330,8 @@ namespace BranoNex.ProjectItems
             if (m.Success)
             {
                 DatabaseState = DbMain.IsLocalHost(m.Groups[1].Value) 
-                              ? DbStates.LocalDatabase 
-                              : DbStates.RemoteDatabase;
+                              ? DbStates.DbLocalOffline 
+                              : DbStates.DbRemoteOffline;
             }
             else
             {
@@ -367,22 +367,22 @@ namespace BranoNex.ProjectItems
                 }
                 switch (DatabaseState)
                 {
-                    case DbStates.LocalDatabase:
+                    case DbStates.DbLocalOffline:
                         // This compares strings. Guid.ToString() gives lowercase hyphenated form,
                         // so the stored value must match that form exactly.
-                        DatabaseState = guid == Conf.ProjectGuid.ToString() ? DbStates.LocalDatabaseRunning : DbStates.LocalDatabaseWrongProject;
+                        DatabaseState = guid == Conf.ProjectGuid.ToString() ? DbStates.DbLocalFoundOnline : DbStates.DbLocalFoundWrongGuid;
                         break;
-                    case DbStates.RemoteDatabase:
+                    case DbStates.DbRemoteOffline:
                         // Set Guid for new Project
                         if (Conf.ProjectGuid == new Guid("ffffffff-ffff-ffff-ffff-ffffffffffff"))
                         {
                             Conf.SetValue("/LogViewStudio", "Guid", guid);
                             Conf.SaveSettings();
-                            DatabaseState = DbStates.RemoteDatabaseRunning;
+                            DatabaseState = DbStates.DbRemoteFoundOnline;
                         }
                         else
                         {
-                            DatabaseState = guid == Conf.ProjectGuid.ToString() ? DbStates.RemoteDatabaseRunning : DbStates.RemoteDatabaseWrongProject;
+                            DatabaseState = guid == Conf.ProjectGuid.ToString() ? DbStates.DbRemoteFoundOnline : DbStates.DbRemoteFoundWrongGuid;
                         }
                         break;
                     // Only LocalDatabase or RemoteDatabase can be set at this point. Any other
@@ -395,7 +395,7 @@ namespace BranoNex.ProjectItems
             }
             sw.Progress.Value = 20;
             // Inform User that a wrong Database is running
-            if (DatabaseState == DbStates.LocalDatabaseWrongProject)
+            if (DatabaseState == DbStates.DbLocalFoundWrongGuid)
             {
                 if (MessageBoxEx.Show("<b>There is a Database online with a wrong or invalid Project GUID.</b><br/><br/>" +
                                 "That means you are running a different Database which could case data damage!<br/><br/>" + 
@@ -418,7 +418,7 @@ namespace BranoNex.ProjectItems
                     }
                     sw.AppendText("OK", Color.Green, false, true);
                     // reset Database to not started
-                    DatabaseState = DbStates.LocalDatabase;
+                    DatabaseState = DbStates.DbLocalOffline;
                 }
                 else
                 {
@@ -435,7 +435,7 @@ namespace BranoNex.ProjectItems
             // switch. Every other state clears ProjectFolder so Ready reports no project.
             switch (DatabaseState)
             {
-                case DbStates.Undefined:
+                case DbStates.DbUndefined:
                     // if Database is not in a defined state, exit all
                     Logger.Database.LogError("Database State : Undefined");
                     ProjectFolder = string.Empty;
@@ -444,7 +444,7 @@ namespace BranoNex.ProjectItems
                     sw.CloseWindow(6000);
                     Logger.Gui.LeaveMethod("File Open ABORTED by User");
                     return;
-                case DbStates.RemoteDatabase:
+                case DbStates.DbRemoteOffline:
                     Logger.Database.LogError("Remote Database Offline. Check your remote LogView Studio.");
                     ProjectFolder = string.Empty;
                     sw.AppendText("ERROR ", Color.Red, false, true);
@@ -452,7 +452,7 @@ namespace BranoNex.ProjectItems
                     sw.CloseWindow(6000);
                     Logger.Gui.LeaveMethod("File Open ABORTED by User");
                     return;
-                case DbStates.RemoteDatabaseWrongProject:
+                case DbStates.DbRemoteFoundWrongGuid:
                     Logger.Database.LogError("Remote Database Project GUID is different. Settings : {0}, Remote DB : {1}", Conf.ProjectGuid, guid);
                     ProjectFolder = string.Empty;
                     sw.AppendText("ERROR ", Color.Red, false, true);
@@ -460,11 +460,11 @@ namespace BranoNex.ProjectItems
                     sw.CloseWindow(6000);
                     Logger.Gui.LeaveMethod("File Open ABORTED by User");
                     return;
-                case DbStates.LocalDatabase:
+                case DbStates.DbLocalOffline:
                     sw.AppendText("Offline", Color.DarkKhaki, false, true);
                     break;
-                case DbStates.LocalDatabaseRunning:
-                case DbStates.RemoteDatabaseRunning:
+                case DbStates.DbLocalFoundOnline:
+                case DbStates.DbRemoteFoundOnline:
                     sw.AppendText("Online", Color.Green, false, true);
                     break;
                 default:
@@ -482,7 +482,7 @@ namespace BranoNex.ProjectItems
             // ***********************************************************
             // Try to start local Database in progress
             // ***********************************************************
-            if (DatabaseState == DbStates.LocalDatabase)
+            if (DatabaseState == DbStates.DbLocalOffline)
             {
                 sw.AppendText("Start local Database in Progress ", default(Color), true);
                 Logger.Database.LogVerbose("Start local Database Server");
@@ -515,7 +515,7 @@ namespace BranoNex.ProjectItems
                 
                 DbMain.StartMySQL(DatabasePath, ProjectFolder);
                 Logger.Database.LogVerbose("Try to connect to the started database (for 30 seconds)");
-                DatabaseState = DbStates.LocalDatabaseStarted;
+                DatabaseState = DbStates.DbLocalCreatedOnline;
                 // Poll until the freshly started server accepts connections. The loop gives up
                 // once attempt exceeds 60, so 61 failed tries at 500 ms each, about 30.5 s in all.
                 // DoEvents keeps the start window painting while this UI thread sleeps.
@@ -533,11 +533,11 @@ namespace BranoNex.ProjectItems
                         Logger.Database.LogError("Could not connect to Database within 30 seconds.");
                         // Falling back to LocalDatabase is what triggers the abort below. Only
                         // LocalDatabaseStarted lets loading go on.
-                        DatabaseState = DbStates.LocalDatabase;
+                        DatabaseState = DbStates.DbLocalOffline;
                         break;
                     }
                 }
-                if (DatabaseState == DbStates.LocalDatabaseStarted)
+                if (DatabaseState == DbStates.DbLocalCreatedOnline)
                 {
                     sw.AppendText(string.Empty, Color.Black, false, true);
                     sw.AppendText("Local Database running", default(Color), true, false);
@@ -546,7 +546,7 @@ namespace BranoNex.ProjectItems
             }
             // Reached with LocalDatabase only when the start above failed. A running database has
             // another state by now.
-            if (DatabaseState == DbStates.LocalDatabase)
+            if (DatabaseState == DbStates.DbLocalOffline)
             {
                 ProjectFolder = string.Empty;
                 sw.AppendText("ERROR ", Color.Red, false, true);
@@ -900,10 +900,13 @@ namespace BranoNex.ProjectItems
 
             // Only a server this instance started itself is stopped. A database that was already
             // running, or a remote one, is left alone.
-            if (DatabaseState == DbStates.LocalDatabaseStarted)
+            if (DatabaseState == DbStates.DbLocalCreatedOnline)
             {
                 MainForm.ShowStatus("Close local Database at port : " + Conf.ServerPort);
-                DbMain.StopMysqlWindows(DatabasePath, Conf.ServerPort);
+                if (Environment.OSVersion.Platform == PlatformID.Unix)
+                    DbMain.StopMysqlLinux(DatabasePath, ProjectFolder);
+                else
+                    DbMain.StopMysqlWindows(DatabasePath, Conf.ServerPort);
             }
 
             Conf = null;

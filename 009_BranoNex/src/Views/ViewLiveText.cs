@@ -115,6 +115,8 @@ namespace BranoNex.Views
 
                     // get sensornames
                     string names = null;
+                    // The sensors in the SELECT, in column order, for the units beside the values.
+                    List<Sensor> shownSensors = new List<Sensor>();
                     foreach (Sensor sensor in SensorValues)
                     {
                         if ((sensor.ValueType == typeof(double))
@@ -130,6 +132,7 @@ namespace BranoNex.Views
 
                             names += (names == null) ? ("`" + title + "`") :
                                        (", `" + title + "`");
+                            shownSensors.Add(sensor);
                         }
                     }
 
@@ -181,15 +184,12 @@ namespace BranoNex.Views
                                 Type type = reader.GetFieldType(i);
                                 if (type == typeof(Double))
                                 {
-                                    // Columns are matched to SensorValues by position, so the i-th
-                                    // column is assumed to belong to the i-th sensor. Sensors
-                                    // skipped in the name list (types other than double, DateTime
-                                    // or int) shift that pairing.
-                                    toshow += reader.GetDouble(i).ToString("0.000") + " " + SensorValues[i].ValueUnit;
+                                    // Column i belongs to the i-th sensor of the SELECT.
+                                    toshow += reader.GetDouble(i).ToString("0.000") + " " + shownSensors[i].ValueUnit;
                                 }
                                 if (type == typeof(int))
                                 {
-                                    toshow += reader.GetInt32(i) + " " + SensorValues[i].ValueUnit;
+                                    toshow += reader.GetInt32(i) + " " + shownSensors[i].ValueUnit;
                                 }
                                 if (type == typeof(DateTime))
                                 {

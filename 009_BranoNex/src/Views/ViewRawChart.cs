@@ -21,7 +21,6 @@ using SolsaFen.Database;
 using SolsaFen.Device;
 using SolsaFen.Helper;
 using SolsaFen.Support;
-using SolsaFen.SystemInfo;
 using Devart.Data.MySql;
 using Steema.TeeChart;
 using Steema.TeeChart.Styles;
@@ -288,7 +287,7 @@ namespace BranoNex.Views
 
       // Add One serie for every Sensor in a list
       bool isLeftYAxis = false;
-      foreach (Sensor sensor in this.SensorValues)
+      foreach (Sensor sensor in this.SensorValues.ToList())
       {
         // A non-empty TitleNew replaces the database title in the legend and the logview axis
         // title. The SQL query still uses Title.
@@ -366,7 +365,7 @@ namespace BranoNex.Views
             {
               if (sensor2.OneAxisGroup == sensor.OneAxisGroup)
               {
-                sensor2.AxisStackGroup = this.DrawChart.Axes.IndexOf(axis);
+                sensor2.AxisStackGroup = this.DrawChart.Axes.Custom.IndexOf(axis);
               }
             }
 
@@ -385,7 +384,7 @@ namespace BranoNex.Views
             {
               if (sensor2.OneAxisGroup == sensor.OneAxisGroup)
               {
-                sensor2.AxisLogviewGroup = this.DrawChart.Axes.IndexOf(axisGroup);
+                sensor2.AxisLogviewGroup = this.DrawChart.Axes.Custom.IndexOf(axisGroup);
               }
             }
           }
@@ -394,6 +393,8 @@ namespace BranoNex.Views
         else
         {
           LvLogger.Logger.View.LogWarning("Unknown ValueType : {0}", sensor.ValueType.ToString());
+          // A sensor without a line is left out, so sensors and series stay paired by position.
+          this.SensorValues.Remove(sensor);
         }
       }
     }
@@ -1208,6 +1209,7 @@ namespace BranoNex.Views
         double difValue = labelValue - refLabelValue;
 
         int iDay = (int)(difValue);
+        difValue -= iDay;
 
         // Each step takes the whole number of units and keeps the remainder for the next unit.
         // 0.0425 days gives 1.02 h → 1 h, remainder 0.02 h = 1.2 min → 1 min, remainder 0.2 min =
@@ -1621,7 +1623,7 @@ namespace BranoNex.Views
 
         //Event anmelden
         this.Cursor2.Change += this.CursorChange;
-        this.DrawChart.Tools.Add(Cursor1);
+        this.DrawChart.Tools.Add(Cursor2);
       }
 
       if (this.SlopeLine == null)
@@ -2318,6 +2320,11 @@ namespace BranoNex.Views
           this.DrawChart.Tools[count].Dispose();
         }
       }
+      // The disposed tools are forgotten, so MessenInit creates new ones for the next measure.
+      this.Cursor1 = null;
+      this.Cursor2 = null;
+      this.SlopeLine = null;
+      this.CursorValue = null;
     }
 
     /// <summary>

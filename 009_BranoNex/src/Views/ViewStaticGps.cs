@@ -136,7 +136,7 @@ namespace BranoNex.Views
             GpsValues.max = Chart[1].MaxYValue();
             GpsValues.min = Chart[1].MinYValue();
 
-            for (int iLoop = 0; iLoop < ((Steema.TeeChart.Styles.Points3D)Chart[0]).XValues.Count - 2; iLoop++)
+            for (int iLoop = 0; iLoop < ((Steema.TeeChart.Styles.Points3D)Chart[0]).XValues.Count - 1; iLoop++)
             {
                 Chart.Graphics3D.Pen.Color = ColorHelper.GetColorFrom2ColorScale(Chart[1].YValues[iLoop],
                                                                                  GpsValues.min,
@@ -241,20 +241,20 @@ namespace BranoNex.Views
 
                     foreach (Sensor item in SensorValues)
                     {
-                        if (item.TypeBase == SensorTypesBase.GPS)
+                        if (item.TypeBase == SensorTypesBase.Location)
                         {
                             switch (item.TypeDetail)
                             {
-                                case SensorTypesDetail.GPS_Lat: // Latitude
+                                case SensorTypesDetail.Latitude: // Latitude
                                     GpsValues.LatColumn = item.Title;
                                     break;
-                                case SensorTypesDetail.GPS_Long: // Lng
+                                case SensorTypesDetail.Longitude: // Lng
                                     GpsValues.LonColumn = item.Title;
                                     break;
-                                case SensorTypesDetail.GPS_Alt: // Height
+                                case SensorTypesDetail.Altitude: // Height
                                     GpsValues.HeightColumn = item.Title;
                                     break;
-                                case SensorTypesDetail.GPS_Speed: // Speed
+                                case SensorTypesDetail.Speed: // Speed
                                     GpsValues.SpeedColumn = item.Title;
                                     break;
                             }

@@ -56,8 +56,8 @@ namespace BranoNex.Views
                     object startId = StatTable.DataStartId;
                     // DataEndId is inclusive, so one is added to use it as the exclusive upper
                     // bound of "ID < @endId"; e.g. start 100 and end 199 select IDs 100 through
-                    // 199.
-                    object endId = StatTable.DataEndId + 1;
+                    // 199. An open dataset (end -1) runs up to the last row of the table.
+                    object endId = (StatTable.DataEndId == -1 ? SolsaFen.Database.DbData.GetMaxIndex(StatTable.Project.ConnectionString, StatTable.DataTableName) : StatTable.DataEndId) + 1;
                     // A null bound is sent as DBNull, and a comparison with NULL matches no rows,
                     // so the grid is then empty.
                     MySQLcommand.Parameters.AddWithValue("startId", startId ?? DBNull.Value);
