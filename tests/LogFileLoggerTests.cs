@@ -106,6 +106,8 @@ namespace Robotics.Tests
         /// first), points its file or binary source at a copy of the data file, starts it and waits
         /// until the file's end stops it.
         /// </summary>
+        private static string lastTableSecond;
+
         private Run RunFile(string className, string part, string file)
         {
             var entry = f.Devices.Single(d => d.DeviceClassName == className);
@@ -114,6 +116,9 @@ namespace Robotics.Tests
             var device = run.Device;
             device.ProjectId = DbProject.CreateDevice(f.Conn, entry.DeviceName, "Device " + entry.DeviceName, entry.DeviceDatabaseId, entry.DeviceZeroSensor ? deviceId : -1);
             device.DeviceId = deviceId;
+            // Data tables of one device made in the same second get the same name.
+            while (DateTime.Now.ToString("yyyyMMdd_HHmmss") == lastTableSecond) { System.Threading.Thread.Sleep(50); }
+            lastTableSecond = DateTime.Now.ToString("yyyyMMdd_HHmmss");
             for (int ch = 1; ch <= entry.DeviceChannel; ch++)
             {
                 string table = DbData.CreateDataTable(f.Conn, deviceId, ch);

@@ -73,10 +73,9 @@ namespace BranoNex
 
                             // The remainder is written as a literal "h:m:s.mmmfff", where {5} is
                             // the millisecond component and {6} the three sub-millisecond digits,
-                            // e.g. 1 h 2 min 3.004567 s gives "1:2:3.4567". The millisecond value
-                            // is not zero-padded, so 4 ms followed by "567" reads as .4567 s
-                            // rather than .004567 s.
-                            runQueryTemplate = "UPDATE {0} SET `Date` = {1}(`Date`, \"{2}:{3}:{4}.{5}{6}\") WHERE ID >= {7} and ID <= {8};";
+                            // e.g. 1 h 2 min 3.004567 s gives "1:2:3.004567". The millisecond value
+                            // is zero-padded to three digits.
+                            runQueryTemplate = "UPDATE {0} SET `Date` = {1}(`Date`, \"{2}:{3}:{4}.{5:000}{6}\") WHERE ID >= {7} and ID <= {8};";
                             // Direction comes from the sign of the whole span, while every
                             // component is passed as an absolute value, so both statements move
                             // the rows the same way.

@@ -582,12 +582,12 @@ namespace BranoNex
             }
             NodeProperties.Text = result;
             // If the node already has an open view, it is raised and its merged ribbon tab, named
-            // "<form name>.MergeRibbon", is selected. Otherwise datasets and channels switch to
-            // the project tab.
+            // after the view's merge container, is selected. Otherwise datasets and channels switch
+            // to the project tab.
             if (((Root)node.Tag).ViewForm != null)
             {
                 ((Root)node.Tag).ViewForm.BringToFront();
-                var subribtab = ((Root)node.Tag).ViewForm.Name + ".MergeRibbon";
+                var subribtab = ((Root)node.Tag).ViewForm is ViewRawChart ? "MergeRibbon01" : "MergeRibbon";
                 if (Ribbon.Items.Contains(subribtab))
                 {
                     var ss = Ribbon.Items[subribtab] as RibbonTabItem;
