@@ -58,7 +58,7 @@ namespace BranoNex
 
         private void MainForm_Load(object sender, EventArgs e)
         {
-            Logger.Gui.LogMessage("LogView Studio started");
+            Logger.Gui.LogMessage("Studio started");
         }
 
         /// <summary>

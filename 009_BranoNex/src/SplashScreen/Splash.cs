@@ -41,7 +41,7 @@ namespace SplashScreen
                       };
             var title = new Label
                         {
-                            Text = "LogView Studio",
+                            Text = "Starting",
                             Font = new Font(FontFamily.GenericSansSerif, 20F, FontStyle.Bold),
                             ForeColor = Color.FromArgb(56, 122, 184),
                             Bounds = new Rectangle(20, 30, 380, 45)

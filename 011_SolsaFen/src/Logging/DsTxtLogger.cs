@@ -7,7 +7,7 @@ namespace SolsaFen.Logging
     /// <summary>
     /// SmartInspect protocol "dslog": writes each log entry as one line to a text file, for
     /// example Connections = "dslog(filename=\"C:\\Logs\\LogView.txt\")". Without a filename the
-    /// file is LogViewStudio.log in the working directory.
+    /// file is Debug.log in the working directory.
     /// </summary>
     public class DsTxtLogger : Protocol
     {
@@ -23,7 +23,7 @@ namespace SolsaFen.Logging
             }
             lock (writeLock)
             {
-                File.AppendAllText(GetOption("filename", "LogViewStudio.log"), line + Environment.NewLine);
+                File.AppendAllText(GetOption("filename", "Debug.log"), line + Environment.NewLine);
             }
         }
     }
