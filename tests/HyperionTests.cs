@@ -1,85 +1,11 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
-using System.Globalization;
-using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Text;
-using System.Text.RegularExpressions;
-using System.Threading;
-using System.Xml.Linq;
-using Devart.Data.MySql;
-using LvLogger;
-using SolsaFen;
-using SolsaFen.Database;
-using SolsaFen.Device;
-using SolsaFen.Project;
-using SyleNo;
 using Xunit;
+using static Robotics.Tests.DevicePluginFixture;
 
 namespace Robotics.Tests
 {
-    /// <summary>
-    /// A temporary project whose database is started once through DbMain and holds the registered
-    /// Hyperion devices.
-    /// </summary>
-    public class HyperionFixture : IDisposable
-    {
-        public static readonly string AppPath = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\') + "/";
-        public static readonly string Stubs = Path.GetFullPath(Path.Combine(AppPath, "..", "stubs", "devices"));
-
-        public string Ws { get; }
-        public string Conn { get; }
-        public string DbPath { get; }
-        public List<DeviceToFile> Devices { get; } = new List<DeviceToFile>();
-        private readonly DbStates state;
-
-        public HyperionFixture()
-        {
-            // The project's code logs through LvLogger; a test run that starts here has not set it up yet.
-            if (Logger.Main == null)
-                Logger.LoggerInit(false);
-            Ws = Path.Combine(Path.GetTempPath(), "hyperion_" + Guid.NewGuid().ToString("N")) + "/";
-            Assert.True(FolderHandling.CreateProjectFolder(Ws, AppPath, "mysql5.6", false));
-            int port = FreePort();
-            string conn = XDocument.Load(Ws + "LogViewStudio.xml").Root.Element("Database").Element("ConnectionString").Value;
-            FolderHandling.InsertConfigString(Ws, "/LogViewStudio/Database/ServerPort", port.ToString());
-            FolderHandling.InsertConfigString(Ws, "/LogViewStudio/Database/ConnectionString",
-                Regex.Replace(conn, @"PORT=\d+", "PORT=" + port, RegexOptions.IgnoreCase));
-            var conf = new SettingsProject(Ws);
-            DbPath = DbPrepare.GetDatabasePath(conf.DatabaseType);
-            conn = conf.DatabaseConnectionString;
-            state = DbMain.OpenProjectDatabase(conf, Ws, DbPath, ref conn);
-            Assert.Equal(DbStates.DbLocalCreatedOnline, state);
-            Conn = conn;
-            DbDevice.InsertDevice(new List<string> { AppPath + "Hyperion.dll" }, Devices, Conn, false);
-        }
-
-        public void Dispose()
-        {
-            if (state == DbStates.DbLocalCreatedOnline)
-                DbMain.StopMysqlLinux(DbPath, Ws);
-            try
-            {
-                Directory.Delete(Ws, true);
-            }
-            catch (IOException)
-            {
-            }
-        }
-
-        private static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
-        }
-    }
-
     /// <summary>
     /// Each Hyperion base class gets frames of every protocol version it detects, built from its
     /// own offset tables with chosen values, through a serial stand-in (a pseudo-terminal read by
@@ -87,11 +13,11 @@ namespace Robotics.Tests
     /// with those values.
     /// </summary>
     [Collection("Logger")]
-    public class HyperionTests : IClassFixture<HyperionFixture>
+    public class HyperionTests : IClassFixture<DevicePluginFixture>
     {
-        private readonly HyperionFixture f;
+        private readonly DevicePluginFixture f;
 
-        public HyperionTests(HyperionFixture fixture)
+        public HyperionTests(DevicePluginFixture fixture)
         {
             f = fixture;
         }
@@ -317,101 +243,9 @@ namespace Robotics.Tests
             return row;
         }
 
-        private static void AssertRow(Dictionary<string, double?> expected, Dictionary<string, object> row, string breakName)
-        {
-            foreach (var column in expected)
-            {
-                if (column.Value == null)
-                    Assert.True(row[column.Key] == DBNull.Value, column.Key + ": expected NULL, stored " + row[column.Key]);
-                else
-                    Assert.True(Math.Abs(column.Value.Value - Convert.ToDouble(row[column.Key])) < 1e-6,
-                        string.Format("{0}: expected {1}, stored {2}", column.Key, column.Value, row[column.Key]));
-            }
-            if (breakName == null)
-            {
-                Assert.Equal(DBNull.Value, row["Break"]);
-                Assert.Equal(DBNull.Value, row["BreakName"]);
-            }
-            else
-            {
-                Assert.Equal("1", Convert.ToString(row["Break"], CultureInfo.InvariantCulture));
-                Assert.Equal(breakName, row["BreakName"]);
-            }
-        }
-
         #endregion
 
         #region Running a device on the stand-in
-
-        /// <summary>
-        /// Sets the device up in the project the way the device dialog does (device item, one
-        /// data table and channel item per channel), points its Linux serial source at the
-        /// stand-in's pty, sends the frames, runs it until rowCount rows are stored and returns
-        /// the tables' rows.
-        /// </summary>
-        private List<List<Dictionary<string, object>>> RunSerial(string className, IEnumerable<string> frames, int rowCount)
-        {
-            var entry = f.Devices.Single(d => d.DeviceClassName == "Hyperion." + className);
-            var device = DllManager.GetInstance(entry.DeviceAssembly, entry.DeviceClassName, f.Conn, false);
-            device.ProjectId = DbProject.CreateDevice(f.Conn, entry.DeviceName, "Device " + entry.DeviceName, entry.DeviceDatabaseId, -1);
-            device.DeviceId = entry.DeviceDatabaseId;
-            for (int ch = 1; ch <= entry.DeviceChannel; ch++)
-            {
-                string table = DbData.CreateDataTable(f.Conn, entry.DeviceDatabaseId, ch);
-                device.DbProjBaseChannelId.Add(DbProject.CreateChannel(f.Conn, device.ProjectId, entry.DeviceDatabaseId, ch, entry.DeviceChannel, table));
-                device.DbDataTableList.Add(table);
-            }
-            device.DbWriteInterval = 100;
-
-            string link = Path.Combine(f.Ws, "tty_" + className);
-            string args = "--delay 1 " + link + " " + string.Join(" ", frames.Select(x => "hex:" + BitConverter.ToString(Encoding.ASCII.GetBytes(x)).Replace("-", "")));
-            var stub = Process.Start(new ProcessStartInfo("python3", Path.Combine(HyperionFixture.Stubs, "serial_pty.py") + " " + args)
-            {
-                UseShellExecute = false,
-                RedirectStandardOutput = true
-            });
-            stub.OutputDataReceived += (s, e) => { };
-            stub.BeginOutputReadLine();
-            try
-            {
-                var watch = Stopwatch.StartNew();
-                while (!File.Exists(link) && watch.Elapsed.TotalSeconds < 10) Thread.Sleep(50);
-                var source = device.Sources.OfType<DsSerialLinux>().Single();
-                source.Serial.PortName = link;
-                device.SourceUsed = source;
-                Assert.Equal(DeviceBase.StartResult.Ok, device.Start());
-                try
-                {
-                    while (device.DbDataTableList.Sum(t => DbData.GetRowCount(f.Conn, t, 0, int.MaxValue)) < rowCount && watch.Elapsed.TotalSeconds < 30)
-                        Thread.Sleep(100);
-                    Thread.Sleep(300);
-                    Assert.True(device.Active, "the device stopped on an error");
-                }
-                finally
-                {
-                    if (device.Active) device.Stop();
-                }
-            }
-            finally
-            {
-                if (!stub.HasExited) stub.Kill();
-                stub.WaitForExit();
-            }
-            return device.DbDataTableList.Select(ReadTable).ToList();
-        }
-
-        private List<Dictionary<string, object>> ReadTable(string table)
-        {
-            var rows = new List<Dictionary<string, object>>();
-            var conn = new MySqlConnection(f.Conn);
-            conn.Open();
-            var reader = new MySqlCommand("SELECT * FROM `" + table + "` ORDER BY ID;", conn).ExecuteReader();
-            while (reader.Read())
-                rows.Add(Enumerable.Range(0, reader.FieldCount).ToDictionary(reader.GetName, reader.GetValue));
-            reader.Close();
-            conn.Close();
-            return rows;
-        }
 
         private static readonly string[] ChargeNames = { "Charge Automatic", "Charge Normal", "Charge Linear", "Charge Solo", "Charge SYNC Mode", "Charge CVCC" };
 
@@ -465,7 +299,7 @@ namespace Robotics.Tests
             string unknown = Frame(ch, ch.Protos.Last(), separate[0].Item2, false);
             frames.Insert(2, unknown.Insert(unknown.Length - 1, "0000"));
 
-            var tables = RunSerial(ch.Class, frames, 2 * separate.Count + linked.Count);
+            var tables = f.RunSerial("Hyperion." + ch.Class, Hex(frames), 2 * separate.Count + linked.Count);
 
             Assert.Equal(separate.Count, tables[0].Count);
             Assert.Equal(separate.Count, tables[1].Count);
@@ -473,13 +307,13 @@ namespace Robotics.Tests
             {
                 var p = separate[n].Item1;
                 var v = separate[n].Item2;
-                AssertRow(Stored(ch, p, 0, v[0]), tables[0][n], n % 2 == 0 ? ChargeNames[n / 2 % 6] : null);
-                AssertRow(Stored(ch, p, 1, v[1]), tables[1][n], n % 2 == 0 ? "Discharge Normal" : null);
+                AssertRow(tables[0][n], n % 2 == 0 ? ChargeNames[n / 2 % 6] : null, Stored(ch, p, 0, v[0]));
+                AssertRow(tables[1][n], n % 2 == 0 ? "Discharge Normal" : null, Stored(ch, p, 1, v[1]));
             }
             Assert.Equal(linked.Count, tables[2].Count);
             string[] linkedNames = { "Charge SYNC Mode", null, "Discharge Normal", null };
             for (int n = 0; n < linked.Count; n++)
-                AssertRow(StoredLinked(ch, linked[n].Item1, linked[n].Item2[0], linked[n].Item2[1]), tables[2][n], linkedNames[n]);
+                AssertRow(tables[2][n], linkedNames[n], StoredLinked(ch, linked[n].Item1, linked[n].Item2[0], linked[n].Item2[1]));
         }
 
         #endregion
@@ -514,7 +348,7 @@ namespace Robotics.Tests
             }
             frames.Insert(2, frames[1].Insert(frames[1].Length - 1, "0"));
 
-            var rows = RunSerial("Charger6S", frames, 4)[0];
+            var rows = f.RunSerial("Hyperion.Charger6S", Hex(frames), 4)[0];
 
             Assert.Equal(4, rows.Count);
             string[] names = { "Charge", null, "Discharge", null };
@@ -527,26 +361,17 @@ namespace Robotics.Tests
                     ["Spannung (In)"] = v.InV / 1000.0
                 };
                 for (int i = 0; i < 6; i++) expected["Lipo Z" + (i + 1)] = v.Cells[i] / 1000.0;
-                AssertRow(expected, rows[n], names[n]);
+                AssertRow(rows[n], names[n], expected);
             }
         }
 
         [Fact]
-        public void Charger12SLogsEveryProtocolVersionAndTheLinkedChannel()
-        {
-            AssertCharger(C12);
-        }
+        public void Charger12SLogsEveryProtocolVersionAndTheLinkedChannel() => AssertCharger(C12);
 
         [Fact]
-        public void Charger14SLogsEveryProtocolVersionAndTheLinkedChannel()
-        {
-            AssertCharger(C14);
-        }
+        public void Charger14SLogsEveryProtocolVersionAndTheLinkedChannel() => AssertCharger(C14);
 
         [Fact]
-        public void Charger28SLogsEveryProtocolVersionAndTheLinkedChannel()
-        {
-            AssertCharger(C28);
-        }
+        public void Charger28SLogsEveryProtocolVersionAndTheLinkedChannel() => AssertCharger(C28);
     }
 }

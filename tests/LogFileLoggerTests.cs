@@ -1,81 +1,11 @@
 using System;
 using System.Collections.Generic;
-using System.Globalization;
-using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Text.RegularExpressions;
-using System.Xml.Linq;
-using Devart.Data.MySql;
-using LvLogger;
-using SolsaFen;
-using SolsaFen.Database;
-using SolsaFen.Device;
-using SolsaFen.Project;
-using SyleNo;
 using Xunit;
+using static Robotics.Tests.DevicePluginFixture;
 
 namespace Robotics.Tests
 {
-    /// <summary>
-    /// A temporary project whose database is started once through DbMain and holds the registered
-    /// log-file and line loggers (Eagletree, Flytrex, ElvaTec, JLog).
-    /// </summary>
-    public class LogFileLoggerFixture : IDisposable
-    {
-        public static readonly string AppPath = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\') + "/";
-        public static readonly string Data = Path.GetFullPath(Path.Combine(AppPath, "..", "tests", "data")) + "/";
-
-        public string Ws { get; }
-        public string Conn { get; }
-        public string DbPath { get; }
-        public List<DeviceToFile> Devices { get; } = new List<DeviceToFile>();
-        private readonly DbStates state;
-
-        public LogFileLoggerFixture()
-        {
-            if (Logger.Main == null)
-                Logger.LoggerInit(false);
-            Ws = Path.Combine(Path.GetTempPath(), "logfiles_" + Guid.NewGuid().ToString("N")) + "/";
-            Assert.True(FolderHandling.CreateProjectFolder(Ws, AppPath, "mysql5.6", false));
-            int port = FreePort();
-            string conn = XDocument.Load(Ws + "LogViewStudio.xml").Root.Element("Database").Element("ConnectionString").Value;
-            FolderHandling.InsertConfigString(Ws, "/LogViewStudio/Database/ServerPort", port.ToString());
-            FolderHandling.InsertConfigString(Ws, "/LogViewStudio/Database/ConnectionString",
-                Regex.Replace(conn, @"PORT=\d+", "PORT=" + port, RegexOptions.IgnoreCase));
-            var conf = new SettingsProject(Ws);
-            DbPath = DbPrepare.GetDatabasePath(conf.DatabaseType);
-            conn = conf.DatabaseConnectionString;
-            state = DbMain.OpenProjectDatabase(conf, Ws, DbPath, ref conn);
-            Assert.Equal(DbStates.DbLocalCreatedOnline, state);
-            Conn = conn;
-            DbDevice.InsertDevice(new[] { "Eagletree.dll", "Flytrex.dll", "ElvaTec.dll", "JLog.dll" }.Select(d => AppPath + d).ToList(), Devices, Conn, false);
-        }
-
-        public void Dispose()
-        {
-            if (state == DbStates.DbLocalCreatedOnline)
-                DbMain.StopMysqlLinux(DbPath, Ws);
-            try
-            {
-                Directory.Delete(Ws, true);
-            }
-            catch (IOException)
-            {
-            }
-        }
-
-        private static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
-        }
-    }
-
     /// <summary>
     /// Each log-file parser imports a file made from its own layout through the DeviceBase
     /// pipeline (file or binary source, started like the device dialog sets a device up) until the
@@ -83,110 +13,19 @@ namespace Robotics.Tests
     /// Every file holds a line the parser must reject.
     /// </summary>
     [Collection("Logger")]
-    public class LogFileLoggerTests : IClassFixture<LogFileLoggerFixture>
+    public class LogFileLoggerTests : IClassFixture<DevicePluginFixture>
     {
-        private readonly LogFileLoggerFixture f;
+        private readonly DevicePluginFixture f;
 
-        public LogFileLoggerTests(LogFileLoggerFixture fixture)
+        public LogFileLoggerTests(DevicePluginFixture fixture)
         {
             f = fixture;
-        }
-
-        #region Running a device on a file
-
-        private class Run
-        {
-            public DeviceBase Device;
-            public int DeviceId;
-            public List<List<Dictionary<string, object>>> Tables = new List<List<Dictionary<string, object>>>();
-        }
-
-        /// <summary>
-        /// Adds the device to the project as the device dialog does (a zero-sensor device is cloned
-        /// first), points its file or binary source at a copy of the data file, starts it and waits
-        /// until the file's end stops it.
-        /// </summary>
-        private static string lastTableSecond;
-
-        private Run RunFile(string className, string part, string file)
-        {
-            var entry = f.Devices.Single(d => d.DeviceClassName == className);
-            int deviceId = entry.DeviceZeroSensor ? DbDevice.CloneDevice(f.Conn, entry.DeviceGuid) : entry.DeviceDatabaseId;
-            var run = new Run { Device = DllManager.GetInstance(entry.DeviceAssembly, entry.DeviceClassName, f.Conn, false), DeviceId = deviceId };
-            var device = run.Device;
-            device.ProjectId = DbProject.CreateDevice(f.Conn, entry.DeviceName, "Device " + entry.DeviceName, entry.DeviceDatabaseId, entry.DeviceZeroSensor ? deviceId : -1);
-            device.DeviceId = deviceId;
-            // Data tables of one device made in the same second get the same name.
-            while (DateTime.Now.ToString("yyyyMMdd_HHmmss") == lastTableSecond) { System.Threading.Thread.Sleep(50); }
-            lastTableSecond = DateTime.Now.ToString("yyyyMMdd_HHmmss");
-            for (int ch = 1; ch <= entry.DeviceChannel; ch++)
-            {
-                string table = DbData.CreateDataTable(f.Conn, deviceId, ch);
-                device.DbProjBaseChannelId.Add(DbProject.CreateChannel(f.Conn, device.ProjectId, deviceId, ch, entry.DeviceChannel, table));
-                device.DbDataTableList.Add(table);
-            }
-            device.DbWriteInterval = 100;
-
-            string path = f.Ws + "Files/" + file;
-            File.Copy(LogFileLoggerFixture.Data + part + "/" + file, path, true);
-            var source = device.Sources.First(s => s is DsFile || s is DsBinary);
-            source.SetSetting(path);
-            device.SourceUsed = source;
-            DeviceHelper.SaveSourceSettingsToDb(f.Conn, device);
-
-            Assert.Equal(DeviceBase.StartResult.Ok, device.Start());
-            DbSettings.WriteActive(f.Conn, device.ProjectId, true);
-            Assert.True(SolsaFenTests.WaitFor(() => !device.Active, 60), "the file did not end the import");
-            Assert.False(DbSettings.ReadActive(f.Conn, device.ProjectId));
-            foreach (var table in device.DbDataTableList)
-                run.Tables.Add(ReadTable(table));
-            return run;
-        }
-
-        private List<Dictionary<string, object>> ReadTable(string table)
-        {
-            var rows = new List<Dictionary<string, object>>();
-            var conn = new MySqlConnection(f.Conn);
-            conn.Open();
-            var reader = new MySqlCommand("SELECT * FROM `" + table + "` ORDER BY ID;", conn).ExecuteReader();
-            while (reader.Read())
-                rows.Add(Enumerable.Range(0, reader.FieldCount).ToDictionary(reader.GetName, reader.GetValue));
-            reader.Close();
-            conn.Close();
-            return rows;
-        }
-
-        /// <summary>Each expected column holds the value, or SQL NULL where null is given.</summary>
-        private static void AssertRow(Dictionary<string, object> row, string breakName, params object[] columnsAndValues)
-        {
-            for (int i = 0; i < columnsAndValues.Length; i += 2)
-            {
-                string column = (string)columnsAndValues[i];
-                object expected = columnsAndValues[i + 1];
-                if (expected == null)
-                    Assert.True(row[column] == DBNull.Value, string.Format("{0}: expected NULL, stored {1}", column, row[column]));
-                else
-                    Assert.True(row[column] != DBNull.Value && Math.Abs(Convert.ToDouble(expected) - Convert.ToDouble(row[column])) < 1e-6,
-                        string.Format("{0}: expected {1}, stored {2}", column, expected, row[column]));
-            }
-            if (breakName == null)
-            {
-                Assert.Equal(DBNull.Value, row["Break"]);
-                Assert.Equal(DBNull.Value, row["BreakName"]);
-            }
-            else
-            {
-                Assert.Equal("1", Convert.ToString(row["Break"], CultureInfo.InvariantCulture));
-                Assert.Equal(breakName, row["BreakName"]);
-            }
         }
 
         private static DateTime Date(Dictionary<string, object> row)
         {
             return (DateTime)row["Date"];
         }
-
-        #endregion
 
         /// <summary>
         /// A 32-column .fdr title selects the V3 layout: the header's two datasets (start lines 0
@@ -196,7 +35,7 @@ namespace Robotics.Tests
         [Fact]
         public void EagletreeV3FdrSplitsDatasetsAtTheHeaderStartLines()
         {
-            var rows = RunFile("Eagletree.ELogger", "eagletree", "elogger_v3.fdr").Tables[0];
+            var rows = f.Tables(f.RunFile("Eagletree.ELogger", "eagletree/elogger_v3.fdr"))[0];
 
             Assert.Equal(4, rows.Count);
             AssertRow(rows[0], "Glider - Flight 1", "Altitude", 120, "Airspeed", 45, "Servo Current", 1.5, "Throttle", 60, "Pack Voltage", 11.85,
@@ -219,7 +58,7 @@ namespace Robotics.Tests
         [Fact]
         public void EagletreeV4FdrReadsGForcesAndDropsAnEmptyFirstDataset()
         {
-            var rows = RunFile("Eagletree.ELogger", "eagletree", "elogger_v4.fdr").Tables[0];
+            var rows = f.Tables(f.RunFile("Eagletree.ELogger", "eagletree/elogger_v4.fdr"))[0];
 
             Assert.Equal(3, rows.Count);
             AssertRow(rows[0], "Quadcopter - Hover", "Altitude", 15, "Servo Current", 2.1, "Pack Voltage", 16.2, "Amps", 15.3, "Temp 1", 31.2,
@@ -241,7 +80,7 @@ namespace Robotics.Tests
         [Fact]
         public void FlytrexNazaDecodesMaskedGpsCompassAndBarometerPackets()
         {
-            var rows = RunFile("Flytrex.Naza", "flytrex", "naza_flight.bin").Tables[0];
+            var rows = f.Tables(f.RunFile("Flytrex.Naza", "flytrex/naza_flight.bin"))[0];
 
             // the rows of the last GPS time wait for the next time and are not written
             Assert.Equal(5, rows.Count);
@@ -267,10 +106,10 @@ namespace Robotics.Tests
         [Fact]
         public void ElvaTecCockpit2BuildsItsColumnsFromTheHeader()
         {
-            var run = RunFile("ElvaTec.ZaldelinCockpit2", "elvatec", "cockpit2.csv");
-            var rows = run.Tables[0];
+            var device = f.RunFile("ElvaTec.ZaldelinCockpit2", "elvatec/cockpit2.csv");
+            var rows = f.Table(device.DbDataTableList[0]);
 
-            var sensors = SolsaFenTests.Rows(f.Conn, "SELECT Title, Unit, `Order`, TypeBase, TypeDetail FROM sensors WHERE DeviceID = " + run.DeviceId + " ORDER BY `Order`;");
+            var sensors = SolsaFenTests.Rows(f.Conn, "SELECT Title, Unit, `Order`, TypeBase, TypeDetail FROM sensors WHERE DeviceID = " + device.DeviceId + " ORDER BY `Order`;");
             Assert.Equal(new[] { "Voltage", "Current", "RPM", "GPS Longitude", "GPS Latitude", "GPS Altitude", "GPS Speed", "GPS Course" },
                 sensors.Select(s => (string)s[0]));
             Assert.Equal(new[] { "V", "A", "N/A", "deg", "deg", "m", "m/s", "deg" }, sensors.Select(s => (string)s[1]));
@@ -297,7 +136,7 @@ namespace Robotics.Tests
         [Fact]
         public void JLog1StoresFullAndShortLines()
         {
-            var rows = RunFile("JLog.JLog1", "jlog", "jlog1_flight.log").Tables[0];
+            var rows = f.Tables(f.RunFile("JLog.JLog1", "jlog/jlog1_flight.log"))[0];
 
             Assert.Equal(3, rows.Count);
             Assert.StartsWith("Data - j1_flight (", (string)rows[0]["BreakName"]);
@@ -317,10 +156,10 @@ namespace Robotics.Tests
         [Fact]
         public void JLog25CelsiusStoresOnlyItsOwnChannelOneLines()
         {
-            var run = RunFile("JLog.JLog25Celsius", "jlog", "jlog25_celsius.log");
-            var rows = run.Tables[0];
+            var tables = f.Tables(f.RunFile("JLog.JLog25Celsius", "jlog/jlog25_celsius.log"));
+            var rows = tables[0];
 
-            Assert.Single(run.Tables);
+            Assert.Single(tables);
             Assert.Equal(3, rows.Count);
             Assert.StartsWith("Data - j25_celsius (", (string)rows[0]["BreakName"]);
             AssertRow(rows[0], (string)rows[0]["BreakName"], "U-BEC", 5.0, "I-Motor/Int", 30.2, "RPM-Uni", 10000, "Capacity", 200, "IbecMax", 1.2,
@@ -338,7 +177,7 @@ namespace Robotics.Tests
         [Fact]
         public void JLog26CastleStoresShortChannelOneLinesAndBothCellChannels()
         {
-            var tables = RunFile("JLog.JLog26Castle", "jlog", "jlog26_castle.log").Tables;
+            var tables = f.Tables(f.RunFile("JLog.JLog26Castle", "jlog/jlog26_castle.log"));
 
             Assert.Equal(new[] { 2, 2, 2 }, tables.Select(t => t.Count));
             string name = (string)tables[0][0]["BreakName"];

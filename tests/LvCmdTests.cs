@@ -5,18 +5,16 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Runtime.Serialization.Json;
 using System.Text;
 using System.Text.RegularExpressions;
-using System.Threading;
 using System.Xml;
 using System.Xml.Linq;
 using LvCmd;
+using SolsaFen;
 using SolsaFen.Database;
 using SolsaFen.Device;
 using SolsaFen.Project;
-using SyleNo;
 using Xunit;
 
 namespace Robotics.Tests
@@ -41,21 +39,16 @@ namespace Robotics.Tests
         public string Conn { get; }
         public DeviceToFile Jlog { get; }
         public int DeviceProjectId { get; }
-        public List<int> ChannelIds { get; } = new List<int>();
+        public List<int> ChannelIds { get; }
         public string[] FileLines { get; }
 
         public LvCmdFixture()
         {
             LvLogger.Logger.LoggerInit(false);
             Globals.AppPath = BinPath;
-            Ws = Path.Combine(Path.GetTempPath(), "lvcmd_" + Guid.NewGuid().ToString("N")) + "/";
-            Assert.True(FolderHandling.CreateProjectFolder(Ws, Globals.AppPath, Globals.DatabaseType, false));
-            int dbPort = FreePort();
-            WebPort = FreePort();
-            string connString = XDocument.Load(Ws + "LogViewStudio.xml").Root.Element("Database").Element("ConnectionString").Value;
-            FolderHandling.InsertConfigString(Ws, "/LogViewStudio/Database/ServerPort", dbPort.ToString());
-            FolderHandling.InsertConfigString(Ws, "/LogViewStudio/Database/ConnectionString",
-                Regex.Replace(connString, @"PORT=\d+", "PORT=" + dbPort, RegexOptions.IgnoreCase));
+            SettingsProject conf;
+            Ws = SolsaFenTests.NewProject(null, out conf);
+            WebPort = SolsaFenTests.FreePort();
             FolderHandling.InsertConfigString(Ws, WebBindingNode, "127.0.0.1:" + WebPort);
 
             try
@@ -63,34 +56,19 @@ namespace Robotics.Tests
                 Assert.True(Program.OpenProject(new[] { "/ws:" + Ws }));
                 Conn = Program.ConnectionString;
 
-                // The device dialog's way: clone zero-sensor devices, the device item, one data table
-                // and channel item per channel, then the chosen source's settings for this host.
+                // The device dialog's way, then the chosen source's settings for this host.
                 Jlog = Globals.UseableDevices.Single(d => d.DeviceClassName == "JLog.JLog1");
-                int cloneId = Jlog.DeviceZeroSensor ? DbDevice.CloneDevice(Conn, Jlog.DeviceGuid) : -1;
-                int tableDeviceId = cloneId > -1 ? cloneId : Jlog.DeviceDatabaseId;
-                DeviceProjectId = DbProject.CreateDevice(Conn, Jlog.DeviceName, "Device " + Jlog.DeviceName, Jlog.DeviceDatabaseId, cloneId);
-                for (int ch = 1; ch <= Jlog.DeviceChannel; ch++)
-                {
-                    ChannelIds.Add(DbProject.CreateChannel(Conn, DeviceProjectId, tableDeviceId, ch, Jlog.DeviceChannel,
-                        DbData.CreateDataTable(Conn, tableDeviceId, ch)));
-                }
+                var device = DevicePluginFixture.NewDevice(Conn, Jlog);
+                DeviceProjectId = device.ProjectId;
+                ChannelIds = device.DbProjBaseChannelId;
                 string file = Path.GetFullPath(Path.Combine(Globals.AppPath, "..", "tests", "data", "lvcmd", "jlog1.log"));
                 FileLines = File.ReadAllLines(file);
-                var device = DllManager.GetInstance(Jlog.DeviceAssembly, Jlog.DeviceClassName, Conn, false);
-                device.ProjectId = DeviceProjectId;
-                device.SourceUsed = device.Sources.OfType<DsFile>().First();
-                ((DsFile)device.SourceUsed).FileName = file;
-                DeviceHelper.SaveSourceSettingsToDb(Conn, device);
+                DevicePluginFixture.UseFile(Conn, device, file);
 
                 Assert.True(Program.Serve());
                 Assert.NotNull(Globals.Device);
                 // The device stops itself at the end of the file.
-                var watch = Stopwatch.StartNew();
-                while (Globals.Device.Active && watch.Elapsed.TotalSeconds < 60)
-                {
-                    Thread.Sleep(200);
-                }
-                Assert.False(Globals.Device.Active);
+                Assert.True(SolsaFenTests.WaitFor(() => !Globals.Device.Active, 60));
             }
             catch
             {
@@ -103,22 +81,7 @@ namespace Robotics.Tests
         public void Dispose()
         {
             Program.Stop();
-            try
-            {
-                Directory.Delete(Ws, true);
-            }
-            catch (IOException)
-            {
-            }
-        }
-
-        private static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
+            SolsaFenTests.DeleteProject(Ws);
         }
 
         public Tuple<int, string> Call(string method, string path, string body = null)

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Xunit;
+using static Robotics.Tests.DevicePluginFixture;
 
 namespace Robotics.Tests
 {
@@ -16,13 +17,6 @@ namespace Robotics.Tests
             f = fixture;
         }
 
-        private string Copy(string name)
-        {
-            string file = f.Ws + "Files/" + Guid.NewGuid().ToString("N") + "_" + name;
-            File.Copy(DevicePluginFixture.Data + "openformat/" + name, file);
-            return file;
-        }
-
         /// <summary>
         /// Runs an OpenFormat INI device on a data file; the INI path is what the device asks for
         /// at start (read from the console outside the GUI).
@@ -30,10 +24,10 @@ namespace Robotics.Tests
         private SolsaFen.Device.DeviceBase RunIni(string ini, string data, out DateTime start)
         {
             var device = f.NewDevice("OpenFormat.OpenFormatIni");
-            string file = Copy(data);
+            string file = f.Copy("openformat/" + data);
             start = File.GetCreationTime(file);
             var input = Console.In;
-            Console.SetIn(new StringReader(DevicePluginFixture.Data + "openformat/" + ini + "\n"));
+            Console.SetIn(new StringReader(Data + "openformat/" + ini + "\n"));
             try
             {
                 f.RunFile(device, file);
@@ -68,12 +62,9 @@ namespace Robotics.Tests
             Assert.Equal("Other", Sensors(device.DeviceId)[0][5]);
             var rows = f.Table(device.DbDataTableList[0]);
             Assert.Equal(3, rows.Count);
-            DevicePluginFixture.AssertValues(rows[0], "Spannung", 12.0, "Strom", 2.5, "Temperatur", 25.0);
-            DevicePluginFixture.AssertBreak(rows[0], "Laden");
-            DevicePluginFixture.AssertValues(rows[1], "Spannung", 12.01, "Strom", 2.6, "Temperatur", 26.0);
-            DevicePluginFixture.AssertBreak(rows[1], null);
-            DevicePluginFixture.AssertValues(rows[2], "Spannung", 11.9, "Strom", 1.0, "Temperatur", 24.0);
-            DevicePluginFixture.AssertBreak(rows[2], "Entladen");
+            AssertRow(rows[0], "Laden", "Spannung", 12.0, "Strom", 2.5, "Temperatur", 25.0);
+            AssertRow(rows[1], null, "Spannung", 12.01, "Strom", 2.6, "Temperatur", 26.0);
+            AssertRow(rows[2], "Entladen", "Spannung", 11.9, "Strom", 1.0, "Temperatur", 24.0);
             for (int i = 0; i < 3; i++)
                 Assert.True(Math.Abs(((DateTime)rows[i]["Date"] - start.AddSeconds(0.5 * (i + 1))).TotalMilliseconds) < 1,
                     string.Format("row {0}: {1:O} is not {2:O} + {3} s", i, rows[i]["Date"], start, 0.5 * (i + 1)));
@@ -94,7 +85,7 @@ namespace Robotics.Tests
             for (int i = 0; i < 3; i++)
                 Assert.True(Math.Abs(((DateTime)rows[i]["Date"] - start.AddSeconds(10 + i)).TotalMilliseconds) < 1,
                     string.Format("row {0}: {1:O} is not {2:O} + {3} s", i, rows[i]["Date"], start, 10 + i));
-            DevicePluginFixture.AssertBreak(rows[0], "Messung");
+            AssertBreak(rows[0], "Messung");
         }
 
         /// <summary>
@@ -106,8 +97,7 @@ namespace Robotics.Tests
         [Fact]
         public void OpenFormatZeroCreatesSensorsFromHeadersAndStoresDataLines()
         {
-            var device = f.NewDevice("OpenFormat.OpenFormatZero");
-            f.RunFile(device, Copy("openformat_zero.log"));
+            var device = f.RunFile("OpenFormat.OpenFormatZero", "openformat/openformat_zero.log");
 
             Assert.Equal(new[] { "Spannung|1|V|U", "Strom|1|A|N/A", "Temperatur|1|N/A|N/A", "Druck|2|hPa|p" },
                 Sensors(device.DeviceId).Select(s => string.Join("|", s[0], s[1], s[3], s[4])));
@@ -116,17 +106,14 @@ namespace Robotics.Tests
 
             var ch1 = f.Table(device.DbDataTableList[0]);
             Assert.Equal(3, ch1.Count);
-            DevicePluginFixture.AssertValues(ch1[0], "Spannung", 12.0, "Strom", 50.0, "Temperatur", 40.0);
-            DevicePluginFixture.AssertBreak(ch1[0], "Flug 1");
-            DevicePluginFixture.AssertValues(ch1[1], "Spannung", 12.1, "Strom", null, "Temperatur", 42.0);
-            DevicePluginFixture.AssertBreak(ch1[1], null);
-            DevicePluginFixture.AssertValues(ch1[2], "Spannung", 12.2, "Strom", 60.0, "Temperatur", 44.0);
-            DevicePluginFixture.AssertBreak(ch1[2], "Flug 2");
+            AssertRow(ch1[0], "Flug 1", "Spannung", 12.0, "Strom", 50.0, "Temperatur", 40.0);
+            AssertRow(ch1[1], null, "Spannung", 12.1, "Strom", null, "Temperatur", 42.0);
+            AssertRow(ch1[2], "Flug 2", "Spannung", 12.2, "Strom", 60.0, "Temperatur", 44.0);
             var first = new DateTime(2024, 2, 1, 10, 0, 0);
             Assert.Equal(new[] { first.AddMilliseconds(100), first.AddMilliseconds(200), first.AddMilliseconds(300) }, ch1.Select(r => (DateTime)r["Date"]));
 
             var ch2 = f.Table(device.DbDataTableList[1]);
-            DevicePluginFixture.AssertValues(ch2.Single(), "Druck", 1013.0);
+            AssertValues(ch2.Single(), "Druck", 1013.0);
         }
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using SyleNo;
 using Xunit;
+using static Robotics.Tests.DevicePluginFixture;
 
 namespace Robotics.Tests
 {
@@ -86,14 +87,10 @@ namespace Robotics.Tests
             var rows = f.Table(device.DbDataTableList[0]);
             Assert.Equal(4, rows.Count);
             for (int i = 0; i < 3; i++)
-            {
-                DevicePluginFixture.AssertValues(rows[i], "Voltage", 12.3 + 0.01 * i, "Current", 1.5 + 0.001 * i, "Capacity", 100 + i,
+                AssertRow(rows[i], i == 0 ? "Lipo - Balance Charge (3S)" : null, "Voltage", 12.3 + 0.01 * i, "Current", 1.5 + 0.001 * i, "Capacity", 100 + i,
                     "Power", (12.3 + 0.01 * i) * (1.5 + 0.001 * i), "Int. Temperatur", 31 + i, "Ext. Temperatur", 24, "Input Voltage", 15.0,
                     "Intimpedance", 12, "Cell Voltage 1", 4.1 + 0.001 * i, "Cell Voltage 3", 4.102, "Cell Voltage 4", 0, "Cell Voltage 6", 0);
-                DevicePluginFixture.AssertBreak(rows[i], i == 0 ? "Lipo - Balance Charge (3S)" : null);
-            }
-            DevicePluginFixture.AssertValues(rows[3], "Voltage", 9.6, "Current", 0.8, "Capacity", 5, "Int. Temperatur", 29, "Input Voltage", 14.9);
-            DevicePluginFixture.AssertBreak(rows[3], "NiMH - Discharge (8S)");
+            AssertRow(rows[3], "NiMH - Discharge (8S)", "Voltage", 9.6, "Current", 0.8, "Capacity", 5, "Int. Temperatur", 29, "Input Voltage", 14.9);
         }
     }
 }

@@ -56,25 +56,12 @@ namespace Robotics.Tests
                 Assert.Equal(jlog.DeviceDatabaseId, DbDevice.GetIdForDevice(conn, jlog.DeviceGuid));
                 Assert.Equal(18, Convert.ToInt32(Scalar(conn, "SELECT COUNT(*) FROM sensors WHERE DeviceID = " + jlog.DeviceDatabaseId)));
 
-                int projId = DbProject.CreateDevice(conn, jlog.DeviceName, "Device " + jlog.DeviceName, jlog.DeviceDatabaseId, -1);
-                string table = DbData.CreateDataTable(conn, jlog.DeviceDatabaseId, 1);
-                int channelId = DbProject.CreateChannel(conn, projId, jlog.DeviceDatabaseId, 1, jlog.DeviceChannel, table);
+                var device = DevicePluginFixture.NewDevice(conn, jlog);
+                device.DbWriteInterval = conf.DatabaseWriteInterval;
+                string table = device.DbDataTableList.Single();
                 string file = ws + "Files/jlog1.log";
                 File.Copy(Data + "jlog1.log", file);
-
-                var device = DllManager.GetInstance(jlog.DeviceAssembly, jlog.DeviceClassName, conn, false);
-                device.ProjectId = projId;
-                device.DeviceId = jlog.DeviceDatabaseId;
-                device.DbWriteInterval = conf.DatabaseWriteInterval;
-                device.DbDataTableList.Add(table);
-                device.DbProjBaseChannelId.Add(channelId);
-                device.SourceUsed = device.Sources.OfType<DsFile>().First();
-                ((DsFile)device.SourceUsed).FileName = file;
-                DeviceHelper.SaveSourceSettingsToDb(conn, device);
-                Assert.Equal(DeviceBase.StartResult.Ok, device.Start());
-                DbSettings.WriteActive(conn, projId, true);
-                Assert.True(WaitFor(() => !device.Active, 60));
-                Assert.False(DbSettings.ReadActive(conn, projId));
+                DevicePluginFixture.RunFile(conn, device, file);
 
                 // Factor 0.1 on U-BEC; the 17-field line has no Capacity; only the first row breaks.
                 string[][] lines = File.ReadAllLines(file).Select(l => l.Split(';')).ToArray();
@@ -256,47 +243,6 @@ namespace Robotics.Tests
                 connection.Close();
             }
             return rows;
-        }
-    }
-
-    /// <summary>
-    /// One temporary project whose server is started once through DbMain, with the JLog devices
-    /// registered, for the rules of the database layer.
-    /// </summary>
-    public class SolsaFenDbFixture : IDisposable
-    {
-        public string Ws { get; }
-        public string Conn { get; }
-        public string DbPath { get; }
-        public List<DeviceToFile> Devices { get; } = new List<DeviceToFile>();
-
-        public SolsaFenDbFixture()
-        {
-            if (Logger.Main == null) Logger.LoggerInit(false);
-            SettingsProject conf;
-            Ws = SolsaFenTests.NewProject(null, out conf);
-            DbPath = DbPrepare.GetDatabasePath(conf.DatabaseType);
-            string conn = conf.DatabaseConnectionString;
-            var state = DbMain.OpenProjectDatabase(conf, Ws, DbPath, ref conn);
-            Conn = conn;
-            Assert.Equal(DbStates.DbLocalCreatedOnline, state);
-            DbDevice.InsertDevice(new List<string> { SolsaFenTests.AppPath + "JLog.dll" }, Devices, Conn, false);
-        }
-
-        public DeviceBase NewJLog1(out int projId)
-        {
-            var jlog = Devices.Single(d => d.DeviceClassName == "JLog.JLog1");
-            projId = DbProject.CreateDevice(Conn, jlog.DeviceName, null, jlog.DeviceDatabaseId, -1);
-            var device = DllManager.GetInstance(jlog.DeviceAssembly, jlog.DeviceClassName, Conn, false);
-            device.ProjectId = projId;
-            device.DeviceId = jlog.DeviceDatabaseId;
-            return device;
-        }
-
-        public void Dispose()
-        {
-            DbMain.StopMysqlLinux(DbPath, Ws);
-            SolsaFenTests.DeleteProject(Ws);
         }
     }
 

@@ -1,44 +1,25 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
-using System.Threading;
-using Devart.Data.MySql;
-using SolsaFen.Database;
-using SolsaFen.Device;
-using SyleNo;
 using Xunit;
+using static Robotics.Tests.DevicePluginFixture;
 
 namespace Robotics.Tests
 {
-    /// <summary>
-    /// The shared database fixture (a temporary project started once through DbMain) with the
-    /// Welvoria devices registered as well.
-    /// </summary>
-    public class WelvoriaFixture : SolsaFenDbFixture
-    {
-        public static readonly string Stubs = Path.GetFullPath(Path.Combine(SolsaFenTests.AppPath, "..", "stubs", "devices"));
-
-        public WelvoriaFixture()
-        {
-            DbDevice.InsertDevice(new List<string> { SolsaFenTests.AppPath + "Welvoria.dll" }, Devices, Conn, false);
-        }
-    }
-
     /// <summary>
     /// Every distinct Welvoria parser gets frames built from its own offset table and chosen
     /// values through a serial stand-in (a pseudo-terminal read by DsSerialLinux), and the rows
     /// in the channel tables are compared with those values.
     /// </summary>
     [Collection("Logger")]
-    public class WelvoriaTests : IClassFixture<WelvoriaFixture>
+    public class WelvoriaTests : IClassFixture<DevicePluginFixture>
     {
-        private readonly WelvoriaFixture f;
+        private readonly DevicePluginFixture f;
 
-        public WelvoriaTests(WelvoriaFixture fixture)
+        public WelvoriaTests(DevicePluginFixture fixture)
         {
             f = fixture;
         }
@@ -205,109 +186,9 @@ namespace Robotics.Tests
             return row;
         }
 
-        private static void AssertRow(Dictionary<string, double> expected, Dictionary<string, object> row, string breakName)
-        {
-            foreach (var column in expected)
-                Assert.True(Math.Abs(column.Value - Convert.ToDouble(row[column.Key])) < 1e-6,
-                    string.Format("{0}: expected {1}, stored {2}", column.Key, column.Value, row[column.Key]));
-            if (breakName == null)
-            {
-                Assert.Equal(DBNull.Value, row["Break"]);
-                Assert.Equal(DBNull.Value, row["BreakName"]);
-            }
-            else
-            {
-                Assert.Equal("1", Convert.ToString(row["Break"], CultureInfo.InvariantCulture));
-                Assert.Equal(breakName, row["BreakName"]);
-            }
-        }
-
         #endregion
 
         #region Running a device on the stand-ins
-
-        private class Run
-        {
-            public DeviceBase Device;
-            public List<List<Dictionary<string, object>>> Tables = new List<List<Dictionary<string, object>>>();
-        }
-
-        /// <summary>
-        /// Sets the device up in the project the way the device dialog does (device item, one
-        /// data table and channel item per channel), points its Linux serial source at the
-        /// stand-in's pty, runs it until rowCount rows are stored and returns the tables' rows.
-        /// </summary>
-        private Run RunDevice(string className, string standIn, string standInArgs, int rowCount)
-        {
-            var entry = f.Devices.Single(d => d.DeviceClassName == "Welvoria." + className);
-            var run = new Run { Device = DllManager.GetInstance(entry.DeviceAssembly, entry.DeviceClassName, f.Conn, false) };
-            var device = run.Device;
-            device.ProjectId = DbProject.CreateDevice(f.Conn, entry.DeviceName, "Device " + entry.DeviceName, entry.DeviceDatabaseId, -1);
-            device.DeviceId = entry.DeviceDatabaseId;
-            for (int ch = 1; ch <= entry.DeviceChannel; ch++)
-            {
-                string table = DbData.CreateDataTable(f.Conn, entry.DeviceDatabaseId, ch);
-                device.DbProjBaseChannelId.Add(DbProject.CreateChannel(f.Conn, device.ProjectId, entry.DeviceDatabaseId, ch, entry.DeviceChannel, table));
-                device.DbDataTableList.Add(table);
-            }
-            device.DbWriteInterval = 100;
-
-            string link = Path.Combine(f.Ws, "tty_" + className);
-            var stub = Process.Start(new ProcessStartInfo("python3", Path.Combine(WelvoriaFixture.Stubs, standIn) + " " + standInArgs.Replace("LINK", link))
-            {
-                UseShellExecute = false,
-                RedirectStandardOutput = true
-            });
-            stub.OutputDataReceived += (s, e) => { };
-            stub.BeginOutputReadLine();
-            try
-            {
-                var watch = Stopwatch.StartNew();
-                while (!File.Exists(link) && watch.Elapsed.TotalSeconds < 10) Thread.Sleep(50);
-                var source = device.Sources.OfType<DsSerialLinux>().Single();
-                source.Serial.PortName = link;
-                device.SourceUsed = source;
-                Assert.Equal(DeviceBase.StartResult.Ok, device.Start());
-                try
-                {
-                    while (device.DbDataTableList.Sum(t => DbData.GetRowCount(f.Conn, t, 0, int.MaxValue)) < rowCount && watch.Elapsed.TotalSeconds < 30)
-                        Thread.Sleep(100);
-                    Thread.Sleep(300);
-                    Assert.True(device.Active, "the device stopped on an error");
-                }
-                finally
-                {
-                    if (device.Active) device.Stop();
-                }
-            }
-            finally
-            {
-                if (!stub.HasExited) stub.Kill();
-                stub.WaitForExit();
-            }
-            foreach (var table in device.DbDataTableList)
-                run.Tables.Add(ReadTable(table));
-            return run;
-        }
-
-        private Run RunSerial(Model m, IEnumerable<string> frames, int rowCount)
-        {
-            var args = "--delay 1 LINK " + string.Join(" ", frames.Select(x => "hex:" + BitConverter.ToString(Encoding.ASCII.GetBytes(x)).Replace("-", "")));
-            return RunDevice(m.Class, "serial_pty.py", args, rowCount);
-        }
-
-        private List<Dictionary<string, object>> ReadTable(string table)
-        {
-            var rows = new List<Dictionary<string, object>>();
-            var conn = new MySqlConnection(f.Conn);
-            conn.Open();
-            var reader = new MySqlCommand("SELECT * FROM `" + table + "` ORDER BY ID;", conn).ExecuteReader();
-            while (reader.Read())
-                rows.Add(Enumerable.Range(0, reader.FieldCount).ToDictionary(reader.GetName, reader.GetValue));
-            reader.Close();
-            conn.Close();
-            return rows;
-        }
 
         /// <summary>A line of the wrong length; every parser must reject it.</summary>
         private const string ShortLine = "\f0102\r";
@@ -335,73 +216,46 @@ namespace Robotics.Tests
             var frames = values.Select(v => Frame(m, v)).ToList();
             frames.Insert(1, m.End == '\r' ? ShortLine : ShortLine.Replace('\r', m.End));
 
-            var run = RunSerial(m, frames, 3 * m.Channels.Length);
+            var tables = f.RunSerial("Welvoria." + m.Class, Hex(frames), 3 * m.Channels.Length);
 
             for (int c = 0; c < m.Channels.Length; c++)
             {
-                var rows = run.Tables[c];
+                var rows = tables[c];
                 Assert.Equal(3, rows.Count);
-                AssertRow(Expected(m, m.Channels[c], values[0][c]), rows[0], name1);
-                AssertRow(Expected(m, m.Channels[c], values[1][c]), rows[1], null);
-                AssertRow(Expected(m, m.Channels[c], values[2][c]), rows[2], name2);
+                AssertRow(rows[0], name1, Expected(m, m.Channels[c], values[0][c]));
+                AssertRow(rows[1], null, Expected(m, m.Channels[c], values[1][c]));
+                AssertRow(rows[2], name2, Expected(m, m.Channels[c], values[2][c]));
             }
         }
 
         #endregion
 
         [Fact]
-        public void Ultramat16LogsSixCellsAndStartsDatasetOnModeChange()
-        {
-            AssertModel("Ultramat16", 1, 0, 2, 0, "Charge mode", "Discharge mode");
-        }
+        public void Ultramat16LogsSixCellsAndStartsDatasetOnModeChange() => AssertModel("Ultramat16", 1, 0, 2, 0, "Charge mode", "Discharge mode");
 
         [Fact]
-        public void Ultramat18ReadsTwelveDistinctCellsAndModeBeforeVoltage()
-        {
-            AssertModel("Ultramat18", 1, 0, 4, 0, "Charge mode", "OP mode finished");
-        }
+        public void Ultramat18ReadsTwelveDistinctCellsAndModeBeforeVoltage() => AssertModel("Ultramat18", 1, 0, 4, 0, "Charge mode", "OP mode finished");
 
         [Fact]
-        public void UltramatAcDcEqLogsItsOwnOffsets()
-        {
-            AssertModel("UltramatAcDcEq", 2, 0, 1, 0, "Discharge mode", "Charge mode");
-        }
+        public void UltramatAcDcEqLogsItsOwnOffsets() => AssertModel("UltramatAcDcEq", 2, 0, 1, 0, "Discharge mode", "Charge mode");
 
         [Fact]
-        public void UltraDuoPlus40ReadsChannelTwoInputVoltageBesideItsMode()
-        {
-            AssertModel("UltraDuoPlus40", 1, 2, 2, 2, "Normal Charge", "Normal discharge");
-        }
+        public void UltraDuoPlus40ReadsChannelTwoInputVoltageBesideItsMode() => AssertModel("UltraDuoPlus40", 1, 2, 2, 2, "Normal Charge", "Normal discharge");
 
         [Fact]
-        public void UltraDuoPlus45SplitsFramesAtAck()
-        {
-            AssertModel("UltraDuoPlus45", 1, 8, 5, 2, "CVCC Charge", "cc-cv full finish");
-        }
+        public void UltraDuoPlus45SplitsFramesAtAck() => AssertModel("UltraDuoPlus45", 1, 8, 5, 2, "CVCC Charge", "cc-cv full finish");
 
         [Fact]
-        public void UltraDuoPlus80ConvertsFahrenheit()
-        {
-            AssertModel("UltraDuoPlus80", 1, 1, 2, 1, "Normal charge", "Normal discharge");
-        }
+        public void UltraDuoPlus80ConvertsFahrenheit() => AssertModel("UltraDuoPlus80", 1, 1, 2, 1, "Normal charge", "Normal discharge");
 
         [Fact]
-        public void UltraTrioPlus14LogsThreeChannels()
-        {
-            AssertModel("UltraTrioPlus14", 1, 0, 2, 0, "Charge mode", "Discharge mode");
-        }
+        public void UltraTrioPlus14LogsThreeChannels() => AssertModel("UltraTrioPlus14", 1, 0, 2, 0, "Charge mode", "Discharge mode");
 
         [Fact]
-        public void UltraTrioPlus16LogsThreeChannels()
-        {
-            AssertModel("UltraTrioPlus16", 11, 0, 12, 0, "Store mode(Charge)", "Store mode(Discharge)");
-        }
+        public void UltraTrioPlus16LogsThreeChannels() => AssertModel("UltraTrioPlus16", 11, 0, 12, 0, "Store mode(Charge)", "Store mode(Discharge)");
 
         [Fact]
-        public void PolaronSportsReadsChannelTwoInputVoltageBeforeItsMode()
-        {
-            AssertModel("PolaronSports", 1, 3, 7, 0, "Linear Charge", "Balance Mode");
-        }
+        public void PolaronSportsReadsChannelTwoInputVoltageBeforeItsMode() => AssertModel("PolaronSports", 1, 3, 7, 0, "Linear Charge", "Balance Mode");
 
         /// <summary>
         /// Two linked frames (mode 1 / status 9 on both outputs) go to the combined table only,
@@ -418,15 +272,15 @@ namespace Robotics.Tests
             single[1].Unit = 1;
             var frames = new List<string> { Frame(m, linked[0]), ShortLine, Frame(m, linked[1]), Frame(m, single) };
 
-            var run = RunSerial(m, frames, 4);
+            var tables = f.RunSerial("Welvoria." + m.Class, Hex(frames), 4);
 
-            Assert.Single(run.Tables[0]);
-            AssertRow(Expected(m, m.Channels[0], single[0]), run.Tables[0][0], "Normal Charge");
-            Assert.Single(run.Tables[1]);
-            AssertRow(Expected(m, m.Channels[1], single[1]), run.Tables[1][0], "Normal discharge");
-            Assert.Equal(2, run.Tables[2].Count);
-            AssertRow(ExpectedLinked(linked[0][0], linked[0][1]), run.Tables[2][0], "CV-LINK Charge");
-            AssertRow(ExpectedLinked(linked[1][0], linked[1][1]), run.Tables[2][1], null);
+            Assert.Single(tables[0]);
+            AssertRow(tables[0][0], "Normal Charge", Expected(m, m.Channels[0], single[0]));
+            Assert.Single(tables[1]);
+            AssertRow(tables[1][0], "Normal discharge", Expected(m, m.Channels[1], single[1]));
+            Assert.Equal(2, tables[2].Count);
+            AssertRow(tables[2][0], "CV-LINK Charge", ExpectedLinked(linked[0][0], linked[0][1]));
+            AssertRow(tables[2][1], null, ExpectedLinked(linked[1][0], linked[1][1]));
         }
 
         /// <summary>
@@ -441,23 +295,18 @@ namespace Robotics.Tests
             var second = new[] { Values(1, 0, 1, 2, 7), Values(1, 1, 1, 2, 7) };
             second[0].InV = 19500;
 
-            var run = RunSerial(m, new[] { ShortLine, Frame(m, first), Frame(m, second) }, 4);
+            var tables = f.RunSerial("Welvoria." + m.Class, Hex(new[] { ShortLine, Frame(m, first), Frame(m, second) }), 4);
 
-            Assert.Equal(2, run.Tables[0].Count);
-            AssertRow(Expected(m, m.Channels[0], first[0]), run.Tables[0][0], "Normal Charge");
-            AssertRow(Expected(m, m.Channels[0], second[0]), run.Tables[0][1], null);
-            Assert.Equal(DBNull.Value, run.Tables[0][0]["SensorReconfig"]);
-            int renameId = Convert.ToInt32(run.Tables[0][1]["SensorReconfig"]);
+            Assert.Equal(2, tables[0].Count);
+            AssertRow(tables[0][0], "Normal Charge", Expected(m, m.Channels[0], first[0]));
+            AssertRow(tables[0][1], null, Expected(m, m.Channels[0], second[0]));
+            Assert.Equal(DBNull.Value, tables[0][0]["SensorReconfig"]);
+            int renameId = Convert.ToInt32(tables[0][1]["SensorReconfig"]);
             Assert.True(renameId > 0);
-            AssertRow(Expected(m, m.Channels[1], second[1]), run.Tables[1][1], null);
+            AssertRow(tables[1][1], null, Expected(m, m.Channels[1], second[1]));
 
-            var conn = new MySqlConnection(f.Conn);
-            conn.Open();
-            var reader = new MySqlCommand("SELECT BaseTitle, Title FROM sensor_reconfig WHERE RenameId = " + renameId + " ORDER BY ID;", conn).ExecuteReader();
-            var renamed = new List<string>();
-            while (reader.Read()) renamed.Add(reader.GetString(0) + ">" + reader.GetString(1));
-            reader.Close();
-            conn.Close();
+            var renamed = SolsaFenTests.Rows(f.Conn, "SELECT BaseTitle, Title FROM sensor_reconfig WHERE RenameId = " + renameId + " ORDER BY ID;")
+                .Select(r => r[0] + ">" + r[1]);
             Assert.Equal(new[] { "Output Voltage>Volta NEW", "Output Current>Curr NEW" }, renamed);
         }
 
@@ -489,14 +338,14 @@ namespace Robotics.Tests
             string file = Path.Combine(f.Ws, "polaron.json");
             File.WriteAllText(file, json.ToString());
 
-            var run = RunDevice("PolaronEx", "serial_poll_responder.py", "--link LINK --values " + file, 6);
+            var tables = f.RunSerial("Welvoria.PolaronEx", "serial_poll_responder.py", "--link LINK --values " + file, 6);
 
             string[][] names = { new[] { "Normal Charge", null, "Normal discharge" }, new[] { "Linear Charge", null, "Linear Charge Cycle : 3" } };
             for (int c = 0; c < 2; c++)
             {
-                Assert.Equal(3, run.Tables[c].Count);
+                Assert.Equal(3, tables[c].Count);
                 for (int n = 0; n < 3; n++)
-                    AssertRow(Expected(m, m.Channels[c], values[n][c]), run.Tables[c][n], names[c][n]);
+                    AssertRow(tables[c][n], names[c][n], Expected(m, m.Channels[c], values[n][c]));
             }
         }
     }
