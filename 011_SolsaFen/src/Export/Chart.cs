@@ -53,15 +53,14 @@ using DevComponents.DotNetBar.Controls;
             if (insertSeriesNames)
             {
                 
-                // One header cell per series, in series order, so the header columns line up with
-                // the data columns written below.
+                // An empty cell above the index column, then the series name above its X and Y
+                // columns, so the header columns line up with the data columns written below.
                 for (int serieCounter = 0; serieCounter < chart.Series.Count; serieCounter++)
                 {
                  
-                    if (serieCounter > 0)
-                    {
-                        csvText.Append(separator);
-                    }
+                    csvText.Append(separator);
+                    csvText.Append(chart.Series[serieCounter].Title);
+                    csvText.Append(separator);
                     csvText.Append(chart.Series[serieCounter].Title);
                 }
                 
@@ -75,12 +74,12 @@ using DevComponents.DotNetBar.Controls;
                  // This note line is written only when colours are exported, so the number of
                  // header lines depends on the flags.
                  csvText.AppendLine("## Note: Colors are in RGB Hex Format (#RRGGBB 24 bit)");
+                // Laid out like the name line: the colour above the series' X and Y columns.
                 for (int serieCounter = 0; serieCounter < chart.Series.Count; serieCounter++)
                 {
-                    if (serieCounter > 0)
-                    {
-                        csvText.Append(separator);
-                    }
+                    csvText.Append(separator);
+                    csvText.Append(ColorHelper.ColorToHexRGB(chart.Series[serieCounter].Color));
+                    csvText.Append(separator);
                     csvText.Append(ColorHelper.ColorToHexRGB(chart.Series[serieCounter].Color));
                 }
                 csvText.Append("\r\n");
@@ -93,8 +92,7 @@ using DevComponents.DotNetBar.Controls;
             // run out.
             for (int yValueCounter = 0; yValueCounter < yValueCount; yValueCounter++)
             {
-                // Each row starts with the point index, so the data rows have one more leading
-                // column than the name and colour header lines.
+                // Each row starts with the point index.
                 csvText.Append(yValueCounter);
                 csvText.Append(separator);
                 for (int serieCounter = 0; serieCounter < chart.Series.Count; serieCounter++)

@@ -261,7 +261,7 @@ namespace SolsaFen.Export {
             AppendSb(sb, "<Info>LogView Studio XML Export</Info>", 4, indent, indent);
             AppendSb(sb, "<Host>" + Environment.MachineName + "</Host>", 4, indent, indent);
             if (insertName) {
-                AppendSb(sb, "<Name>" + datasetName + "</Name>", 4, indent, indent);
+                AppendSb(sb, "<Name>" + HttpUtility.HtmlEncode(datasetName) + "</Name>", 4, indent, indent);
             }
 
             MySqlConnection conn = null;
@@ -285,7 +285,7 @@ namespace SolsaFen.Export {
                     if (insertColumns) {
                         AppendSb(sb, "<Columns>", 4, indent, indent);
                         for (int i = 0; i < reader.FieldCount; i++) {
-                            AppendSb(sb, "<Col ID=\"" + i + "\">" + reader.GetName(i) + "</Col>", 8, indent, indent);
+                            AppendSb(sb, "<Col ID=\"" + i + "\">" + HttpUtility.HtmlEncode(reader.GetName(i)) + "</Col>", 8, indent, indent);
                         }
                         AppendSb(sb, "</Columns>", 4, indent, indent);
                     }
@@ -452,11 +452,12 @@ namespace SolsaFen.Export {
             AppendSb(sb, "{", 0, indent, indent);
             AppendSb(sb, "\"Dataset\" :", 4, indent, indent);
             AppendSb(sb, "{", 4, indent, indent);
-            // This Info text is the same label the XML export writes.
-            AppendSb(sb, "\"Info\" : \"LogView Studio XML Export\",", 8, indent, indent);
+            AppendSb(sb, "\"Info\" : \"LogView Studio JSON Export\",", 8, indent, indent);
             AppendSb(sb, "\"Host\" : \"" + Environment.MachineName + "\",", 8, indent, indent);
             if (insertName) {
-                AppendSb(sb, "\"Name\" : \"" + datasetName + "\",", 8, indent, indent);
+                // Names and text cells are JSON-escaped, so quotes and backslashes in them keep
+                // the document valid.
+                AppendSb(sb, "\"Name\" : \"" + HttpUtility.JavaScriptStringEncode(datasetName) + "\",", 8, indent, indent);
             }
 
             MySqlConnection conn = null;
@@ -483,7 +484,7 @@ namespace SolsaFen.Export {
                         for (int i = 0; i < reader.FieldCount; i++) {
                             AppendSb(sb, "{", 16, indent, indent);
                             AppendSb(sb, "\"ID\" : \"" + i + "\",", 20, indent, indent);
-                            AppendSb(sb, "\"Text\" : \"" + reader.GetName(i) + "\"", 20, indent, indent);
+                            AppendSb(sb, "\"Text\" : \"" + HttpUtility.JavaScriptStringEncode(reader.GetName(i)) + "\"", 20, indent, indent);
                             AppendSb(sb, "}", 16, indent, false);
                             // A comma follows every column entry except the last, so the array
                             // stays valid JSON.
@@ -621,7 +622,7 @@ namespace SolsaFen.Export {
                                         AppendSb(sb, "\"" + reader.GetString(i) + "\"", 0, false, false);
                                         break;
                                     case TypeCode.String:
-                                        AppendSb(sb, "\"" + reader.GetString(i) + "\"", 0, false, false);
+                                        AppendSb(sb, "\"" + HttpUtility.JavaScriptStringEncode(reader.GetString(i)) + "\"", 0, false, false);
                                         break;
                                     default:
                                         Logger.Device.LogError("ExportToJson - TypeCode unknown : " + Enum.GetName(typeof(TypeCode), typeCodes[i]));

@@ -193,16 +193,16 @@ namespace SolsaFen.Export
                     sbKml.AppendLine(@"      <description><![CDATA[Color legend");
                     sbKml.AppendLine(@"      <table width=""100%"">");
 
-                    // Legend rows split the range into 16 equal parts, while GetIndex uses 15
-                    // steps, so legend rows and line colours do not line up one to one.
-                    double valuestep = (maxColorValue - minColorValue) / 16;
+                    // Legend rows use the same 15 steps as GetIndex, so each row gives the value
+                    // range of the line colour it shows.
+                    double valuestep = (maxColorValue - minColorValue) / 15;
                     for (int i = 1; i < 17; i++)
                     {
                         sbKml.AppendLine(@"        <tr><td BGCOLOR=""" +
                                          ColorHelper.ColorToHexRGB(ColorHelper.GetColorFrom3ColorScale(i, 1, 16,
                                              System.Drawing.Color.Green, System.Drawing.Color.Yellow,
                                              System.Drawing.Color.Red)) + @""">" +
-                                         $"{valuestep * (i - 1) + minColorValue:0.00} to {valuestep * (i) + minColorValue:0.00} {"TBD"}" + @"</td></tr>");
+                                         $"{valuestep * (i - 1) + minColorValue:0.00} to {valuestep * (i) + minColorValue:0.00}" + @"</td></tr>");
                     }
 
                     sbKml.AppendLine(@"      </table>");
@@ -267,7 +267,7 @@ namespace SolsaFen.Export
                     sbKml.AppendLine(@"      <description><![CDATA[Color legend");
                     sbKml.AppendLine(@"      <table width=""100%"">");
 
-                    valuestep = (maxVario - minVario) / 16;
+                    valuestep = (maxVario - minVario) / 15;
                     for (int i = 1; i < 17; i++)
                     {
                         sbKml.AppendLine(@"        <tr><td BGCOLOR=""" +

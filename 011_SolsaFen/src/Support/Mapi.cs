@@ -26,7 +26,8 @@ namespace SolsaFen.Support
         }
 
         /// <summary>
-        /// Returns 0 when the compose window was shown.
+        /// Returns 0 when the compose window was shown, otherwise a MAPI error code (2, failure,
+        /// also when xdg-email cannot be started).
         /// </summary>
         public int SendMailPopup(string subject, string body)
         {
@@ -35,7 +36,14 @@ namespace SolsaFen.Support
                 string args = string.Join(" ", attachments.Select(a => "--attach " + Quote(a))) +
                               " --subject " + Quote(subject) + " --body " + Quote(body) + " " +
                               string.Join(" ", recipients.Select(Quote));
-                Process.Start(new ProcessStartInfo("xdg-email", args) { UseShellExecute = false });
+                try
+                {
+                    Process.Start(new ProcessStartInfo("xdg-email", args) { UseShellExecute = false });
+                }
+                catch (System.ComponentModel.Win32Exception)
+                {
+                    return 2;
+                }
                 return 0;
             }
 

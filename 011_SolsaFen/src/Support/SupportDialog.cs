@@ -96,7 +96,10 @@ namespace SolsaFen.Support
             }
             else
             {
-                text = text.Replace("{TITEL}", "System Information").Replace("{LINE1}", "1").Replace("{LINE2}", "2");
+                text = text.Replace("{TITEL}", "System Information").Replace("{LINE1}",
+                                                                               "Below is the prepared information about this system and the application.")
+                    .Replace("{LINE2}",
+                             "Place a comment and use 'Send Report', save or copy the report, or close without sending.");
             }
 
             Header.Text = text;
@@ -285,7 +288,7 @@ namespace SolsaFen.Support
                 builder.Append(Data.CpuInfo);
                 builder.AppendLine("\r\n*** MEMORY ***");
                 builder.Append(Data.MemoryInfo);
-                builder.AppendLine("\r\n*** NETWROK ***");
+                builder.AppendLine("\r\n*** NETWORK ***");
                 builder.Append(Data.NetworkInfos);
             }
 
@@ -371,7 +374,7 @@ namespace SolsaFen.Support
             // Cleared so the mail client's window is not kept behind this dialog.
             TopMost = false;
           
-            mapi.SendMailPopup("Error Log From XYZ", GetReport());
+            mapi.SendMailPopup("Error Log", GetReport());
         }
 
         /// <summary>
@@ -453,8 +456,8 @@ namespace SolsaFen.Support
 
                 // A separator is appended because the file names are joined to the folder path by
                 // plain concatenation.
-                Data.SaveData(dlg.SelectedPath + "\\", true);
-                Data.SaveScreenshots(dlg.SelectedPath + "\\");
+                Data.SaveData(dlg.SelectedPath + Path.DirectorySeparatorChar, true);
+                Data.SaveScreenshots(dlg.SelectedPath + Path.DirectorySeparatorChar);
             }
 
             DialogResult = DialogResult.OK;
