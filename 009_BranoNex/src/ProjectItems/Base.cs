@@ -17,6 +17,8 @@ namespace BranoNex.ProjectItems
 
     using global::LvLogger;
 
+    using global::SolsaFen.Database;
+
     using global::SolsaFen.Device;
 
     using Gurock.SmartInspect;
@@ -716,9 +718,9 @@ namespace BranoNex.ProjectItems
 
                     // Check Active Device
                     var isFree = true;
-                    // Devices and datasets are checked against their stored row first; a device
-                    // whose ordinal 11 is set, or a dataset whose ordinal 14 is null, counts as
-                    // active and is not deleted.
+                    // Devices and datasets are checked against their stored state first; a device
+                    // whose settings row is active, or a dataset whose end id (ordinal 15) is still
+                    // null, counts as active and is not deleted.
                     if (rootTag.NodeType == NodeTypes.Device || rootTag.NodeType == NodeTypes.RawDataset)
                     {
                         var con = new MySqlConnection(connectionString);
@@ -730,12 +732,12 @@ namespace BranoNex.ProjectItems
 
                         if (rootTag.NodeType == NodeTypes.Device)
                         {
-                            isFree = rdr.IsDBNull(11);
+                            isFree = !DbSettings.ReadActive(connectionString, rootTag.ProjectId);
                         }
 
                         if (rootTag.NodeType == NodeTypes.RawDataset)
                         {
-                            isFree = !rdr.IsDBNull(14);
+                            isFree = !rdr.IsDBNull(15);
                         }
 
                         rdr.Close();

@@ -121,7 +121,7 @@ namespace DevComponents.AdvTree
         public void Insert(int index, ColumnHeader column)
         {
             if (column == null) throw new ArgumentNullException(nameof(column));
-            if (column.Owner != null && column.Owner != this) column.Owner.Remove(column);
+            // A header may sit in two trees at once (designers share them), so it stays in the other.
             list.Remove(column);
             if (index < 0) index = 0;
             if (index > list.Count) index = list.Count;

@@ -45,7 +45,8 @@ namespace DevComponents.DotNetBar.Controls
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public Node SelectedNode
         {
-            get => tree.SelectedNode;
+            // Control's constructor reads Text before the tree exists
+            get => tree?.SelectedNode;
             set => tree.SelectNode(value, eTreeAction.Code);
         }
 
@@ -130,7 +131,7 @@ namespace DevComponents.DotNetBar.Controls
             if (!Enabled || IsPopupOpen) return;
             if (dropDown == null)
             {
-                host = new ToolStripControlHost(tree) { Margin = Padding.Empty, Padding = Padding.Empty, AutoSize = false };
+                host = new ToolStripControlHost(tree) { Margin = Padding.Empty, Padding = Padding.Empty, AutoSize = false, ControlAlign = ContentAlignment.TopLeft };
                 dropDown = new ToolStripDropDown { Padding = Padding.Empty, AutoSize = false, DropShadowEnabled = false };
                 dropDown.Items.Add(host);
                 dropDown.Closed += (s, e) => { pressed = false; Invalidate(); DropDownClosed?.Invoke(this, EventArgs.Empty); };

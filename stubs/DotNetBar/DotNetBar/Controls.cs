@@ -459,6 +459,7 @@ namespace DevComponents.DotNetBar
 
         public SuperTabControl()
         {
+            SetStyle(ControlStyles.SupportsTransparentBackColor, true);
             strip = new ToolStrip { Dock = DockStyle.Top, GripStyle = ToolStripGripStyle.Hidden, RenderMode = ToolStripRenderMode.System, Name = "SuperTabStrip" };
             binder = new StripBinder(this, strip, t => ItemBuilder.AddViews(t, Tabs.OfType<SuperTabItem>(), ViewKind.Bar));
             Tabs = new SubItemsCollection(new TabsHost(this));

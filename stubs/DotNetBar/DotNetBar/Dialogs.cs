@@ -344,11 +344,14 @@ namespace DevComponents.DotNetBar
             {
                 item.MouseEnter += (s, e) => Enter(item, () => ItemBounds(item));
                 item.MouseLeave += (s, e) => Leave(item);
+                // a press hides the tooltip, so it does not stay over a dialog the click opens
+                item.MouseDown += (s, e) => { pending = null; HideTooltip(); };
             }
             else if (component is Control c)
             {
                 c.MouseEnter += (s, e) => Enter(c, () => c.RectangleToScreen(c.ClientRectangle));
                 c.MouseLeave += (s, e) => Leave(c);
+                c.MouseDown += (s, e) => { pending = null; HideTooltip(); };
             }
         }
 
