@@ -408,9 +408,12 @@ namespace BranoNex {
 
       private void buttonItem27_Click(object sender, EventArgs e) {
          // Opens the application's data folder under the user's local application data in the
-         // shell.
-         var dataNew = System.Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + @"\LogView Studio";
-         System.Diagnostics.Process.Start(dataNew);
+         // shell; mono on Unix opens no folder itself, there xdg-open starts the file manager.
+         var dataNew = System.Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + System.IO.Path.DirectorySeparatorChar + "LogView Studio";
+         if (Environment.OSVersion.Platform == PlatformID.Unix)
+            System.Diagnostics.Process.Start("xdg-open", "\"" + dataNew + "\"");
+         else
+            System.Diagnostics.Process.Start(dataNew);
       }
 
       private void LogBox_DrawItem(object sender, DrawItemEventArgs e) {

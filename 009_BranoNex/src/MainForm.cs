@@ -802,6 +802,7 @@ namespace BranoNex
                     {
                         Project = proj,
                         NodeType = NodeTypes.DeviceMonitor,
+                        NodeFormText = newNode.Text,
                         DataTableName = prjDevice.DataTableName,
                         TreeParentId = ((Root) node.Tag).ProjectId,
                         DeviceId = prjDevice.DeviceId,

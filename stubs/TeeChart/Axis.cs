@@ -30,12 +30,18 @@ namespace Steema.TeeChart
     [TypeConverter(typeof(ExpandableObjectConverter))]
     public class AxisLabels
     {
+        private string valueFormat = "#,##0.###";
+        private string dateTimeFormat = "";
+
+        /// <summary>The axis whose chart repaints when a format changes.</summary>
+        internal Axis Axis;
+
         public bool Visible { get; set; } = true;
         public ChartFont Font { get; set; } = new ChartFont();
         /// <summary>Numeric format (.NET custom format string).</summary>
-        public string ValueFormat { get; set; } = "#,##0.###";
+        public string ValueFormat { get => valueFormat; set { valueFormat = value; Axis?.owner?.DataChanged(true); } }
         /// <summary>Date format (.NET custom format string); empty picks one from the label step.</summary>
-        public string DateTimeFormat { get; set; } = "";
+        public string DateTimeFormat { get => dateTimeFormat; set { dateTimeFormat = value; Axis?.owner?.DataChanged(true); } }
         /// <summary>Minimum gap between labels, in percent of the label size.</summary>
         public int Separation { get; set; } = 10;
         public bool RoundFirstLabel { get; set; } = true;
@@ -162,7 +168,7 @@ namespace Steema.TeeChart
 
         private void Init()
         {
-            Labels = new AxisLabels();
+            Labels = new AxisLabels { Axis = this };
             Title = new AxisTitle(this, horizontal ? 0 : 90);
         }
 

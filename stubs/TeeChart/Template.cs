@@ -565,6 +565,7 @@ namespace Steema.TeeChart
                     RoundFirstLabel = B(l, "RoundFirstLabel", true), Angle = I(l, "Angle", 0)
                 };
                 labels.Font = ReadFont(El(l, "Font"), labels.Font);
+                labels.Axis = ax;
                 ax.Labels = labels;
             }
             XmlElement t = El(e, "Title");

@@ -178,13 +178,17 @@ namespace BranoNex.Views
                 // The device context is taken only to read the physical screen size. It is
                 // released and disposed right after, before any axis changes.
                 System.Drawing.Graphics g = Graphics.FromHwnd(Handle);
+                // gdi32 exists only on Windows; elsewhere the same ratio is DpiY / DpiX (a pixel is
+                // 25.4 / DpiX mm wide and 25.4 / DpiY mm tall), read before the device context is taken.
+                double dpiRatio = g.DpiY / g.DpiX;
                 IntPtr hdc = g.GetHdc();
                 // This is the physical pixel aspect ratio of the screen. It is (width mm × height
                 // px) / (height mm × width px). For a 400 × 300 mm screen at 1600 × 1200 px it is
                 // (400·1200)/(300·1600) = 1.0. A value above 1 means each pixel is wider than it
                 // is tall.
-                double display_pixel_ratio =
-                    ((double)(GetDeviceCaps(hdc, HORZSIZE) * screen.Bounds.Height)) /
+                double display_pixel_ratio = Environment.OSVersion.Platform == PlatformID.Unix
+                    ? dpiRatio
+                    : ((double)(GetDeviceCaps(hdc, HORZSIZE) * screen.Bounds.Height)) /
                      (GetDeviceCaps(hdc, VERTSIZE) * screen.Bounds.Width);
 
                 g.ReleaseHdc(hdc);

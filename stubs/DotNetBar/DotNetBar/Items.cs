@@ -580,6 +580,8 @@ namespace DevComponents.DotNetBar
         private readonly Label label;
         private readonly Panel panel;
         private int value;
+        // The strip sizes hosted panels by their docked children, so the width is kept here.
+        private int width = 160;
 
         public SliderItem()
         {
@@ -611,14 +613,17 @@ namespace DevComponents.DotNetBar
         public int Step { get => Bar.SmallChange; set => Bar.SmallChange = value; }
         public bool LabelVisible { get => label.Visible; set => label.Visible = value; }
         public int LabelWidth { get => label.Width; set => label.Width = value; }
-        public int Width { get => panel.Width; set => panel.Width = value; }
+        public int Width { get => width; set { width = value; panel.Width = value; } }
         public eOrientation SliderOrientation { get; set; }
         public Color TextColor { get; set; } = Color.Empty;
         public event EventHandler ValueChanged;
         public event CancelIntValueEventHandler ValueChanging;
 
         internal override ToolStripItem CreateView(ViewKind kind)
-            => new ItemControlHost(panel) { AutoSize = false, Size = panel.Size };
+        {
+            panel.MinimumSize = new Size(width, 24);
+            return new ItemControlHost(panel) { AutoSize = false, Size = new Size(width, 24) };
+        }
 
         internal override void ApplyState(ToolStripItem v)
         {

@@ -35,6 +35,38 @@ namespace DevComponents.DotNetBar
         /// <summary>The tab that shows this panel.</summary>
         [Browsable(false)]
         public RibbonTabItem RibbonTabItem { get; internal set; }
+
+        /// <summary>
+        /// Ribbon bars size themselves to their items: from the left, a bar docked left or placed
+        /// on the panel is widened until all its items show as long as all bars still fit the
+        /// panel's width (placed bars move along); the others keep their designed widths and show
+        /// the rest of their items in the overflow menu.
+        /// </summary>
+        protected override void OnLayout(LayoutEventArgs levent)
+        {
+            var bars = Controls.OfType<RibbonBar>().Where(b => (b.Dock == DockStyle.Left || b.Dock == DockStyle.None) && b.OwnVisible)
+                .OrderBy(b => b.Dock == DockStyle.Left ? Controls.Count - Controls.GetChildIndex(b) : b.DesignWidth < 0 ? b.Left : b.DesignLeft).ToList();
+            foreach (var bar in bars)
+                if (bar.DesignWidth < 0) { bar.DesignWidth = bar.Width; bar.DesignLeft = bar.Left; }
+            int total = bars.Sum(b => b.DesignWidth + 2);
+            int next = int.MinValue;
+            foreach (var bar in bars)
+            {
+                int width = bar.DesignWidth, extra = bar.ItemsWidth() - bar.DesignWidth;
+                if (extra > 0 && total + extra <= ClientSize.Width)
+                {
+                    width += extra;
+                    total += extra;
+                }
+                if (bar.Width != width) bar.Width = width;
+                if (bar.Dock == DockStyle.None)
+                {
+                    bar.Left = Math.Max(bar.DesignLeft, next);
+                    next = bar.Right + 2;
+                }
+            }
+            base.OnLayout(levent);
+        }
     }
 
     /// <summary>A panel on an MDI child that the parent's ribbon shows as its own tab while the child is active.</summary>
@@ -533,5 +565,29 @@ namespace DevComponents.DotNetBar
 
         /// <summary>Rebuilds the item views now.</summary>
         public void RecalcLayout() { binder.ItemsChanged(); binder.EnsureBuilt(); }
+
+        /// <summary>Width given by the designer, before the panel widened the bar.</summary>
+        internal int DesignWidth = -1;
+
+        /// <summary>Position given by the designer, before the panel moved the bar.</summary>
+        internal int DesignLeft;
+
+        /// <summary>The bar's own Visible setting (Visible is also false while a parent is hidden).</summary>
+        internal bool OwnVisible { get; private set; } = true;
+
+        protected override void SetVisibleCore(bool value)
+        {
+            OwnVisible = value;
+            base.SetVisibleCore(value);
+        }
+
+        /// <summary>Width that shows every item of the bar on one row.</summary>
+        internal int ItemsWidth()
+        {
+            int width = strip.Padding.Horizontal + 8;
+            foreach (ToolStripItem v in strip.Items)
+                if (v.Available) width += v.GetPreferredSize(Size.Empty).Width + v.Margin.Horizontal;
+            return width;
+        }
     }
 }

@@ -48,6 +48,8 @@ namespace DevComponents.DotNetBar
                 fill(Strip.Items);
             }
             finally { Strip.ResumeLayout(true); }
+            // A ribbon bar's width follows its items (RibbonPanel layout).
+            if (owner is RibbonBar) owner.Parent?.PerformLayout();
         }
     }
 }
