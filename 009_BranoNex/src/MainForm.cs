@@ -43,6 +43,8 @@ namespace BranoNex
             Application.ThreadException += Application_ThreadException;
             AppDomain.CurrentDomain.UnhandledException += CurrentDomain_UnhandledException;
             proj = new BranoNex.ProjectItems.Project { ProjTree = ProjTree };
+            // The tree holds project items only; the designer's sample nodes have none behind them.
+            ProjTree.Nodes.Clear();
             // The log pane shows the logger's list of last entries, LogTimerTick refreshes it.
             LogBox.DataSource = Logger.LastLogs;
             LogTimer.Enabled = true;
