@@ -269,6 +269,16 @@ namespace Robotics.Tests
         }
 
         [Fact]
+        public void LockedClassesAreNotRegisteredAndTheirModelsAre()
+        {
+            Assert.DoesNotContain(f.Devices, d => d.DeviceClassName == "JLog.JLog2XBase");
+            Assert.Contains(f.Devices, d => d.DeviceClassName == "JLog.JLog25Celsius");
+            var locked = DllManager.GetInstance(SolsaFenTests.AppPath + "JLog.dll", "JLog.JLog2XBase", f.Conn, false);
+            Assert.True(locked.Locked);
+            Assert.Equal(-1, DbDevice.GetIdForDevice(f.Conn, locked.Guid));
+        }
+
+        [Fact]
         public void CloneOfADeviceKeepsTheOriginalAsDeviceId()
         {
             var jlog = f.Devices.Single(d => d.DeviceClassName == "JLog.JLog1");

@@ -55,11 +55,10 @@ namespace Robotics.Tests
         // Ultra Duo Plus 40: channel 2 follows channel 1's 14 cells, without a cycle field.
         private static readonly Ch Udp40Ch1 = new Ch { InV = 5, Mode = 9, Status = 11, Cycle = 13, OutV = 15, Cur = 19, Cap = 23, Temp = 27, Sign = 31, Unit = 33, Cells = 35, CellCount = 14 };
         private static readonly Ch Udp40Ch2 = new Ch { InV = 91, Mode = 95, Status = 97, OutV = 99, Cur = 103, Cap = 107, Temp = 111, Sign = 115, Unit = 117, Cells = 119, CellCount = 4 };
-        // UDP 50, UDP 80 and the test device: channel 2 is channel 1 moved by 58.
+        // UDP 50 and UDP 80: channel 2 is channel 1 moved by 58.
         private static readonly Ch Udp50Ch1 = new Ch { InV = 5, Mode = 9, Status = 11, Cycle = 13, OutV = 15, Cur = 19, Cap = 23, Temp = 27, Sign = 31, Unit = 33, Cells = 35, CellCount = 7 };
         private static readonly Ch Udp80Ch1 = Udp50Ch1.Shift(-2, 7);
         private static readonly Ch Udp60Ch1 = new Ch { InV = 11, Mode = 15, Status = 17, Cycle = 19, OutV = 21, Cur = 25, Cap = 29, Temp = 33, Sign = 37, Unit = 39, Cells = 41, CellCount = 7 };
-        private static readonly Ch SportsCh1 = new Ch { InV = 5, Mode = 9, Status = 11, Cycle = 13, OutV = 19, Cur = 15, Cap = 23, Temp = 27, Sign = 31, Unit = 33, Cells = 35, CellCount = 7 };
         private static readonly Ch Umat16 = new Ch { InV = 3, Mode = 7, Cycle = 9, OutV = 11, Cur = 15, Cap = 19, Cells = 23, CellCount = 6 };
 
         private static readonly Model[] Models =
@@ -83,9 +82,7 @@ namespace Robotics.Tests
                 new Ch { InV = 5, Mode = 9, Cycle = 11, OutV = 13, Cur = 17, Cap = 21, Cells = 25, CellCount = 8 },
                 new Ch { InV = 5, Mode = 57, OutV = 59, Cur = 63, Cap = 67, Cells = 71, CellCount = 3 },
                 new Ch { InV = 5, Mode = 83, OutV = 85, Cur = 89, Cap = 93, Cells = 97, CellCount = 3 }
-            } },
-            new Model { Class = "PolaronSports", Length = 150, Channels = new[] { SportsCh1, SportsCh1.Shift(84, 7) } },
-            new Model { Class = "TestSensorReconfigUdp50", Length = 126, Channels = new[] { Udp50Ch1, Udp50Ch1.Shift(58, 7) } }
+            } }
         };
 
         #endregion
@@ -254,9 +251,6 @@ namespace Robotics.Tests
         [Fact]
         public void UltraTrioPlus16LogsThreeChannels() => AssertModel("UltraTrioPlus16", 11, 0, 12, 0, "Store mode(Charge)", "Store mode(Discharge)");
 
-        [Fact]
-        public void PolaronSportsReadsChannelTwoInputVoltageBeforeItsMode() => AssertModel("PolaronSports", 1, 3, 7, 0, "Linear Charge", "Balance Mode");
-
         /// <summary>
         /// Two linked frames (mode 1 / status 9 on both outputs) go to the combined table only,
         /// then a separate frame goes to both output tables.
@@ -281,33 +275,6 @@ namespace Robotics.Tests
             Assert.Equal(2, tables[2].Count);
             AssertRow(tables[2][0], "CV-LINK Charge", ExpectedLinked(linked[0][0], linked[0][1]));
             AssertRow(tables[2][1], null, ExpectedLinked(linked[1][0], linked[1][1]));
-        }
-
-        /// <summary>
-        /// A timer field above 19000 makes the test device rename two channel-1 sensors; the
-        /// rename id is stored with the row. A short line is rejected, not parsed.
-        /// </summary>
-        [Fact]
-        public void TestSensorReconfigUdp50RenamesSensorsWhenTimerExceeds19000()
-        {
-            var m = Models.Single(x => x.Class == "TestSensorReconfigUdp50");
-            var first = new[] { Values(0, 0, 1, 2, 7), Values(0, 1, 1, 2, 7) };
-            var second = new[] { Values(1, 0, 1, 2, 7), Values(1, 1, 1, 2, 7) };
-            second[0].InV = 19500;
-
-            var tables = f.RunSerial("Welvoria." + m.Class, Hex(new[] { ShortLine, Frame(m, first), Frame(m, second) }), 4);
-
-            Assert.Equal(2, tables[0].Count);
-            AssertRow(tables[0][0], "Normal Charge", Expected(m, m.Channels[0], first[0]));
-            AssertRow(tables[0][1], null, Expected(m, m.Channels[0], second[0]));
-            Assert.Equal(DBNull.Value, tables[0][0]["SensorReconfig"]);
-            int renameId = Convert.ToInt32(tables[0][1]["SensorReconfig"]);
-            Assert.True(renameId > 0);
-            AssertRow(tables[1][1], null, Expected(m, m.Channels[1], second[1]));
-
-            var renamed = SolsaFenTests.Rows(f.Conn, "SELECT BaseTitle, Title FROM sensor_reconfig WHERE RenameId = " + renameId + " ORDER BY ID;")
-                .Select(r => r[0] + ">" + r[1]);
-            Assert.Equal(new[] { "Output Voltage>Volta NEW", "Output Current>Curr NEW" }, renamed);
         }
 
         /// <summary>

@@ -34,7 +34,8 @@ namespace SolsaFen.Database
 
         /// <summary>
         /// Creates every device class of the DLLs, adds or updates its devices row, adds sensors
-        /// not registered yet and lists the device in usableDevices.
+        /// not registered yet and lists the device in usableDevices. A locked class (a base class
+        /// or an unfinished device) is left out.
         /// </summary>
         public static void InsertDevice(List<string> dllFiles, List<DeviceToFile> usableDevices, string connString, bool enumSource)
         {
@@ -45,7 +46,7 @@ namespace SolsaFen.Database
                     try
                     {
                         DeviceBase device = DllManager.GetInstance(dll, className, connString, enumSource);
-                        if (device == null)
+                        if (device == null || device.Locked)
                             continue;
                         int id = GetIdForDevice(connString, device.Guid);
                         id = WriteDevice(connString, device, id);
