@@ -7,7 +7,7 @@ using static Robotics.Tests.DevicePluginFixture;
 namespace Robotics.Tests
 {
     /// <summary>
-    /// Each Hyperion base class gets frames of every protocol version it detects, built from its
+    /// A model of each Hyperion base class gets frames of every protocol version it detects, built from its
     /// own offset tables with chosen values, through a serial stand-in (a pseudo-terminal read by
     /// DsSerialLinux); the rows in the channel tables, the linked table included, are compared
     /// with those values.
@@ -53,7 +53,7 @@ namespace Robotics.Tests
 
         private static readonly Charger C12 = new Charger
         {
-            Class = "Charger12S", Cells = 6, Protos = new[]
+            Class = "Eos0610IDuo", Cells = 6, Protos = new[]
             {
                 new Proto { Length = 153, Modes = new[] { 12, 15, 18, 82, 85, 88 }, OldTemp = new[] { 36, 41, 44, 106, 111, 114 },
                     Table = new[] { 7, -1, 21, 26, 31, -1, -1, -1, 47, 52, 57, 62, 67, 72, -1, -1, -1, -1, -1, -1, -1, -1, 77, -1, 91, 96, 101, -1, -1, -1, 117, 122, 127, 132, 137, 142, -1, -1, -1, -1, -1, -1, -1, -1 } },
@@ -74,7 +74,7 @@ namespace Robotics.Tests
 
         private static readonly Charger C14 = new Charger
         {
-            Class = "Charger14S", Cells = 7, Protos = new[]
+            Class = "Eos0720I", Cells = 7, Protos = new[]
             {
                 new Proto { Length = 163, Modes = new[] { 12, 15, 18, 87, 90, 93 }, OldTemp = new[] { 36, 41, 44, 111, 116, 119 },
                     Table = new[] { 7, -1, 21, 26, 31, -1, -1, -1, 47, 52, 57, 62, 67, 72, 77, -1, -1, -1, -1, -1, -1, -1, -1, -1, 82, -1, 96, 101, 106, -1, -1, -1, 122, 127, 132, 137, 142, 147, 152, -1, -1, -1, -1, -1, -1, -1, -1, -1 } },
@@ -95,7 +95,7 @@ namespace Robotics.Tests
 
         private static readonly Charger C28 = new Charger
         {
-            Class = "Charger28S", Cells = 14, Protos = new[]
+            Class = "Eos1420INet3", Cells = 14, Protos = new[]
             {
                 new Proto { Length = 268, Version = 52, Modes = new[] { 27, 31, 35, 147, 151, 155 },
                     Table = new[] { 23, -1, 43, 47, 51, 55, 59, 63, 67, 71, 75, 79, 83, 87, 91, 95, 99, 103, 107, 111, 115, 119, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, 123, 127, 143, -1, 163, 167, 171, 175, 179, 183, 187, 191, 195, 199, 203, 207, 211, 215, 219, 223, 227, 231, 235, 239, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, 243, 247 } },
@@ -319,9 +319,10 @@ namespace Robotics.Tests
         #endregion
 
         /// <summary>
-        /// The 6S charger: two 52-character frames (mode at 1) of a charge, a 53-character frame
-        /// that is rejected, then two 54-character frames (mode at 9, fields two further on) of a
-        /// discharge, which open a new dataset; 0x06 before the frames is dropped.
+        /// A 6S-family charger (EOS 0606I): each frame field lands in its own column (the input
+        /// current is read but not stored). Two 52-character frames (mode at 1) of a charge, a
+        /// 53-character frame that is rejected, then two 54-character frames (mode at 9, fields
+        /// two further on) of a discharge, which open a new dataset; 0x06 before frames is dropped.
         /// </summary>
         [Fact]
         public void Charger6SLogsBothFrameLengthsAndRejectsOthers()
@@ -337,18 +338,19 @@ namespace Robotics.Tests
                 frame[0] = '\f';
                 frame[length - 1] = '\r';
                 Put(frame, n < 2 ? 1 : 9, 2, v.Mode);
-                Put(frame, 3 + shift, 4, v.InV);
-                Put(frame, 11 + shift, 4, v.V);
-                Put(frame, 15 + shift, 4, v.I);
+                Put(frame, 3 + shift, 4, v.InA);
+                Put(frame, 11 + shift, 4, v.I);
+                Put(frame, 15 + shift, 4, v.V);
                 Put(frame, 19 + shift, 4, v.Q);
+                Put(frame, 23 + shift, 4, v.InV);
                 for (int i = 0; i < 6; i++)
-                    Put(frame, 23 + shift + 4 * i, 4, v.Cells[i]);
+                    Put(frame, 27 + shift + 4 * i, 4, v.Cells[i]);
                 frames.Add((n % 2 == 0 ? "\x06" : "") + new string(frame));
                 values.Add(v);
             }
             frames.Insert(2, frames[1].Insert(frames[1].Length - 1, "0"));
 
-            var rows = f.RunSerial("Hyperion.Charger6S", Hex(frames), 4)[0];
+            var rows = f.RunSerial("Hyperion.Eos0606I", Hex(frames), 4)[0];
 
             Assert.Equal(4, rows.Count);
             string[] names = { "Charge", null, "Discharge", null };

@@ -449,24 +449,26 @@ namespace Hyperion
             intLipoT4 /= 1000.0;
             double intLipoT5 = int.Parse(dataPackage.DataString.Substring(43 + intPos, 4), NumberStyles.HexNumber);
             intLipoT5 /= 1000.0;
+            double intLipoT6 = int.Parse(dataPackage.DataString.Substring(47 + intPos, 4), NumberStyles.HexNumber);
+            intLipoT6 /= 1000.0;
 
             // DB List
             if (aktOpMode[0] > 0)
             {
                 // The en-GB culture fixes the decimal separator to '.', whatever the host's
                 // regional settings, so the SQL text parses the same on every machine.
-                sb.Append(",'" + outputCurrent.ToString(System.Globalization.CultureInfo.GetCultureInfo("en-GB")) + "',");
-                sb.Append("'" + outputVoltage.ToString(System.Globalization.CultureInfo.GetCultureInfo("en-GB")) + "',");
+                sb.Append(",'" + outputVoltage.ToString(System.Globalization.CultureInfo.GetCultureInfo("en-GB")) + "',");
+                sb.Append("'" + outputCurrent.ToString(System.Globalization.CultureInfo.GetCultureInfo("en-GB")) + "',");
                 sb.Append("'" + outputCapacity.ToString(System.Globalization.CultureInfo.GetCultureInfo("en-GB")) + "',");
                 sb.Append("'" + outputPower.ToString(System.Globalization.CultureInfo.GetCultureInfo("en-GB")) + "',");
 
-                sb.Append("'" + inputCurrent.ToString(System.Globalization.CultureInfo.GetCultureInfo("en-GB")) + "', ");
                 sb.Append("'" + inputVoltage.ToString(System.Globalization.CultureInfo.GetCultureInfo("en-GB")) + "',");
                 sb.Append("'" + intLipoT1.ToString(System.Globalization.CultureInfo.GetCultureInfo("en-GB")) + "',");
                 sb.Append("'" + intLipoT2.ToString(System.Globalization.CultureInfo.GetCultureInfo("en-GB")) + "',");
                 sb.Append("'" + intLipoT3.ToString(System.Globalization.CultureInfo.GetCultureInfo("en-GB")) + "',");
                 sb.Append("'" + intLipoT4.ToString(System.Globalization.CultureInfo.GetCultureInfo("en-GB")) + "',");
                 sb.Append("'" + intLipoT5.ToString(System.Globalization.CultureInfo.GetCultureInfo("en-GB")) + "',");
+                sb.Append("'" + intLipoT6.ToString(System.Globalization.CultureInfo.GetCultureInfo("en-GB")) + "',");
 
                 // Break is set to '1' with the dataset name only on the first row of a new
                 // dataset. Later rows carry NULL, so a session boundary is marked exactly once.
