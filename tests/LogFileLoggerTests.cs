@@ -150,6 +150,21 @@ namespace Robotics.Tests
         }
 
         /// <summary>
+        /// A file device started again on a new file (as the device dialog does when its source is
+        /// edited) ends that import too: inactive, with the datasets of both imports closed.
+        /// </summary>
+        [Fact]
+        public void AFileDeviceStartedAgainOnANewFileEndsLikeTheFirstImport()
+        {
+            var device = f.NewDevice("ElvaTec.ZaldelinCockpit2");
+            f.RunFile(device, f.Copy("elvatec/cockpit2.csv"));
+            f.RunFile(device, f.Copy("elvatec/cockpit2.csv"));
+
+            var datasets = SolsaFen.Database.DbProject.GetStartEndList(f.Conn, device.DbDataTableList[0]);
+            Assert.Equal(new[] { "1-3", "4-5", "6-8", "9-10" }, datasets.Select(d => d.StartId + "-" + d.EndId));
+        }
+
+        /// <summary>
         /// A JLog 2.5 variant has only the 31 channel-1 sensors: it stores 35-field '$1' lines and
         /// rejects the 24-field '$1' line (20 values) and the '$2'/'$3' lines of channels it lacks.
         /// </summary>

@@ -27,6 +27,8 @@ namespace SyleNo {
         public int GetLineCount() {
             var queue = new SyncQueue<DataPackage>();
             var data = new DataRaw { RestDataString = string.Empty, RestDataBinary = new byte[0] };
+            // Called before Start: the Stop that ended the last read must not cut this count short.
+            stop = false;
             Read((part, n) => Feed(data, part, n, queue, null));
             return queue.CountItems();
         }
