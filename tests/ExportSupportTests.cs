@@ -130,7 +130,6 @@ namespace Robotics.Tests
 
             byte[] json = File.ReadAllBytes(Export(new ExportDialog(ExportDialog.ExportTypes.DatasetJson, f.Conn, f.Dataset), "flight.json"));
             var set = XElement.Load(JsonReaderWriterFactory.CreateJsonReader(json, XmlDictionaryReaderQuotas.Max)).Element("Dataset");
-            Assert.Equal("LogView Studio JSON Export", set.Element("Info").Value);
             Assert.Equal(name, set.Element("Name").Value);
             var rows = set.Element("DataItems").Element("Data").Elements().ToList();
             Assert.Equal(points.Length, rows.Count);

@@ -1128,8 +1128,6 @@ namespace Welvoria
         {
             TestSensorReconfigForm settingForm = new TestSensorReconfigForm();
             DialogResult result = settingForm.ShowDialog();
-            if (result == DialogResult.OK)
-                SensorReconfig(null);
         }
         #endregion
 

@@ -173,8 +173,8 @@ namespace BranoNex
             // not re-enter this handler.
             AppDomain.CurrentDomain.UnhandledException -= CurrentDomain_UnhandledException;
             Application.ThreadException -= Application_ThreadException;
-            // A connected database server is stopped before the crash report dialog, using the
-            // stop method for the current platform.
+            // A database server this instance started is stopped before the crash report dialog,
+            // using the stop method for the current platform.
             if (proj.DatabaseState == DbStates.DbLocalCreatedOnline)
             {
                 if (Environment.OSVersion.Platform == PlatformID.Unix)
@@ -584,12 +584,12 @@ namespace BranoNex
             }
             NodeProperties.Text = result;
             // If the node already has an open view, it is raised and its merged ribbon tab, named
-            // after the view's merge container, is selected. Otherwise datasets and channels switch
-            // to the project tab.
+            // "<form name>.MergeRibbon", is selected. Otherwise datasets and channels switch to
+            // the project tab.
             if (((Root)node.Tag).ViewForm != null)
             {
                 ((Root)node.Tag).ViewForm.BringToFront();
-                var subribtab = ((Root)node.Tag).ViewForm is ViewRawChart ? "MergeRibbon01" : "MergeRibbon";
+                var subribtab = ((Root)node.Tag).ViewForm.Name + ".MergeRibbon";
                 if (Ribbon.Items.Contains(subribtab))
                 {
                     var ss = Ribbon.Items[subribtab] as RibbonTabItem;

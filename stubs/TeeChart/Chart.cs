@@ -136,7 +136,11 @@ namespace Steema.TeeChart
     [TypeConverter(typeof(ExpandableObjectConverter))]
     public class Legend
     {
-        public bool Visible { get; set; } = true;
+        private bool visible = true;
+        /// <summary>Set by the chart that shows the legend: redraws it.</summary>
+        internal Action Changed;
+
+        public bool Visible { get => visible; set { visible = value; Changed?.Invoke(); } }
         public ChartFont Font { get; set; } = new ChartFont();
         public LegendAlignments Alignment { get; set; } = LegendAlignments.Right;
         public LegendStyles LegendStyle { get; set; } = LegendStyles.Auto;

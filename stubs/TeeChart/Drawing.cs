@@ -16,7 +16,11 @@ namespace Steema.TeeChart.Drawing
 
         public bool Visible { get; set; } = true;
         public Color Color { get; set; } = Color.Black;
-        public int Width { get; set; } = 1;
+        private int width = 1;
+        /// <summary>Set by the series that draws with the pen: redraws it.</summary>
+        internal Action Changed;
+
+        public int Width { get => width; set { width = value; Changed?.Invoke(); } }
         public DashStyle Style { get; set; } = DashStyle.Solid;
         public DashCap DashCap { get; set; } = DashCap.Flat;
         public LineCap EndCap { get; set; } = LineCap.Flat;
@@ -34,6 +38,7 @@ namespace Steema.TeeChart.Drawing
         public ChartPen Clone()
         {
             var p = (ChartPen)MemberwiseClone();
+            p.Changed = null;
             return p;
         }
 

@@ -662,14 +662,14 @@ namespace Steema.TeeChart.Styles
     {
         private ChartPen linePen = new ChartPen();
 
-        public BaseLine() { linePen.Color = Color; }
-        public BaseLine(Chart c) : base(c) { linePen.Color = Color; }
+        public BaseLine() { linePen.Color = Color; linePen.Changed = Changed; }
+        public BaseLine(Chart c) : base(c) { linePen.Color = Color; linePen.Changed = Changed; }
 
         /// <summary>The line style; its colour follows the series colour.</summary>
         public ChartPen LinePen
         {
             get => linePen;
-            set { linePen = value ?? new ChartPen(); Changed(); }
+            set { linePen = value ?? new ChartPen(); linePen.Changed = Changed; Changed(); }
         }
 
         public override Color Color

@@ -3,7 +3,7 @@
 frames (built by the caller from the device's documented layout; nothing is canned here) and
 prints what the program writes to it as 'rx <hex>' lines.
 
-usage: serial_pty.py LINK [--delay S] [--interval S] [--repeat N] FRAME...
+usage: serial_pty.py [--delay S] [--interval S] [--repeat N] LINK FRAME...
   FRAME   'hex:0c3132...0d' or text with backslash escapes ('$1;2;3\\r\\n')
   --repeat N  send the frame list N times (0 = until stopped); default 1
 Runs until killed; removes LINK on exit."""

@@ -95,8 +95,8 @@ namespace BranoNex.ProjectItems
         }
 
         /// <summary>
-        /// Load moves this from LocalDatabase or RemoteDatabase to a Running, WrongProject or
-        /// LocalDatabaseStarted state. Close reads it to decide whether to stop the server.
+        /// Load moves this from DbLocalOffline or DbRemoteOffline to a FoundOnline, FoundWrongGuid
+        /// or DbLocalCreatedOnline state. Close reads it to decide whether to stop the server.
         /// </summary>
         public DbStates DatabaseState
         {
@@ -347,7 +347,7 @@ namespace BranoNex.ProjectItems
             string errorDbMsg;
             string guid = null;
 
-            // If the test connection fails, the state stays LocalDatabase or RemoteDatabase. A
+            // If the test connection fails, the state stays DbLocalOffline or DbRemoteOffline. A
             // local one is started further down; a remote one aborts in the switch below.
             if (DbMain.TestDbConnection(ConnectionString, out errorDbMsg))
             {
@@ -385,7 +385,7 @@ namespace BranoNex.ProjectItems
                             DatabaseState = guid == Conf.ProjectGuid.ToString() ? DbStates.DbRemoteFoundOnline : DbStates.DbRemoteFoundWrongGuid;
                         }
                         break;
-                    // Only LocalDatabase or RemoteDatabase can be set at this point. Any other
+                    // Only DbLocalOffline or DbRemoteOffline can be set at this point. Any other
                     // value ends the whole application, not just the load.
                     default:
                         Logger.Database.LogError("Unknown Database State : " + Enum.GetName(typeof(DbStates), DatabaseState));
@@ -431,7 +431,7 @@ namespace BranoNex.ProjectItems
                 }
             }
 
-            // Only LocalDatabase, LocalDatabaseRunning and RemoteDatabaseRunning get past this
+            // Only DbLocalOffline, DbLocalFoundOnline and DbRemoteFoundOnline get past this
             // switch. Every other state clears ProjectFolder so Ready reports no project.
             switch (DatabaseState)
             {
@@ -531,8 +531,8 @@ namespace BranoNex.ProjectItems
                     {
                         // Meh, 30 seconds without success ... 
                         Logger.Database.LogError("Could not connect to Database within 30 seconds.");
-                        // Falling back to LocalDatabase is what triggers the abort below. Only
-                        // LocalDatabaseStarted lets loading go on.
+                        // Falling back to DbLocalOffline is what triggers the abort below. Only
+                        // DbLocalCreatedOnline lets loading go on.
                         DatabaseState = DbStates.DbLocalOffline;
                         break;
                     }
@@ -544,7 +544,7 @@ namespace BranoNex.ProjectItems
                     sw.AppendText("OK", Color.Green, false, true);
                 }
             }
-            // Reached with LocalDatabase only when the start above failed. A running database has
+            // Reached with DbLocalOffline only when the start above failed. A running database has
             // another state by now.
             if (DatabaseState == DbStates.DbLocalOffline)
             {

@@ -3098,7 +3098,7 @@ namespace BranoNex.Views
       this.ChartRibbonTemplate.BackgroundStyle.CornerType = eCornerType.Square;
       this.ChartRibbonTemplate.ContainerControlProcessDialogKey = true;
       this.ChartRibbonTemplate.DragDropSupport = true;
-      this.ChartRibbonTemplate.Enabled = true;
+      this.ChartRibbonTemplate.Enabled = false;
       this.ChartRibbonTemplate.Items.AddRange(new BaseItem[] {
             this.itemContainer9});
       this.ChartRibbonTemplate.LicenseKey = "YOUR-DOTNETBAR-LICENSE-KEY";

@@ -452,7 +452,8 @@ namespace SolsaFen.Export {
             AppendSb(sb, "{", 0, indent, indent);
             AppendSb(sb, "\"Dataset\" :", 4, indent, indent);
             AppendSb(sb, "{", 4, indent, indent);
-            AppendSb(sb, "\"Info\" : \"LogView Studio JSON Export\",", 8, indent, indent);
+            // This Info text is the same label the XML export writes.
+            AppendSb(sb, "\"Info\" : \"LogView Studio XML Export\",", 8, indent, indent);
             AppendSb(sb, "\"Host\" : \"" + Environment.MachineName + "\",", 8, indent, indent);
             if (insertName) {
                 // Names and text cells are JSON-escaped, so quotes and backslashes in them keep

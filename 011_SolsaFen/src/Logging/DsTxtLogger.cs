@@ -6,7 +6,7 @@ namespace SolsaFen.Logging
 {
     /// <summary>
     /// SmartInspect protocol "dslog": writes each log entry as one line to a text file, for
-    /// example Connections = "dslog(filename=\"C:\\Logs\\LogView.txt\")". Without a filename the
+    /// example Connections = "dslog(filename=\"C:\\Logs\\Debug.txt\")". Without a filename the
     /// file is Debug.log in the working directory.
     /// </summary>
     public class DsTxtLogger : Protocol

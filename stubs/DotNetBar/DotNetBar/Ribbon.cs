@@ -179,8 +179,9 @@ namespace DevComponents.DotNetBar
     /// <summary>
     /// The ribbon: a strip with the application button, quick-access items and the tabs
     /// (RibbonTabItem); under it the selected tab's RibbonPanel. While an MDI child of the hosting
-    /// form is active, every RibbonBarMergeContainer on it becomes an extra tab whose Name is the
-    /// container's Name and whose text is its RibbonTabText.
+    /// form is active, every RibbonBarMergeContainer on it becomes an extra tab whose text is its
+    /// RibbonTabText; the first tab is named "&lt;form name&gt;.MergeRibbon", the next ones get
+    /// their number after that (2, 3, ...).
     /// </summary>
     public class RibbonControl : Control
     {
@@ -421,7 +422,8 @@ namespace DevComponents.DotNetBar
                     OriginalLocation = c.Location,
                     OriginalSize = c.Size
                 };
-                var tab = new RibbonTabItem(c.Name, string.IsNullOrEmpty(c.RibbonTabText) ? c.Name : c.RibbonTabText) { IsMerged = true };
+                string name = form.Name + ".MergeRibbon" + (merged.Count > 0 ? (merged.Count + 1).ToString() : "");
+                var tab = new RibbonTabItem(name, string.IsNullOrEmpty(c.RibbonTabText) ? c.Name : c.RibbonTabText) { IsMerged = true };
                 rec.Tab = tab;
                 merged.Add(rec);
                 c.Visible = false;
