@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Windows.Forms;
 using System.Xml.Linq;
@@ -51,15 +49,6 @@ namespace Robotics.Tests
                 Directory.Delete(folder, true);
         }
 
-        private static int FreePort()
-        {
-            var l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            int port = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            return port;
-        }
-
         /// <summary>A project folder from the templates whose server listens on a free port at the given addresses.</summary>
         private string NewProjectFolder(bool remote, string bindAddress, int port)
         {
@@ -86,7 +75,7 @@ namespace Robotics.Tests
         [Fact]
         public void LocalProjectIsCreatedSavedClosedAndOpenedAgain()
         {
-            string ws = NewProjectFolder(false, "127.0.0.1", FreePort());
+            string ws = NewProjectFolder(false, "127.0.0.1", SolsaFenTests.FreePort());
             string error;
 
             Project proj = Load(ws);
@@ -114,7 +103,7 @@ namespace Robotics.Tests
         [Fact]
         public void RemoteProjectTakesTheGuidOfTheRemoteDatabase()
         {
-            int port = FreePort();
+            int port = SolsaFenTests.FreePort();
             string host = NewProjectFolder(false, "127.0.0.1,127.0.0.2", port);
             Project hostProj = Load(host);
             Assert.Equal(DbStates.DbLocalCreatedOnline, hostProj.DatabaseState);

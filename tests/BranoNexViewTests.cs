@@ -33,16 +33,15 @@ namespace Robotics.Tests
         }
 
         /// <summary>
-        /// A data table with the standard columns and two sensors, rows 1.. dated one second apart
-        /// from 2014-06-21 10:00 (null is an empty cell).
+        /// The data table of a new JLog 1 device (made as the device dialog makes it) with values in
+        /// U-BAT and I-Motor, rows 1.. dated one second apart from 2014-06-21 10:00 (null is an
+        /// empty cell).
         /// </summary>
         private string NewTable(params double?[][] rows)
         {
-            string table = "view_" + Guid.NewGuid().ToString("N");
-            DbMain.ExecUpdate(f.Conn, "CREATE TABLE `" + table + "` (`ID` INT UNSIGNED NOT NULL AUTO_INCREMENT, `Date` DATETIME(6) NOT NULL, " +
-                "`Break` INT(1) NULL, `BreakName` VARCHAR(500) NULL, `Voltage` DOUBLE NULL, `Current` DOUBLE NULL, PRIMARY KEY (`ID`));");
+            string table = DevicePluginFixture.NewDevice(f.Conn, f.Devices.Single(d => d.DeviceClassName == "JLog.JLog1")).DbDataTableList.Single();
             for (int i = 0; i < rows.Length; i++)
-                DbMain.ExecUpdate(f.Conn, string.Format("INSERT INTO `{0}` (`Date`, `Voltage`, `Current`) VALUES ('2014-06-21 10:00:{1:00}', {2}, {3});",
+                DbMain.ExecUpdate(f.Conn, string.Format("INSERT INTO `{0}` (`Date`, `U-BAT`, `I-Motor`) VALUES ('2014-06-21 10:00:{1:00}', {2}, {3});",
                     table, i, Sql(rows[i][0]), Sql(rows[i][1])));
             return table;
         }
@@ -67,18 +66,18 @@ namespace Robotics.Tests
                 string text = Report(mma);
                 Assert.Contains("Value Count : 4\n", text);
                 // 2 + 4 + 0 over three filled cells, 1 + 3 + 5 over three
-                Assert.Contains("Voltage\nMinimum : 0.0\nMaximum : 4.0\nAverage : 2.0", text);
-                Assert.Contains("Current\nMinimum : 1.0\nMaximum : 5.0\nAverage : 3.0", text);
+                Assert.Contains("U-BAT\nMinimum : 0.0\nMaximum : 4.0\nAverage : 2.0", text);
+                Assert.Contains("I-Motor\nMinimum : 1.0\nMaximum : 5.0\nAverage : 3.0", text);
             }
             // the end ID is inclusive: rows 2 and 3 only
             using (var mma = new MinMaxAvg(f.Conn, table, 2, 3))
-                Assert.Contains("Voltage\nMinimum : 4.0\nMaximum : 4.0\nAverage : 4.0", Report(mma));
+                Assert.Contains("U-BAT\nMinimum : 4.0\nMaximum : 4.0\nAverage : 4.0", Report(mma));
 
             using (var af = new AverageFiltered(f.Conn, table, 1, -1))
             {
                 string text = Report(af);
-                Assert.Contains("Voltage\nAverage : 3.0\nValues  : 2 of 4", text);
-                Assert.Contains("Current\nAverage : 3.0\nValues  : 3 of 4", text);
+                Assert.Contains("U-BAT\nAverage : 3.0\nValues  : 2 of 4", text);
+                Assert.Contains("I-Motor\nAverage : 3.0\nValues  : 3 of 4", text);
             }
         }
 
@@ -91,7 +90,7 @@ namespace Robotics.Tests
             using (var view = new ViewStaticTable(new StaticTable { Project = project, DataTableName = table, DataStartId = 2, DataEndId = -1 }))
             {
                 var rows = ((DataTable)((DataGridView)view.Controls[0]).DataSource).Rows.Cast<DataRow>().ToList();
-                Assert.Equal(new[] { 2.0, 3.0, 4.0 }, rows.Select(r => (double)r["Voltage"]));
+                Assert.Equal(new[] { 2.0, 3.0, 4.0 }, rows.Select(r => (double)r["U-BAT"]));
             }
             using (var view = new ViewStaticTable(new StaticTable { Project = project, DataTableName = table, DataStartId = 2, DataEndId = 3 }))
                 Assert.Equal(2, ((DataTable)((DataGridView)view.Controls[0]).DataSource).Rows.Count);

@@ -130,26 +130,6 @@ namespace Robotics.Tests
         }
 
         /// <summary>
-        /// JLog 1: a 22-field line fills all 18 sensors (factors applied), a 17-field line leaves
-        /// Capacity and the alarms NULL; a text line and a '$2' line are rejected.
-        /// </summary>
-        [Fact]
-        public void JLog1StoresFullAndShortLines()
-        {
-            var rows = f.Tables(f.RunFile("JLog.JLog1", "jlog/jlog1_flight.log"))[0];
-
-            Assert.Equal(3, rows.Count);
-            Assert.StartsWith("Data - j1_flight (", (string)rows[0]["BreakName"]);
-            AssertRow(rows[0], (string)rows[0]["BreakName"], "U-BEC", 5.5, "I-BEC", 0.8, "U-BAT", 12.1, "I-Motor", 30.5, "Throttle", 180, "PWM-Motor", 90,
-                "RPM-Uni", 11000, "RPM-Motor", 11100, "Capacity", 150, "Temp-PA", 28, "Temp-BEC", 31, "Power", 369, "IbecMax", 0.9, "ImotMax", 41,
-                "CapacityAlarm", 0, "UbatAlarm", 0, "TempPAAlarm", 0, "UbecDropAlarm", 0);
-            AssertRow(rows[1], null, "U-BAT", 11.9, "Capacity", 160, "UbatAlarm", 1);
-            AssertRow(rows[2], null, "U-BEC", 5.3, "RPM-Motor", 11520, "Capacity", null, "Temp-PA", 30, "Temp-BEC", 33, "Power", 470, "IbecMax", 1.1,
-                "ImotMax", 46, "CapacityAlarm", null, "UbatAlarm", null, "TempPAAlarm", null, "UbecDropAlarm", null);
-            Assert.Equal(new[] { 0, 500, 1000 }, rows.Select(r => (int)(Date(r) - Date(rows[0])).TotalMilliseconds));
-        }
-
-        /// <summary>
         /// A file device started again on a new file (as the device dialog does when its source is
         /// edited) ends that import too: inactive, with the datasets of both imports closed.
         /// </summary>

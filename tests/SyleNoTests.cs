@@ -3,9 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
-using System.Threading;
 using LvLogger;
 using SolsaFen;
 using SyleNo;
@@ -17,8 +15,6 @@ namespace Robotics.Tests
     [Collection("Logger")]
     public class SyleNoTests
     {
-        private static readonly string Root = FindRoot();
-
         public SyleNoTests()
         {
             if (Logger.Core == null) Logger.LoggerInit(false);
@@ -32,7 +28,7 @@ namespace Robotics.Tests
             File.WriteAllText(many, string.Concat(Enumerable.Range(0, 600).Select(i => "$1;" + i + ";0.5\r\n")));
             try
             {
-                foreach (string file in new[] { Path.Combine(Root, "tests", "data", "syleno", "lines.log"), many })
+                foreach (string file in new[] { DevicePluginFixture.Data + "syleno/lines.log", many })
                 {
                     var src = new DsFile { DataProcessorType = DataProcessorTypes.Inline, Encoding = Encoding.GetEncoding(1252) };
                     Assert.True(src.SetSetting(file));
@@ -70,7 +66,8 @@ namespace Robotics.Tests
         {
             // end sign 0x06 on the Unix source, settings as the plug-ins make them
             string[] frames = { "\f0A1B\u0006", "\f2C3D\u0006", "\f4E5F\u0006" };
-            using (var dev = StandIn("serial_pty.py", new[] { link }.Concat(frames.Select(f => f.Replace("\f", "\\x0c").Replace("\u0006", "\\x06"))).ToArray()))
+            var dev = StandIn("serial_pty.py", new[] { link }.Concat(frames.Select(f => f.Replace("\f", "\\x0c").Replace("\u0006", "\\x06"))).ToArray());
+            try
             {
                 var src = new DsSerialLinux { DataProcessorType = DataProcessorTypes.Custom, DataProcCustomEnd = "\u0006", Encoding = Encoding.GetEncoding(1252) };
                 src.Serial.BaudRate = 9600;
@@ -80,9 +77,14 @@ namespace Robotics.Tests
                 src.Stop();
                 Assert.Equal(frames, Enumerable.Range(0, frames.Length).Select(i => src.InQueue.Dequeue().DataString));
             }
+            finally
+            {
+                DevicePluginFixture.StopStandIn(dev);
+            }
 
             // fixed length 6 on the dialog's source; bytes written to the port reach the device
-            using (var dev = StandIn("serial_pty.py", link, "hex:000102030405060708090a0b"))
+            dev = StandIn("serial_pty.py", link, "hex:000102030405060708090a0b");
+            try
             {
                 var src = new DsSerial { Baudrate = 115200, DataProcessorType = DataProcessorTypes.FixedFieldLengthTile, DataProcFixedLength = 6 };
                 Assert.True(src.SetSetting(link + "||115200||8||None||One||False||False"));
@@ -94,6 +96,10 @@ namespace Robotics.Tests
                 src.Stop();
                 Assert.Equal("00 01 02 03 04 05", src.InQueue.Dequeue().DataBinaryHex);
                 Assert.Equal("06 07 08 09 0A 0B", src.InQueue.Dequeue().DataBinaryHex);
+            }
+            finally
+            {
+                DevicePluginFixture.StopStandIn(dev);
             }
         }
 
@@ -119,8 +125,9 @@ namespace Robotics.Tests
             string[] lines = { "$1;10;20\r\n", "$1;11;21\r\n", "$2;12;22\r\n" };
             string[] args = lines.Select(l => l.Replace("\r\n", "\\r\\n")).ToArray();
 
-            int port = FreePort();
-            using (var dev = StandIn("net_sender.py", new[] { "tcp", port.ToString() }.Concat(args).ToArray()))
+            int port = SolsaFenTests.FreePort();
+            var dev = StandIn("net_sender.py", new[] { "tcp", port.ToString() }.Concat(args).ToArray());
+            try
             {
                 var src = new DsTcpClient { DataProcessorType = DataProcessorTypes.NeverStop };
                 Assert.True(src.SetSetting("127.0.0.1||" + port));
@@ -129,70 +136,38 @@ namespace Robotics.Tests
                 src.Stop();
                 Assert.Equal(lines, lines.Select(l => src.InQueue.Dequeue().DataString));
             }
+            finally
+            {
+                DevicePluginFixture.StopStandIn(dev);
+            }
 
-            port = FreePort();
+            port = SolsaFenTests.FreePort();
             var udp = new DsUdpReceiver { DataProcessorType = DataProcessorTypes.NeverStop, LocalPort = port, RemoteHost = IPAddress.Any.ToString() };
             Assert.True(udp.Start());
-            using (var dev = StandIn("net_sender.py", new[] { "udp", port.ToString() }.Concat(args).ToArray()))
+            dev = StandIn("net_sender.py", new[] { "udp", port.ToString() }.Concat(args).ToArray());
+            try
             {
                 Assert.True(WaitFor(() => udp.InQueue.CountItems() == lines.Length));
                 udp.Stop();
                 Assert.Equal(lines, lines.Select(l => udp.InQueue.Dequeue().DataString));
             }
+            finally
+            {
+                DevicePluginFixture.StopStandIn(dev);
+            }
         }
 
-        /// <summary>Starts a stand-in script and waits for its "ready" line (not for udp). Disposing kills it.</summary>
-        private static StandInProcess StandIn(string script, params string[] args)
+        /// <summary>Starts a stand-in script and waits for its "ready" line (not for udp).</summary>
+        private static Process StandIn(string script, params string[] args)
         {
-            var info = new ProcessStartInfo("python3", string.Join(" ", new[] { Path.Combine(Root, "stubs", "devices", script) }.Concat(args).Select(a => "\"" + a + "\"")))
-            {
-                UseShellExecute = false,
-                RedirectStandardOutput = true
-            };
-            var process = new StandInProcess(Process.Start(info));
+            var process = DevicePluginFixture.StartStandIn(script, string.Join(" ", args.Select(a => "\"" + a + "\"")));
             if (args[0] != "udp") Assert.StartsWith("ready", process.StandardOutput.ReadLine());
             return process;
         }
 
-        private sealed class StandInProcess : IDisposable
-        {
-            private readonly Process process;
-
-            public StandInProcess(Process process)
-            {
-                this.process = process;
-            }
-
-            public StreamReader StandardOutput => process.StandardOutput;
-
-            public void Dispose()
-            {
-                if (!process.HasExited) process.Kill();
-                process.WaitForExit();
-                process.Dispose();
-            }
-        }
-
-        private static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
-        }
-
         private static bool WaitFor(Func<bool> condition)
         {
-            for (int i = 0; i < 100 && !condition(); i++) Thread.Sleep(50);
-            return condition();
-        }
-
-        private static string FindRoot()
-        {
-            string dir = AppDomain.CurrentDomain.BaseDirectory;
-            while (!Directory.Exists(Path.Combine(dir, "stubs", "devices"))) dir = Path.GetDirectoryName(dir.TrimEnd('/', '\\'));
-            return dir;
+            return SolsaFenTests.WaitFor(condition, 5);
         }
     }
 }

@@ -166,11 +166,7 @@ namespace Robotics.Tests
         {
             string link = Path.Combine(Ws, "tty_" + Guid.NewGuid().ToString("N"));
             var printed = new List<string>();
-            var stub = Process.Start(new ProcessStartInfo("python3", Path.Combine(Stubs, standIn) + " " + args.Replace("LINK", link))
-            {
-                UseShellExecute = false,
-                RedirectStandardOutput = true
-            });
+            var stub = StartStandIn(standIn, args.Replace("LINK", link));
             stub.OutputDataReceived += (s, e) => { if (e.Data != null) lock (printed) printed.Add(e.Data); };
             stub.BeginOutputReadLine();
             try
@@ -191,10 +187,25 @@ namespace Robotics.Tests
             }
             finally
             {
-                if (!stub.HasExited) stub.Kill();
-                stub.WaitForExit();
+                StopStandIn(stub);
             }
             lock (printed) return printed.ToList();
+        }
+
+        /// <summary>Starts a script of stubs/devices with the arguments, its output redirected.</summary>
+        public static Process StartStandIn(string script, string args)
+        {
+            return Process.Start(new ProcessStartInfo("python3", Path.Combine(Stubs, script) + " " + args)
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true
+            });
+        }
+
+        public static void StopStandIn(Process stub)
+        {
+            if (!stub.HasExited) stub.Kill();
+            stub.WaitForExit();
         }
 
         /// <summary>A new device of the class run by RunStandIn on its Linux serial source; returns its tables.</summary>
