@@ -191,6 +191,8 @@ namespace DevComponents.DotNetBar
         private int expandedHeight;
         private RibbonTabItem selected;
         private Form hostForm;
+        private MdiClient mdiClient;
+        private Form activeChild;
         private Form mergedForm;
         private readonly List<MergeRecord> merged = new List<MergeRecord>();
         private RibbonTabItem selectedBeforeMerge;
@@ -370,6 +372,17 @@ namespace DevComponents.DotNetBar
             }
         }
 
+        /// <summary>
+        /// An MDI child brought to the front becomes the active one, as on Windows (mono only
+        /// reorders the children): it is activated, so its containers are merged.
+        /// </summary>
+        private void MdiClientLayout(object sender, LayoutEventArgs e)
+        {
+            var top = mdiClient.Controls.Count > 0 ? mdiClient.Controls[0] as Form : null;
+            if (top == null || top == activeChild || !top.Visible || !IsHandleCreated) return;
+            BeginInvoke(new MethodInvoker(() => { if (!top.IsDisposed && top.Visible && top != activeChild) top.Activate(); }));
+        }
+
         /// <summary>Keyboard shortcuts of the ribbon's items (tabs select, buttons click / open).</summary>
         private void HostKeyDown(object sender, KeyEventArgs e)
         {
@@ -390,6 +403,12 @@ namespace DevComponents.DotNetBar
         {
             var child = hostForm?.ActiveMdiChild;
             if (child != null && (child.IsDisposed || child.Disposing)) child = null;
+            activeChild = child;
+            if (mdiClient == null && hostForm != null)
+            {
+                mdiClient = hostForm.Controls.OfType<MdiClient>().FirstOrDefault();
+                if (mdiClient != null) mdiClient.Layout += MdiClientLayout;
+            }
             if (child == mergedForm) return;
             UnmergeRibbon();
             if (child != null) MergeRibbon(child);
@@ -501,6 +520,7 @@ namespace DevComponents.DotNetBar
         protected override void Dispose(bool disposing)
         {
             if (disposing && hostForm != null) hostForm.MdiChildActivate -= HostMdiChildActivate;
+            if (disposing && mdiClient != null) mdiClient.Layout -= MdiClientLayout;
             base.Dispose(disposing);
         }
     }
