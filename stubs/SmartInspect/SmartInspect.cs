@@ -20,7 +20,6 @@ namespace Gurock.SmartInspect
         public string Title { get; set; }
         public string Data { get; set; }
         public string SessionName { get; set; }
-        public string AppName { get; set; }
         public int ThreadId { get; set; }
         public DateTime Timestamp { get; set; }
     }
@@ -60,8 +59,6 @@ namespace Gurock.SmartInspect
         protected internal virtual void Connect(IDictionary<string, string> options) { Options = options; }
 
         public abstract void WriteLogEntry(LogEntry entry);
-
-        public virtual void Disconnect() { }
     }
 
     public static class ProtocolFactory
@@ -96,9 +93,8 @@ namespace Gurock.SmartInspect
         private string connections = string.Empty;
         [ThreadStatic] private static bool inError;
 
-        public SmartInspect(string appName) { AppName = appName; Level = Level.Debug; }
+        public SmartInspect(string appName) { Level = Level.Debug; }
 
-        public string AppName { get; private set; }
         public Level Level { get; set; }
         public bool Enabled { get; set; }
 
@@ -125,7 +121,6 @@ namespace Gurock.SmartInspect
                 }
                 lock (protocols)
                 {
-                    foreach (Protocol old in protocols) { old.Disconnect(); }
                     protocols.Clear();
                     protocols.AddRange(created);
                 }
@@ -173,7 +168,7 @@ namespace Gurock.SmartInspect
             Parent.Dispatch(new LogEntry
             {
                 Level = level, LogEntryType = type, Title = title, Data = data, SessionName = Name,
-                AppName = Parent.AppName, ThreadId = Thread.CurrentThread.ManagedThreadId, Timestamp = DateTime.Now
+                ThreadId = Thread.CurrentThread.ManagedThreadId, Timestamp = DateTime.Now
             });
         }
 
@@ -187,12 +182,10 @@ namespace Gurock.SmartInspect
         public void LogMessage(string title, params object[] args) { Send(Level.Message, LogEntryType.Message, Format(title, args)); }
         public void LogWarning(string title, params object[] args) { Send(Level.Warning, LogEntryType.Warning, Format(title, args)); }
         public void LogError(string title, params object[] args) { Send(Level.Error, LogEntryType.Error, Format(title, args)); }
-        public void LogFatal(string title, params object[] args) { Send(Level.Fatal, LogEntryType.Fatal, Format(title, args)); }
         public void LogException(Exception ex) { Send(Level.Error, LogEntryType.Error, ex.GetType().Name + ": " + ex.Message, ex.ToString()); }
         public void LogInt(Level level, string name, int value) { Send(level, LogEntryType.Value, name + " = " + value); }
         public void LogSql(string title, string sql) { Send(Level.Message, LogEntryType.Sql, title, sql); }
         public void LogText(string title, string text) { Send(Level.Message, LogEntryType.Text, title, text); }
-        public void LogSeparator() { Send(Level.Message, LogEntryType.Separator, string.Empty); }
         public void EnterMethod(string methodName) { Send(Level.Message, LogEntryType.EnterMethod, methodName); }
         public void LeaveMethod(string methodName) { Send(Level.Message, LogEntryType.LeaveMethod, methodName); }
     }
