@@ -17,8 +17,6 @@ namespace Devart.Data.MySql
 
         public MySqlCommand() { }
 
-        public MySqlCommand(string commandText) => CommandText = commandText;
-
         public MySqlCommand(string commandText, MySqlConnection connection)
         {
             CommandText = commandText;
@@ -151,8 +149,6 @@ namespace Devart.Data.MySql
 
     public sealed class MySqlParameter
     {
-        public MySqlParameter() { }
-
         public MySqlParameter(string parameterName, object value)
         {
             ParameterName = parameterName;
@@ -177,10 +173,6 @@ namespace Devart.Data.MySql
     {
         private readonly List<MySqlParameter> items = new List<MySqlParameter>();
 
-        public int Count => items.Count;
-
-        public MySqlParameter this[int index] => items[index];
-
         /// <summary>Looks a parameter up by name, with or without a ':', '@' or '?' prefix.</summary>
         public MySqlParameter this[string name]
         {
@@ -203,8 +195,6 @@ namespace Devart.Data.MySql
             Add(new MySqlParameter(parameterName, value));
 
         public void Clear() => items.Clear();
-
-        public bool Contains(string name) => IndexOf(name) >= 0;
 
         public int IndexOf(string name)
         {

@@ -4,7 +4,6 @@
 // helper that turns MySqlConnector failures into this library's MySqlException.
 
 using System;
-using System.Data;
 using System.Data.Common;
 using System.IO;
 using System.Net.Sockets;
@@ -16,7 +15,6 @@ namespace Devart.Data
     /// this type only makes the namespace exist.</summary>
     internal static class StandInInfo
     {
-        internal const string Description = "Stand-in for Devart dotConnect over MySqlConnector";
     }
 }
 
@@ -26,23 +24,7 @@ namespace Devart.Data.MySql
     [Serializable]
     public class MySqlException : Exception
     {
-        public MySqlException(string message) : base(message) { }
-
-        public MySqlException(string message, Exception inner) : base(message, inner)
-        {
-            if (inner is Mc.MySqlException mc)
-            {
-                Code = mc.Number;
-                SqlState = mc.SqlState;
-            }
-        }
-
-        /// <summary>Server error number (e.g. 1146), 0 when the failure did not come from the server.</summary>
-        public int Code { get; }
-
-        public int Number => Code;
-
-        public string SqlState { get; }
+        public MySqlException(string message, Exception inner) : base(message, inner) { }
     }
 
     /// <summary>Runs MySqlConnector calls and translates their failures into <see cref="MySqlException"/>.</summary>
@@ -75,8 +57,6 @@ namespace Devart.Data.MySql
         /// <summary>The transaction started by <see cref="BeginTransaction"/> and not yet finished.</summary>
         internal MySqlTransaction ActiveTransaction;
 
-        public MySqlConnection() { }
-
         public MySqlConnection(string connectionString)
         {
             ConnectionString = connectionString;
@@ -92,10 +72,6 @@ namespace Devart.Data.MySql
                 connectionString = value;
             }
         }
-
-        public ConnectionState State => Inner.State;
-
-        public string Database => Inner.Database;
 
         public void Open() => Guard.Run(() => Inner.Open());
 
@@ -154,17 +130,9 @@ namespace Devart.Data.MySql
             Inner = inner;
         }
 
-        public MySqlConnection Connection => connection;
-
         public void Commit()
         {
             Guard.Run(() => Inner.Commit());
-            Finish();
-        }
-
-        public void Rollback()
-        {
-            Guard.Run(() => Inner.Rollback());
             Finish();
         }
 

@@ -103,7 +103,6 @@ namespace Devart.Data.MySql
         public bool GetBoolean(string name) => GetBoolean(GetOrdinal(name));
         public short GetInt16(string name) => GetInt16(GetOrdinal(name));
         public int GetInt32(string name) => GetInt32(GetOrdinal(name));
-        public long GetInt64(string name) => GetInt64(GetOrdinal(name));
         public double GetDouble(string name) => GetDouble(GetOrdinal(name));
         public DateTime GetDateTime(string name) => GetDateTime(GetOrdinal(name));
         public string GetString(string name) => GetString(GetOrdinal(name));
