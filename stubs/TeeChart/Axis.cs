@@ -22,8 +22,6 @@ namespace Steema.TeeChart
         public TicksPen() { }
         public TicksPen(int length) { Length = length; }
         public int Length { get; set; } = 4;
-
-        public new TicksPen Clone() => (TicksPen)MemberwiseClone();
     }
 
     /// <summary>Label settings of an axis.</summary>
@@ -45,8 +43,6 @@ namespace Steema.TeeChart
         /// <summary>Minimum gap between labels, in percent of the label size.</summary>
         public int Separation { get; set; } = 10;
         public bool RoundFirstLabel { get; set; } = true;
-        public int Angle { get; set; }
-        public bool OnAxis { get; set; } = true;
         public override string ToString() => ValueFormat;
     }
 
@@ -77,8 +73,6 @@ namespace Steema.TeeChart
         public int Angle { get; set; }
         public ChartFont Font { get; set; } = new ChartFont { Bold = true };
         public ChartPen Pen { get; set; } = new ChartPen { Visible = false };
-        public ChartBrush Brush { get; set; } = new ChartBrush { Visible = false };
-        public bool Transparent { get; set; } = true;
 
         /// <summary>Text colour (same as Font.Color).</summary>
         public Color Color { get => Font.Color; set => Font.Color = value; }
@@ -259,7 +253,6 @@ namespace Steema.TeeChart
         public int MaximumOffset { get => maxOffset; set { maxOffset = value; Changed(); } }
         public bool Inverted { get => inverted; set { inverted = value; Changed(); } }
         public bool Logarithmic { get => logarithmic; set { logarithmic = value; Changed(); } }
-        public double LogarithmicBase { get; set; } = 10;
         /// <summary>Minimum step between labels (0 = automatic).</summary>
         public double Increment { get => increment; set { increment = value; Changed(); } }
 
@@ -284,18 +277,9 @@ namespace Steema.TeeChart
             GetRange(out mn, out mx);
         }
 
-        public void Scroll(double offset, bool checkLimits = false)
-        {
-            double mn, mx;
-            GetRange(out mn, out mx);
-            SetMinMax(mn + offset, mx + offset);
-        }
-
         /// <summary>Smallest X value of the active series on this axis (0 when none).</summary>
         public double MinXValue => Extent(s => s.XValues, true);
         public double MaxXValue => Extent(s => s.XValues, false);
-        public double MinYValue => Extent(s => s.YValues, true);
-        public double MaxYValue => Extent(s => s.YValues, false);
 
         private double Extent(Func<Series, ValueList> pick, bool min)
         {
@@ -433,9 +417,6 @@ namespace Steema.TeeChart
 
         /// <summary>Pixel where the axis starts (top for vertical, left for horizontal axes).</summary>
         public int IStartPos { get { double s, e; Span(out s, out e); return (int)Math.Round(s); } }
-        /// <summary>Pixel where the axis ends.</summary>
-        public int IEndPos { get { double s, e; Span(out s, out e); return (int)Math.Round(e); } }
-        public int IAxisSize => IEndPos - IStartPos;
 
         /// <summary>Pixel coordinate of the axis line across the chart.</summary>
         internal double PosAxisD
@@ -448,8 +429,6 @@ namespace Steema.TeeChart
                 return otherSide ? r.Right - rel : r.Left + rel;
             }
         }
-
-        public int Position => (int)Math.Round(PosAxisD);
 
         // ---------------- conversion ----------------
 
@@ -486,15 +465,6 @@ namespace Steema.TeeChart
         public int CalcPosValue(double value) => (int)Math.Round(CalcPosValueD(value));
         public int CalcXPosValue(double value) => CalcPosValue(value);
         public int CalcYPosValue(double value) => CalcPosValue(value);
-        public int CalcSizeValue(double value)
-        {
-            double mn, mx, s, e;
-            GetRange(out mn, out mx);
-            Span(out s, out e);
-            double range = mx - mn;
-            if (range == 0) return 0;
-            return (int)Math.Round(value / range * Math.Abs(e - s));
-        }
 
         /// <summary>Value at a pixel on this axis.</summary>
         public double CalcPosPoint(int pixel)
@@ -508,15 +478,6 @@ namespace Steema.TeeChart
             if (logarithmic && mn > 0 && mx > 0)
                 return Math.Exp(Math.Log(mn) + f * (Math.Log(mx) - Math.Log(mn)));
             return mn + f * (mx - mn);
-        }
-
-        public bool Clicked(int x, int y)
-        {
-            double s, e;
-            Span(out s, out e);
-            double p = PosAxisD;
-            if (horizontal) return Math.Abs(y - p) <= 3 && x >= Math.Min(s, e) && x <= Math.Max(s, e);
-            return Math.Abs(x - p) <= 3 && y >= Math.Min(s, e) && y <= Math.Max(s, e);
         }
 
         // ---------------- labels ----------------
@@ -644,9 +605,6 @@ namespace Steema.TeeChart
             foreach (var l in labels) w = Math.Max(w, TChart.Measure(l.Text, f).Width);
             return (int)Math.Ceiling(w);
         }
-
-        public int LabelHeight(double value) => Labels.Font.DrawingFont.Height;
-        public int LabelWidth(double value) => (int)Math.Ceiling(TChart.Measure(FormatValue(value, IsDateTime, 1), Labels.Font.DrawingFont).Width);
 
         /// <summary>Pixels the axis needs outside the chart rectangle (layout).</summary>
         internal int SpaceNeeded(double lengthHint)
@@ -875,8 +833,6 @@ namespace Steema.TeeChart
             chart.DataChanged(true);
         }
 
-        public void RemoveAt(int index) => Remove(list[index]);
-
         public void Clear()
         {
             foreach (var a in list.ToArray()) Remove(a);
@@ -916,19 +872,10 @@ namespace Steema.TeeChart
         internal Axis[] Standard => standard;
 
         public bool Visible { get; set; } = true;
-        public bool DrawBehind { get; set; } = true;
 
         public int Count => standard.Length + Custom.Count;
 
         public Axis this[int index] => index < standard.Length ? standard[index] : Custom[index - standard.Length];
-
-        public int IndexOf(Axis axis)
-        {
-            int i = Array.IndexOf(standard, axis);
-            if (i >= 0) return i;
-            i = Custom.IndexOf(axis);
-            return i < 0 ? -1 : standard.Length + i;
-        }
 
         public IEnumerator<Axis> GetEnumerator()
         {

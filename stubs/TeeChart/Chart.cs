@@ -43,9 +43,6 @@ namespace Steema.TeeChart
     {
         public static string ChangeSeriesTitle = "Change Series Title";
         public static string NewSeriesTitle = "New Series Title:";
-        public static string DeleteSeries = "Delete Series?";
-        public static string Yes = "Yes";
-        public static string No = "No";
     }
 
     public static class Utils
@@ -61,19 +58,10 @@ namespace Steema.TeeChart
         public TChart Parent { get; }
         public Axes Axes => Parent.Axes;
         public SeriesCollection Series => Parent.Series;
-        public ToolsCollection Tools => Parent.Tools;
-        public Aspect Aspect => Parent.Aspect;
-        public Legend Legend => Parent.Legend;
-        public Title Header => Parent.Header;
-        public TeePanel Panel => Parent.Panel;
         public Zoom Zoom => Parent.Zoom;
-        public Graphics3D Graphics3D => Parent.Graphics3D;
         /// <summary>The plot rectangle in control pixels (inside margins, titles, legend and axis labels).</summary>
         public Rectangle ChartRect => Parent.ChartRectInternal;
-        public int Width => Parent.Width;
-        public int Height => Parent.Height;
         public Series this[int index] => Parent.Series[index];
-        public void Invalidate() => Parent.Invalidate();
     }
 
     /// <summary>3D view settings.</summary>
@@ -104,10 +92,7 @@ namespace Steema.TeeChart
         public double HorizOffsetFloat { get => horizOffset; set { horizOffset = value; Changed(); } }
         public int VertOffset { get => (int)Math.Round(vertOffset); set { vertOffset = value; Changed(); } }
         public double VertOffsetFloat { get => vertOffset; set { vertOffset = value; Changed(); } }
-        public int Tilt { get; set; }
-        public bool ZoomText { get; set; } = true;
         public SmoothingMode SmoothingMode { get; set; } = SmoothingMode.HighSpeed;
-        public System.Drawing.Text.TextRenderingHint TextSmoothingHint { get; set; } = System.Drawing.Text.TextRenderingHint.SystemDefault;
 
         public override string ToString() => View3D ? "3D" : "2D";
     }
@@ -126,7 +111,6 @@ namespace Steema.TeeChart
         }
         public ChartFont Font { get; set; } = new ChartFont { Size = 10, Color = Color.Navy };
         public ChartBrush Brush { get; set; } = new ChartBrush { Visible = false };
-        public ChartPen Pen { get; set; } = new ChartPen { Visible = false };
         public bool Transparent { get; set; } = true;
         public StringAlignment Alignment { get; set; } = StringAlignment.Center;
         public override string ToString() => text;
@@ -147,20 +131,14 @@ namespace Steema.TeeChart
         public ChartBrush Brush { get; set; } = new ChartBrush(Color.White);
         public ChartPen Pen { get; set; } = new ChartPen(Color.Black);
         public bool Transparent { get; set; }
-        public bool CheckBoxes { get; set; }
         public override string ToString() => Visible ? Alignment.ToString() : "(hidden)";
     }
 
     [TypeConverter(typeof(ExpandableObjectConverter))]
     public class BevelStyle
     {
-        public Color ColorOne { get; set; } = Color.White;
         public Color ColorTwo { get; set; } = Color.Gray;
-        public string StringColorOne { get => ColorOne.ToArgb().ToString("X8"); set { try { ColorOne = Color.FromArgb(Convert.ToInt32(value, 16)); } catch { } } }
         public string StringColorTwo { get => ColorTwo.ToArgb().ToString("X8"); set { try { ColorTwo = Color.FromArgb(Convert.ToInt32(value, 16)); } catch { } } }
-        public int Width { get; set; } = 1;
-        public int Inner { get; set; }
-        public int Outer { get; set; }
     }
 
     /// <summary>The chart background panel and its margins.</summary>
@@ -175,9 +153,7 @@ namespace Steema.TeeChart
         public BevelStyle Bevel { get; set; } = new BevelStyle();
         public ChartBrush Brush { get; set; } = new ChartBrush(Color.White);
         public ChartPen Pen { get; set; } = new ChartPen { Visible = false };
-        public Gradient Gradient => Brush.Gradient;
         public Color Color { get => Brush.Color; set => Brush.Color = value; }
-        public bool Transparent { get; set; }
         public override string ToString() => MarginUnits + " " + MarginLeft + "," + MarginTop + "," + MarginRight + "," + MarginBottom;
     }
 
@@ -188,7 +164,6 @@ namespace Steema.TeeChart
         public ChartBrush Brush { get; set; } = new ChartBrush(Color.White);
         public ChartPen Pen { get; set; } = new ChartPen(Color.Gray);
         public Color Color { get => Brush.Color; set => Brush.Color = value; }
-        public int Size { get; set; }
         public bool Transparent { get; set; }
         public override string ToString() => Visible ? Color.Name : "(hidden)";
     }
@@ -224,17 +199,9 @@ namespace Steema.TeeChart
         public bool Allow { get; set; } = true;
         public ZoomDirections Direction { get; set; } = ZoomDirections.Both;
         public MouseButtons MouseButton { get; set; } = MouseButtons.Left;
-        public Keys KeyShift { get; set; } = Keys.None;
         /// <summary>Minimum drag size in pixels for a mouse zoom.</summary>
         public int MinPixels { get; set; } = 8;
-        public bool Animated { get; set; }
-        public int AnimatedSteps { get; set; } = 8;
         public ChartPen Pen { get; set; } = new ChartPen(Color.Black) { Style = DashStyle.Dash };
-        public ChartBrush Brush { get; set; } = new ChartBrush { Visible = false };
-        public bool History { get; set; }
-
-        /// <summary>True while the axes are zoomed (Undo restores them).</summary>
-        public bool Zoomed => chart.IsZoomed;
 
         /// <summary>Starts a mouse zoom at (x, y); the mouse-up ends it.</summary>
         public void Activate(int x, int y)
@@ -247,16 +214,6 @@ namespace Steema.TeeChart
         /// <summary>Zooms the standard axes to a pixel rectangle and raises TChart.Zoomed.</summary>
         public void ZoomRect(Rectangle r) => chart.DoZoom(r);
 
-        /// <summary>Zooms in (percent &gt; 100) or out around the chart centre.</summary>
-        public void ZoomPercent(double percent)
-        {
-            Rectangle r = chart.ChartRectInternal;
-            if (percent <= 0) return;
-            double f = 100.0 / percent;
-            int w = (int)(r.Width * f), h = (int)(r.Height * f);
-            chart.DoZoom(new Rectangle(r.Left + (r.Width - w) / 2, r.Top + (r.Height - h) / 2, w, h));
-        }
-
         /// <summary>Restores the axes as they were before the first zoom and raises TChart.UndoneZoom.</summary>
         public void Undo() => chart.UndoZoom();
     }
@@ -267,6 +224,5 @@ namespace Steema.TeeChart
         internal Scroll(TChart chart) : base(chart) { }
         public ScrollModes Allow { get; set; } = ScrollModes.Both;
         public MouseButtons MouseButton { get; set; } = MouseButtons.Right;
-        public Keys KeyShift { get; set; } = Keys.None;
     }
 }

@@ -27,21 +27,6 @@ namespace Steema.TeeChart.Drawing
         public int DrawEvery { get; set; } = 1;
         public int Transparency { get; set; }
 
-        /// <summary>Copies every setting from another pen.</summary>
-        public void Assign(ChartPen other)
-        {
-            if (other == null) return;
-            Visible = other.Visible; Color = other.Color; Width = other.Width; Style = other.Style;
-            DashCap = other.DashCap; EndCap = other.EndCap; DrawEvery = other.DrawEvery; Transparency = other.Transparency;
-        }
-
-        public ChartPen Clone()
-        {
-            var p = (ChartPen)MemberwiseClone();
-            p.Changed = null;
-            return p;
-        }
-
         /// <summary>Creates a GDI+ pen (caller disposes); colour may be overridden.</summary>
         public Pen CreatePen(Color? colorOverride = null)
         {
@@ -68,9 +53,7 @@ namespace Steema.TeeChart.Drawing
     {
         public bool Visible { get; set; }
         public Color StartColor { get; set; } = Color.White;
-        public Color MiddleColor { get; set; } = Color.Empty;
         public Color EndColor { get; set; } = Color.Silver;
-        public LinearGradientMode Direction { get; set; } = LinearGradientMode.Vertical;
         public override string ToString() => Visible ? "Gradient" : "(none)";
     }
 
@@ -82,20 +65,8 @@ namespace Steema.TeeChart.Drawing
         public ChartBrush(Color color) { Color = color; }
         public bool Visible { get; set; } = true;
         public Color Color { get; set; } = Color.White;
-        public bool Solid { get; set; } = true;
         public int Transparency { get; set; }
         public Gradient Gradient { get; set; } = new Gradient();
-
-        public ChartBrush Clone()
-        {
-            var b = (ChartBrush)MemberwiseClone();
-            b.Gradient = new Gradient
-            {
-                Visible = Gradient.Visible, StartColor = Gradient.StartColor, MiddleColor = Gradient.MiddleColor,
-                EndColor = Gradient.EndColor, Direction = Gradient.Direction
-            };
-            return b;
-        }
 
         internal Brush CreateBrush()
         {
@@ -115,9 +86,6 @@ namespace Steema.TeeChart.Drawing
         private Font cached;
         private string cachedKey;
 
-        public ChartFont() { }
-        public ChartFont(string name, float size) { Name = name; Size = size; }
-
         public string Name { get; set; } = "Microsoft Sans Serif";
         public float Size { get; set; } = 8f;
         public bool Bold { get; set; }
@@ -125,7 +93,6 @@ namespace Steema.TeeChart.Drawing
         public bool Underline { get; set; }
         public bool Strikeout { get; set; }
         public Color Color { get; set; } = Color.Black;
-        public ChartBrush Brush { get; set; } = new ChartBrush(Color.Black);
 
         public FontStyle Style
         {
@@ -167,11 +134,6 @@ namespace Steema.TeeChart.Drawing
             }
         }
 
-        public ChartFont Clone()
-        {
-            return new ChartFont { Name = Name, Size = Size, Style = Style, Color = Color, Brush = Brush.Clone() };
-        }
-
         public override string ToString() => Name + ", " + Size + "pt";
     }
 
@@ -201,12 +163,6 @@ namespace Steema.TeeChart.Drawing
         public Graphics Graphics { get; internal set; }
         public ChartPen Pen { get; set; } = new ChartPen();
         public ChartBrush Brush { get; set; } = new ChartBrush();
-        public ChartFont Font { get; set; } = new ChartFont();
-        public SmoothingMode SmoothingMode
-        {
-            get => Graphics?.SmoothingMode ?? SmoothingMode.Default;
-            set { if (Graphics != null) Graphics.SmoothingMode = value; }
-        }
 
         internal void EndPaint()
         {
@@ -228,15 +184,6 @@ namespace Steema.TeeChart.Drawing
             return cachedPen;
         }
 
-        /// <summary>Projects a chart point (x, y in pixels, z in depth pixels) onto the screen.</summary>
-        public Point Calc3DPoint(int x, int y, int z)
-        {
-            PointF p = chart.Project(x, y, z);
-            return new Point((int)Math.Round(p.X), (int)Math.Round(p.Y));
-        }
-
-        public Point Calc3DPos(int x, int y, int z) => Calc3DPoint(x, y, z);
-
         public void MoveTo(int x, int y, int z) { current = chart.Project(x, y, z); }
         public void MoveTo(int x, int y) { MoveTo(x, y, 0); }
         public void MoveTo(Point p) { MoveTo(p.X, p.Y, 0); }
@@ -254,10 +201,6 @@ namespace Steema.TeeChart.Drawing
         public void LineTo(int x, int y) { LineTo(x, y, 0); }
         public void LineTo(Point p) { LineTo(p.X, p.Y, 0); }
 
-        public void Line(int x0, int y0, int x1, int y1) { MoveTo(x0, y0, 0); LineTo(x1, y1, 0); }
-        public void Line(int x0, int y0, int x1, int y1, int z) { MoveTo(x0, y0, z); LineTo(x1, y1, z); }
-        public void Line(Point p0, Point p1) { Line(p0.X, p0.Y, p1.X, p1.Y); }
-
         public void Rectangle(Rectangle r) { Rectangle(r, 0); }
 
         public void Rectangle(Rectangle r, int z)
@@ -272,29 +215,5 @@ namespace Steema.TeeChart.Drawing
                 using (var b = Brush.CreateBrush()) Graphics.FillPolygon(b, pts);
             if (Pen.Visible) Graphics.DrawPolygon(CurrentPen(), pts);
         }
-
-        public void Ellipse(Rectangle r) { Ellipse(r, 0); }
-
-        public void Ellipse(Rectangle r, int z)
-        {
-            if (Graphics == null) return;
-            PointF c = chart.Project(r.Left + r.Width / 2, r.Top + r.Height / 2, z);
-            var rr = new RectangleF(c.X - r.Width / 2f, c.Y - r.Height / 2f, r.Width, r.Height);
-            if (Brush.Visible)
-                using (var b = Brush.CreateBrush()) Graphics.FillEllipse(b, rr);
-            if (Pen.Visible) Graphics.DrawEllipse(CurrentPen(), rr);
-        }
-
-        public void TextOut(int x, int y, string text) { TextOut(x, y, 0, text); }
-
-        public void TextOut(int x, int y, int z, string text)
-        {
-            if (Graphics == null || text == null) return;
-            PointF p = chart.Project(x, y, z);
-            using (var b = new SolidBrush(Font.Color)) Graphics.DrawString(text, Font.DrawingFont, b, p);
-        }
-
-        public int TextWidth(string text) => Graphics == null ? 0 : (int)Math.Ceiling(Graphics.MeasureString(text ?? "", Font.DrawingFont).Width);
-        public int FontHeight => Font.DrawingFont.Height;
     }
 }

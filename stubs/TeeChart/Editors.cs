@@ -50,14 +50,11 @@ namespace Steema.TeeChart
         public bool AllowAddSeries { get; set; } = true;
         public bool AllowDeleteSeries { get; set; } = true;
         public bool EnableChangeType { get; set; } = true;
-        public bool EnableChangeColor { get; set; } = true;
-        public bool EnableDragSeries { get; set; } = true;
         public bool MultiSelect { get; set; }
         public object OtherItems { get; set; }
         public bool ShowSeriesIcon { get; set; } = true;
         public bool ShowActiveCheck { get; set; } = true;
         public bool ShowSeriesColor { get; set; } = true;
-        public bool ShowSeriesTitle { get; set; } = true;
 
         /// <summary>The series of the selected line, or null.</summary>
         [Browsable(false)]
@@ -194,7 +191,6 @@ namespace Steema.TeeChart
         public object Options { get; set; }
         public int TabIndex { get; set; }
         public string Title { get; set; } = "Chart Editor";
-        public bool AlwaysShowFuncSrc { get; set; }
 
         private sealed class Node
         {

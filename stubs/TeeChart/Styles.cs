@@ -74,17 +74,8 @@ namespace Steema.TeeChart.Styles
             }
         }
 
-        public double First => count > 0 ? items[0] : 0;
-        public double Last => count > 0 ? items[count - 1] : 0;
-
         public double Minimum { get { MinMax(); return cacheMin; } }
         public double Maximum { get { MinMax(); return cacheMax; } }
-        public double Range => Maximum - Minimum;
-
-        public double Total
-        {
-            get { double t = 0; for (int i = 0; i < count; i++) t += items[i]; return t; }
-        }
 
         private void MinMax()
         {
@@ -165,19 +156,6 @@ namespace Steema.TeeChart.Styles
                 return lo;
             }
             return count;
-        }
-
-        public int IndexOf(double v)
-        {
-            for (int i = 0; i < count; i++) if (items[i] == v) return i;
-            return -1;
-        }
-
-        public double[] ToArray()
-        {
-            var a = new double[count];
-            Array.Copy(items, a, count);
-            return a;
         }
 
         public IEnumerator<double> GetEnumerator()
@@ -292,23 +270,12 @@ namespace Steema.TeeChart.Styles
         [Browsable(false)] public ValueList YValues { get; }
         [Browsable(false)] public virtual ValueList ZValues => null;
 
-        [Browsable(false)]
-        public ValueList NotMandatoryValues => XValues;
-        [Browsable(false)]
-        public ValueList MandatoryValues => YValues;
-
         public int Count => YValues.Count;
 
         public VerticalAxis VertAxis
         {
             get => vertAxis;
             set { vertAxis = value; Changed(); }
-        }
-
-        public HorizontalAxis HorizAxis
-        {
-            get => horizAxis;
-            set { horizAxis = value; Changed(); }
         }
 
         [Browsable(false)]
@@ -407,8 +374,6 @@ namespace Steema.TeeChart.Styles
             return pos;
         }
 
-        public int AddNull() => AddXY(Count, 0);
-
         /// <summary>Removes every point.</summary>
         public virtual void Clear()
         {
@@ -418,20 +383,8 @@ namespace Steema.TeeChart.Styles
             Changed();
         }
 
-        public void Delete(int index)
-        {
-            XValues.RemoveAtInternal(index);
-            YValues.RemoveAtInternal(index);
-            ZValues?.RemoveAtInternal(index);
-            Changed();
-        }
-
-        public double MinXValue() => XValues.Minimum;
-        public double MaxXValue() => XValues.Maximum;
         public double MinYValue() => YValues.Minimum;
         public double MaxYValue() => YValues.Maximum;
-        public virtual double MinZValue() => ZValues?.Minimum ?? 0;
-        public virtual double MaxZValue() => ZValues?.Maximum ?? 0;
 
         /// <summary>Index of the first point inside the current horizontal axis range, or -1.</summary>
         public int FirstDisplayedIndex()
@@ -486,25 +439,6 @@ namespace Steema.TeeChart.Styles
         /// <summary>Pixel Y of point index.</summary>
         public int CalcYPos(int index) => GetVertAxis?.CalcPosValue(YValues[index]) ?? 0;
 
-        public int CalcXPosValue(double value) => GetHorizAxis?.CalcPosValue(value) ?? 0;
-        public int CalcYPosValue(double value) => GetVertAxis?.CalcPosValue(value) ?? 0;
-        public double XScreenToValue(int x) => GetHorizAxis?.CalcPosPoint(x) ?? 0;
-        public double YScreenToValue(int y) => GetVertAxis?.CalcPosPoint(y) ?? 0;
-
-        /// <summary>Index of the point whose pixel position is nearest to (x, y), or -1.</summary>
-        public int Clicked(int x, int y)
-        {
-            int best = -1;
-            double bestD = 25;
-            for (int i = 0; i < Count; i++)
-            {
-                double dx = CalcXPos(i) - x, dy = CalcYPos(i) - y;
-                double d = dx * dx + dy * dy;
-                if (d <= bestD) { bestD = d; best = i; }
-            }
-            return best;
-        }
-
         // ---------------- update / events ----------------
 
         public void BeginUpdate() { updating++; }
@@ -516,7 +450,6 @@ namespace Steema.TeeChart.Styles
         }
 
         public void RefreshSeries() { Changed(); }
-        public void Repaint() { Changed(); }
 
         internal void Changed()
         {
@@ -688,42 +621,10 @@ namespace Steema.TeeChart.Styles
         /// <summary>When false, points falling on the same pixel column are merged while drawing.</summary>
         public bool DrawAllPoints { get; set; } = true;
         public TreatNullsStyle TreatNulls { get; set; } = TreatNullsStyle.Skip;
-        public bool Stairs { get; set; }
-        public bool IgnoreNulls { get; set; } = true;
 
         internal override void Draw(Graphics g, TChart chart)
         {
             DrawLineAndPoints(g, chart, LinePen, true, null, !DrawAllPoints);
-        }
-    }
-
-    /// <summary>A line series with optional point markers.</summary>
-    public class Line : BaseLine
-    {
-        public Line() { Pointer.Visible = false; }
-        public Line(Chart c) : base(c) { Pointer.Visible = false; }
-
-        public SeriesPointer Pointer { get; set; } = new SeriesPointer();
-        public bool Stairs { get; set; }
-        public TreatNullsStyle TreatNulls { get; set; } = TreatNullsStyle.Skip;
-
-        internal override void Draw(Graphics g, TChart chart)
-        {
-            DrawLineAndPoints(g, chart, LinePen, true, Pointer, false);
-        }
-    }
-
-    /// <summary>A point (scatter) series.</summary>
-    public class Points : BaseLine
-    {
-        public Points() { LinePen.Visible = false; }
-        public Points(Chart c) : base(c) { LinePen.Visible = false; }
-
-        public SeriesPointer Pointer { get; set; } = new SeriesPointer();
-
-        internal override void Draw(Graphics g, TChart chart)
-        {
-            DrawLineAndPoints(g, chart, LinePen, LinePen.Visible, Pointer, false);
         }
     }
 
@@ -816,14 +717,6 @@ namespace Steema.TeeChart.Styles
             return s;
         }
 
-        public void Insert(int index, Series s)
-        {
-            if (s == null || list.Contains(s)) return;
-            list.Insert(index, s);
-            Attach(s);
-            chart.SeriesListChanged();
-        }
-
         public void Remove(Series s)
         {
             if (s == null || !list.Remove(s)) return;
@@ -831,8 +724,6 @@ namespace Steema.TeeChart.Styles
             chart.SeriesListChanged();
             chart.DataChanged(true);
         }
-
-        public void RemoveAt(int index) => Remove(list[index]);
 
         public void Clear()
         {
@@ -843,15 +734,6 @@ namespace Steema.TeeChart.Styles
         }
 
         public int IndexOf(Series s) => list.IndexOf(s);
-        public bool Contains(Series s) => list.Contains(s);
-
-        public Series WithTitle(string title) => list.Find(s => s.Title == title);
-
-        public void Exchange(int a, int b)
-        {
-            var t = list[a]; list[a] = list[b]; list[b] = t;
-            chart.SeriesListChanged();
-        }
 
         private void Attach(Series s) { s.owner = chart; }
         private void Detach(Series s) { if (s.owner == chart) s.owner = null; }

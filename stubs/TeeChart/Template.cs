@@ -41,15 +41,11 @@ namespace Steema.TeeChart
             PNG = new ImageExportFormat(chart, ImageFormat.Png);
             JPEG = new ImageExportFormat(chart, ImageFormat.Jpeg);
             Bitmap = new ImageExportFormat(chart, ImageFormat.Bmp);
-            GIF = new ImageExportFormat(chart, ImageFormat.Gif);
-            TIFF = new ImageExportFormat(chart, ImageFormat.Tiff);
         }
 
         public ImageExportFormat PNG { get; }
         public ImageExportFormat JPEG { get; }
         public ImageExportFormat Bitmap { get; }
-        public ImageExportFormat GIF { get; }
-        public ImageExportFormat TIFF { get; }
     }
 
     public class ImageExportFormat
@@ -66,7 +62,6 @@ namespace Steema.TeeChart
         /// <summary>Picture size; 0 uses the control size.</summary>
         public int Width { get; set; }
         public int Height { get; set; }
-        public int Quality { get; set; } = 90;
 
         public System.Drawing.Bitmap Render()
         {
@@ -85,11 +80,6 @@ namespace Steema.TeeChart
         public void Save(Stream stream)
         {
             using (var bmp = Render()) bmp.Save(stream, format);
-        }
-
-        public void CopyToClipboard()
-        {
-            using (var bmp = Render()) Clipboard.SetImage(bmp);
         }
     }
 
@@ -192,9 +182,8 @@ namespace Steema.TeeChart
             XmlElement p = Child(root, "Panel");
             Attr(p, "MarginUnits", c.Panel.MarginUnits); Attr(p, "MarginLeft", c.Panel.MarginLeft);
             Attr(p, "MarginRight", c.Panel.MarginRight); Attr(p, "MarginTop", c.Panel.MarginTop);
-            Attr(p, "MarginBottom", c.Panel.MarginBottom); Attr(p, "Transparent", c.Panel.Transparent);
-            Attr(p, "BevelColorOne", c.Panel.Bevel.ColorOne); Attr(p, "BevelColorTwo", c.Panel.Bevel.ColorTwo);
-            Attr(p, "BevelWidth", c.Panel.Bevel.Width);
+            Attr(p, "MarginBottom", c.Panel.MarginBottom);
+            Attr(p, "BevelColorTwo", c.Panel.Bevel.ColorTwo);
             WriteBrush(p, "Brush", c.Panel.Brush); WritePen(p, "Pen", c.Panel.Pen);
 
             XmlElement w = Child(root, "Walls");
@@ -225,15 +214,13 @@ namespace Steema.TeeChart
                 Attr(e, "Title", s.Title); Attr(e, "Active", s.Active); Attr(e, "Color", s.Color);
                 Attr(e, "ColorEach", s.ColorEach); Attr(e, "Transparency", s.Transparency);
                 Attr(e, "ShowInLegend", s.ShowInLegend);
-                Attr(e, "VertAxis", s.VertAxis); Attr(e, "HorizAxis", s.HorizAxis);
+                Attr(e, "VertAxis", s.VertAxis);
                 Attr(e, "CustomVertAxis", s.CustomVertAxis == null ? -1 : c.Axes.Custom.IndexOf(s.CustomVertAxis));
                 Attr(e, "CustomHorizAxis", s.CustomHorizAxis == null ? -1 : c.Axes.Custom.IndexOf(s.CustomHorizAxis));
                 if (s is FastLine fl)
                 {
-                    Attr(e, "DrawAllPoints", fl.DrawAllPoints); Attr(e, "TreatNulls", fl.TreatNulls); Attr(e, "Stairs", fl.Stairs);
+                    Attr(e, "DrawAllPoints", fl.DrawAllPoints); Attr(e, "TreatNulls", fl.TreatNulls);
                 }
-                if (s is Line ln) { Attr(e, "Stairs", ln.Stairs); WritePointer(e, ln.Pointer); }
-                if (s is Points pt) WritePointer(e, pt.Pointer);
                 if (s is Points3D p3) { WritePointer(e, p3.Pointer); WritePen(e, "LinePen", p3.LinePen); }
                 if (s is BaseLine bl) WritePen(e, "LinePen", bl.LinePen);
                 WriteValues(e, s.XValues, includeData);
@@ -247,13 +234,13 @@ namespace Steema.TeeChart
         {
             Attr(e, "Visible", t.Visible); Attr(e, "Text", t.Text); Attr(e, "Transparent", t.Transparent);
             Attr(e, "Alignment", t.Alignment);
-            WriteFont(e, "Font", t.Font); WriteBrush(e, "Brush", t.Brush); WritePen(e, "Pen", t.Pen);
+            WriteFont(e, "Font", t.Font); WriteBrush(e, "Brush", t.Brush);
         }
 
         private static void WriteWall(XmlElement parent, string name, Wall wall)
         {
             XmlElement e = Child(parent, name);
-            Attr(e, "Visible", wall.Visible); Attr(e, "Transparent", wall.Transparent); Attr(e, "Size", wall.Size);
+            Attr(e, "Visible", wall.Visible); Attr(e, "Transparent", wall.Transparent);
             WriteBrush(e, "Brush", wall.Brush); WritePen(e, "Pen", wall.Pen);
         }
 
@@ -273,7 +260,7 @@ namespace Steema.TeeChart
             XmlElement l = Child(e, "Labels");
             Attr(l, "Visible", ax.Labels.Visible); Attr(l, "ValueFormat", ax.Labels.ValueFormat);
             Attr(l, "DateTimeFormat", ax.Labels.DateTimeFormat); Attr(l, "Separation", ax.Labels.Separation);
-            Attr(l, "RoundFirstLabel", ax.Labels.RoundFirstLabel); Attr(l, "Angle", ax.Labels.Angle);
+            Attr(l, "RoundFirstLabel", ax.Labels.RoundFirstLabel);
             WriteFont(l, "Font", ax.Labels.Font);
             XmlElement t = Child(e, "Title");
             Attr(t, "Visible", ax.Title.Visible); Attr(t, "Text", ax.Title.Text); Attr(t, "Angle", ax.Title.Angle);
@@ -394,12 +381,9 @@ namespace Steema.TeeChart
                     var panel = new TeePanel
                     {
                         MarginUnits = En(p, "MarginUnits", PanelMarginUnits.Percent), MarginLeft = I(p, "MarginLeft", 3),
-                        MarginRight = I(p, "MarginRight", 3), MarginTop = I(p, "MarginTop", 4), MarginBottom = I(p, "MarginBottom", 4),
-                        Transparent = B(p, "Transparent", false)
+                        MarginRight = I(p, "MarginRight", 3), MarginTop = I(p, "MarginTop", 4), MarginBottom = I(p, "MarginBottom", 4)
                     };
-                    panel.Bevel.ColorOne = C(p, "BevelColorOne", panel.Bevel.ColorOne);
                     panel.Bevel.ColorTwo = C(p, "BevelColorTwo", panel.Bevel.ColorTwo);
-                    panel.Bevel.Width = I(p, "BevelWidth", panel.Bevel.Width);
                     panel.Brush = ReadBrush(El(p, "Brush"), panel.Brush);
                     panel.Pen = ReadPen(El(p, "Pen"), panel.Pen);
                     c.Panel = panel;
@@ -476,15 +460,11 @@ namespace Steema.TeeChart
                         s.CustomVertAxis = cv >= 0 && cv < c.Axes.Custom.Count ? c.Axes.Custom[cv] : null;
                         s.CustomHorizAxis = ch >= 0 && ch < c.Axes.Custom.Count ? c.Axes.Custom[ch] : null;
                         s.VertAxis = En(e, "VertAxis", VerticalAxis.Left);
-                        s.HorizAxis = En(e, "HorizAxis", HorizontalAxis.Bottom);
                         if (s is FastLine fl)
                         {
                             fl.DrawAllPoints = B(e, "DrawAllPoints", true);
                             fl.TreatNulls = En(e, "TreatNulls", TreatNullsStyle.Skip);
-                            fl.Stairs = B(e, "Stairs", false);
                         }
-                        if (s is Line ln) { ln.Stairs = B(e, "Stairs", false); ReadPointer(El(e, "Pointer"), ln.Pointer); }
-                        if (s is Points pt) ReadPointer(El(e, "Pointer"), pt.Pointer);
                         if (s is Points3D p3) { ReadPointer(El(e, "Pointer"), p3.Pointer); p3.LinePen = ReadPen(El(e, "LinePen"), p3.LinePen); }
                         if (s is BaseLine bl) bl.LinePen = ReadPen(El(e, "LinePen"), bl.LinePen);
                         s.Active = B(e, "Active", true);
@@ -525,8 +505,6 @@ namespace Steema.TeeChart
             switch (type)
             {
                 case "FastLine": return new FastLine();
-                case "Line": return new Line();
-                case "Points": return new Points();
                 case "Points3D": return new Points3D();
                 case "BaseLine": return new BaseLine();
                 default:
@@ -562,7 +540,7 @@ namespace Steema.TeeChart
                 {
                     Visible = B(l, "Visible", true), ValueFormat = S(l, "ValueFormat", "#,##0.###"),
                     DateTimeFormat = S(l, "DateTimeFormat", ""), Separation = I(l, "Separation", 10),
-                    RoundFirstLabel = B(l, "RoundFirstLabel", true), Angle = I(l, "Angle", 0)
+                    RoundFirstLabel = B(l, "RoundFirstLabel", true)
                 };
                 labels.Font = ReadFont(El(l, "Font"), labels.Font);
                 labels.Axis = ax;
@@ -620,14 +598,14 @@ namespace Steema.TeeChart
                 Visible = B(e, "Visible", true), Text = S(e, "Text", ""), Transparent = B(e, "Transparent", true),
                 Alignment = En(e, "Alignment", StringAlignment.Center)
             };
-            t.Font = ReadFont(El(e, "Font"), t.Font); t.Brush = ReadBrush(El(e, "Brush"), t.Brush); t.Pen = ReadPen(El(e, "Pen"), t.Pen);
+            t.Font = ReadFont(El(e, "Font"), t.Font); t.Brush = ReadBrush(El(e, "Brush"), t.Brush);
             return t;
         }
 
         private static Wall ReadWall(XmlElement e, Wall current)
         {
             if (e == null) return current;
-            var w = new Wall { Visible = B(e, "Visible", true), Transparent = B(e, "Transparent", false), Size = I(e, "Size", 0) };
+            var w = new Wall { Visible = B(e, "Visible", true), Transparent = B(e, "Transparent", false) };
             w.Brush = ReadBrush(El(e, "Brush"), w.Brush);
             w.Pen = ReadPen(El(e, "Pen"), w.Pen);
             return w;

@@ -20,11 +20,8 @@ namespace Steema.TeeChart.Tools
     {
         public CursorChangeEventArgs(int x, int y, double xValue, double yValue, Series series, int valueIndex)
         {
-            x_ = x; y_ = y; XValue = xValue; YValue = yValue; Series = series; ValueIndex = valueIndex;
+            XValue = xValue; YValue = yValue; Series = series; ValueIndex = valueIndex;
         }
-        private readonly int x_, y_;
-        public int x => x_;
-        public int y => y_;
         public double XValue { get; }
         public double YValue { get; }
         public Series Series { get; }
@@ -105,16 +102,6 @@ namespace Steema.TeeChart.Tools
             if (tool.owner == chart) tool.owner = null;
             chart.RequestRepaint();
         }
-
-        public void RemoveAt(int index) => Remove(list[index]);
-
-        public void Clear()
-        {
-            foreach (var t in list.ToArray()) Remove(t);
-        }
-
-        public int IndexOf(Tool tool) => list.IndexOf(tool);
-        public bool Contains(Tool tool) => list.Contains(tool);
 
         public IEnumerator<Tool> GetEnumerator() => ((IEnumerable<Tool>)list.ToArray()).GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
@@ -326,9 +313,6 @@ namespace Steema.TeeChart.Tools
             return item;
         }
 
-        public void Remove(DrawLineItem item) { list.Remove(item); tool.owner?.RequestRepaint(); }
-        public void Clear() { list.Clear(); tool.owner?.RequestRepaint(); }
-
         public IEnumerator<DrawLineItem> GetEnumerator() => list.GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
@@ -380,9 +364,6 @@ namespace Steema.TeeChart.Tools
         public bool Visible { get; set; } = true;
         public ChartBrush Brush { get; set; } = new ChartBrush(Color.Black);
         public ChartPen Arrow { get; set; } = new ChartPen(Color.Black);
-        public int Length { get; set; }
-        public int XPosition { get; set; }
-        public int YPosition { get; set; }
     }
 
     /// <summary>The box of an annotation.</summary>
@@ -456,13 +437,5 @@ namespace Steema.TeeChart.Tools
             Color tc = Shape.Font.Color;
             using (var tb = new SolidBrush(tc)) g.DrawString(text, Shape.Font.DrawingFont, tb, x + 3, y + 2);
         }
-    }
-
-    /// <summary>Shows the value under the mouse in a small box (kept for completeness).</summary>
-    public class MarksTip : Tool
-    {
-        public MarksTip() { }
-        public MarksTip(Chart c) : base(c) { }
-        public Series Series { get; set; }
     }
 }
