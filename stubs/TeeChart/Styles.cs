@@ -122,14 +122,6 @@ namespace Steema.TeeChart.Styles
             version++;
         }
 
-        internal void RemoveAtInternal(int index)
-        {
-            if (index < 0 || index >= count) return;
-            if (index < count - 1) Array.Copy(items, index + 1, items, index, count - index - 1);
-            count--;
-            version++;
-        }
-
         internal void ClearInternal()
         {
             items = new double[16];
@@ -578,9 +570,6 @@ namespace Steema.TeeChart.Styles
                 }
             }
         }
-
-        /// <summary>Colour shown in legends and list boxes.</summary>
-        internal virtual Color LegendColor => Color;
 
         public override string ToString() => Title;
 
