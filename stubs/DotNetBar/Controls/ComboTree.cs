@@ -67,8 +67,6 @@ namespace DevComponents.DotNetBar.Controls
 
         public ElementStyle BackgroundStyle { get; } = new ElementStyle();
         public InputButtonSettings ButtonDropDown { get; } = new InputButtonSettings { Visible = true };
-        public InputButtonSettings ButtonClear { get; } = new InputButtonSettings();
-        public InputButtonSettings ButtonCustom { get; } = new InputButtonSettings();
         public string LicenseKey { get; set; }
         public eDotNetBarStyle Style { get; set; } = eDotNetBarStyle.StyleManagerControlled;
         public Color GridLinesColor { get => tree.GridLinesColor; set => tree.GridLinesColor = value; }
@@ -76,16 +74,10 @@ namespace DevComponents.DotNetBar.Controls
         public ElementStyleCollection Styles => tree.Styles;
         public NodeConnector NodesConnector { get => tree.NodesConnector; set => tree.NodesConnector = value; }
         public string PathSeparator { get => tree.PathSeparator; set => tree.PathSeparator = value; }
-        public bool GridRowLines { get => tree.GridRowLines; set => tree.GridRowLines = value; }
-        public bool GridColumnLines { get => tree.GridColumnLines; set => tree.GridColumnLines = value; }
         public bool ColumnsVisible { get => tree.ColumnsVisible; set => tree.ColumnsVisible = value; }
         public Size DropDownSize { get; set; } = Size.Empty;
         public int DropDownHeight { get; set; } = 0;
         public string WatermarkText { get; set; } = "";
-        public bool FocusCuesEnabled { get; set; } = true;
-        public bool ShowText { get; set; } = true;
-        public bool KeyboardSearchEnabled { get; set; } = true;
-        public bool SelectedDisplayText { get; set; }
 
         /// <summary>True while the drop-down is shown.</summary>
         [Browsable(false)]

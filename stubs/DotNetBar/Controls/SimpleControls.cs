@@ -14,13 +14,7 @@ namespace DevComponents.DotNetBar.Controls
     {
         public ElementStyle BackgroundStyle { get; } = new ElementStyle();
         public eDotNetBarStyle Style { get; set; } = eDotNetBarStyle.StyleManagerControlled;
-        public eCheckBoxStyle CheckBoxStyle { get; set; }
-        public eCheckBoxPosition CheckBoxPosition { get; set; }
         public Color TextColor { get => ForeColor; set { if (!value.IsEmpty) ForeColor = value; } }
-        public bool TextVisible { get; set; } = true;
-        public bool EnableMarkup { get; set; } = true;
-        public int CheckBoxImageSize { get; set; } = 13;
-        public bool FocusCuesEnabled { get; set; } = true;
 
         /// <summary>Text may hold markup; the box shows it without tags.</summary>
         public override string Text
@@ -35,17 +29,8 @@ namespace DevComponents.DotNetBar.Controls
     {
         public eDotNetBarStyle Style { get; set; } = eDotNetBarStyle.StyleManagerControlled;
         public ElementStyle BackgroundStyle { get; } = new ElementStyle();
-        public string WatermarkText { get; set; } = "";
         public Color WatermarkColor { get; set; } = SystemColors.GrayText;
-        public Font WatermarkFont { get; set; }
-        public bool WatermarkEnabled { get; set; } = true;
-        public bool FocusCuesEnabled { get; set; } = true;
-        public bool RenderBorder { get; set; }
         public Color DisabledBackColor { get; set; } = Color.Empty;
-        public Color DisabledForeColor { get; set; } = Color.Empty;
-        public int DropDownColumns { get; set; }
-        public string DropDownColumnsHeaders { get; set; }
-        public Control DropDownControl { get; set; }
         public bool PreventEnterBeep { get; set; }
 
         protected override void OnDrawItem(DrawItemEventArgs e)
@@ -69,8 +54,6 @@ namespace DevComponents.DotNetBar.Controls
     {
         public ElementStyle BackgroundStyle { get; } = new ElementStyle();
         public eDotNetBarStyle ColorTable { get; set; }
-        public bool TextVisible { get; set; }
-        public eProgressBarItemColor ColorTableSet { get; set; }
 
         public new int Value
         {
@@ -87,8 +70,6 @@ namespace DevComponents.DotNetBar.Controls
         }
     }
 
-    public enum eProgressBarItemColor { Normal, Paused, Error }
-
     /// <summary>A rich text box.</summary>
     public class RichTextBoxEx : RichTextBox
     {
@@ -98,12 +79,6 @@ namespace DevComponents.DotNetBar.Controls
             get => BackColor;
             set { if (!value.IsEmpty) BackColor = value; }
         }
-        public bool FocusCuesEnabled { get; set; } = true;
-        public string WatermarkText { get; set; } = "";
-
-        /// <summary>The hosted rich text box (this control itself).</summary>
-        [Browsable(false)]
-        public RichTextBox RichTextBox => this;
     }
 
     /// <summary>A text box.</summary>
@@ -113,15 +88,7 @@ namespace DevComponents.DotNetBar.Controls
         public ElementStyle BackgroundStyle => Border;
         public bool PreventEnterBeep { get; set; }
         public Color DisabledBackColor { get; set; } = Color.Empty;
-        public string WatermarkText { get; set; } = "";
         public Color WatermarkColor { get; set; } = SystemColors.GrayText;
-        public Font WatermarkFont { get; set; }
-        public bool WatermarkEnabled { get; set; } = true;
-        public bool FocusHighlightEnabled { get; set; }
-        public Color FocusHighlightColor { get; set; } = Color.Empty;
-        public bool AutoSelectAll { get; set; }
-        public InputButtonSettingsRef ButtonCustom { get; } = new InputButtonSettingsRef();
-        public InputButtonSettingsRef ButtonCustom2 { get; } = new InputButtonSettingsRef();
 
         protected override void OnKeyPress(KeyPressEventArgs e)
         {
@@ -132,36 +99,6 @@ namespace DevComponents.DotNetBar.Controls
         protected override void OnEnabledChanged(EventArgs e)
         {
             base.OnEnabledChanged(e);
-        }
-    }
-
-    /// <summary>Settings of a text box button (values only).</summary>
-    [TypeConverter(typeof(ExpandableObjectConverter))]
-    public class InputButtonSettingsRef : DevComponents.Editors.InputButtonSettings { }
-
-    /// <summary>A list view.</summary>
-    public class ListViewEx : ListView
-    {
-        public ElementStyle Border { get; } = new ElementStyle();
-        public eDotNetBarStyle Style { get; set; } = eDotNetBarStyle.StyleManagerControlled;
-        public Color DisabledBackColor { get; set; } = Color.Empty;
-    }
-
-    /// <summary>An on/off switch shown as a check box.</summary>
-    public class SwitchButton : CheckBox
-    {
-        public ElementStyle BackgroundStyle { get; } = new ElementStyle();
-        public eDotNetBarStyle Style { get; set; } = eDotNetBarStyle.StyleManagerControlled;
-        public string OnText { get; set; } = "ON";
-        public string OffText { get; set; } = "OFF";
-        public Color OnBackColor { get; set; } = Color.Empty;
-        public Color OffBackColor { get; set; } = Color.Empty;
-        public bool Value { get => Checked; set => Checked = value; }
-        public event EventHandler ValueChanged;
-        protected override void OnCheckedChanged(EventArgs e)
-        {
-            base.OnCheckedChanged(e);
-            ValueChanged?.Invoke(this, e);
         }
     }
 }

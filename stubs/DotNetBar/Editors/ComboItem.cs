@@ -25,10 +25,8 @@ namespace DevComponents.Editors
         public Color ForeColor { get; set; } = Color.Empty;
         public Color BackColor { get; set; } = Color.Empty;
         public Image Image { get; set; }
-        public int ImageIndex { get; set; } = -1;
         public StringAlignment TextAlignment { get; set; }
         public StringAlignment TextLineAlignment { get; set; }
-        public bool IsFontItem { get; set; }
 
         /// <summary>The text shown in the list: <see cref="Text"/> without markup.</summary>
         public override string ToString() => Markup.Strip(Text ?? "");
@@ -45,9 +43,7 @@ namespace DevComponents.Editors
         public string Text { get; set; } = "";
         public string Tooltip { get; set; } = "";
         public Image Image { get; set; }
-        public int DisplayPosition { get; set; }
         public bool AutoCheckOnClick { get; set; }
-        public bool ItemReference { get; set; }
     }
 
     /// <summary>Display format of a DateTimeInput.</summary>

@@ -13,8 +13,6 @@ namespace DevComponents.Editors.DateTimeAdv
 
     public enum eTimeSelectorFormat { System, Time24H, Time12H }
 
-    public enum eTimeSelectorType { Touch, MonthCalendarStyle }
-
     /// <summary>Settings of the popup calendar (values only).</summary>
     [TypeConverter(typeof(ExpandableObjectConverter))]
     public class MonthCalendarItem
@@ -26,15 +24,12 @@ namespace DevComponents.Editors.DateTimeAdv
         public ElementStyle BackgroundStyle { get; } = new ElementStyle();
         public ElementStyle CommandsBackgroundStyle { get; } = new ElementStyle();
         public ElementStyle NavigationBackgroundStyle { get; } = new ElementStyle();
-        public ElementStyle DaysOfTheWeekLabelsBackgroundStyle { get; } = new ElementStyle();
         public Size CalendarDimensions { get; set; } = new Size(1, 1);
         public bool ClearButtonVisible { get; set; }
         public bool TodayButtonVisible { get; set; }
         public bool DayClickAutoClosePopup { get; set; } = true;
         public DateTime DisplayMonth { get; set; } = DateTime.Today;
         public DayOfWeek FirstDayOfWeek { get; set; } = DayOfWeek.Monday;
-        public DateTime SelectedDate { get; set; }
-        public Color DayNamesBackColor { get; set; } = Color.Empty;
     }
 
     /// <summary>A date/time editor.</summary>
@@ -73,17 +68,6 @@ namespace DevComponents.Editors.DateTimeAdv
                 if (changed) OnValueChanged(EventArgs.Empty);
             }
         }
-
-        public object ValueObject
-        {
-            get => value;
-            set { if (value is DateTime d) Value = d; }
-        }
-
-        public DateTime MinDate { get => picker.MinDate; set => picker.MinDate = Clamp(value); }
-        public DateTime MaxDate { get => picker.MaxDate; set => picker.MaxDate = Clamp(value); }
-
-        public bool IsEmpty => false;
 
         public event EventHandler ValueChanged;
         public event EventHandler ValueObjectChanged;
@@ -147,20 +131,13 @@ namespace DevComponents.Editors.DateTimeAdv
 
         public ElementStyle BackgroundStyle { get; } = new ElementStyle();
         public InputButtonSettings ButtonDropDown { get; } = new InputButtonSettings();
-        public InputButtonSettings ButtonClear { get; } = new InputButtonSettings();
         public InputButtonSettings ButtonFreeText { get; } = new InputButtonSettings();
         public MonthCalendarItem MonthCalendar { get; } = new MonthCalendarItem();
         public eDateTimeSelectorVisibility DateTimeSelectorVisibility { get; set; } = eDateTimeSelectorVisibility.DateSelector;
         public eTimeSelectorFormat TimeSelectorTimeFormat { get; set; }
-        public eTimeSelectorType TimeSelectorType { get; set; }
         public bool IsPopupCalendarOpen { get; set; }
         public bool ShowUpDown { get; set; }
-        public bool ShowCheckBox { get => picker.ShowCheckBox; set => picker.ShowCheckBox = value; }
-        public bool AllowEmptyState { get; set; }
-        public bool AutoOffFreeTextEntry { get; set; }
         public bool FreeTextEntryMode { get; set; }
-        public bool FocusHighlightEnabled { get; set; }
-        public string WatermarkText { get; set; } = "";
         public eDotNetBarStyle Style { get; set; } = eDotNetBarStyle.StyleManagerControlled;
 
         public override string Text

@@ -38,15 +38,8 @@ namespace DevComponents.Editors
 
         public ElementStyle BackgroundStyle { get; } = new ElementStyle();
         public InputButtonSettings ButtonFreeText { get; } = new InputButtonSettings();
-        public InputButtonSettings ButtonClear { get; } = new InputButtonSettings();
-        public InputButtonSettings ButtonCalculator { get; } = new InputButtonSettings();
-        public InputButtonSettings ButtonCustom { get; } = new InputButtonSettings();
         public InputButtonSettings ButtonDropDown { get; } = new InputButtonSettings();
         public bool FreeTextEntryMode { get; set; }
-        public bool AllowEmptyState { get; set; }
-        public bool AutoOverwrite { get; set; }
-        public bool FocusHighlightEnabled { get; set; }
-        public string WatermarkText { get; set; } = "";
         public eDotNetBarStyle Style { get; set; } = eDotNetBarStyle.StyleManagerControlled;
 
         /// <summary>Shows the up/down buttons.</summary>
@@ -54,12 +47,6 @@ namespace DevComponents.Editors
         {
             get => showUpDown;
             set { showUpDown = value; spin.Visible = value; }
-        }
-
-        public bool IsInputReadOnly
-        {
-            get => Box.ReadOnly;
-            set => Box.ReadOnly = value;
         }
 
         /// <summary>The shown text of the value.</summary>
@@ -220,13 +207,6 @@ namespace DevComponents.Editors
             }
         }
 
-        /// <summary>The value as an object (null never returned: the editor always holds a value).</summary>
-        public object ValueObject
-        {
-            get => value;
-            set { if (value != null) Value = Convert.ToInt32(value, CultureInfo.CurrentCulture); }
-        }
-
         public int MinValue
         {
             get => minValue;
@@ -281,12 +261,6 @@ namespace DevComponents.Editors
                 ShowValue(Format(value));
                 if (changed) RaiseValueChanged();
             }
-        }
-
-        public object ValueObject
-        {
-            get => value;
-            set { if (value != null) Value = Convert.ToDouble(value, CultureInfo.CurrentCulture); }
         }
 
         public double MinValue
