@@ -42,18 +42,13 @@ namespace DevComponents.DotNetBar
 
         public string Name { get; set; } = "";
         public object Tag { get; set; }
-        public string Category { get; set; } = "";
         public string Description { get; set; } = "";
-        public string GlobalName { get; set; } = "";
         public bool GlobalItem { get; set; } = true;
         public bool CanCustomize { get; set; } = true;
         public bool Stretch { get; set; }
         public bool ShowSubItems { get; set; } = true;
         public eItemAlignment ItemAlignment { get; set; }
-        public string KeyTips { get; set; } = "";
         public bool AutoCollapseOnClick { get; set; } = true;
-        public bool ClickAutoRepeat { get; set; }
-        public int ClickRepeatInterval { get; set; } = 600;
         public Cursor Cursor { get; set; }
         public bool ThemeAware { get; set; }
         public eDotNetBarStyle Style { get; set; } = eDotNetBarStyle.StyleManagerControlled;

@@ -20,8 +20,6 @@ namespace DevComponents.DotNetBar
         public ItemStyle StyleMouseOver { get; } = new ItemStyle();
         public bool ThemeAware { get; set; }
         public bool AntiAlias { get; set; }
-        public bool MarkupUsesStyleAlignment { get; set; }
-        public bool ShowFocusRectangle { get; set; }
     }
 
     /// <summary>A button; markup in Text is stripped; with SubItems a drop-down arrow on the right opens them.</summary>
@@ -46,7 +44,6 @@ namespace DevComponents.DotNetBar
         public bool Checked { get; set; }
         public bool AutoCheckOnClick { get; set; }
         public string OptionGroup { get; set; }
-        public bool FocusCuesEnabled { get; set; } = true;
         public eShape Shape { get; set; }
         public SubItemsCollection SubItems { get; }
         public event DotNetBarManager.PopupOpenEventHandler PopupOpen;
@@ -57,9 +54,6 @@ namespace DevComponents.DotNetBar
             get => base.Text;
             set { markup = value ?? ""; base.Text = Markup.Strip(markup); }
         }
-
-        [Browsable(false)]
-        public string MarkupText => markup;
 
         Control IItemHost.HostControl => this;
         void IItemHost.ItemsChanged() => Invalidate();
@@ -134,11 +128,9 @@ namespace DevComponents.DotNetBar
         public eDotNetBarStyle Style { get; set; }
         public eImagePosition ImagePosition { get; set; }
         public bool PaddingLeft { get; set; }
-        public bool EnableMarkup { get; set; } = true;
         public Color SingleLineColor { get; set; }
         public eBorderSide BorderSide { get; set; }
         public eBorderType BorderType { get; set; }
-        public bool ShowFocusRectangle { get; set; }
         public event MarkupLinkClickEventHandler MarkupLinkClick;
 
         /// <summary>The text as set (may contain markup); the label shows it without tags.</summary>
@@ -233,7 +225,6 @@ namespace DevComponents.DotNetBar
         public eOrientation LayoutOrientation { get; set; }
         public string LicenseKey { get; set; }
         public bool MultiLine { get; set; }
-        public bool EnableDragDrop { get; set; }
         public eDotNetBarStyle Style { get; set; }
         public bool AutoScroll { get; set; } = true;
 
@@ -337,9 +328,6 @@ namespace DevComponents.DotNetBar
                 fore, TextFormatFlags.WordBreak | TextFormatFlags.NoPrefix);
             e.DrawFocusRectangle();
         }
-
-        /// <summary>Rebuilds the item list now.</summary>
-        public void RecalcLayout() => ((IItemHost)this).ItemsChanged();
     }
 
     // ------------------------------------------------------------------ SuperTabControl
@@ -374,9 +362,6 @@ namespace DevComponents.DotNetBar
         }
         public Image Image { get => image; set { image = value; UpdateViews(); } }
         public eTabStripAlignment TabAlignment { get; set; }
-        public Color PredefinedColor { get; set; }
-        public bool CloseButtonVisible { get; set; }
-        public string Tooltip2 { get; set; }
 
         [Browsable(false)]
         public SuperTabControl TabControl => ContainerControl as SuperTabControl;
@@ -481,15 +466,7 @@ namespace DevComponents.DotNetBar
         public Font SelectedTabFont { get; set; }
         public Font TabFont { get; set; }
         public Rendering.SuperTabColorTable TabStripColor { get; set; } = new Rendering.SuperTabColorTable();
-        public eSuperTabStyle TabStyle { get; set; }
-        public bool CloseButtonOnTabsVisible { get; set; }
-        public bool AutoCloseTabs { get; set; }
-        public Size FixedTabSize { get; set; }
-        public int TabHorizontalSpacing { get; set; }
-        public int TabVerticalSpacing { get; set; }
-        public bool TabLayoutType { get; set; }
         public bool TextAlignment { get; set; }
-        public bool HorizontalText { get; set; } = true;
         public eDotNetBarStyle Style { get; set; }
 
         public eTabStripAlignment TabAlignment
@@ -510,10 +487,6 @@ namespace DevComponents.DotNetBar
                 if (vertical) strip.AutoSize = true;
             }
         }
-
-        /// <summary>The strip showing the tabs (for tests and tools).</summary>
-        [Browsable(false)]
-        public ToolStrip TabStrip => strip;
 
         public event EventHandler<SuperTabStripSelectedTabChangedEventArgs> SelectedTabChanged;
         public event EventHandler<SuperTabStripSelectedTabChangingEventArgs> SelectedTabChanging;
@@ -584,10 +557,5 @@ namespace DevComponents.DotNetBar
             base.OnHandleCreated(e);
             UpdatePanels();
         }
-
-        /// <summary>Rebuilds the tab strip now.</summary>
-        public void RecalcLayout() { binder.ItemsChanged(); binder.EnsureBuilt(); UpdatePanels(); }
     }
-
-    public enum eSuperTabStyle { Office2007, Office2010BackstageBlue, OneNote2007, VisualStudio2008Dock, VisualStudio2008Document, WinMediaPlayer12, OfficeMobile2014 }
 }

@@ -20,9 +20,7 @@ namespace DevComponents.DotNetBar
         public static Func<string, string, MessageBoxButtons, MessageBoxIcon, DialogResult> Responder { get; set; }
 
         public static bool EnableGlass { get; set; }
-        public static bool UseSystemLocalizedString { get; set; }
         public static bool AntiAlias { get; set; }
-        public static bool MessageBoxTextColor { get; set; }
 
         public static DialogResult Show(string text) => Show(null, text, "", MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1);
         public static DialogResult Show(string text, string caption) => Show(null, text, caption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1);
@@ -55,12 +53,10 @@ namespace DevComponents.DotNetBar
 
         public string Text { get; set; } = "";
         public Image Image { get; set; }
-        public Image ImageSmall { get; set; }
         public string Name { get; set; } = "";
         public object Tag { get; set; }
         public bool Checked { get; set; }
         public string Tooltip { get; set; }
-        public object CommandParameter { get; set; }
 
         public bool Enabled
         {
@@ -91,17 +87,11 @@ namespace DevComponents.DotNetBar
         public string Title { get; set; } = "";
         public string Header { get; set; } = "";
         public string Text { get; set; } = "";
-        public string FooterText { get; set; } = "";
-        public Image FooterImage { get; set; }
         public eTaskDialogIcon TaskDialogIcon { get; set; }
         public eTaskDialogButton DialogButtons { get; set; } = eTaskDialogButton.Ok;
         public eTaskDialogButton DefaultButton { get; set; }
         public Command[] Buttons { get; set; }
-        public Command[] RadioButtons { get; set; }
-        public Command CheckBoxCommand { get; set; }
-        public eTaskDialogBackgroundColor DialogColor { get; set; }
         public bool TopMost { get; set; }
-        public bool FormCloseEnabled { get; set; } = true;
     }
 
     /// <summary>A dialog with a header, text, command links (Command buttons) and standard buttons.</summary>
@@ -152,9 +142,6 @@ namespace DevComponents.DotNetBar
             if (f.InvokeRequired) f.BeginInvoke((MethodInvoker)f.Close);
             else f.Close();
         }
-
-        /// <summary>The dialog currently shown, if any (for tests and tools).</summary>
-        public static Form CurrentDialog => Open.Count > 0 ? Open.Peek() : null;
 
         private sealed class TaskDialogForm : Form
         {
@@ -321,12 +308,6 @@ namespace DevComponents.DotNetBar
         public bool Enabled { get; set; } = true;
         public bool ShowTooltipImmediately { get; set; }
         public bool AntiAlias { get; set; }
-        public int DelayTooltipShow { get => showTimer.Interval; set => showTimer.Interval = Math.Max(1, value); }
-        public int TooltipDuration { get; set; } = 20;
-        public bool IgnoreFormActiveState { get; set; } = true;
-        public bool CheckTooltipPosition { get; set; } = true;
-        public bool PositionBelowControl { get; set; } = true;
-        public eTooltipColor DefaultFont { get; set; }
 
         public event MarkupLinkClickEventHandler MarkupLinkClick;
         public event EventHandler TooltipClosed;
@@ -355,14 +336,6 @@ namespace DevComponents.DotNetBar
             }
         }
 
-        public SuperTooltipInfo GetSuperTooltip(object component) => component != null && infos.TryGetValue(component, out var i) ? i : null;
-
-        /// <summary>Raises MarkupLinkClick as a click on a link in a tooltip would.</summary>
-        public void RaiseMarkupLinkClick(string href) => MarkupLinkClick?.Invoke(this, new MarkupLinkClickEventArgs("", href));
-
-        /// <summary>Shows the tooltip of <paramref name="component"/> now (near the mouse).</summary>
-        public void ShowTooltip(object component) => ShowTooltip(component, () => new Rectangle(Control.MousePosition, new Size(16, 16)));
-
         public void HideTooltip()
         {
             hideTimer.Stop();
@@ -370,10 +343,6 @@ namespace DevComponents.DotNetBar
             if (window != null && !window.IsDisposed) { window.Hide(); TooltipClosed?.Invoke(this, EventArgs.Empty); }
             shownFor = null;
         }
-
-        /// <summary>The tooltip window while it is shown (for tests and tools).</summary>
-        [Browsable(false)]
-        public Form TooltipWindowForm => window != null && !window.IsDisposed && window.Visible ? window : null;
 
         private static Rectangle ItemBounds(BaseItem item)
         {
@@ -538,9 +507,7 @@ namespace DevComponents.DotNetBar
         public StyleManager() { }
         public StyleManager(IContainer container) : this() { container?.Add(this); }
         public eStyle ManagerStyle { get; set; }
-        public Color ManagerColorTint { get; set; }
         public Metro.ColorTables.MetroColorGeneratorParameters MetroColorParameters { get; set; }
         public static eStyle Style { get; set; }
-        public static void ChangeStyle(eStyle style, Color tint) { Style = style; }
     }
 }

@@ -57,9 +57,6 @@ namespace DevComponents.DotNetBar
         public Image Image { get; set; }
         public Icon Icon { get; set; }
         public Size MinimumSize { get; set; }
-        public Size DefaultFloatingSize { get; set; }
-        public bool CanClose { get; set; } = true;
-        public eDockContainerClose CanCloseMode { get; set; }
 
         /// <summary>The Bar showing this item, or null.</summary>
         [Browsable(false)]
@@ -112,8 +109,6 @@ namespace DevComponents.DotNetBar
         }
     }
 
-    public enum eDockContainerClose { Inherit, Yes, No }
-
     /// <summary>The panel a DockContainerItem shows.</summary>
     public class PanelDockContainer : Panel
     {
@@ -123,14 +118,12 @@ namespace DevComponents.DotNetBar
         public ItemStyle StyleMouseDown { get; } = new ItemStyle();
         public ItemStyle StyleMouseOver { get; } = new ItemStyle();
         public Color CanvasColor { get; set; }
-        public bool UseCustomStyle { get; set; }
     }
 
     /// <summary>Layout description of a dock site (kept; the site lays its bars out itself).</summary>
     public class DocumentBaseContainer
     {
         public Size MinimumSize { get; set; }
-        public Size LayoutBounds { get; set; }
         public DocumentDockContainer Parent { get; internal set; }
     }
 
@@ -176,7 +169,6 @@ namespace DevComponents.DotNetBar
         }
 
         public DocumentDockContainer DocumentDockContainer { get; set; }
-        public bool NeedsLayout { get; set; }
         public eDotNetBarStyle Style { get; set; }
 
         /// <summary>The bars docked in this site.</summary>
@@ -373,7 +365,6 @@ namespace DevComponents.DotNetBar
         public bool CanMove { get; set; } = true;
         public bool CanReorderTabs { get; set; } = true;
         public bool CanUndock { get; set; } = true;
-        public bool CanMaximizeFloating { get; set; } = true;
         public bool RoundCorners { get; set; }
         public eBarType BarType { get; set; }
         public int PaddingTop { get; set; }
@@ -381,20 +372,8 @@ namespace DevComponents.DotNetBar
         public int PaddingLeft { get; set; }
         public int PaddingRight { get; set; }
         public int ItemSpacing { get; set; }
-        public bool AlwaysDisplayDockTab { get; set; }
-        public bool DisplayMoreItemsOnMenu { get; set; }
-        public bool FadeEffect { get; set; }
-        public bool MenuBar { get; set; }
-        public bool WrapItemsDock { get; set; }
-        public bool WrapItemsFloat { get; set; }
-        public bool TabNavigation { get; set; }
         public bool ShowToolTips { get; set; } = true;
-        public bool EqualButtonSize { get; set; }
-        public string DockTabAlignment { get; set; }
-        public eDotNetBarStyle ColorScheme { get; set; }
         public ItemStyle BackgroundStyle { get; } = new ItemStyle();
-        public ElementStyle BackgroundElementStyle { get; } = new ElementStyle();
-        public ElementStyle CaptionStyle { get; } = new ElementStyle();
         public string LicenseKey { get; set; }
 
         /// <summary>Index of the selected dock tab.</summary>
@@ -415,8 +394,6 @@ namespace DevComponents.DotNetBar
         public event EventHandler DockTabClosed;
         public event DockTabChangeEventHandler DockTabChange;
         public event EventHandler AutoHideChanged;
-        public event EventHandler BarDock;
-        public event EventHandler BarUndock;
         public event EventHandler ItemClick;
 
         /// <summary>The dock tab whose control is shown.</summary>
@@ -495,9 +472,6 @@ namespace DevComponents.DotNetBar
             WantsVisible = value;
             base.SetVisibleCore(value);
         }
-
-        /// <summary>Closes the bar as the caption's close button does (raises Closing / DockTabClosing).</summary>
-        public void CloseBar() => CloseFromUser();
 
         internal void CloseFromUser()
         {
@@ -634,13 +608,6 @@ namespace DevComponents.DotNetBar
             LayoutDock();
             UpdateParentSize();
         }
-
-        /// <summary>Rebuilds the bar's item views now.</summary>
-        public void RecalcLayout() { binder.ItemsChanged(); binder.EnsureBuilt(); LayoutDock(); }
-
-        /// <summary>The strip showing the tool/status bar items (for tests and tools).</summary>
-        [Browsable(false)]
-        public ToolStrip ItemStrip => strip;
     }
 
     /// <summary>Holds context menus (its Items) and attaches them to controls; never shown itself.</summary>
@@ -664,8 +631,6 @@ namespace DevComponents.DotNetBar
             menus[control] = menu;
             if (!known) Hook(control, control);
         }
-
-        public BaseItem GetContextMenuEx(Control control) => control != null && menus.TryGetValue(control, out var m) ? m : null;
 
         private void Hook(Control target, Control c)
         {
@@ -739,11 +704,6 @@ namespace DevComponents.DotNetBar
         public string LicenseKey { get; set; }
         public eDotNetBarStyle Style { get; set; }
         public bool ShowToolTips { get; set; } = true;
-        public bool ShowShortcutKeysInToolTips { get; set; }
-        public bool MdiSystemItemVisible { get; set; } = true;
-        public bool UseGlobalColorScheme { get; set; }
-        public bool AlwaysShowFullMenus { get; set; }
-        public bool ShowCustomizeContextMenu { get; set; } = true;
 
         public Form ParentForm
         {
@@ -853,7 +813,6 @@ namespace DevComponents.DotNetBar
         }
 
         public void SaveLayout(Stream stream) { }
-        public string LayoutDefinition { get; set; }
         public bool IsDisposed { get; private set; }
 
         protected override void Dispose(bool disposing)

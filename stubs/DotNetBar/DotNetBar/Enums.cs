@@ -43,7 +43,6 @@ namespace DevComponents.DotNetBar
     [System.Flags]
     public enum eTaskDialogButton { None = 0, Ok = 1, Yes = 2, No = 4, Cancel = 8, Retry = 16, Close = 32 }
     public enum eTaskDialogResult { None, Ok, Yes, No, Cancel, Retry, Close, Custom1, Custom2, Custom3 }
-    public enum eTaskDialogBackgroundColor { Default, Silver, Tan, DarkBlue, Blue, Red, Aqua }
 
     /// <summary>Keyboard shortcuts; each value is the WinForms <see cref="Keys"/> combination it stands for.</summary>
     public enum eShortcut

@@ -28,38 +28,23 @@ namespace DevComponents.DotNetBar
         public ButtonItem(string name, string text) : base(name, text) { }
 
         public Image Image { get => image; set { image = value; UpdateViews(); } }
-        public Image ImageSmall { get; set; }
-        public Image HoverImage { get; set; }
-        public Image PressedImage { get; set; }
-        public Image DisabledImage { get; set; }
-        public int ImageIndex { get; set; } = -1;
         public eImagePosition ImagePosition { get => imagePosition; set { imagePosition = value; UpdateViews(); } }
         public eButtonStyle ButtonStyle { get => buttonStyle; set { buttonStyle = value; UpdateViews(); } }
         public eButtonColor ColorTable { get; set; }
         public int ImagePaddingHorizontal { get; set; } = 8;
         public int ImagePaddingVertical { get; set; } = 6;
         public Size ImageFixedSize { get; set; }
-        public Size FixedSize { get; set; }
         public int SubItemsExpandWidth { get; set; } = 12;
         public Point NotificationMarkOffset { get; set; }
-        public int NotificationMarkText { get; set; }
         public bool AutoExpandOnClick { get; set; }
-        public bool SplitButton { get; set; }
         public bool FontBold { get; set; }
-        public bool HotFontBold { get; set; }
         public bool FontItalic { get; set; }
         public bool FontUnderline { get; set; }
         public Color ForeColor { get; set; } = Color.Empty;
-        public Color HotForeColor { get; set; } = Color.Empty;
         public eHotTrackingStyle HotTrackingStyle { get; set; }
         public ePopupSide PopupSide { get; set; }
         public eMenuVisibility MenuVisibility { get; set; }
-        public bool PersonalizedMenus { get; set; }
-        public bool RecentlyUsed { get; set; }
         public Keys Shortcut { get; set; }
-        public string AlternateShortCutText { get; set; } = "";
-        public int PopupWidth { get; set; }
-        public bool EnableMarkup { get; set; } = true;
 
         /// <summary>Buttons sharing a non-empty OptionGroup (in the same collection) act as radio buttons.</summary>
         public string OptionGroup { get; set; } = "";
@@ -87,7 +72,6 @@ namespace DevComponents.DotNetBar
 
         public event EventHandler CheckedChanged;
         public event DotNetBarManager.PopupOpenEventHandler PopupOpen;
-        public event EventHandler PopupClose;
         public event EventHandler PopupShowing;
 
         protected virtual void OnCheckedChanged(EventArgs e)
@@ -104,8 +88,6 @@ namespace DevComponents.DotNetBar
             if (!e.Cancel) PopupShowing?.Invoke(this, EventArgs.Empty);
             return !e.Cancel;
         }
-
-        internal void RaisePopupClose() => PopupClose?.Invoke(this, EventArgs.Empty);
 
         public override void RaiseClick()
         {
@@ -188,7 +170,6 @@ namespace DevComponents.DotNetBar
         public ApplicationButton(string name) : base(name) { AutoExpandOnClick = true; }
         public ApplicationButton(string name, string text) : base(name, text) { AutoExpandOnClick = true; }
         public bool BackstageTabEnabled { get; set; }
-        public Control BackstageTab { get; set; }
     }
 
     /// <summary>A drop-down button for choosing a colour.</summary>
@@ -208,8 +189,6 @@ namespace DevComponents.DotNetBar
         public ColorPickerDropDown(string name, string text) : base(name, text) { AutoExpandOnClick = true; }
 
         public Rectangle SelectedColorImageRectangle { get; set; }
-        public bool DisplayThemeColors { get; set; } = true;
-        public bool DisplayStandardColors { get; set; } = true;
         public bool DisplayMoreColors { get; set; } = true;
 
         /// <summary>The chosen colour; changing it raises SelectedColorChanged.</summary>
@@ -226,7 +205,6 @@ namespace DevComponents.DotNetBar
         }
 
         public event EventHandler SelectedColorChanged;
-        public event EventHandler ColorPreview;
 
         internal override bool HasMenu => true;
 
@@ -299,7 +277,6 @@ namespace DevComponents.DotNetBar
         public StringAlignment TextLineAlignment { get; set; } = StringAlignment.Center;
         public eImagePosition ImagePosition { get; set; }
         public Image Image { get => image; set { image = value; UpdateViews(); } }
-        public bool EnableMarkup { get; set; } = true;
 
         internal override ToolStripItem CreateView(ViewKind kind)
         {
@@ -331,7 +308,6 @@ namespace DevComponents.DotNetBar
 
     public enum eEventSource { Code, Mouse, Keyboard }
     public enum eCheckBoxStyle { CheckBox, RadioButton }
-    public enum eCheckBoxPosition { Left, Right, Top, Bottom }
 
     /// <summary>A check box item; CheckedChanged fires (sender = the item) for user and code changes.</summary>
     public class CheckBoxItem : BaseItem
@@ -343,10 +319,7 @@ namespace DevComponents.DotNetBar
         public CheckBoxItem(string name, string text) : base(name, text) { }
 
         public eCheckBoxStyle CheckBoxStyle { get; set; }
-        public eCheckBoxPosition CheckBoxPosition { get; set; }
-        public bool ThreeState { get; set; }
         public bool TextVisible { get; set; } = true;
-        public int CheckBoxImageSize { get; set; } = 13;
         public Color TextColor { get; set; } = Color.Empty;
         public bool AutoCheck { get; set; } = true;
 
@@ -469,14 +442,9 @@ namespace DevComponents.DotNetBar
         public string Caption { get; set; } = "";
         public int ComboWidth { get => Combo.Width; set => Combo.Width = value; }
         public int DropDownHeight { get => Combo.DropDownHeight; set { if (value > 0) Combo.DropDownHeight = value; } }
-        public int DropDownWidth { get => Combo.DropDownWidth; set { if (value > 0) Combo.DropDownWidth = value; } }
         public int ItemHeight { get => Combo.ItemHeight; set { if (value > 0) Combo.ItemHeight = value; } }
         public ComboBoxStyle DropDownStyle { get => Combo.DropDownStyle; set => Combo.DropDownStyle = value; }
-        public bool FontCombo { get; set; }
-        public string WatermarkText { get; set; } = "";
-        public bool AlwaysShowCaption { get; set; }
         public string DisplayMember { get => Combo.DisplayMember; set => Combo.DisplayMember = value; }
-        public bool Sorted { get => Combo.Sorted; set => Combo.Sorted = value; }
 
         /// <summary>The underlying WinForms ComboBox.</summary>
         [Browsable(false)]
@@ -551,11 +519,7 @@ namespace DevComponents.DotNetBar
         public string Caption { get; set; } = "";
         public int TextBoxWidth { get => Box.Width; set { Box.Width = value; UpdateViews(); } }
         public Color WatermarkColor { get; set; } = Color.Empty;
-        public string WatermarkText { get; set; } = "";
-        public bool WatermarkEnabled { get; set; } = true;
-        public int MaxLength { get => Box.MaxLength; set => Box.MaxLength = value; }
         public bool ReadOnly { get => Box.ReadOnly; set => Box.ReadOnly = value; }
-        public bool AlwaysShowCaption { get; set; }
         [Browsable(false)]
         public TextBox TextBox => Box;
         public event KeyEventHandler KeyDown;
@@ -614,10 +578,8 @@ namespace DevComponents.DotNetBar
         public bool LabelVisible { get => label.Visible; set => label.Visible = value; }
         public int LabelWidth { get => label.Width; set => label.Width = value; }
         public int Width { get => width; set { width = value; panel.Width = value; } }
-        public eOrientation SliderOrientation { get; set; }
         public Color TextColor { get; set; } = Color.Empty;
         public event EventHandler ValueChanged;
-        public event CancelIntValueEventHandler ValueChanging;
 
         internal override ToolStripItem CreateView(ViewKind kind)
         {
@@ -634,12 +596,6 @@ namespace DevComponents.DotNetBar
         }
     }
 
-    public class CancelIntValueEventArgs : CancelEventArgs
-    {
-        public int NewValue { get; set; }
-    }
-    public delegate void CancelIntValueEventHandler(object sender, CancelIntValueEventArgs e);
-
     /// <summary>Groups items; its SubItems are shown inline where the container stands.</summary>
     public class ItemContainer : BaseItem
     {
@@ -652,11 +608,7 @@ namespace DevComponents.DotNetBar
         public int ItemSpacing { get; set; }
         public Size MinimumSize { get; set; }
         public eHorizontalItemsAlignment HorizontalItemAlignment { get; set; }
-        public eVerticalItemsAlignment VerticalItemAlignment { get; set; }
         public bool MultiLine { get; set; }
-        public bool ResizeItemsToFit { get; set; } = true;
-        public string TitleText { get; set; } = "";
-        public bool TitleVisible { get; set; }
 
         internal override bool IsInlineContainer => true;
         internal override bool HasMenu => false;
@@ -680,8 +632,6 @@ namespace DevComponents.DotNetBar
         }
     }
 
-    public enum eVerticalItemsAlignment { Top, Middle, Bottom }
-
     /// <summary>A gallery: an inline container (recent files list etc.).</summary>
     public class GalleryContainer : ItemContainer
     {
@@ -689,9 +639,6 @@ namespace DevComponents.DotNetBar
         public GalleryContainer(string name) : base(name) { }
         public bool EnableGalleryPopup { get; set; } = true;
         public bool PopupUsesStandardScrollbars { get; set; } = true;
-        public bool StretchGallery { get; set; }
-        public Size DefaultSize { get; set; }
-        public bool ScrollAnimation { get; set; }
     }
 
     /// <summary>Hosts any WinForms control inside a bar or menu.</summary>

@@ -14,11 +14,6 @@ namespace DevComponents.DotNetBar
     public class RibbonForm : Form
     {
         public bool EnableGlass { get; set; }
-        public bool EnableCustomStyle { get; set; }
-        public bool RenderFormIcon { get; set; } = true;
-        public bool RenderFormText { get; set; } = true;
-        public bool CloseBoxVisible { get => ControlBox; set => ControlBox = value; }
-        public bool FlattenMDIBorder { get; set; }
         public Color BorderColor { get; set; }
     }
 
@@ -77,7 +72,6 @@ namespace DevComponents.DotNetBar
         public string RibbonTabText { get; set; } = "";
         public bool AutoActivateTab { get; set; } = true;
         public bool AllowMerge { get; set; } = true;
-        public eRibbonTabColor RibbonTabColorTable { get; set; }
         public event EventHandler BeforeRibbonMerge;
         public event EventHandler AfterRibbonMerge;
         public event EventHandler BeforeRibbonUnmerge;
@@ -111,7 +105,6 @@ namespace DevComponents.DotNetBar
         }
         public RibbonTabItemGroup Group { get; set; }
         public eRibbonTabColor ColorTable { get; set; }
-        public string PredefinedColor { get; set; }
         internal bool IsMerged;
 
         /// <summary>The ribbon showing this tab, if any.</summary>
@@ -233,22 +226,8 @@ namespace DevComponents.DotNetBar
         public eDotNetBarStyle Style { get; set; } = eDotNetBarStyle.StyleManagerControlled;
         public int TabGroupHeight { get; set; }
         public bool TabGroupsVisible { get; set; }
-        public bool AutoExpand { get; set; } = true;
-        public bool AutoKeyboardExpand { get; set; } = true;
         public bool CanCustomize { get; set; } = true;
-        public bool MdiSystemItemVisible { get; set; } = true;
-        public bool UseCustomizeDialog { get; set; } = true;
-        public bool EnableQatPlacement { get; set; } = true;
-        public bool QatPositionedBelowRibbon { get; set; }
-        public Font CaptionFont { get; set; }
         public string LicenseKey { get; set; }
-        public bool ForeColorSet { get; set; }
-        public bool MouseWheelTabScrollEnabled { get; set; } = true;
-        public bool CategorizeMode { get; set; }
-
-        /// <summary>The strip that shows the tabs (for tests and tools).</summary>
-        [Browsable(false)]
-        public ToolStrip TabStrip => strip;
 
         public event EventHandler SelectedRibbonTabChanged;
         public event EventHandler ExpandedChanged;
@@ -542,31 +521,15 @@ namespace DevComponents.DotNetBar
         public bool AutoOverflowEnabled { get; set; } = true;
         public string LicenseKey { get; set; }
         public eDotNetBarStyle Style { get; set; } = eDotNetBarStyle.StyleManagerControlled;
-        public bool TitleVisible { get => title.Visible; set => title.Visible = value; }
-        public bool ResizeItemsToFit { get; set; } = true;
-        public bool AutoSizeItems { get; set; } = true;
         public eOrientation HorizontalItemAlignment { get; set; }
-        public eOrientation VerticalItemAlignment { get; set; }
         public eOrientation LayoutOrientation { get; set; }
-        public bool OverflowButtonVisible { get; set; }
-        public Image OverflowButtonImage { get; set; }
-        public bool FadeEffect { get; set; }
-        public bool DialogLauncherVisible { get; set; }
-        public event EventHandler LaunchDialog;
         public event EventHandler ItemClick;
-
-        /// <summary>The strip that shows the items (for tests and tools).</summary>
-        [Browsable(false)]
-        public ToolStrip ItemStrip => strip;
 
         public override string Text
         {
             get => base.Text;
             set { base.Text = value; if (title != null) title.Text = Markup.Strip(value); }
         }
-
-        /// <summary>Rebuilds the item views now.</summary>
-        public void RecalcLayout() { binder.ItemsChanged(); binder.EnsureBuilt(); }
 
         /// <summary>Width given by the designer, before the panel widened the bar.</summary>
         internal int DesignWidth = -1;

@@ -24,10 +24,7 @@ namespace DevComponents.DotNetBar
         public int BackColorGradientAngle { get; set; }
         public Image BackgroundImage { get; set; }
         public eStyleBackgroundImage BackgroundImagePosition { get; set; }
-        public int BackgroundImageAlpha { get; set; } = 255;
         public Color BorderColor { get; set; } = Color.Empty;
-        public Color BorderColor2 { get; set; } = Color.Empty;
-        public eColorSchemePart BorderColorSchemePart { get; set; }
         public eStyleBorderType Border { get; set; }
         public int BorderWidth { get; set; }
         public eStyleBorderType BorderTop { get; set; }
@@ -39,13 +36,7 @@ namespace DevComponents.DotNetBar
         public int BorderLeftWidth { get; set; }
         public int BorderRightWidth { get; set; }
         public Color BorderTopColor { get; set; } = Color.Empty;
-        public Color BorderBottomColor { get; set; } = Color.Empty;
-        public Color BorderLeftColor { get; set; } = Color.Empty;
-        public Color BorderRightColor { get; set; } = Color.Empty;
         public eColorSchemePart BorderTopColorSchemePart { get; set; }
-        public eColorSchemePart BorderBottomColorSchemePart { get; set; }
-        public eColorSchemePart BorderLeftColorSchemePart { get; set; }
-        public eColorSchemePart BorderRightColorSchemePart { get; set; }
         public Color TextColor { get; set; } = Color.Empty;
         public eColorSchemePart TextColorSchemePart { get; set; }
         public eStyleTextAlignment TextAlignment { get; set; }
@@ -72,7 +63,6 @@ namespace DevComponents.DotNetBar
     {
         public Color Color { get; set; } = Color.Empty;
         public eColorSchemePart ColorSchemePart { get; set; }
-        public int Alpha { get; set; } = 255;
     }
 
     /// <summary>Item/panel style used by PanelEx and PanelDockContainer.</summary>
@@ -80,7 +70,6 @@ namespace DevComponents.DotNetBar
     public class ItemStyle
     {
         public StringAlignment Alignment { get; set; }
-        public StringAlignment LineAlignment { get; set; }
         public ColorEx BackColor1 { get; } = new ColorEx();
         public ColorEx BackColor2 { get; } = new ColorEx();
         public ColorEx BorderColor { get; } = new ColorEx();
@@ -92,7 +81,6 @@ namespace DevComponents.DotNetBar
         public int CornerDiameter { get; set; }
         public eCornerType CornerType { get; set; }
         public Image BackgroundImage { get; set; }
-        public int BackgroundImageAlpha { get; set; } = 255;
         public Font Font { get; set; }
         public bool WordWrap { get; set; }
         public string Class { get; set; } = "";
@@ -145,10 +133,6 @@ namespace DevComponents.DotNetBar.Rendering
     {
         public System.Drawing.Color InnerBorder { get; set; }
         public System.Drawing.Color OuterBorder { get; set; }
-        public System.Drawing.Color Background { get; set; }
-        public System.Drawing.Color ControlBoxDefault { get; set; }
-        public System.Drawing.Color InsertMarker { get; set; }
-        public System.Drawing.Color SelectionMarker { get; set; }
     }
 }
 

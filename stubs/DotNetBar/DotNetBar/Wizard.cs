@@ -13,7 +13,7 @@ namespace DevComponents.DotNetBar
     /// <summary>One page of a Wizard; its button states decide the footer buttons while it is shown.</summary>
     public class WizardPage : Panel
     {
-        private eWizardButtonState nextVisible, nextEnabled, backVisible, backEnabled, finishEnabled, finishVisible, cancelVisible, cancelEnabled, helpVisible;
+        private eWizardButtonState nextVisible, nextEnabled, backVisible, backEnabled, finishEnabled, finishVisible, cancelVisible, cancelEnabled;
         private bool interior = true;
         private string title = "", description = "";
 
@@ -25,13 +25,11 @@ namespace DevComponents.DotNetBar
         public eWizardButtonState FinishButtonVisible { get => finishVisible; set { finishVisible = value; Changed(); } }
         public eWizardButtonState CancelButtonVisible { get => cancelVisible; set { cancelVisible = value; Changed(); } }
         public eWizardButtonState CancelButtonEnabled { get => cancelEnabled; set { cancelEnabled = value; Changed(); } }
-        public eWizardButtonState HelpButtonVisible { get => helpVisible; set { helpVisible = value; Changed(); } }
 
         /// <summary>Interior pages show the wizard header; exterior pages (false) use the whole area.</summary>
         public bool InteriorPage { get => interior; set { interior = value; Changed(); } }
         public string PageTitle { get => title; set { title = value ?? ""; Changed(); } }
         public string PageDescription { get => description; set { description = value ?? ""; Changed(); } }
-        public Image PageHeaderImage { get; set; }
         public ElementStyle Style { get; } = new ElementStyle();
         public ElementStyle StyleMouseDown { get; } = new ElementStyle();
         public ElementStyle StyleMouseOver { get; } = new ElementStyle();
@@ -162,34 +160,10 @@ namespace DevComponents.DotNetBar
         public Font HeaderCaptionFont { get => headerTitle.Font; set { if (value != null) headerTitle.Font = value; } }
         public Font HeaderDescriptionFont { get => headerDescription.Font; set { if (value != null) headerDescription.Font = value; } }
         public int HeaderDescriptionIndent { get => headerDescription.Left - headerTitle.Left; set => headerDescription.Left = headerTitle.Left + value; }
-        public Image HeaderImage { get; set; }
-        public int HeaderHeight { get => header.Height; set => header.Height = value; }
-        public int FooterHeight { get => footer.Height; set => footer.Height = value; }
         public string LicenseKey { get; set; }
         public eWizardStyle ButtonStyle { get; set; }
-        public int ButtonWidth { get; set; } = 75;
-        public int ButtonHeight { get; set; } = 23;
-        public int ButtonSpacingMajor { get; set; }
-        public int ButtonSpacingMinor { get; set; }
-        public bool HeaderTitleIndent { get; set; }
-        public bool FinishButtonAlwaysVisible { get; set; } = true;
-        public bool HelpButtonVisible { get => helpButton.Visible; set => helpButton.Visible = value; }
         public string CancelButtonText { get => cancelButton.Text; set => cancelButton.Text = value; }
-        public string NextButtonText { get => nextButton.Text; set => nextButton.Text = value; }
-        public string BackButtonText { get => backButton.Text; set => backButton.Text = value; }
-        public string FinishButtonText { get => finishButton.Text; set => finishButton.Text = value; }
-        public string HelpButtonText { get => helpButton.Text; set => helpButton.Text = value; }
-        public int CancelButtonTabIndex { get => cancelButton.TabIndex; set => cancelButton.TabIndex = value; }
-        public int NextButtonTabIndex { get => nextButton.TabIndex; set => nextButton.TabIndex = value; }
-        public int BackButtonTabIndex { get => backButton.TabIndex; set => backButton.TabIndex = value; }
         public int FinishButtonTabIndex { get => finishButton.TabIndex; set => finishButton.TabIndex = value; }
-        public int HelpButtonTabIndex { get => helpButton.TabIndex; set => helpButton.TabIndex = value; }
-
-        /// <summary>The footer buttons (for tests and tools).</summary>
-        [Browsable(false)] public Button BackButton => backButton;
-        [Browsable(false)] public Button NextButton => nextButton;
-        [Browsable(false)] public Button FinishButton => finishButton;
-        [Browsable(false)] public Button CancelButtonControl => cancelButton;
 
         public event CancelEventHandler NextButtonClick;
         public event CancelEventHandler BackButtonClick;
@@ -205,13 +179,6 @@ namespace DevComponents.DotNetBar
         {
             get => selected;
             set => ShowPage(value, eWizardPageChangeSource.Code);
-        }
-
-        [Browsable(false)]
-        public int SelectedPageIndex
-        {
-            get => selected == null ? -1 : WizardPages.IndexOf(selected);
-            set { if (value >= 0 && value < WizardPages.Count) SelectedPage = WizardPages[value]; }
         }
 
         private bool ShowPage(WizardPage page, eWizardPageChangeSource source)
