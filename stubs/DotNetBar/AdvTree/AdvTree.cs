@@ -86,62 +86,25 @@ namespace DevComponents.AdvTree
         [Browsable(false)]
         public ScrollBar VScrollBar => scrollShown ? vScroll : null;
 
-        [Browsable(false)]
-        public ScrollBar HScrollBar => null;
-
-        [Browsable(false)]
-        public bool VScrollBarVisible => scrollShown;
-
         // ------------------------------------------------------------------ cosmetic / configuration
 
         public ElementStyle BackgroundStyle { get; } = new ElementStyle();
         public ElementStyle NodeStyle { get; set; }
-        public ElementStyle NodeStyleSelected { get; set; }
-        public ElementStyle NodeStyleMouseOver { get; set; }
-        public ElementStyle NodeStyleExpanded { get; set; }
-        public ElementStyle CellStyleDefault { get; set; }
-        public ElementStyle CellStyleSelected { get; set; }
-        public ElementStyle CellStyleMouseOver { get; set; }
-        public ElementStyle CellStyleDisabled { get; set; }
-        public ElementStyle ColumnStyleNormal { get; set; }
         public NodeConnector NodesConnector { get; set; }
-        public NodeConnector SelectedPathConnector { get; set; }
-        public NodeConnector RootConnector { get; set; }
         public string LicenseKey { get; set; }
         public bool AllowUserToResizeColumns { get; set; } = true;
-        public bool AllowUserToReorderColumns { get; set; }
         public bool AllowExternalDrop { get; set; } = true;
         public bool MultiNodeDragCountVisible { get; set; } = true;
         public bool MultiNodeDragDropAllowed { get; set; } = true;
         public bool TouchEnabled { get; set; }
         public bool DragDropNodeCopyEnabled { get; set; } = true;
         public bool MultiSelect { get; set; }
-        public bool SelectionBox { get; set; } = true;
-        public bool SelectionBoxStyle { get; set; }
-        public eSelectionStyle SelectionStyle { get; set; } = eSelectionStyle.HighlightCells;
-        public bool HotTracking { get; set; }
-        public bool HideSelection { get; set; }
-        public bool GridRowLines { get; set; }
-        public bool GridColumnLines { get; set; } = true;
         public Color GridLinesColor { get; set; } = Color.Empty;
-        public Color AlternateRowColor { get; set; } = Color.Empty;
-        public eExpandButtonType ExpandButtonType { get; set; } = eExpandButtonType.Rectangle;
-        public Image ExpandButtonImage { get; set; }
-        public Image CollapseButtonImage { get; set; }
-        public Color ExpandBorderColor { get; set; } = Color.Empty;
-        public Color ExpandLineColor { get; set; } = Color.Empty;
         public ImageList ImageList { get; set; }
-        public bool KeyboardSearchEnabled { get; set; } = true;
         public bool AutoScroll { get; set; } = true;
-        public bool CellHorizontalSpacing { get; set; }
-        public int NodeSpacing { get; set; } = 3;
-        public bool ColumnsBackgroundStyle { get; set; }
-        public bool DisplayRootNode { get; set; }
         public bool AntiAlias { get; set; } = true;
-        public bool CellEdit { get; set; }
         public bool DoubleClickTogglesNode { get; set; } = true;
         public bool ExpandButtonVisible { get; set; } = true;
-        public bool ShowFocusRectangle { get; set; }
         public bool FullRowSelect { get; set; } = true;
 
         /// <summary>Width kept for the expand button (0 hides it, as for flat lists).</summary>
@@ -182,8 +145,6 @@ namespace DevComponents.AdvTree
         public event TreeNodeMouseEventHandler NodeMouseDown;
         public event TreeNodeMouseEventHandler NodeMouseUp;
         public event TreeNodeMouseEventHandler NodeMouseMove;
-        public event EventHandler NodeMouseEnter;
-        public event EventHandler NodeMouseLeave;
         public event CellEditEventHandler BeforeCellEdit;
         public event CellEditEventHandler CellEditEnding;
         public event CellEditEventHandler AfterCellEdit;
@@ -194,7 +155,6 @@ namespace DevComponents.AdvTree
         public event TreeDragDropEventHandler AfterNodeDrop;
         public event AdvTreeCellCancelEventHandler BeforeCheck;
         public event AdvTreeCellEventHandler AfterCheck;
-        public event EventHandler ColumnHeaderMouseUp;
 
         internal void RaiseBeforeExpand(AdvTreeNodeCancelEventArgs e) => BeforeExpand?.Invoke(this, e);
         internal void RaiseAfterExpand(AdvTreeNodeEventArgs e) => AfterExpand?.Invoke(this, e);
@@ -212,10 +172,6 @@ namespace DevComponents.AdvTree
             get => selectedNode;
             set => SelectNode(value, eTreeAction.Code);
         }
-
-        /// <summary>Selected nodes (this tree selects one node at a time).</summary>
-        [Browsable(false)]
-        public Node[] SelectedNodes => selectedNode == null ? new Node[0] : new[] { selectedNode };
 
         /// <summary>Index of the selected node among the shown rows; setting it selects that row.</summary>
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
@@ -281,16 +237,6 @@ namespace DevComponents.AdvTree
         {
             if (updateCount > 0) updateCount--;
             if (updateCount == 0 && performLayoutAndRefresh) RequestRefresh(true);
-        }
-
-        [Browsable(false)]
-        public bool IsUpdateSuspended => updateCount > 0;
-
-        public void RecalcLayout()
-        {
-            layoutDirty = true;
-            EnsureLayout();
-            Invalidate();
         }
 
         public override void Refresh()
@@ -557,14 +503,6 @@ namespace DevComponents.AdvTree
 
         public Node GetNodeAt(Point p) => GetNodeAt(p.X, p.Y);
 
-        /// <summary>The cell at a client point, or null.</summary>
-        public Cell GetCellAt(int x, int y)
-        {
-            var node = HitTest(x, y, out Part part, out int cellIndex);
-            if (node == null) return null;
-            return node.Cells[cellIndex < 0 ? 0 : cellIndex];
-        }
-
         internal Rectangle GetNodeBounds(Node node)
         {
             EnsureLayout();
@@ -582,27 +520,6 @@ namespace DevComponents.AdvTree
                 EnsureLayout();
                 return rows.ToArray();
             }
-        }
-
-        public void ExpandAll()
-        {
-            BeginUpdate();
-            try { foreach (Node n in Nodes.ToArray()) n.ExpandAll(); }
-            finally { EndUpdate(); }
-        }
-
-        public void CollapseAll()
-        {
-            BeginUpdate();
-            try { foreach (Node n in Nodes.ToArray()) n.CollapseAll(); }
-            finally { EndUpdate(); }
-        }
-
-        /// <summary>Finds the first node (anywhere in the tree) with the given Name.</summary>
-        public Node FindNodeByName(string name)
-        {
-            var found = Nodes.Find(name, true);
-            return found.Length > 0 ? found[0] : null;
         }
 
         // ------------------------------------------------------------------ painting
@@ -1010,10 +927,6 @@ namespace DevComponents.AdvTree
             dragNode = null;
         }
 
-        /// <summary>True while the user drags a node.</summary>
-        [Browsable(false)]
-        public bool IsDragDropInProgress => dragging;
-
         protected override void OnMouseCaptureChanged(EventArgs e)
         {
             if (dragging && !Capture) EndDragState();
@@ -1104,9 +1017,6 @@ namespace DevComponents.AdvTree
         /// <summary>The cell being edited, or null.</summary>
         [Browsable(false)]
         public Cell EditedCell => editCell;
-
-        [Browsable(false)]
-        public bool IsCellEditing => editCell != null;
 
         /// <summary>
         /// Starts editing <paramref name="cell"/>: BeforeCellEdit fires (its handler may change
@@ -1210,12 +1120,6 @@ namespace DevComponents.AdvTree
             editCell = null;
             if (editBox != null && editBox.Visible) editBox.Visible = false;
         }
-
-        /// <summary>Cancels the current in-place edit.</summary>
-        public void CancelCellEdit() => EndCellEdit(true, eTreeAction.Code);
-
-        /// <summary>Ends the current in-place edit keeping the typed text.</summary>
-        public void EndCellEditing() => EndCellEdit(false, eTreeAction.Code);
 
         protected override void Dispose(bool disposing)
         {

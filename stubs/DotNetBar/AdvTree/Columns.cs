@@ -33,8 +33,6 @@ namespace DevComponents.AdvTree
         }
 
         public bool AutoSize { get; set; }
-        public bool AutoSizeMinHeader { get; set; }
-        public bool AutoSizeMode { get; set; }
     }
 
     /// <summary>A column of the tree.</summary>
@@ -71,18 +69,10 @@ namespace DevComponents.AdvTree
 
         public bool Editable { get; set; } = true;
         public bool ShowToolTips { get; set; } = true;
-        public bool Sortable { get; set; } = true;
         public eSortDirection SortDirection { get; set; }
-        public int MinimumWidth { get; set; }
-        public int MaxInputLength { get; set; }
-        public string DataFieldName { get; set; }
-        public string EditorType { get; set; }
-        public string StyleNormal { get; set; } = "";
         public string StyleMouseOver { get; set; } = "";
         public string StyleMouseDown { get; set; } = "";
-        public string CellsStyleName { get; set; } = "";
         public Image Image { get; set; }
-        public string ColumnName { get => Name; set => Name = value; }
         public int Index => Owner == null ? -1 : Owner.IndexOf(this);
 
         public override string ToString() => Markup.Strip(Text);

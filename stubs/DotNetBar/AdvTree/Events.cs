@@ -11,12 +11,6 @@ namespace DevComponents.AdvTree
     /// <summary>Sort direction of a column.</summary>
     public enum eSortDirection { None, Ascending, Descending }
 
-    /// <summary>Selection mode of the tree.</summary>
-    public enum eSelectionStyle { HighlightCells, FullRowSelect, NodeMarker }
-
-    /// <summary>Where the expand button of a node is drawn.</summary>
-    public enum eExpandButtonType { Rectangle, Ellipse, Triangle, Image }
-
     public class AdvTreeNodeEventArgs : EventArgs
     {
         public AdvTreeNodeEventArgs(eTreeAction action, Node node) { Action = action; Node = node; }
@@ -83,7 +77,6 @@ namespace DevComponents.AdvTree
         public Node OldParentNode { get; }
         public Node NewParentNode { get; set; }
         public int InsertPosition { get; set; }
-        public bool IsCopy { get; set; }
         public Node[] Nodes => Node == null ? new Node[0] : new[] { Node };
     }
 

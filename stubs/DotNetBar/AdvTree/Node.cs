@@ -93,34 +93,6 @@ namespace DevComponents.AdvTree
             }
         }
 
-        [Browsable(false)]
-        public Node NextNode
-        {
-            get
-            {
-                if (ParentCollection == null) return null;
-                int i = Index;
-                return i >= 0 && i + 1 < ParentCollection.Count ? ParentCollection[i + 1] : null;
-            }
-        }
-
-        [Browsable(false)]
-        public Node PrevNode
-        {
-            get
-            {
-                if (ParentCollection == null) return null;
-                int i = Index;
-                return i > 0 ? ParentCollection[i - 1] : null;
-            }
-        }
-
-        [Browsable(false)]
-        public Node FirstNode => Nodes.Count > 0 ? Nodes[0] : null;
-
-        [Browsable(false)]
-        public Node LastNode => Nodes.Count > 0 ? Nodes[Nodes.Count - 1] : null;
-
         /// <summary>True when this node is <paramref name="node"/> or one of its ancestors.</summary>
         public bool IsParentOf(Node node)
         {
@@ -140,8 +112,6 @@ namespace DevComponents.AdvTree
 
         public string Name { get; set; } = "";
         public object Tag { get; set; }
-        public string DataKey { get; set; }
-        public object DataKeyString { get; set; }
         public string Tooltip { get; set; } = "";
 
         /// <summary>Image shown before the text.</summary>
@@ -152,9 +122,6 @@ namespace DevComponents.AdvTree
         }
 
         public Image ImageExpanded { get; set; }
-        public Image ImageMouseOver { get; set; }
-        public int ImageIndex { get; set; } = -1;
-        public string ImageKey { get; set; }
 
         /// <summary>A control shown for the node; kept as a value.</summary>
         public Control HostedControl { get; set; }
@@ -187,18 +154,6 @@ namespace DevComponents.AdvTree
         public bool Editable { get; set; } = true;
         public bool DragDropEnabled { get; set; } = true;
         public bool FullRowBackground { get; set; }
-        public bool ExpandVisibility { get; set; } = true;
-
-        /// <summary>True when the node is the tree's selected node.</summary>
-        [Browsable(false)]
-        public bool IsSelected
-        {
-            get
-            {
-                var t = TreeControl;
-                return t != null && t.SelectedNode == this;
-            }
-        }
 
         // check box of the node itself (main cell)
         public bool CheckBoxVisible
@@ -206,10 +161,6 @@ namespace DevComponents.AdvTree
             get => checkBoxVisible;
             set { checkBoxVisible = value; Changed(); }
         }
-
-        public bool CheckBoxThreeState { get; set; }
-        public eCheckBoxStyle CheckBoxStyle { get; set; }
-        public CheckBoxAlignment CheckBoxAlignment { get; set; }
 
         public bool Checked
         {
@@ -244,13 +195,7 @@ namespace DevComponents.AdvTree
         // ------------------------------------------------------------------ styles (cosmetic)
 
         public ElementStyle Style { get; set; }
-        public ElementStyle StyleSelected { get; set; }
         public ElementStyle StyleMouseOver { get; set; }
-        public ElementStyle StyleExpanded { get; set; }
-        public ElementStyle StyleDisabled { get; set; }
-        public NodeConnector ParentConnector { get; set; }
-        public NodeConnector ChildNodesConnector { get; set; }
-        public int ExpandPartWidth { get; set; }
 
         // ------------------------------------------------------------------ actions
 
@@ -272,13 +217,6 @@ namespace DevComponents.AdvTree
             tree?.RaiseAfterExpand(new AdvTreeNodeEventArgs(action, this));
         }
 
-        /// <summary>Expands the node and all of its descendants.</summary>
-        public void ExpandAll()
-        {
-            Expand(eTreeAction.Code);
-            foreach (Node n in Nodes.ToArray()) n.ExpandAll();
-        }
-
         public void Collapse() => Collapse(eTreeAction.Code);
 
         public void Collapse(eTreeAction action)
@@ -294,12 +232,6 @@ namespace DevComponents.AdvTree
             expanded = false;
             StructureChanged();
             tree?.RaiseAfterCollapse(new AdvTreeNodeEventArgs(action, this));
-        }
-
-        public void CollapseAll()
-        {
-            foreach (Node n in Nodes.ToArray()) n.CollapseAll();
-            Collapse(eTreeAction.Code);
         }
 
         public void Toggle() => Toggle(eTreeAction.Code);
@@ -358,13 +290,6 @@ namespace DevComponents.AdvTree
             return n;
         }
 
-        public Node DeepCopy()
-        {
-            var n = Copy();
-            foreach (Node c in Nodes) n.Nodes.Add(c.DeepCopy());
-            return n;
-        }
-
         public override string ToString() => Markup.Strip(Text);
 
         // ------------------------------------------------------------------ change notification
@@ -375,8 +300,6 @@ namespace DevComponents.AdvTree
         /// <summary>The set of shown rows changed.</summary>
         internal void StructureChanged() => TreeControl?.RequestRefresh(true);
     }
-
-    public enum CheckBoxAlignment { Left, Right, Near, Far }
 
     /// <summary>Child nodes of a node, or the top-level nodes of a tree.</summary>
     public class NodeCollection : IList<Node>, IList
@@ -578,9 +501,7 @@ namespace DevComponents.AdvTree
         public bool Editable { get; set; } = true;
         public bool Enabled { get; set; } = true;
         public bool Visible { get; set; } = true;
-        public bool Selectable { get; set; } = true;
         public bool WordWrap { get; set; }
-        public string TextDisplayFormat { get; set; } = "";
         public CellImages Images { get; } = new CellImages();
         public Image Image { get => Images.Image; set { Images.Image = value; Parent?.Changed(); } }
         public bool CheckBoxVisible { get; set; }
@@ -588,9 +509,7 @@ namespace DevComponents.AdvTree
         public CheckState CheckState { get => checkState; set { checkState = value; Parent?.Changed(); } }
 
         public ElementStyle StyleNormal { get; set; }
-        public ElementStyle StyleSelected { get; set; }
         public ElementStyle StyleMouseOver { get; set; }
-        public ElementStyle StyleDisabled { get; set; }
 
         /// <summary>A control shown in the cell; kept as a value.</summary>
         public Control HostedControl { get; set; }
@@ -640,11 +559,6 @@ namespace DevComponents.AdvTree
     public class CellImages
     {
         public Image Image { get; set; }
-        public Image ImageMouseOver { get; set; }
-        public Image ImageDisabled { get; set; }
-        public Image ImageExpanded { get; set; }
-        public int ImageIndex { get; set; } = -1;
-        public string ImageKey { get; set; }
     }
 
     /// <summary>The cells of a node.</summary>
