@@ -135,16 +135,11 @@ namespace DevComponents.AdvTree
 
         public event AdvTreeNodeCancelEventHandler BeforeExpand;
         public event AdvTreeNodeEventHandler AfterExpand;
-        public event AdvTreeNodeCancelEventHandler BeforeCollapse;
         public event AdvTreeNodeEventHandler AfterCollapse;
         public event AdvTreeNodeCancelEventHandler BeforeNodeSelect;
         public event AdvTreeNodeEventHandler AfterNodeSelect;
         public event EventHandler SelectionChanged;
         public event TreeNodeMouseEventHandler NodeClick;
-        public event TreeNodeMouseEventHandler NodeDoubleClick;
-        public event TreeNodeMouseEventHandler NodeMouseDown;
-        public event TreeNodeMouseEventHandler NodeMouseUp;
-        public event TreeNodeMouseEventHandler NodeMouseMove;
         public event CellEditEventHandler BeforeCellEdit;
         public event CellEditEventHandler CellEditEnding;
         public event CellEditEventHandler AfterCellEdit;
@@ -153,15 +148,10 @@ namespace DevComponents.AdvTree
         public event TreeDragFeedbackEventHander NodeDragFeedback;
         public event TreeDragDropEventHandler BeforeNodeDrop;
         public event TreeDragDropEventHandler AfterNodeDrop;
-        public event AdvTreeCellCancelEventHandler BeforeCheck;
-        public event AdvTreeCellEventHandler AfterCheck;
 
         internal void RaiseBeforeExpand(AdvTreeNodeCancelEventArgs e) => BeforeExpand?.Invoke(this, e);
         internal void RaiseAfterExpand(AdvTreeNodeEventArgs e) => AfterExpand?.Invoke(this, e);
-        internal void RaiseBeforeCollapse(AdvTreeNodeCancelEventArgs e) => BeforeCollapse?.Invoke(this, e);
         internal void RaiseAfterCollapse(AdvTreeNodeEventArgs e) => AfterCollapse?.Invoke(this, e);
-        internal void RaiseBeforeCheck(AdvTreeCellCancelEventArgs e) => BeforeCheck?.Invoke(this, e);
-        internal void RaiseAfterCheck(AdvTreeCellEventArgs e) => AfterCheck?.Invoke(this, e);
 
         // ------------------------------------------------------------------ selection
 
@@ -731,7 +721,6 @@ namespace DevComponents.AdvTree
                     mouseDownNode = node;
                     mouseDownPoint = e.Location;
                 }
-                NodeMouseDown?.Invoke(this, new TreeNodeMouseEventArgs(node, e.Button, e.Clicks, e.Delta, e.X, e.Y));
             }
             base.OnMouseDown(e);
         }
@@ -752,8 +741,6 @@ namespace DevComponents.AdvTree
             {
                 UpdateHoverTip(e.X, e.Y);
             }
-            var n = GetNodeAt(e.X, e.Y);
-            if (n != null) NodeMouseMove?.Invoke(this, new TreeNodeMouseEventArgs(n, e.Button, e.Clicks, e.Delta, e.X, e.Y));
             base.OnMouseMove(e);
         }
 
@@ -771,7 +758,6 @@ namespace DevComponents.AdvTree
                 if (node == down)
                 {
                     var args = new TreeNodeMouseEventArgs(node, e.Button, e.Clicks, e.Delta, e.X, e.Y);
-                    NodeMouseUp?.Invoke(this, args);
                     NodeClick?.Invoke(this, args);
                 }
             }
@@ -785,7 +771,6 @@ namespace DevComponents.AdvTree
             var node = HitTest(e.X, e.Y, out Part part, out int cellIndex);
             if (node != null && part != Part.Expand && part != Part.CheckBox && part != Part.HostedItem)
             {
-                NodeDoubleClick?.Invoke(this, new TreeNodeMouseEventArgs(node, e.Button, e.Clicks, e.Delta, e.X, e.Y));
                 if (e.Button == MouseButtons.Left && DoubleClickTogglesNode && node.Nodes.Count > 0 && node.TreeControl == this)
                     node.Toggle(eTreeAction.Mouse);
             }

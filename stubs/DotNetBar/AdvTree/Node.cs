@@ -180,16 +180,8 @@ namespace DevComponents.AdvTree
         public void SetChecked(CheckState state, eTreeAction action)
         {
             if (checkState == state) return;
-            var tree = TreeControl;
-            if (tree != null)
-            {
-                var be = new AdvTreeCellCancelEventArgs(action, Cells[0]);
-                tree.RaiseBeforeCheck(be);
-                if (be.Cancel) return;
-            }
             checkState = state;
             Changed();
-            tree?.RaiseAfterCheck(new AdvTreeCellEventArgs(action, Cells[0]));
         }
 
         // ------------------------------------------------------------------ styles (cosmetic)
@@ -223,12 +215,6 @@ namespace DevComponents.AdvTree
         {
             if (!expanded) return;
             var tree = TreeControl;
-            if (tree != null)
-            {
-                var e = new AdvTreeNodeCancelEventArgs(action, this);
-                tree.RaiseBeforeCollapse(e);
-                if (e.Cancel) return;
-            }
             expanded = false;
             StructureChanged();
             tree?.RaiseAfterCollapse(new AdvTreeNodeEventArgs(action, this));

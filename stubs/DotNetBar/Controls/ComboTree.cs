@@ -60,9 +60,6 @@ namespace DevComponents.DotNetBar.Controls
         /// <summary>Raised after the selected node changed (e.Node is the new node or null).</summary>
         public event AdvTreeNodeEventHandler SelectionChanged;
 
-        public event EventHandler DropDownOpening;
-        public event EventHandler DropDownClosed;
-
         // ------------------------------------------------------------------ cosmetic / configuration
 
         public ElementStyle BackgroundStyle { get; } = new ElementStyle();
@@ -126,9 +123,8 @@ namespace DevComponents.DotNetBar.Controls
                 host = new ToolStripControlHost(tree) { Margin = Padding.Empty, Padding = Padding.Empty, AutoSize = false, ControlAlign = ContentAlignment.TopLeft };
                 dropDown = new ToolStripDropDown { Padding = Padding.Empty, AutoSize = false, DropShadowEnabled = false };
                 dropDown.Items.Add(host);
-                dropDown.Closed += (s, e) => { pressed = false; Invalidate(); DropDownClosed?.Invoke(this, EventArgs.Empty); };
+                dropDown.Closed += (s, e) => { pressed = false; Invalidate(); };
             }
-            DropDownOpening?.Invoke(this, EventArgs.Empty);
             int width = Math.Max(Width, ColumnsWidth() + 24);
             int rowsShown = Math.Max(1, Math.Min(12, tree.VisibleNodes.Length));
             int height = DropDownHeight > 0 ? DropDownHeight

@@ -137,7 +137,6 @@ namespace DevComponents.DotNetBar
         public event EventHandler VisibleChanged;
         public event EventHandler EnabledChanged;
         public event EventHandler GotFocus;
-        public event EventHandler LostFocus;
         public event MouseEventHandler MouseDown;
         public event MouseEventHandler MouseUp;
         public event EventHandler MouseEnter;
@@ -148,7 +147,6 @@ namespace DevComponents.DotNetBar
         protected virtual void OnClick(EventArgs e) => Click?.Invoke(this, e);
         protected virtual void OnDoubleClick(EventArgs e) => DoubleClick?.Invoke(this, e);
         internal void RaiseGotFocus() => GotFocus?.Invoke(this, EventArgs.Empty);
-        internal void RaiseLostFocus() => LostFocus?.Invoke(this, EventArgs.Empty);
         internal void RaiseMouseDown(MouseEventArgs e) => MouseDown?.Invoke(this, e);
         internal void RaiseMouseUp(MouseEventArgs e) => MouseUp?.Invoke(this, e);
         internal void RaiseMouseEnter() => MouseEnter?.Invoke(this, EventArgs.Empty);

@@ -488,8 +488,6 @@ namespace DevComponents.DotNetBar
             }
         }
 
-        public event EventHandler<SuperTabStripSelectedTabChangedEventArgs> SelectedTabChanged;
-        public event EventHandler<SuperTabStripSelectedTabChangingEventArgs> SelectedTabChanging;
 
         [Browsable(false)]
         public SuperTabItem SelectedTab
@@ -508,13 +506,8 @@ namespace DevComponents.DotNetBar
         internal void SelectTab(SuperTabItem tab, eEventSource source)
         {
             if (tab == null || tab == selected || !Tabs.Contains(tab)) return;
-            var old = selected;
-            var ce = new SuperTabStripSelectedTabChangingEventArgs(old, tab, source);
-            SelectedTabChanging?.Invoke(this, ce);
-            if (ce.Cancel) return;
             selected = tab;
             UpdatePanels();
-            SelectedTabChanged?.Invoke(this, new SuperTabStripSelectedTabChangedEventArgs(old, tab, source));
         }
 
         internal void OnTabVisibilityChanged(SuperTabItem tab)

@@ -310,8 +310,6 @@ namespace DevComponents.DotNetBar
         public bool AntiAlias { get; set; }
 
         public event MarkupLinkClickEventHandler MarkupLinkClick;
-        public event EventHandler TooltipClosed;
-        public event EventHandler BeforeTooltipDisplay;
 
         /// <summary>Assigns (or with null removes) the tooltip of a BaseItem or Control.</summary>
         public void SetSuperTooltip(object component, SuperTooltipInfo info)
@@ -340,7 +338,7 @@ namespace DevComponents.DotNetBar
         {
             hideTimer.Stop();
             showTimer.Stop();
-            if (window != null && !window.IsDisposed) { window.Hide(); TooltipClosed?.Invoke(this, EventArgs.Empty); }
+            if (window != null && !window.IsDisposed) { window.Hide(); }
             shownFor = null;
         }
 
@@ -370,7 +368,6 @@ namespace DevComponents.DotNetBar
         private void ShowTooltip(object component, Func<Rectangle> bounds)
         {
             if (!infos.TryGetValue(component, out var info)) return;
-            BeforeTooltipDisplay?.Invoke(component, EventArgs.Empty);
             if (window == null || window.IsDisposed) window = new TooltipWindow(this);
             window.SetContent(info);
             var r = bounds();

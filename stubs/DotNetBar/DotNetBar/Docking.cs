@@ -391,9 +391,6 @@ namespace DevComponents.DotNetBar
 
         public event DotNetBarManager.BarClosingEventHandler Closing;
         public event DockTabClosingEventHandler DockTabClosing;
-        public event EventHandler DockTabClosed;
-        public event DockTabChangeEventHandler DockTabChange;
-        public event EventHandler AutoHideChanged;
         public event EventHandler ItemClick;
 
         /// <summary>The dock tab whose control is shown.</summary>
@@ -410,10 +407,6 @@ namespace DevComponents.DotNetBar
             {
                 if (value == null || !Items.Contains(value)) return;
                 if (selectedItem == value) { LayoutDock(); return; }
-                var old = selectedItem;
-                var e = new DockTabChangeEventArgs(old) { NewTab = value };
-                DockTabChange?.Invoke(this, e);
-                if (e.Cancel) return;
                 selectedItem = value;
                 LayoutDock();
                 foreach (var i in DockItems) i.Refresh();
@@ -429,7 +422,6 @@ namespace DevComponents.DotNetBar
                 if (autoHide == value) return;
                 autoHide = value;
                 LayoutDock();
-                AutoHideChanged?.Invoke(this, EventArgs.Empty);
                 (Parent as DockSite)?.PerformLayout();
                 UpdateParentSize();
             }
@@ -484,7 +476,6 @@ namespace DevComponents.DotNetBar
                 if (e.Cancel) return;
                 sel.Visible = false;
                 if (e.RemoveDockTab) Items.Remove(sel);
-                DockTabClosed?.Invoke(this, EventArgs.Empty);
                 return;
             }
             if (sel != null && visibleItems.Count <= 1 && DockTabClosing != null && CloseSingleTab)

@@ -72,7 +72,6 @@ namespace DevComponents.DotNetBar
 
         public event EventHandler CheckedChanged;
         public event DotNetBarManager.PopupOpenEventHandler PopupOpen;
-        public event EventHandler PopupShowing;
 
         protected virtual void OnCheckedChanged(EventArgs e)
         {
@@ -85,7 +84,6 @@ namespace DevComponents.DotNetBar
         {
             var e = new PopupOpenEventArgs();
             PopupOpen?.Invoke(this, e);
-            if (!e.Cancel) PopupShowing?.Invoke(this, EventArgs.Empty);
             return !e.Cancel;
         }
 
@@ -410,8 +408,6 @@ namespace DevComponents.DotNetBar
             };
             Combo.TextChanged += (s, e) => { if (!inSync) base.OnTextChanged(EventArgs.Empty); };
             Combo.GotFocus += (s, e) => RaiseGotFocus();
-            Combo.LostFocus += (s, e) => RaiseLostFocus();
-            Combo.DropDown += (s, e) => ComboBoxDropDown?.Invoke(this, EventArgs.Empty);
         }
         public ComboBoxItem(string name) : this() { Name = name; }
         public ComboBoxItem(string name, string text) : this() { Name = name; Caption = text; }
@@ -451,7 +447,6 @@ namespace DevComponents.DotNetBar
         public ComboBox ComboBoxEx => Combo;
 
         public event EventHandler SelectedIndexChanged;
-        public event EventHandler ComboBoxDropDown;
 
         /// <summary>Runs <paramref name="method"/> on the thread that owns the combo box.</summary>
         public void Invoke(MethodInvoker method) => UiInvoke.Run(this, Combo, method);
@@ -500,8 +495,6 @@ namespace DevComponents.DotNetBar
             Box = new TextBox { Width = 64 };
             Box.TextChanged += (s, e) => OnTextChanged(EventArgs.Empty);
             Box.GotFocus += (s, e) => RaiseGotFocus();
-            Box.LostFocus += (s, e) => RaiseLostFocus();
-            Box.KeyDown += (s, e) => KeyDown?.Invoke(this, e);
             Box.KeyUp += (s, e) => KeyUp?.Invoke(this, e);
         }
         public TextBoxItem(string name) : this() { Name = name; }
@@ -522,7 +515,6 @@ namespace DevComponents.DotNetBar
         public bool ReadOnly { get => Box.ReadOnly; set => Box.ReadOnly = value; }
         [Browsable(false)]
         public TextBox TextBox => Box;
-        public event KeyEventHandler KeyDown;
         public event KeyEventHandler KeyUp;
 
         internal override ToolStripItem CreateView(ViewKind kind)

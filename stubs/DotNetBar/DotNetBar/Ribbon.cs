@@ -72,14 +72,6 @@ namespace DevComponents.DotNetBar
         public string RibbonTabText { get; set; } = "";
         public bool AutoActivateTab { get; set; } = true;
         public bool AllowMerge { get; set; } = true;
-        public event EventHandler BeforeRibbonMerge;
-        public event EventHandler AfterRibbonMerge;
-        public event EventHandler BeforeRibbonUnmerge;
-        public event EventHandler AfterRibbonUnmerge;
-        internal void RaiseBeforeMerge() => BeforeRibbonMerge?.Invoke(this, EventArgs.Empty);
-        internal void RaiseAfterMerge() => AfterRibbonMerge?.Invoke(this, EventArgs.Empty);
-        internal void RaiseBeforeUnmerge() => BeforeRibbonUnmerge?.Invoke(this, EventArgs.Empty);
-        internal void RaiseAfterUnmerge() => AfterRibbonUnmerge?.Invoke(this, EventArgs.Empty);
     }
 
     public enum eRibbonTabColor { Default, Magenta, Green, Orange }
@@ -230,9 +222,6 @@ namespace DevComponents.DotNetBar
         public string LicenseKey { get; set; }
 
         public event EventHandler SelectedRibbonTabChanged;
-        public event EventHandler ExpandedChanged;
-        public event EventHandler BeforeRibbonMerge;
-        public event EventHandler AfterRibbonMerge;
 
         /// <summary>The selected tab; setting it selects the tab.</summary>
         [Browsable(false)]
@@ -254,7 +243,6 @@ namespace DevComponents.DotNetBar
                 UpdatePanels();
                 if (!value) Height = strip.Height + Padding.Vertical + 2;
                 else if (expandedHeight > 0) Height = expandedHeight;
-                ExpandedChanged?.Invoke(this, EventArgs.Empty);
             }
         }
 
@@ -382,7 +370,6 @@ namespace DevComponents.DotNetBar
             var containers = new List<RibbonBarMergeContainer>();
             FindContainers(form, containers);
             if (containers.Count == 0) return;
-            BeforeRibbonMerge?.Invoke(this, EventArgs.Empty);
             mergedForm = form;
             form.FormClosed += MergedFormClosed;
             form.Disposed += MergedFormClosed;
@@ -392,7 +379,6 @@ namespace DevComponents.DotNetBar
             foreach (var c in containers.OrderBy(c => c.MergeRibbonTabItemIndex))
             {
                 if (!c.AllowMerge) continue;
-                c.RaiseBeforeMerge();
                 var rec = new MergeRecord
                 {
                     Container = c,
@@ -411,12 +397,10 @@ namespace DevComponents.DotNetBar
                 tab.Panel = c;
                 Items.Add(tab);
                 if (c.AutoActivateTab && activate == null) activate = tab;
-                c.RaiseAfterMerge();
             }
             binder.ItemsChanged();
             if (activate != null) SelectTab(activate);
             else UpdatePanels();
-            AfterRibbonMerge?.Invoke(this, EventArgs.Empty);
         }
 
         /// <summary>Removes the merged tabs and gives the containers back to their form.</summary>
@@ -431,7 +415,6 @@ namespace DevComponents.DotNetBar
             bool wasSelected = merged.Any(m => m.Tab == selected);
             foreach (var rec in merged)
             {
-                rec.Container.RaiseBeforeUnmerge();
                 Items.Remove(rec.Tab);
                 rec.Container.Visible = false;
                 rec.Container.RibbonTabItem = null;
@@ -444,7 +427,6 @@ namespace DevComponents.DotNetBar
                     rec.Container.Location = rec.OriginalLocation;
                     rec.Container.Size = rec.OriginalSize;
                 }
-                rec.Container.RaiseAfterUnmerge();
             }
             merged.Clear();
             if (wasSelected)

@@ -38,18 +38,10 @@ namespace DevComponents.DotNetBar
         public event CancelEventHandler NextButtonClick;
         public event CancelEventHandler BackButtonClick;
         public event CancelEventHandler FinishButtonClick;
-        public event CancelEventHandler CancelButtonClick;
-        public event EventHandler BeforePageDisplayed;
-        public event EventHandler AfterPageDisplayed;
-        public event EventHandler AfterPageHidden;
 
         internal void RaiseNext(CancelEventArgs e) => NextButtonClick?.Invoke(this, e);
         internal void RaiseBack(CancelEventArgs e) => BackButtonClick?.Invoke(this, e);
         internal void RaiseFinish(CancelEventArgs e) => FinishButtonClick?.Invoke(this, e);
-        internal void RaiseCancel(CancelEventArgs e) => CancelButtonClick?.Invoke(this, e);
-        internal void RaiseBeforeDisplayed() => BeforePageDisplayed?.Invoke(this, EventArgs.Empty);
-        internal void RaiseAfterDisplayed() => AfterPageDisplayed?.Invoke(this, EventArgs.Empty);
-        internal void RaiseAfterHidden() => AfterPageHidden?.Invoke(this, EventArgs.Empty);
 
         internal Wizard Wizard;
         private void Changed() => Wizard?.UpdateChrome();
@@ -138,7 +130,6 @@ namespace DevComponents.DotNetBar
             nextButton.Click += (s, e) => NavigateNext();
             finishButton.Click += (s, e) => NavigateFinish();
             cancelButton.Click += (s, e) => NavigateCancel();
-            helpButton.Click += (s, e) => HelpButtonClick?.Invoke(this, new CancelEventArgs());
             // right-to-left: Cancel rightmost, then Finish, Next, Back
             flow.Controls.Add(helpButton);
             flow.Controls.Add(cancelButton);
@@ -168,10 +159,6 @@ namespace DevComponents.DotNetBar
         public event CancelEventHandler NextButtonClick;
         public event CancelEventHandler BackButtonClick;
         public event CancelEventHandler FinishButtonClick;
-        public event CancelEventHandler CancelButtonClick;
-        public event CancelEventHandler HelpButtonClick;
-        public event WizardCancelPageChangeEventHandler WizardPageChanging;
-        public event WizardPageChangeEventHandler WizardPageChanged;
 
         /// <summary>The shown page; setting it shows that page.</summary>
         [Browsable(false)]
@@ -184,25 +171,17 @@ namespace DevComponents.DotNetBar
         private bool ShowPage(WizardPage page, eWizardPageChangeSource source)
         {
             if (page == null || page == selected) return page != null;
-            var old = selected;
-            var ce = new WizardCancelPageChangeEventArgs(old, page, source);
-            WizardPageChanging?.Invoke(this, ce);
-            if (ce.Cancel) return false;
-            page = ce.NewPage ?? page;
-            page.RaiseBeforeDisplayed();
             selected = page;
             foreach (var p in WizardPages)
             {
                 if (p == page) continue;
-                if (p.Visible) { p.Visible = false; if (p == old) p.RaiseAfterHidden(); }
+                if (p.Visible) { p.Visible = false; }
             }
             if (page.Parent != pageArea) pageArea.Controls.Add(page);
             page.Dock = DockStyle.Fill;
             page.Visible = true;
             page.BringToFront();
             UpdateChrome();
-            page.RaiseAfterDisplayed();
-            WizardPageChanged?.Invoke(this, new WizardPageChangeEventArgs(old, page, source));
             return true;
         }
 
@@ -282,13 +261,9 @@ namespace DevComponents.DotNetBar
             if (!e.Cancel) FinishButtonClick?.Invoke(this, e);
         }
 
-        /// <summary>As the Cancel button: raises CancelButtonClick; unless cancelled closes a modal parent form with Cancel.</summary>
+        /// <summary>As the Cancel button: closes a modal parent form with Cancel.</summary>
         public void NavigateCancel()
         {
-            var e = new CancelEventArgs();
-            selected?.RaiseCancel(e);
-            if (!e.Cancel) CancelButtonClick?.Invoke(this, e);
-            if (e.Cancel) return;
             var f = FindForm();
             if (f != null && f.Modal) f.DialogResult = DialogResult.Cancel;
         }

@@ -70,12 +70,10 @@ namespace DevComponents.Editors.DateTimeAdv
         }
 
         public event EventHandler ValueChanged;
-        public event EventHandler ValueObjectChanged;
 
         protected virtual void OnValueChanged(EventArgs e)
         {
             ValueChanged?.Invoke(this, e);
-            ValueObjectChanged?.Invoke(this, e);
         }
 
         private void PickerValueChanged(object sender, EventArgs e)
