@@ -27,22 +27,6 @@ namespace DevComponents.AdvTree
     public delegate void AdvTreeNodeEventHandler(object sender, AdvTreeNodeEventArgs e);
     public delegate void AdvTreeNodeCancelEventHandler(object sender, AdvTreeNodeCancelEventArgs e);
 
-    public class AdvTreeCellEventArgs : EventArgs
-    {
-        public AdvTreeCellEventArgs(eTreeAction action, Cell cell) { Action = action; Cell = cell; }
-        public eTreeAction Action { get; }
-        public Cell Cell { get; }
-    }
-
-    public class AdvTreeCellCancelEventArgs : AdvTreeCellEventArgs
-    {
-        public AdvTreeCellCancelEventArgs(eTreeAction action, Cell cell) : base(action, cell) { }
-        public bool Cancel { get; set; }
-    }
-
-    public delegate void AdvTreeCellEventHandler(object sender, AdvTreeCellEventArgs e);
-    public delegate void AdvTreeCellCancelEventHandler(object sender, AdvTreeCellCancelEventArgs e);
-
     /// <summary>Arguments of the in-place edit events. <see cref="Cell"/> is the edited cell.</summary>
     public class CellEditEventArgs : EventArgs
     {

@@ -332,21 +332,6 @@ namespace DevComponents.DotNetBar
 
     // ------------------------------------------------------------------ SuperTabControl
 
-    public class SuperTabStripSelectedTabChangedEventArgs : EventArgs
-    {
-        public SuperTabStripSelectedTabChangedEventArgs(BaseItem oldValue, BaseItem newValue, eEventSource source)
-        { OldValue = oldValue; NewValue = newValue; EventSource = source; }
-        public BaseItem OldValue { get; }
-        public BaseItem NewValue { get; }
-        public eEventSource EventSource { get; }
-    }
-
-    public class SuperTabStripSelectedTabChangingEventArgs : SuperTabStripSelectedTabChangedEventArgs
-    {
-        public SuperTabStripSelectedTabChangingEventArgs(BaseItem oldValue, BaseItem newValue, eEventSource source) : base(oldValue, newValue, source) { }
-        public bool Cancel { get; set; }
-    }
-
     /// <summary>A tab of a SuperTabControl; AttachedControl is the panel it shows.</summary>
     public class SuperTabItem : BaseItem
     {

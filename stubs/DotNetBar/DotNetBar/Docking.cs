@@ -32,15 +32,6 @@ namespace DevComponents.DotNetBar
 
     public delegate void DockTabClosingEventHandler(object sender, DockTabClosingEventArgs e);
 
-    public class DockTabChangeEventArgs : EventArgs
-    {
-        public DockTabChangeEventArgs(DockContainerItem oldTab) { OldTab = oldTab; }
-        public DockContainerItem OldTab { get; }
-        public DockContainerItem NewTab { get; internal set; }
-        public bool Cancel { get; set; }
-    }
-    public delegate void DockTabChangeEventHandler(object sender, DockTabChangeEventArgs e);
-
     /// <summary>A tab of a dock window; Control is the panel it shows.</summary>
     public class DockContainerItem : BaseItem
     {

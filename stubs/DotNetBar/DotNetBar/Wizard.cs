@@ -76,26 +76,6 @@ namespace DevComponents.DotNetBar
         }
     }
 
-    public class WizardCancelPageChangeEventArgs : CancelEventArgs
-    {
-        public WizardCancelPageChangeEventArgs(WizardPage oldPage, WizardPage newPage, eWizardPageChangeSource source)
-        { OldPage = oldPage; NewPage = newPage; PageChangeSource = source; }
-        public WizardPage OldPage { get; }
-        public WizardPage NewPage { get; set; }
-        public eWizardPageChangeSource PageChangeSource { get; }
-    }
-    public delegate void WizardCancelPageChangeEventHandler(object sender, WizardCancelPageChangeEventArgs e);
-
-    public class WizardPageChangeEventArgs : EventArgs
-    {
-        public WizardPageChangeEventArgs(WizardPage oldPage, WizardPage newPage, eWizardPageChangeSource source)
-        { OldPage = oldPage; NewPage = newPage; PageChangeSource = source; }
-        public WizardPage OldPage { get; }
-        public WizardPage NewPage { get; }
-        public eWizardPageChangeSource PageChangeSource { get; }
-    }
-    public delegate void WizardPageChangeEventHandler(object sender, WizardPageChangeEventArgs e);
-
     public enum eWizardPageChangeSource { BackButton, NextButton, Code }
     public enum eWizardStyle { Default, Office2007 }
 
