@@ -491,8 +491,6 @@ namespace DevComponents.AdvTree
             return GetNodeAt(y);
         }
 
-        public Node GetNodeAt(Point p) => GetNodeAt(p.X, p.Y);
-
         internal Rectangle GetNodeBounds(Node node)
         {
             EnsureLayout();

@@ -168,7 +168,6 @@ namespace DevComponents.AdvTree
     public class NodeConnector : Component
     {
         public NodeConnector() { }
-        public NodeConnector(int lineWidth, eNodeConnectorType type) { LineWidth = lineWidth; ConnectorType = type; }
         public Color LineColor { get; set; } = SystemColors.ControlText;
         public int LineWidth { get; set; } = 1;
         public DashStyle DashStyle { get; set; } = DashStyle.Dot;

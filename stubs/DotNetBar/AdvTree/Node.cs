@@ -34,8 +34,6 @@ namespace DevComponents.AdvTree
 
         public Node(string text) : this() { Text = text; }
 
-        public Node(string text, ElementStyle style) : this(text) { Style = style; }
-
         // ------------------------------------------------------------------ structure
 
         /// <summary>Cells of the node; Cells[0] is the main cell holding <see cref="Text"/>.</summary>
@@ -209,8 +207,6 @@ namespace DevComponents.AdvTree
             tree?.RaiseAfterExpand(new AdvTreeNodeEventArgs(action, this));
         }
 
-        public void Collapse() => Collapse(eTreeAction.Code);
-
         public void Collapse(eTreeAction action)
         {
             if (!expanded) return;
@@ -220,16 +216,11 @@ namespace DevComponents.AdvTree
             tree?.RaiseAfterCollapse(new AdvTreeNodeEventArgs(action, this));
         }
 
-        public void Toggle() => Toggle(eTreeAction.Code);
-
         public void Toggle(eTreeAction action)
         {
             if (expanded) Collapse(action);
             else Expand(action);
         }
-
-        /// <summary>Detaches the node from its parent (or from the tree).</summary>
-        public void Remove() => Remove(eTreeAction.Code);
 
         public void Remove(eTreeAction action) => ParentCollection?.Remove(this);
 
@@ -463,7 +454,6 @@ namespace DevComponents.AdvTree
 
         public Cell() { }
         public Cell(string text) { this.text = text ?? ""; }
-        public Cell(string text, ElementStyle style) : this(text) { StyleNormal = style; }
 
         /// <summary>The node that owns the cell.</summary>
         [Browsable(false)]

@@ -338,7 +338,6 @@ namespace DevComponents.DotNetBar
         private SuperTabControlPanel attached;
         private Image image;
         public SuperTabItem() { }
-        public SuperTabItem(string name) : base(name) { }
 
         public SuperTabControlPanel AttachedControl
         {

@@ -22,16 +22,8 @@ namespace DevComponents.DotNetBar
         public static bool EnableGlass { get; set; }
         public static bool AntiAlias { get; set; }
 
-        public static DialogResult Show(string text) => Show(null, text, "", MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1);
-        public static DialogResult Show(string text, string caption) => Show(null, text, caption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1);
-        public static DialogResult Show(string text, string caption, MessageBoxButtons buttons) => Show(null, text, caption, buttons, MessageBoxIcon.None, MessageBoxDefaultButton.Button1);
         public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon) => Show(null, text, caption, buttons, icon, MessageBoxDefaultButton.Button1);
         public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon, MessageBoxDefaultButton defaultButton) => Show(null, text, caption, buttons, icon, defaultButton);
-        public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon, MessageBoxDefaultButton defaultButton, bool topMost) => Show(null, text, caption, buttons, icon, defaultButton);
-        public static DialogResult Show(IWin32Window owner, string text) => Show(owner, text, "", MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1);
-        public static DialogResult Show(IWin32Window owner, string text, string caption) => Show(owner, text, caption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1);
-        public static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons buttons) => Show(owner, text, caption, buttons, MessageBoxIcon.None, MessageBoxDefaultButton.Button1);
-        public static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon) => Show(owner, text, caption, buttons, icon, MessageBoxDefaultButton.Button1);
 
         public static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon, MessageBoxDefaultButton defaultButton)
         {
@@ -49,7 +41,6 @@ namespace DevComponents.DotNetBar
     {
         private bool enabled = true;
         public Command() { }
-        public Command(IContainer container) { container?.Add(this); }
 
         public string Text { get; set; } = "";
         public Image Image { get; set; }
@@ -80,10 +71,6 @@ namespace DevComponents.DotNetBar
     public class TaskDialogInfo
     {
         public TaskDialogInfo() { }
-        public TaskDialogInfo(string title, eTaskDialogIcon icon, string header, string text, eTaskDialogButton buttons)
-        {
-            Title = title; TaskDialogIcon = icon; Header = header; Text = text; DialogButtons = buttons;
-        }
         public string Title { get; set; } = "";
         public string Header { get; set; } = "";
         public string Text { get; set; } = "";
@@ -104,12 +91,6 @@ namespace DevComponents.DotNetBar
 
         public static bool EnableGlass { get; set; }
         public static bool AntiAlias { get; set; }
-
-        public static eTaskDialogResult Show(TaskDialogInfo info) => Show(null, info);
-        public static eTaskDialogResult Show(string title, eTaskDialogIcon icon, string header, string text, eTaskDialogButton buttons)
-            => Show(null, new TaskDialogInfo(title, icon, header, text, buttons));
-        public static eTaskDialogResult Show(IWin32Window owner, string title, eTaskDialogIcon icon, string header, string text, eTaskDialogButton buttons)
-            => Show(owner, new TaskDialogInfo(title, icon, header, text, buttons));
 
         /// <summary>Shows the dialog modally and returns the button (or TaskDialog.Close result) that ended it.</summary>
         public static eTaskDialogResult Show(IWin32Window owner, TaskDialogInfo info)
@@ -262,12 +243,6 @@ namespace DevComponents.DotNetBar
             HeaderText = headerText; FooterText = footerText; BodyText = bodyText;
             BodyImage = bodyImage; FooterImage = footerImage; Color = color;
         }
-        public SuperTooltipInfo(string headerText, string footerText, string bodyText, Image bodyImage, Image footerImage, eTooltipColor color,
-            bool headerVisible, bool footerVisible, Size customSize)
-            : this(headerText, footerText, bodyText, bodyImage, footerImage, color)
-        {
-            HeaderVisible = headerVisible; FooterVisible = footerVisible; CustomSize = customSize;
-        }
         public string HeaderText { get; set; } = "";
         public string FooterText { get; set; } = "";
         public string BodyText { get; set; } = "";
@@ -300,7 +275,6 @@ namespace DevComponents.DotNetBar
             showTimer.Tick += (s, e) => { showTimer.Stop(); if (pending != null) ShowTooltip(pending, pendingBounds); };
             hideTimer.Tick += (s, e) => CheckHide();
         }
-        public SuperTooltip(IContainer container) : this() { container?.Add(this); }
 
         public SuperTooltipInfo DefaultTooltipSettings { get; set; } = new SuperTooltipInfo();
         public int DelayTooltipHideDuration { get; set; } = 250;

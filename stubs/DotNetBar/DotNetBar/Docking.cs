@@ -22,7 +22,6 @@ namespace DevComponents.DotNetBar
 
     public class DockTabClosingEventArgs : EventArgs
     {
-        public DockTabClosingEventArgs() { }
         public DockTabClosingEventArgs(DockContainerItem item) { DockContainerItem = item; }
         public DockContainerItem DockContainerItem { get; }
         public bool Cancel { get; set; }
@@ -37,8 +36,6 @@ namespace DevComponents.DotNetBar
     {
         private Control control;
         public DockContainerItem() { }
-        public DockContainerItem(string name) : base(name) { }
-        public DockContainerItem(string name, string text) : base(name, text) { }
 
         public Control Control
         {
@@ -121,7 +118,6 @@ namespace DevComponents.DotNetBar
     public class DocumentBarContainer : DocumentBaseContainer
     {
         public DocumentBarContainer() { }
-        public DocumentBarContainer(Bar bar) { Bar = bar; }
         public DocumentBarContainer(Bar bar, int width, int height)
         {
             Bar = bar;
@@ -794,7 +790,6 @@ namespace DevComponents.DotNetBar
             foreach (var s in AllSites) s.UpdateSiteVisibility();
         }
 
-        public void SaveLayout(Stream stream) { }
         public bool IsDisposed { get; private set; }
 
         protected override void Dispose(bool disposing)

@@ -12,7 +12,6 @@ namespace DevComponents.DotNetBar
     {
         public bool Cancel { get; set; }
         public PopupOpenEventArgs() { }
-        public PopupOpenEventArgs(bool cancel) { Cancel = cancel; }
     }
 
     /// <summary>A push/toggle button; with SubItems it opens a drop-down menu.</summary>
@@ -102,7 +101,6 @@ namespace DevComponents.DotNetBar
 
         /// <summary>Shows the SubItems as a context menu at a screen position.</summary>
         public void Popup(Point screenPosition) => PopupMenus.Show(this, screenPosition);
-        public void Popup(int x, int y) => Popup(new Point(x, y));
 
         /// <summary>Opens the item's drop-down (or a context menu below the first shown view).</summary>
         public void Expand()
@@ -165,8 +163,6 @@ namespace DevComponents.DotNetBar
     public class ApplicationButton : ButtonItem
     {
         public ApplicationButton() { AutoExpandOnClick = true; }
-        public ApplicationButton(string name) : base(name) { AutoExpandOnClick = true; }
-        public ApplicationButton(string name, string text) : base(name, text) { AutoExpandOnClick = true; }
         public bool BackstageTabEnabled { get; set; }
     }
 
@@ -183,8 +179,6 @@ namespace DevComponents.DotNetBar
         };
 
         public ColorPickerDropDown() { AutoExpandOnClick = true; }
-        public ColorPickerDropDown(string name) : base(name) { AutoExpandOnClick = true; }
-        public ColorPickerDropDown(string name, string text) : base(name, text) { AutoExpandOnClick = true; }
 
         public Rectangle SelectedColorImageRectangle { get; set; }
         public bool DisplayMoreColors { get; set; } = true;
@@ -255,8 +249,6 @@ namespace DevComponents.DotNetBar
     {
         private Image image;
         public LabelItem() { }
-        public LabelItem(string name) : base(name) { }
-        public LabelItem(string name, string text) : base(name, text) { }
 
         public Color BackColor { get; set; } = Color.Empty;
         public Color ForeColor { get; set; } = Color.Empty;
@@ -293,7 +285,6 @@ namespace DevComponents.DotNetBar
     /// <summary>Arguments of CheckBoxItem.CheckedChanging/CheckedChanged.</summary>
     public class CheckBoxChangeEventArgs : EventArgs
     {
-        public CheckBoxChangeEventArgs() { }
         public CheckBoxChangeEventArgs(bool newChecked, bool oldChecked, eEventSource source)
         { NewChecked = newChecked; OldChecked = oldChecked; EventSource = source; }
         public bool NewChecked { get; }
@@ -313,8 +304,6 @@ namespace DevComponents.DotNetBar
         private CheckState state = CheckState.Unchecked;
 
         public CheckBoxItem() { }
-        public CheckBoxItem(string name) : base(name) { }
-        public CheckBoxItem(string name, string text) : base(name, text) { }
 
         public eCheckBoxStyle CheckBoxStyle { get; set; }
         public bool TextVisible { get; set; } = true;
@@ -409,8 +398,6 @@ namespace DevComponents.DotNetBar
             Combo.TextChanged += (s, e) => { if (!inSync) base.OnTextChanged(EventArgs.Empty); };
             Combo.GotFocus += (s, e) => RaiseGotFocus();
         }
-        public ComboBoxItem(string name) : this() { Name = name; }
-        public ComboBoxItem(string name, string text) : this() { Name = name; Caption = text; }
 
         /// <summary>The list, a WinForms ComboBox.ObjectCollection (ComboItem or strings).</summary>
         public ComboBox.ObjectCollection Items => Combo.Items;
@@ -450,9 +437,6 @@ namespace DevComponents.DotNetBar
 
         /// <summary>Runs <paramref name="method"/> on the thread that owns the combo box.</summary>
         public void Invoke(MethodInvoker method) => UiInvoke.Run(this, Combo, method);
-
-        /// <summary>Same as <see cref="Invoke(MethodInvoker)"/> for any delegate.</summary>
-        public object Invoke(Delegate method, params object[] args) => UiInvoke.Run(this, Combo, method, args);
 
         internal override ToolStripItem CreateView(ViewKind kind)
         {
@@ -497,8 +481,6 @@ namespace DevComponents.DotNetBar
             Box.GotFocus += (s, e) => RaiseGotFocus();
             Box.KeyUp += (s, e) => KeyUp?.Invoke(this, e);
         }
-        public TextBoxItem(string name) : this() { Name = name; }
-        public TextBoxItem(string name, string text) : this() { Name = name; Caption = text; }
 
         public override string Text
         {
@@ -548,8 +530,6 @@ namespace DevComponents.DotNetBar
             panel.Controls.Add(label);
             Bar.ValueChanged += (s, e) => { if (Bar.Value != value) Value = Bar.Value; };
         }
-        public SliderItem(string name) : this() { Name = name; }
-        public SliderItem(string name, string text) : this() { Name = name; Text = text; }
 
         public int Value
         {
@@ -592,7 +572,6 @@ namespace DevComponents.DotNetBar
     public class ItemContainer : BaseItem
     {
         public ItemContainer() { }
-        public ItemContainer(string name) : base(name) { }
 
         public ElementStyle BackgroundStyle { get; } = new ElementStyle();
         public ElementStyle TitleStyle { get; } = new ElementStyle();
@@ -628,7 +607,6 @@ namespace DevComponents.DotNetBar
     public class GalleryContainer : ItemContainer
     {
         public GalleryContainer() { }
-        public GalleryContainer(string name) : base(name) { }
         public bool EnableGalleryPopup { get; set; } = true;
         public bool PopupUsesStandardScrollbars { get; set; } = true;
     }
@@ -638,8 +616,6 @@ namespace DevComponents.DotNetBar
     {
         private Control control;
         public ControlContainerItem() { }
-        public ControlContainerItem(string name) : base(name) { }
-        public ControlContainerItem(string name, string text) : base(name, text) { }
 
         public Control Control
         {
@@ -667,7 +643,6 @@ namespace DevComponents.DotNetBar
     public class QatCustomizeItem : BaseItem
     {
         public QatCustomizeItem() { }
-        public QatCustomizeItem(string name) : base(name) { }
         internal override ToolStripItem CreateView(ViewKind kind) => null;
     }
 }

@@ -82,7 +82,6 @@ namespace DevComponents.DotNetBar
     {
         private RibbonPanel panel;
         public RibbonTabItem() { }
-        public RibbonTabItem(string name) : base(name) { }
         public RibbonTabItem(string name, string text) : base(name, text) { }
 
         public RibbonPanel Panel

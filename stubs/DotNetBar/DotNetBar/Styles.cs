@@ -11,7 +11,6 @@ namespace DevComponents.DotNetBar
     public class ElementStyle
     {
         public ElementStyle() { }
-        public ElementStyle(string name) { Name = name; }
         public string Name { get; set; }
         public string Class { get; set; } = "";
         public string Description { get; set; }

@@ -12,8 +12,6 @@ namespace DevComponents.Editors
     public class ComboItem : Component
     {
         public ComboItem() { }
-        public ComboItem(string text) { Text = text; }
-        public ComboItem(string text, object value) { Text = text; Value = value; }
 
         public string Text { get; set; } = "";
         public object Value { get; set; }
