@@ -131,7 +131,6 @@ namespace DevComponents.DotNetBar
         public Color SingleLineColor { get; set; }
         public eBorderSide BorderSide { get; set; }
         public eBorderType BorderType { get; set; }
-        public event MarkupLinkClickEventHandler MarkupLinkClick;
 
         /// <summary>The text as set (may contain markup); the label shows it without tags.</summary>
         public override string Text

@@ -378,7 +378,6 @@ namespace DevComponents.DotNetBar
 
         public event DotNetBarManager.BarClosingEventHandler Closing;
         public event DockTabClosingEventHandler DockTabClosing;
-        public event EventHandler ItemClick;
 
         /// <summary>The dock tab whose control is shown.</summary>
         [Browsable(false)]
@@ -715,9 +714,6 @@ namespace DevComponents.DotNetBar
         /// <summary>All bars in the manager's dock sites.</summary>
         [Browsable(false)]
         public IEnumerable<Bar> Bars => AllSites.SelectMany(s => s.Bars).Distinct().ToList();
-
-        public event BarClosingEventHandler BarClosing;
-        public event EventHandler ItemClick;
 
         /// <summary>Writes the bars' state (visible, auto-hide, size, selected tab, tab visibility).</summary>
         public void SaveLayout(string fileName)

@@ -504,7 +504,6 @@ namespace DevComponents.DotNetBar
         public eDotNetBarStyle Style { get; set; } = eDotNetBarStyle.StyleManagerControlled;
         public eOrientation HorizontalItemAlignment { get; set; }
         public eOrientation LayoutOrientation { get; set; }
-        public event EventHandler ItemClick;
 
         public override string Text
         {
