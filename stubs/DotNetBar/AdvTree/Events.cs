@@ -90,7 +90,7 @@ namespace DevComponents.AdvTree
     /// <summary>Delegate of NodeDragFeedback (the spelling is the one the callers use).</summary>
     public delegate void TreeDragFeedbackEventHander(object sender, TreeDragFeedbackEventArgs e);
 
-    /// <summary>Arguments of NodeClick, NodeDoubleClick, NodeMouseDown ...</summary>
+    /// <summary>Arguments of NodeClick.</summary>
     public class TreeNodeMouseEventArgs : EventArgs
     {
         public TreeNodeMouseEventArgs(Node node, MouseButtons button, int clicks, int delta, int x, int y)

@@ -48,7 +48,7 @@ namespace DevComponents.DotNetBar
         public SubItemsCollection SubItems { get; }
         public event DotNetBarManager.PopupOpenEventHandler PopupOpen;
 
-        /// <summary>The text without markup (what the button shows). The original is in <see cref="MarkupText"/>.</summary>
+        /// <summary>The text without markup (what the button shows).</summary>
         public override string Text
         {
             get => base.Text;

@@ -1,6 +1,6 @@
 // Stand-in for DevComponents DotNetBar written for this project: Wizard with WizardPages, a header
-// (page title and description) and Back / Next / Finish / Cancel buttons whose CancelEventHandler
-// events can stop the page change.
+// (page title and description) and Back / Next / Finish / Cancel buttons; the Back / Next / Finish
+// CancelEventHandler events can stop the page change.
 using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
