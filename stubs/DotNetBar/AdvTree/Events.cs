@@ -11,12 +11,6 @@ namespace DevComponents.AdvTree
     /// <summary>Sort direction of a column.</summary>
     public enum eSortDirection { None, Ascending, Descending }
 
-    /// <summary>Selection mode of the tree.</summary>
-    public enum eSelectionStyle { HighlightCells, FullRowSelect, NodeMarker }
-
-    /// <summary>Where the expand button of a node is drawn.</summary>
-    public enum eExpandButtonType { Rectangle, Ellipse, Triangle, Image }
-
     public class AdvTreeNodeEventArgs : EventArgs
     {
         public AdvTreeNodeEventArgs(eTreeAction action, Node node) { Action = action; Node = node; }
@@ -32,22 +26,6 @@ namespace DevComponents.AdvTree
 
     public delegate void AdvTreeNodeEventHandler(object sender, AdvTreeNodeEventArgs e);
     public delegate void AdvTreeNodeCancelEventHandler(object sender, AdvTreeNodeCancelEventArgs e);
-
-    public class AdvTreeCellEventArgs : EventArgs
-    {
-        public AdvTreeCellEventArgs(eTreeAction action, Cell cell) { Action = action; Cell = cell; }
-        public eTreeAction Action { get; }
-        public Cell Cell { get; }
-    }
-
-    public class AdvTreeCellCancelEventArgs : AdvTreeCellEventArgs
-    {
-        public AdvTreeCellCancelEventArgs(eTreeAction action, Cell cell) : base(action, cell) { }
-        public bool Cancel { get; set; }
-    }
-
-    public delegate void AdvTreeCellEventHandler(object sender, AdvTreeCellEventArgs e);
-    public delegate void AdvTreeCellCancelEventHandler(object sender, AdvTreeCellCancelEventArgs e);
 
     /// <summary>Arguments of the in-place edit events. <see cref="Cell"/> is the edited cell.</summary>
     public class CellEditEventArgs : EventArgs
@@ -83,7 +61,6 @@ namespace DevComponents.AdvTree
         public Node OldParentNode { get; }
         public Node NewParentNode { get; set; }
         public int InsertPosition { get; set; }
-        public bool IsCopy { get; set; }
         public Node[] Nodes => Node == null ? new Node[0] : new[] { Node };
     }
 
@@ -113,7 +90,7 @@ namespace DevComponents.AdvTree
     /// <summary>Delegate of NodeDragFeedback (the spelling is the one the callers use).</summary>
     public delegate void TreeDragFeedbackEventHander(object sender, TreeDragFeedbackEventArgs e);
 
-    /// <summary>Arguments of NodeClick, NodeDoubleClick, NodeMouseDown ...</summary>
+    /// <summary>Arguments of NodeClick.</summary>
     public class TreeNodeMouseEventArgs : EventArgs
     {
         public TreeNodeMouseEventArgs(Node node, MouseButtons button, int clicks, int delta, int x, int y)

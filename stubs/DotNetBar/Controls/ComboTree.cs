@@ -60,15 +60,10 @@ namespace DevComponents.DotNetBar.Controls
         /// <summary>Raised after the selected node changed (e.Node is the new node or null).</summary>
         public event AdvTreeNodeEventHandler SelectionChanged;
 
-        public event EventHandler DropDownOpening;
-        public event EventHandler DropDownClosed;
-
         // ------------------------------------------------------------------ cosmetic / configuration
 
         public ElementStyle BackgroundStyle { get; } = new ElementStyle();
         public InputButtonSettings ButtonDropDown { get; } = new InputButtonSettings { Visible = true };
-        public InputButtonSettings ButtonClear { get; } = new InputButtonSettings();
-        public InputButtonSettings ButtonCustom { get; } = new InputButtonSettings();
         public string LicenseKey { get; set; }
         public eDotNetBarStyle Style { get; set; } = eDotNetBarStyle.StyleManagerControlled;
         public Color GridLinesColor { get => tree.GridLinesColor; set => tree.GridLinesColor = value; }
@@ -76,16 +71,10 @@ namespace DevComponents.DotNetBar.Controls
         public ElementStyleCollection Styles => tree.Styles;
         public NodeConnector NodesConnector { get => tree.NodesConnector; set => tree.NodesConnector = value; }
         public string PathSeparator { get => tree.PathSeparator; set => tree.PathSeparator = value; }
-        public bool GridRowLines { get => tree.GridRowLines; set => tree.GridRowLines = value; }
-        public bool GridColumnLines { get => tree.GridColumnLines; set => tree.GridColumnLines = value; }
         public bool ColumnsVisible { get => tree.ColumnsVisible; set => tree.ColumnsVisible = value; }
         public Size DropDownSize { get; set; } = Size.Empty;
         public int DropDownHeight { get; set; } = 0;
         public string WatermarkText { get; set; } = "";
-        public bool FocusCuesEnabled { get; set; } = true;
-        public bool ShowText { get; set; } = true;
-        public bool KeyboardSearchEnabled { get; set; } = true;
-        public bool SelectedDisplayText { get; set; }
 
         /// <summary>True while the drop-down is shown.</summary>
         [Browsable(false)]
@@ -134,9 +123,8 @@ namespace DevComponents.DotNetBar.Controls
                 host = new ToolStripControlHost(tree) { Margin = Padding.Empty, Padding = Padding.Empty, AutoSize = false, ControlAlign = ContentAlignment.TopLeft };
                 dropDown = new ToolStripDropDown { Padding = Padding.Empty, AutoSize = false, DropShadowEnabled = false };
                 dropDown.Items.Add(host);
-                dropDown.Closed += (s, e) => { pressed = false; Invalidate(); DropDownClosed?.Invoke(this, EventArgs.Empty); };
+                dropDown.Closed += (s, e) => { pressed = false; Invalidate(); };
             }
-            DropDownOpening?.Invoke(this, EventArgs.Empty);
             int width = Math.Max(Width, ColumnsWidth() + 24);
             int rowsShown = Math.Max(1, Math.Min(12, tree.VisibleNodes.Length));
             int height = DropDownHeight > 0 ? DropDownHeight

@@ -42,18 +42,13 @@ namespace DevComponents.DotNetBar
 
         public string Name { get; set; } = "";
         public object Tag { get; set; }
-        public string Category { get; set; } = "";
         public string Description { get; set; } = "";
-        public string GlobalName { get; set; } = "";
         public bool GlobalItem { get; set; } = true;
         public bool CanCustomize { get; set; } = true;
         public bool Stretch { get; set; }
         public bool ShowSubItems { get; set; } = true;
         public eItemAlignment ItemAlignment { get; set; }
-        public string KeyTips { get; set; } = "";
         public bool AutoCollapseOnClick { get; set; } = true;
-        public bool ClickAutoRepeat { get; set; }
-        public int ClickRepeatInterval { get; set; } = 600;
         public Cursor Cursor { get; set; }
         public bool ThemeAware { get; set; }
         public eDotNetBarStyle Style { get; set; } = eDotNetBarStyle.StyleManagerControlled;
@@ -142,7 +137,6 @@ namespace DevComponents.DotNetBar
         public event EventHandler VisibleChanged;
         public event EventHandler EnabledChanged;
         public event EventHandler GotFocus;
-        public event EventHandler LostFocus;
         public event MouseEventHandler MouseDown;
         public event MouseEventHandler MouseUp;
         public event EventHandler MouseEnter;
@@ -153,7 +147,6 @@ namespace DevComponents.DotNetBar
         protected virtual void OnClick(EventArgs e) => Click?.Invoke(this, e);
         protected virtual void OnDoubleClick(EventArgs e) => DoubleClick?.Invoke(this, e);
         internal void RaiseGotFocus() => GotFocus?.Invoke(this, EventArgs.Empty);
-        internal void RaiseLostFocus() => LostFocus?.Invoke(this, EventArgs.Empty);
         internal void RaiseMouseDown(MouseEventArgs e) => MouseDown?.Invoke(this, e);
         internal void RaiseMouseUp(MouseEventArgs e) => MouseUp?.Invoke(this, e);
         internal void RaiseMouseEnter() => MouseEnter?.Invoke(this, EventArgs.Empty);

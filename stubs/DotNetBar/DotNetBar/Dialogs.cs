@@ -20,20 +20,10 @@ namespace DevComponents.DotNetBar
         public static Func<string, string, MessageBoxButtons, MessageBoxIcon, DialogResult> Responder { get; set; }
 
         public static bool EnableGlass { get; set; }
-        public static bool UseSystemLocalizedString { get; set; }
         public static bool AntiAlias { get; set; }
-        public static bool MessageBoxTextColor { get; set; }
 
-        public static DialogResult Show(string text) => Show(null, text, "", MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1);
-        public static DialogResult Show(string text, string caption) => Show(null, text, caption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1);
-        public static DialogResult Show(string text, string caption, MessageBoxButtons buttons) => Show(null, text, caption, buttons, MessageBoxIcon.None, MessageBoxDefaultButton.Button1);
         public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon) => Show(null, text, caption, buttons, icon, MessageBoxDefaultButton.Button1);
         public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon, MessageBoxDefaultButton defaultButton) => Show(null, text, caption, buttons, icon, defaultButton);
-        public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon, MessageBoxDefaultButton defaultButton, bool topMost) => Show(null, text, caption, buttons, icon, defaultButton);
-        public static DialogResult Show(IWin32Window owner, string text) => Show(owner, text, "", MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1);
-        public static DialogResult Show(IWin32Window owner, string text, string caption) => Show(owner, text, caption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1);
-        public static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons buttons) => Show(owner, text, caption, buttons, MessageBoxIcon.None, MessageBoxDefaultButton.Button1);
-        public static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon) => Show(owner, text, caption, buttons, icon, MessageBoxDefaultButton.Button1);
 
         public static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon, MessageBoxDefaultButton defaultButton)
         {
@@ -51,16 +41,13 @@ namespace DevComponents.DotNetBar
     {
         private bool enabled = true;
         public Command() { }
-        public Command(IContainer container) { container?.Add(this); }
 
         public string Text { get; set; } = "";
         public Image Image { get; set; }
-        public Image ImageSmall { get; set; }
         public string Name { get; set; } = "";
         public object Tag { get; set; }
         public bool Checked { get; set; }
         public string Tooltip { get; set; }
-        public object CommandParameter { get; set; }
 
         public bool Enabled
         {
@@ -84,24 +71,14 @@ namespace DevComponents.DotNetBar
     public class TaskDialogInfo
     {
         public TaskDialogInfo() { }
-        public TaskDialogInfo(string title, eTaskDialogIcon icon, string header, string text, eTaskDialogButton buttons)
-        {
-            Title = title; TaskDialogIcon = icon; Header = header; Text = text; DialogButtons = buttons;
-        }
         public string Title { get; set; } = "";
         public string Header { get; set; } = "";
         public string Text { get; set; } = "";
-        public string FooterText { get; set; } = "";
-        public Image FooterImage { get; set; }
         public eTaskDialogIcon TaskDialogIcon { get; set; }
         public eTaskDialogButton DialogButtons { get; set; } = eTaskDialogButton.Ok;
         public eTaskDialogButton DefaultButton { get; set; }
         public Command[] Buttons { get; set; }
-        public Command[] RadioButtons { get; set; }
-        public Command CheckBoxCommand { get; set; }
-        public eTaskDialogBackgroundColor DialogColor { get; set; }
         public bool TopMost { get; set; }
-        public bool FormCloseEnabled { get; set; } = true;
     }
 
     /// <summary>A dialog with a header, text, command links (Command buttons) and standard buttons.</summary>
@@ -114,12 +91,6 @@ namespace DevComponents.DotNetBar
 
         public static bool EnableGlass { get; set; }
         public static bool AntiAlias { get; set; }
-
-        public static eTaskDialogResult Show(TaskDialogInfo info) => Show(null, info);
-        public static eTaskDialogResult Show(string title, eTaskDialogIcon icon, string header, string text, eTaskDialogButton buttons)
-            => Show(null, new TaskDialogInfo(title, icon, header, text, buttons));
-        public static eTaskDialogResult Show(IWin32Window owner, string title, eTaskDialogIcon icon, string header, string text, eTaskDialogButton buttons)
-            => Show(owner, new TaskDialogInfo(title, icon, header, text, buttons));
 
         /// <summary>Shows the dialog modally and returns the button (or TaskDialog.Close result) that ended it.</summary>
         public static eTaskDialogResult Show(IWin32Window owner, TaskDialogInfo info)
@@ -152,9 +123,6 @@ namespace DevComponents.DotNetBar
             if (f.InvokeRequired) f.BeginInvoke((MethodInvoker)f.Close);
             else f.Close();
         }
-
-        /// <summary>The dialog currently shown, if any (for tests and tools).</summary>
-        public static Form CurrentDialog => Open.Count > 0 ? Open.Peek() : null;
 
         private sealed class TaskDialogForm : Form
         {
@@ -275,12 +243,6 @@ namespace DevComponents.DotNetBar
             HeaderText = headerText; FooterText = footerText; BodyText = bodyText;
             BodyImage = bodyImage; FooterImage = footerImage; Color = color;
         }
-        public SuperTooltipInfo(string headerText, string footerText, string bodyText, Image bodyImage, Image footerImage, eTooltipColor color,
-            bool headerVisible, bool footerVisible, Size customSize)
-            : this(headerText, footerText, bodyText, bodyImage, footerImage, color)
-        {
-            HeaderVisible = headerVisible; FooterVisible = footerVisible; CustomSize = customSize;
-        }
         public string HeaderText { get; set; } = "";
         public string FooterText { get; set; } = "";
         public string BodyText { get; set; } = "";
@@ -313,7 +275,6 @@ namespace DevComponents.DotNetBar
             showTimer.Tick += (s, e) => { showTimer.Stop(); if (pending != null) ShowTooltip(pending, pendingBounds); };
             hideTimer.Tick += (s, e) => CheckHide();
         }
-        public SuperTooltip(IContainer container) : this() { container?.Add(this); }
 
         public SuperTooltipInfo DefaultTooltipSettings { get; set; } = new SuperTooltipInfo();
         public int DelayTooltipHideDuration { get; set; } = 250;
@@ -321,16 +282,8 @@ namespace DevComponents.DotNetBar
         public bool Enabled { get; set; } = true;
         public bool ShowTooltipImmediately { get; set; }
         public bool AntiAlias { get; set; }
-        public int DelayTooltipShow { get => showTimer.Interval; set => showTimer.Interval = Math.Max(1, value); }
-        public int TooltipDuration { get; set; } = 20;
-        public bool IgnoreFormActiveState { get; set; } = true;
-        public bool CheckTooltipPosition { get; set; } = true;
-        public bool PositionBelowControl { get; set; } = true;
-        public eTooltipColor DefaultFont { get; set; }
 
         public event MarkupLinkClickEventHandler MarkupLinkClick;
-        public event EventHandler TooltipClosed;
-        public event EventHandler BeforeTooltipDisplay;
 
         /// <summary>Assigns (or with null removes) the tooltip of a BaseItem or Control.</summary>
         public void SetSuperTooltip(object component, SuperTooltipInfo info)
@@ -355,25 +308,13 @@ namespace DevComponents.DotNetBar
             }
         }
 
-        public SuperTooltipInfo GetSuperTooltip(object component) => component != null && infos.TryGetValue(component, out var i) ? i : null;
-
-        /// <summary>Raises MarkupLinkClick as a click on a link in a tooltip would.</summary>
-        public void RaiseMarkupLinkClick(string href) => MarkupLinkClick?.Invoke(this, new MarkupLinkClickEventArgs("", href));
-
-        /// <summary>Shows the tooltip of <paramref name="component"/> now (near the mouse).</summary>
-        public void ShowTooltip(object component) => ShowTooltip(component, () => new Rectangle(Control.MousePosition, new Size(16, 16)));
-
         public void HideTooltip()
         {
             hideTimer.Stop();
             showTimer.Stop();
-            if (window != null && !window.IsDisposed) { window.Hide(); TooltipClosed?.Invoke(this, EventArgs.Empty); }
+            if (window != null && !window.IsDisposed) { window.Hide(); }
             shownFor = null;
         }
-
-        /// <summary>The tooltip window while it is shown (for tests and tools).</summary>
-        [Browsable(false)]
-        public Form TooltipWindowForm => window != null && !window.IsDisposed && window.Visible ? window : null;
 
         private static Rectangle ItemBounds(BaseItem item)
         {
@@ -401,7 +342,6 @@ namespace DevComponents.DotNetBar
         private void ShowTooltip(object component, Func<Rectangle> bounds)
         {
             if (!infos.TryGetValue(component, out var info)) return;
-            BeforeTooltipDisplay?.Invoke(component, EventArgs.Empty);
             if (window == null || window.IsDisposed) window = new TooltipWindow(this);
             window.SetContent(info);
             var r = bounds();
@@ -538,9 +478,7 @@ namespace DevComponents.DotNetBar
         public StyleManager() { }
         public StyleManager(IContainer container) : this() { container?.Add(this); }
         public eStyle ManagerStyle { get; set; }
-        public Color ManagerColorTint { get; set; }
         public Metro.ColorTables.MetroColorGeneratorParameters MetroColorParameters { get; set; }
         public static eStyle Style { get; set; }
-        public static void ChangeStyle(eStyle style, Color tint) { Style = style; }
     }
 }

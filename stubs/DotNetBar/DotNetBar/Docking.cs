@@ -22,7 +22,6 @@ namespace DevComponents.DotNetBar
 
     public class DockTabClosingEventArgs : EventArgs
     {
-        public DockTabClosingEventArgs() { }
         public DockTabClosingEventArgs(DockContainerItem item) { DockContainerItem = item; }
         public DockContainerItem DockContainerItem { get; }
         public bool Cancel { get; set; }
@@ -32,22 +31,11 @@ namespace DevComponents.DotNetBar
 
     public delegate void DockTabClosingEventHandler(object sender, DockTabClosingEventArgs e);
 
-    public class DockTabChangeEventArgs : EventArgs
-    {
-        public DockTabChangeEventArgs(DockContainerItem oldTab) { OldTab = oldTab; }
-        public DockContainerItem OldTab { get; }
-        public DockContainerItem NewTab { get; internal set; }
-        public bool Cancel { get; set; }
-    }
-    public delegate void DockTabChangeEventHandler(object sender, DockTabChangeEventArgs e);
-
     /// <summary>A tab of a dock window; Control is the panel it shows.</summary>
     public class DockContainerItem : BaseItem
     {
         private Control control;
         public DockContainerItem() { }
-        public DockContainerItem(string name) : base(name) { }
-        public DockContainerItem(string name, string text) : base(name, text) { }
 
         public Control Control
         {
@@ -57,9 +45,6 @@ namespace DevComponents.DotNetBar
         public Image Image { get; set; }
         public Icon Icon { get; set; }
         public Size MinimumSize { get; set; }
-        public Size DefaultFloatingSize { get; set; }
-        public bool CanClose { get; set; } = true;
-        public eDockContainerClose CanCloseMode { get; set; }
 
         /// <summary>The Bar showing this item, or null.</summary>
         [Browsable(false)]
@@ -112,8 +97,6 @@ namespace DevComponents.DotNetBar
         }
     }
 
-    public enum eDockContainerClose { Inherit, Yes, No }
-
     /// <summary>The panel a DockContainerItem shows.</summary>
     public class PanelDockContainer : Panel
     {
@@ -123,21 +106,18 @@ namespace DevComponents.DotNetBar
         public ItemStyle StyleMouseDown { get; } = new ItemStyle();
         public ItemStyle StyleMouseOver { get; } = new ItemStyle();
         public Color CanvasColor { get; set; }
-        public bool UseCustomStyle { get; set; }
     }
 
     /// <summary>Layout description of a dock site (kept; the site lays its bars out itself).</summary>
     public class DocumentBaseContainer
     {
         public Size MinimumSize { get; set; }
-        public Size LayoutBounds { get; set; }
         public DocumentDockContainer Parent { get; internal set; }
     }
 
     public class DocumentBarContainer : DocumentBaseContainer
     {
         public DocumentBarContainer() { }
-        public DocumentBarContainer(Bar bar) { Bar = bar; }
         public DocumentBarContainer(Bar bar, int width, int height)
         {
             Bar = bar;
@@ -176,7 +156,6 @@ namespace DevComponents.DotNetBar
         }
 
         public DocumentDockContainer DocumentDockContainer { get; set; }
-        public bool NeedsLayout { get; set; }
         public eDotNetBarStyle Style { get; set; }
 
         /// <summary>The bars docked in this site.</summary>
@@ -373,7 +352,6 @@ namespace DevComponents.DotNetBar
         public bool CanMove { get; set; } = true;
         public bool CanReorderTabs { get; set; } = true;
         public bool CanUndock { get; set; } = true;
-        public bool CanMaximizeFloating { get; set; } = true;
         public bool RoundCorners { get; set; }
         public eBarType BarType { get; set; }
         public int PaddingTop { get; set; }
@@ -381,20 +359,8 @@ namespace DevComponents.DotNetBar
         public int PaddingLeft { get; set; }
         public int PaddingRight { get; set; }
         public int ItemSpacing { get; set; }
-        public bool AlwaysDisplayDockTab { get; set; }
-        public bool DisplayMoreItemsOnMenu { get; set; }
-        public bool FadeEffect { get; set; }
-        public bool MenuBar { get; set; }
-        public bool WrapItemsDock { get; set; }
-        public bool WrapItemsFloat { get; set; }
-        public bool TabNavigation { get; set; }
         public bool ShowToolTips { get; set; } = true;
-        public bool EqualButtonSize { get; set; }
-        public string DockTabAlignment { get; set; }
-        public eDotNetBarStyle ColorScheme { get; set; }
         public ItemStyle BackgroundStyle { get; } = new ItemStyle();
-        public ElementStyle BackgroundElementStyle { get; } = new ElementStyle();
-        public ElementStyle CaptionStyle { get; } = new ElementStyle();
         public string LicenseKey { get; set; }
 
         /// <summary>Index of the selected dock tab.</summary>
@@ -412,12 +378,6 @@ namespace DevComponents.DotNetBar
 
         public event DotNetBarManager.BarClosingEventHandler Closing;
         public event DockTabClosingEventHandler DockTabClosing;
-        public event EventHandler DockTabClosed;
-        public event DockTabChangeEventHandler DockTabChange;
-        public event EventHandler AutoHideChanged;
-        public event EventHandler BarDock;
-        public event EventHandler BarUndock;
-        public event EventHandler ItemClick;
 
         /// <summary>The dock tab whose control is shown.</summary>
         [Browsable(false)]
@@ -433,10 +393,6 @@ namespace DevComponents.DotNetBar
             {
                 if (value == null || !Items.Contains(value)) return;
                 if (selectedItem == value) { LayoutDock(); return; }
-                var old = selectedItem;
-                var e = new DockTabChangeEventArgs(old) { NewTab = value };
-                DockTabChange?.Invoke(this, e);
-                if (e.Cancel) return;
                 selectedItem = value;
                 LayoutDock();
                 foreach (var i in DockItems) i.Refresh();
@@ -452,7 +408,6 @@ namespace DevComponents.DotNetBar
                 if (autoHide == value) return;
                 autoHide = value;
                 LayoutDock();
-                AutoHideChanged?.Invoke(this, EventArgs.Empty);
                 (Parent as DockSite)?.PerformLayout();
                 UpdateParentSize();
             }
@@ -496,9 +451,6 @@ namespace DevComponents.DotNetBar
             base.SetVisibleCore(value);
         }
 
-        /// <summary>Closes the bar as the caption's close button does (raises Closing / DockTabClosing).</summary>
-        public void CloseBar() => CloseFromUser();
-
         internal void CloseFromUser()
         {
             var sel = SelectedDockContainerItem;
@@ -510,7 +462,6 @@ namespace DevComponents.DotNetBar
                 if (e.Cancel) return;
                 sel.Visible = false;
                 if (e.RemoveDockTab) Items.Remove(sel);
-                DockTabClosed?.Invoke(this, EventArgs.Empty);
                 return;
             }
             if (sel != null && visibleItems.Count <= 1 && DockTabClosing != null && CloseSingleTab)
@@ -634,13 +585,6 @@ namespace DevComponents.DotNetBar
             LayoutDock();
             UpdateParentSize();
         }
-
-        /// <summary>Rebuilds the bar's item views now.</summary>
-        public void RecalcLayout() { binder.ItemsChanged(); binder.EnsureBuilt(); LayoutDock(); }
-
-        /// <summary>The strip showing the tool/status bar items (for tests and tools).</summary>
-        [Browsable(false)]
-        public ToolStrip ItemStrip => strip;
     }
 
     /// <summary>Holds context menus (its Items) and attaches them to controls; never shown itself.</summary>
@@ -664,8 +608,6 @@ namespace DevComponents.DotNetBar
             menus[control] = menu;
             if (!known) Hook(control, control);
         }
-
-        public BaseItem GetContextMenuEx(Control control) => control != null && menus.TryGetValue(control, out var m) ? m : null;
 
         private void Hook(Control target, Control c)
         {
@@ -739,11 +681,6 @@ namespace DevComponents.DotNetBar
         public string LicenseKey { get; set; }
         public eDotNetBarStyle Style { get; set; }
         public bool ShowToolTips { get; set; } = true;
-        public bool ShowShortcutKeysInToolTips { get; set; }
-        public bool MdiSystemItemVisible { get; set; } = true;
-        public bool UseGlobalColorScheme { get; set; }
-        public bool AlwaysShowFullMenus { get; set; }
-        public bool ShowCustomizeContextMenu { get; set; } = true;
 
         public Form ParentForm
         {
@@ -777,9 +714,6 @@ namespace DevComponents.DotNetBar
         /// <summary>All bars in the manager's dock sites.</summary>
         [Browsable(false)]
         public IEnumerable<Bar> Bars => AllSites.SelectMany(s => s.Bars).Distinct().ToList();
-
-        public event BarClosingEventHandler BarClosing;
-        public event EventHandler ItemClick;
 
         /// <summary>Writes the bars' state (visible, auto-hide, size, selected tab, tab visibility).</summary>
         public void SaveLayout(string fileName)
@@ -852,8 +786,6 @@ namespace DevComponents.DotNetBar
             foreach (var s in AllSites) s.UpdateSiteVisibility();
         }
 
-        public void SaveLayout(Stream stream) { }
-        public string LayoutDefinition { get; set; }
         public bool IsDisposed { get; private set; }
 
         protected override void Dispose(bool disposing)

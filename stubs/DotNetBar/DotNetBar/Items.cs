@@ -12,7 +12,6 @@ namespace DevComponents.DotNetBar
     {
         public bool Cancel { get; set; }
         public PopupOpenEventArgs() { }
-        public PopupOpenEventArgs(bool cancel) { Cancel = cancel; }
     }
 
     /// <summary>A push/toggle button; with SubItems it opens a drop-down menu.</summary>
@@ -28,38 +27,23 @@ namespace DevComponents.DotNetBar
         public ButtonItem(string name, string text) : base(name, text) { }
 
         public Image Image { get => image; set { image = value; UpdateViews(); } }
-        public Image ImageSmall { get; set; }
-        public Image HoverImage { get; set; }
-        public Image PressedImage { get; set; }
-        public Image DisabledImage { get; set; }
-        public int ImageIndex { get; set; } = -1;
         public eImagePosition ImagePosition { get => imagePosition; set { imagePosition = value; UpdateViews(); } }
         public eButtonStyle ButtonStyle { get => buttonStyle; set { buttonStyle = value; UpdateViews(); } }
         public eButtonColor ColorTable { get; set; }
         public int ImagePaddingHorizontal { get; set; } = 8;
         public int ImagePaddingVertical { get; set; } = 6;
         public Size ImageFixedSize { get; set; }
-        public Size FixedSize { get; set; }
         public int SubItemsExpandWidth { get; set; } = 12;
         public Point NotificationMarkOffset { get; set; }
-        public int NotificationMarkText { get; set; }
         public bool AutoExpandOnClick { get; set; }
-        public bool SplitButton { get; set; }
         public bool FontBold { get; set; }
-        public bool HotFontBold { get; set; }
         public bool FontItalic { get; set; }
         public bool FontUnderline { get; set; }
         public Color ForeColor { get; set; } = Color.Empty;
-        public Color HotForeColor { get; set; } = Color.Empty;
         public eHotTrackingStyle HotTrackingStyle { get; set; }
         public ePopupSide PopupSide { get; set; }
         public eMenuVisibility MenuVisibility { get; set; }
-        public bool PersonalizedMenus { get; set; }
-        public bool RecentlyUsed { get; set; }
         public Keys Shortcut { get; set; }
-        public string AlternateShortCutText { get; set; } = "";
-        public int PopupWidth { get; set; }
-        public bool EnableMarkup { get; set; } = true;
 
         /// <summary>Buttons sharing a non-empty OptionGroup (in the same collection) act as radio buttons.</summary>
         public string OptionGroup { get; set; } = "";
@@ -87,8 +71,6 @@ namespace DevComponents.DotNetBar
 
         public event EventHandler CheckedChanged;
         public event DotNetBarManager.PopupOpenEventHandler PopupOpen;
-        public event EventHandler PopupClose;
-        public event EventHandler PopupShowing;
 
         protected virtual void OnCheckedChanged(EventArgs e)
         {
@@ -101,11 +83,8 @@ namespace DevComponents.DotNetBar
         {
             var e = new PopupOpenEventArgs();
             PopupOpen?.Invoke(this, e);
-            if (!e.Cancel) PopupShowing?.Invoke(this, EventArgs.Empty);
             return !e.Cancel;
         }
-
-        internal void RaisePopupClose() => PopupClose?.Invoke(this, EventArgs.Empty);
 
         public override void RaiseClick()
         {
@@ -122,7 +101,6 @@ namespace DevComponents.DotNetBar
 
         /// <summary>Shows the SubItems as a context menu at a screen position.</summary>
         public void Popup(Point screenPosition) => PopupMenus.Show(this, screenPosition);
-        public void Popup(int x, int y) => Popup(new Point(x, y));
 
         /// <summary>Opens the item's drop-down (or a context menu below the first shown view).</summary>
         public void Expand()
@@ -185,10 +163,7 @@ namespace DevComponents.DotNetBar
     public class ApplicationButton : ButtonItem
     {
         public ApplicationButton() { AutoExpandOnClick = true; }
-        public ApplicationButton(string name) : base(name) { AutoExpandOnClick = true; }
-        public ApplicationButton(string name, string text) : base(name, text) { AutoExpandOnClick = true; }
         public bool BackstageTabEnabled { get; set; }
-        public Control BackstageTab { get; set; }
     }
 
     /// <summary>A drop-down button for choosing a colour.</summary>
@@ -204,12 +179,8 @@ namespace DevComponents.DotNetBar
         };
 
         public ColorPickerDropDown() { AutoExpandOnClick = true; }
-        public ColorPickerDropDown(string name) : base(name) { AutoExpandOnClick = true; }
-        public ColorPickerDropDown(string name, string text) : base(name, text) { AutoExpandOnClick = true; }
 
         public Rectangle SelectedColorImageRectangle { get; set; }
-        public bool DisplayThemeColors { get; set; } = true;
-        public bool DisplayStandardColors { get; set; } = true;
         public bool DisplayMoreColors { get; set; } = true;
 
         /// <summary>The chosen colour; changing it raises SelectedColorChanged.</summary>
@@ -226,7 +197,6 @@ namespace DevComponents.DotNetBar
         }
 
         public event EventHandler SelectedColorChanged;
-        public event EventHandler ColorPreview;
 
         internal override bool HasMenu => true;
 
@@ -279,8 +249,6 @@ namespace DevComponents.DotNetBar
     {
         private Image image;
         public LabelItem() { }
-        public LabelItem(string name) : base(name) { }
-        public LabelItem(string name, string text) : base(name, text) { }
 
         public Color BackColor { get; set; } = Color.Empty;
         public Color ForeColor { get; set; } = Color.Empty;
@@ -299,7 +267,6 @@ namespace DevComponents.DotNetBar
         public StringAlignment TextLineAlignment { get; set; } = StringAlignment.Center;
         public eImagePosition ImagePosition { get; set; }
         public Image Image { get => image; set { image = value; UpdateViews(); } }
-        public bool EnableMarkup { get; set; } = true;
 
         internal override ToolStripItem CreateView(ViewKind kind)
         {
@@ -318,7 +285,6 @@ namespace DevComponents.DotNetBar
     /// <summary>Arguments of CheckBoxItem.CheckedChanging/CheckedChanged.</summary>
     public class CheckBoxChangeEventArgs : EventArgs
     {
-        public CheckBoxChangeEventArgs() { }
         public CheckBoxChangeEventArgs(bool newChecked, bool oldChecked, eEventSource source)
         { NewChecked = newChecked; OldChecked = oldChecked; EventSource = source; }
         public bool NewChecked { get; }
@@ -331,7 +297,6 @@ namespace DevComponents.DotNetBar
 
     public enum eEventSource { Code, Mouse, Keyboard }
     public enum eCheckBoxStyle { CheckBox, RadioButton }
-    public enum eCheckBoxPosition { Left, Right, Top, Bottom }
 
     /// <summary>A check box item; CheckedChanged fires (sender = the item) for user and code changes.</summary>
     public class CheckBoxItem : BaseItem
@@ -339,14 +304,9 @@ namespace DevComponents.DotNetBar
         private CheckState state = CheckState.Unchecked;
 
         public CheckBoxItem() { }
-        public CheckBoxItem(string name) : base(name) { }
-        public CheckBoxItem(string name, string text) : base(name, text) { }
 
         public eCheckBoxStyle CheckBoxStyle { get; set; }
-        public eCheckBoxPosition CheckBoxPosition { get; set; }
-        public bool ThreeState { get; set; }
         public bool TextVisible { get; set; } = true;
-        public int CheckBoxImageSize { get; set; } = 13;
         public Color TextColor { get; set; } = Color.Empty;
         public bool AutoCheck { get; set; } = true;
 
@@ -437,11 +397,7 @@ namespace DevComponents.DotNetBar
             };
             Combo.TextChanged += (s, e) => { if (!inSync) base.OnTextChanged(EventArgs.Empty); };
             Combo.GotFocus += (s, e) => RaiseGotFocus();
-            Combo.LostFocus += (s, e) => RaiseLostFocus();
-            Combo.DropDown += (s, e) => ComboBoxDropDown?.Invoke(this, EventArgs.Empty);
         }
-        public ComboBoxItem(string name) : this() { Name = name; }
-        public ComboBoxItem(string name, string text) : this() { Name = name; Caption = text; }
 
         /// <summary>The list, a WinForms ComboBox.ObjectCollection (ComboItem or strings).</summary>
         public ComboBox.ObjectCollection Items => Combo.Items;
@@ -469,27 +425,18 @@ namespace DevComponents.DotNetBar
         public string Caption { get; set; } = "";
         public int ComboWidth { get => Combo.Width; set => Combo.Width = value; }
         public int DropDownHeight { get => Combo.DropDownHeight; set { if (value > 0) Combo.DropDownHeight = value; } }
-        public int DropDownWidth { get => Combo.DropDownWidth; set { if (value > 0) Combo.DropDownWidth = value; } }
         public int ItemHeight { get => Combo.ItemHeight; set { if (value > 0) Combo.ItemHeight = value; } }
         public ComboBoxStyle DropDownStyle { get => Combo.DropDownStyle; set => Combo.DropDownStyle = value; }
-        public bool FontCombo { get; set; }
-        public string WatermarkText { get; set; } = "";
-        public bool AlwaysShowCaption { get; set; }
         public string DisplayMember { get => Combo.DisplayMember; set => Combo.DisplayMember = value; }
-        public bool Sorted { get => Combo.Sorted; set => Combo.Sorted = value; }
 
         /// <summary>The underlying WinForms ComboBox.</summary>
         [Browsable(false)]
         public ComboBox ComboBoxEx => Combo;
 
         public event EventHandler SelectedIndexChanged;
-        public event EventHandler ComboBoxDropDown;
 
         /// <summary>Runs <paramref name="method"/> on the thread that owns the combo box.</summary>
         public void Invoke(MethodInvoker method) => UiInvoke.Run(this, Combo, method);
-
-        /// <summary>Same as <see cref="Invoke(MethodInvoker)"/> for any delegate.</summary>
-        public object Invoke(Delegate method, params object[] args) => UiInvoke.Run(this, Combo, method, args);
 
         internal override ToolStripItem CreateView(ViewKind kind)
         {
@@ -532,12 +479,8 @@ namespace DevComponents.DotNetBar
             Box = new TextBox { Width = 64 };
             Box.TextChanged += (s, e) => OnTextChanged(EventArgs.Empty);
             Box.GotFocus += (s, e) => RaiseGotFocus();
-            Box.LostFocus += (s, e) => RaiseLostFocus();
-            Box.KeyDown += (s, e) => KeyDown?.Invoke(this, e);
             Box.KeyUp += (s, e) => KeyUp?.Invoke(this, e);
         }
-        public TextBoxItem(string name) : this() { Name = name; }
-        public TextBoxItem(string name, string text) : this() { Name = name; Caption = text; }
 
         public override string Text
         {
@@ -551,14 +494,9 @@ namespace DevComponents.DotNetBar
         public string Caption { get; set; } = "";
         public int TextBoxWidth { get => Box.Width; set { Box.Width = value; UpdateViews(); } }
         public Color WatermarkColor { get; set; } = Color.Empty;
-        public string WatermarkText { get; set; } = "";
-        public bool WatermarkEnabled { get; set; } = true;
-        public int MaxLength { get => Box.MaxLength; set => Box.MaxLength = value; }
         public bool ReadOnly { get => Box.ReadOnly; set => Box.ReadOnly = value; }
-        public bool AlwaysShowCaption { get; set; }
         [Browsable(false)]
         public TextBox TextBox => Box;
-        public event KeyEventHandler KeyDown;
         public event KeyEventHandler KeyUp;
 
         internal override ToolStripItem CreateView(ViewKind kind)
@@ -592,8 +530,6 @@ namespace DevComponents.DotNetBar
             panel.Controls.Add(label);
             Bar.ValueChanged += (s, e) => { if (Bar.Value != value) Value = Bar.Value; };
         }
-        public SliderItem(string name) : this() { Name = name; }
-        public SliderItem(string name, string text) : this() { Name = name; Text = text; }
 
         public int Value
         {
@@ -614,10 +550,8 @@ namespace DevComponents.DotNetBar
         public bool LabelVisible { get => label.Visible; set => label.Visible = value; }
         public int LabelWidth { get => label.Width; set => label.Width = value; }
         public int Width { get => width; set { width = value; panel.Width = value; } }
-        public eOrientation SliderOrientation { get; set; }
         public Color TextColor { get; set; } = Color.Empty;
         public event EventHandler ValueChanged;
-        public event CancelIntValueEventHandler ValueChanging;
 
         internal override ToolStripItem CreateView(ViewKind kind)
         {
@@ -634,17 +568,10 @@ namespace DevComponents.DotNetBar
         }
     }
 
-    public class CancelIntValueEventArgs : CancelEventArgs
-    {
-        public int NewValue { get; set; }
-    }
-    public delegate void CancelIntValueEventHandler(object sender, CancelIntValueEventArgs e);
-
     /// <summary>Groups items; its SubItems are shown inline where the container stands.</summary>
     public class ItemContainer : BaseItem
     {
         public ItemContainer() { }
-        public ItemContainer(string name) : base(name) { }
 
         public ElementStyle BackgroundStyle { get; } = new ElementStyle();
         public ElementStyle TitleStyle { get; } = new ElementStyle();
@@ -652,11 +579,7 @@ namespace DevComponents.DotNetBar
         public int ItemSpacing { get; set; }
         public Size MinimumSize { get; set; }
         public eHorizontalItemsAlignment HorizontalItemAlignment { get; set; }
-        public eVerticalItemsAlignment VerticalItemAlignment { get; set; }
         public bool MultiLine { get; set; }
-        public bool ResizeItemsToFit { get; set; } = true;
-        public string TitleText { get; set; } = "";
-        public bool TitleVisible { get; set; }
 
         internal override bool IsInlineContainer => true;
         internal override bool HasMenu => false;
@@ -680,18 +603,12 @@ namespace DevComponents.DotNetBar
         }
     }
 
-    public enum eVerticalItemsAlignment { Top, Middle, Bottom }
-
     /// <summary>A gallery: an inline container (recent files list etc.).</summary>
     public class GalleryContainer : ItemContainer
     {
         public GalleryContainer() { }
-        public GalleryContainer(string name) : base(name) { }
         public bool EnableGalleryPopup { get; set; } = true;
         public bool PopupUsesStandardScrollbars { get; set; } = true;
-        public bool StretchGallery { get; set; }
-        public Size DefaultSize { get; set; }
-        public bool ScrollAnimation { get; set; }
     }
 
     /// <summary>Hosts any WinForms control inside a bar or menu.</summary>
@@ -699,8 +616,6 @@ namespace DevComponents.DotNetBar
     {
         private Control control;
         public ControlContainerItem() { }
-        public ControlContainerItem(string name) : base(name) { }
-        public ControlContainerItem(string name, string text) : base(name, text) { }
 
         public Control Control
         {
@@ -728,7 +643,6 @@ namespace DevComponents.DotNetBar
     public class QatCustomizeItem : BaseItem
     {
         public QatCustomizeItem() { }
-        public QatCustomizeItem(string name) : base(name) { }
         internal override ToolStripItem CreateView(ViewKind kind) => null;
     }
 }

@@ -14,11 +14,6 @@ namespace DevComponents.DotNetBar
     public class RibbonForm : Form
     {
         public bool EnableGlass { get; set; }
-        public bool EnableCustomStyle { get; set; }
-        public bool RenderFormIcon { get; set; } = true;
-        public bool RenderFormText { get; set; } = true;
-        public bool CloseBoxVisible { get => ControlBox; set => ControlBox = value; }
-        public bool FlattenMDIBorder { get; set; }
         public Color BorderColor { get; set; }
     }
 
@@ -77,15 +72,6 @@ namespace DevComponents.DotNetBar
         public string RibbonTabText { get; set; } = "";
         public bool AutoActivateTab { get; set; } = true;
         public bool AllowMerge { get; set; } = true;
-        public eRibbonTabColor RibbonTabColorTable { get; set; }
-        public event EventHandler BeforeRibbonMerge;
-        public event EventHandler AfterRibbonMerge;
-        public event EventHandler BeforeRibbonUnmerge;
-        public event EventHandler AfterRibbonUnmerge;
-        internal void RaiseBeforeMerge() => BeforeRibbonMerge?.Invoke(this, EventArgs.Empty);
-        internal void RaiseAfterMerge() => AfterRibbonMerge?.Invoke(this, EventArgs.Empty);
-        internal void RaiseBeforeUnmerge() => BeforeRibbonUnmerge?.Invoke(this, EventArgs.Empty);
-        internal void RaiseAfterUnmerge() => AfterRibbonUnmerge?.Invoke(this, EventArgs.Empty);
     }
 
     public enum eRibbonTabColor { Default, Magenta, Green, Orange }
@@ -96,7 +82,6 @@ namespace DevComponents.DotNetBar
     {
         private RibbonPanel panel;
         public RibbonTabItem() { }
-        public RibbonTabItem(string name) : base(name) { }
         public RibbonTabItem(string name, string text) : base(name, text) { }
 
         public RibbonPanel Panel
@@ -111,7 +96,6 @@ namespace DevComponents.DotNetBar
         }
         public RibbonTabItemGroup Group { get; set; }
         public eRibbonTabColor ColorTable { get; set; }
-        public string PredefinedColor { get; set; }
         internal bool IsMerged;
 
         /// <summary>The ribbon showing this tab, if any.</summary>
@@ -235,27 +219,10 @@ namespace DevComponents.DotNetBar
         public eDotNetBarStyle Style { get; set; } = eDotNetBarStyle.StyleManagerControlled;
         public int TabGroupHeight { get; set; }
         public bool TabGroupsVisible { get; set; }
-        public bool AutoExpand { get; set; } = true;
-        public bool AutoKeyboardExpand { get; set; } = true;
         public bool CanCustomize { get; set; } = true;
-        public bool MdiSystemItemVisible { get; set; } = true;
-        public bool UseCustomizeDialog { get; set; } = true;
-        public bool EnableQatPlacement { get; set; } = true;
-        public bool QatPositionedBelowRibbon { get; set; }
-        public Font CaptionFont { get; set; }
         public string LicenseKey { get; set; }
-        public bool ForeColorSet { get; set; }
-        public bool MouseWheelTabScrollEnabled { get; set; } = true;
-        public bool CategorizeMode { get; set; }
-
-        /// <summary>The strip that shows the tabs (for tests and tools).</summary>
-        [Browsable(false)]
-        public ToolStrip TabStrip => strip;
 
         public event EventHandler SelectedRibbonTabChanged;
-        public event EventHandler ExpandedChanged;
-        public event EventHandler BeforeRibbonMerge;
-        public event EventHandler AfterRibbonMerge;
 
         /// <summary>The selected tab; setting it selects the tab.</summary>
         [Browsable(false)]
@@ -277,7 +244,6 @@ namespace DevComponents.DotNetBar
                 UpdatePanels();
                 if (!value) Height = strip.Height + Padding.Vertical + 2;
                 else if (expandedHeight > 0) Height = expandedHeight;
-                ExpandedChanged?.Invoke(this, EventArgs.Empty);
             }
         }
 
@@ -422,7 +388,6 @@ namespace DevComponents.DotNetBar
             var containers = new List<RibbonBarMergeContainer>();
             FindContainers(form, containers);
             if (containers.Count == 0) return;
-            BeforeRibbonMerge?.Invoke(this, EventArgs.Empty);
             mergedForm = form;
             form.FormClosed += MergedFormClosed;
             form.Disposed += MergedFormClosed;
@@ -432,7 +397,6 @@ namespace DevComponents.DotNetBar
             foreach (var c in containers.OrderBy(c => c.MergeRibbonTabItemIndex))
             {
                 if (!c.AllowMerge) continue;
-                c.RaiseBeforeMerge();
                 var rec = new MergeRecord
                 {
                     Container = c,
@@ -451,12 +415,10 @@ namespace DevComponents.DotNetBar
                 tab.Panel = c;
                 Items.Add(tab);
                 if (c.AutoActivateTab && activate == null) activate = tab;
-                c.RaiseAfterMerge();
             }
             binder.ItemsChanged();
             if (activate != null) SelectTab(activate);
             else UpdatePanels();
-            AfterRibbonMerge?.Invoke(this, EventArgs.Empty);
         }
 
         /// <summary>Removes the merged tabs and gives the containers back to their form.</summary>
@@ -471,7 +433,6 @@ namespace DevComponents.DotNetBar
             bool wasSelected = merged.Any(m => m.Tab == selected);
             foreach (var rec in merged)
             {
-                rec.Container.RaiseBeforeUnmerge();
                 Items.Remove(rec.Tab);
                 rec.Container.Visible = false;
                 rec.Container.RibbonTabItem = null;
@@ -484,7 +445,6 @@ namespace DevComponents.DotNetBar
                     rec.Container.Location = rec.OriginalLocation;
                     rec.Container.Size = rec.OriginalSize;
                 }
-                rec.Container.RaiseAfterUnmerge();
             }
             merged.Clear();
             if (wasSelected)
@@ -562,31 +522,14 @@ namespace DevComponents.DotNetBar
         public bool AutoOverflowEnabled { get; set; } = true;
         public string LicenseKey { get; set; }
         public eDotNetBarStyle Style { get; set; } = eDotNetBarStyle.StyleManagerControlled;
-        public bool TitleVisible { get => title.Visible; set => title.Visible = value; }
-        public bool ResizeItemsToFit { get; set; } = true;
-        public bool AutoSizeItems { get; set; } = true;
         public eOrientation HorizontalItemAlignment { get; set; }
-        public eOrientation VerticalItemAlignment { get; set; }
         public eOrientation LayoutOrientation { get; set; }
-        public bool OverflowButtonVisible { get; set; }
-        public Image OverflowButtonImage { get; set; }
-        public bool FadeEffect { get; set; }
-        public bool DialogLauncherVisible { get; set; }
-        public event EventHandler LaunchDialog;
-        public event EventHandler ItemClick;
-
-        /// <summary>The strip that shows the items (for tests and tools).</summary>
-        [Browsable(false)]
-        public ToolStrip ItemStrip => strip;
 
         public override string Text
         {
             get => base.Text;
             set { base.Text = value; if (title != null) title.Text = Markup.Strip(value); }
         }
-
-        /// <summary>Rebuilds the item views now.</summary>
-        public void RecalcLayout() { binder.ItemsChanged(); binder.EnsureBuilt(); }
 
         /// <summary>Width given by the designer, before the panel widened the bar.</summary>
         internal int DesignWidth = -1;

@@ -1,6 +1,6 @@
 // Stand-in for DevComponents DotNetBar written for this project: Wizard with WizardPages, a header
-// (page title and description) and Back / Next / Finish / Cancel buttons whose CancelEventHandler
-// events can stop the page change.
+// (page title and description) and Back / Next / Finish / Cancel buttons; the Back / Next / Finish
+// CancelEventHandler events can stop the page change.
 using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
@@ -13,7 +13,7 @@ namespace DevComponents.DotNetBar
     /// <summary>One page of a Wizard; its button states decide the footer buttons while it is shown.</summary>
     public class WizardPage : Panel
     {
-        private eWizardButtonState nextVisible, nextEnabled, backVisible, backEnabled, finishEnabled, finishVisible, cancelVisible, cancelEnabled, helpVisible;
+        private eWizardButtonState nextVisible, nextEnabled, backVisible, backEnabled, finishEnabled, finishVisible, cancelVisible, cancelEnabled;
         private bool interior = true;
         private string title = "", description = "";
 
@@ -25,13 +25,11 @@ namespace DevComponents.DotNetBar
         public eWizardButtonState FinishButtonVisible { get => finishVisible; set { finishVisible = value; Changed(); } }
         public eWizardButtonState CancelButtonVisible { get => cancelVisible; set { cancelVisible = value; Changed(); } }
         public eWizardButtonState CancelButtonEnabled { get => cancelEnabled; set { cancelEnabled = value; Changed(); } }
-        public eWizardButtonState HelpButtonVisible { get => helpVisible; set { helpVisible = value; Changed(); } }
 
         /// <summary>Interior pages show the wizard header; exterior pages (false) use the whole area.</summary>
         public bool InteriorPage { get => interior; set { interior = value; Changed(); } }
         public string PageTitle { get => title; set { title = value ?? ""; Changed(); } }
         public string PageDescription { get => description; set { description = value ?? ""; Changed(); } }
-        public Image PageHeaderImage { get; set; }
         public ElementStyle Style { get; } = new ElementStyle();
         public ElementStyle StyleMouseDown { get; } = new ElementStyle();
         public ElementStyle StyleMouseOver { get; } = new ElementStyle();
@@ -40,18 +38,10 @@ namespace DevComponents.DotNetBar
         public event CancelEventHandler NextButtonClick;
         public event CancelEventHandler BackButtonClick;
         public event CancelEventHandler FinishButtonClick;
-        public event CancelEventHandler CancelButtonClick;
-        public event EventHandler BeforePageDisplayed;
-        public event EventHandler AfterPageDisplayed;
-        public event EventHandler AfterPageHidden;
 
         internal void RaiseNext(CancelEventArgs e) => NextButtonClick?.Invoke(this, e);
         internal void RaiseBack(CancelEventArgs e) => BackButtonClick?.Invoke(this, e);
         internal void RaiseFinish(CancelEventArgs e) => FinishButtonClick?.Invoke(this, e);
-        internal void RaiseCancel(CancelEventArgs e) => CancelButtonClick?.Invoke(this, e);
-        internal void RaiseBeforeDisplayed() => BeforePageDisplayed?.Invoke(this, EventArgs.Empty);
-        internal void RaiseAfterDisplayed() => AfterPageDisplayed?.Invoke(this, EventArgs.Empty);
-        internal void RaiseAfterHidden() => AfterPageHidden?.Invoke(this, EventArgs.Empty);
 
         internal Wizard Wizard;
         private void Changed() => Wizard?.UpdateChrome();
@@ -85,26 +75,6 @@ namespace DevComponents.DotNetBar
             foreach (var p in all) owner.PageRemoved(p);
         }
     }
-
-    public class WizardCancelPageChangeEventArgs : CancelEventArgs
-    {
-        public WizardCancelPageChangeEventArgs(WizardPage oldPage, WizardPage newPage, eWizardPageChangeSource source)
-        { OldPage = oldPage; NewPage = newPage; PageChangeSource = source; }
-        public WizardPage OldPage { get; }
-        public WizardPage NewPage { get; set; }
-        public eWizardPageChangeSource PageChangeSource { get; }
-    }
-    public delegate void WizardCancelPageChangeEventHandler(object sender, WizardCancelPageChangeEventArgs e);
-
-    public class WizardPageChangeEventArgs : EventArgs
-    {
-        public WizardPageChangeEventArgs(WizardPage oldPage, WizardPage newPage, eWizardPageChangeSource source)
-        { OldPage = oldPage; NewPage = newPage; PageChangeSource = source; }
-        public WizardPage OldPage { get; }
-        public WizardPage NewPage { get; }
-        public eWizardPageChangeSource PageChangeSource { get; }
-    }
-    public delegate void WizardPageChangeEventHandler(object sender, WizardPageChangeEventArgs e);
 
     public enum eWizardPageChangeSource { BackButton, NextButton, Code }
     public enum eWizardStyle { Default, Office2007 }
@@ -140,7 +110,6 @@ namespace DevComponents.DotNetBar
             nextButton.Click += (s, e) => NavigateNext();
             finishButton.Click += (s, e) => NavigateFinish();
             cancelButton.Click += (s, e) => NavigateCancel();
-            helpButton.Click += (s, e) => HelpButtonClick?.Invoke(this, new CancelEventArgs());
             // right-to-left: Cancel rightmost, then Finish, Next, Back
             flow.Controls.Add(helpButton);
             flow.Controls.Add(cancelButton);
@@ -162,42 +131,14 @@ namespace DevComponents.DotNetBar
         public Font HeaderCaptionFont { get => headerTitle.Font; set { if (value != null) headerTitle.Font = value; } }
         public Font HeaderDescriptionFont { get => headerDescription.Font; set { if (value != null) headerDescription.Font = value; } }
         public int HeaderDescriptionIndent { get => headerDescription.Left - headerTitle.Left; set => headerDescription.Left = headerTitle.Left + value; }
-        public Image HeaderImage { get; set; }
-        public int HeaderHeight { get => header.Height; set => header.Height = value; }
-        public int FooterHeight { get => footer.Height; set => footer.Height = value; }
         public string LicenseKey { get; set; }
         public eWizardStyle ButtonStyle { get; set; }
-        public int ButtonWidth { get; set; } = 75;
-        public int ButtonHeight { get; set; } = 23;
-        public int ButtonSpacingMajor { get; set; }
-        public int ButtonSpacingMinor { get; set; }
-        public bool HeaderTitleIndent { get; set; }
-        public bool FinishButtonAlwaysVisible { get; set; } = true;
-        public bool HelpButtonVisible { get => helpButton.Visible; set => helpButton.Visible = value; }
         public string CancelButtonText { get => cancelButton.Text; set => cancelButton.Text = value; }
-        public string NextButtonText { get => nextButton.Text; set => nextButton.Text = value; }
-        public string BackButtonText { get => backButton.Text; set => backButton.Text = value; }
-        public string FinishButtonText { get => finishButton.Text; set => finishButton.Text = value; }
-        public string HelpButtonText { get => helpButton.Text; set => helpButton.Text = value; }
-        public int CancelButtonTabIndex { get => cancelButton.TabIndex; set => cancelButton.TabIndex = value; }
-        public int NextButtonTabIndex { get => nextButton.TabIndex; set => nextButton.TabIndex = value; }
-        public int BackButtonTabIndex { get => backButton.TabIndex; set => backButton.TabIndex = value; }
         public int FinishButtonTabIndex { get => finishButton.TabIndex; set => finishButton.TabIndex = value; }
-        public int HelpButtonTabIndex { get => helpButton.TabIndex; set => helpButton.TabIndex = value; }
-
-        /// <summary>The footer buttons (for tests and tools).</summary>
-        [Browsable(false)] public Button BackButton => backButton;
-        [Browsable(false)] public Button NextButton => nextButton;
-        [Browsable(false)] public Button FinishButton => finishButton;
-        [Browsable(false)] public Button CancelButtonControl => cancelButton;
 
         public event CancelEventHandler NextButtonClick;
         public event CancelEventHandler BackButtonClick;
         public event CancelEventHandler FinishButtonClick;
-        public event CancelEventHandler CancelButtonClick;
-        public event CancelEventHandler HelpButtonClick;
-        public event WizardCancelPageChangeEventHandler WizardPageChanging;
-        public event WizardPageChangeEventHandler WizardPageChanged;
 
         /// <summary>The shown page; setting it shows that page.</summary>
         [Browsable(false)]
@@ -207,35 +148,20 @@ namespace DevComponents.DotNetBar
             set => ShowPage(value, eWizardPageChangeSource.Code);
         }
 
-        [Browsable(false)]
-        public int SelectedPageIndex
-        {
-            get => selected == null ? -1 : WizardPages.IndexOf(selected);
-            set { if (value >= 0 && value < WizardPages.Count) SelectedPage = WizardPages[value]; }
-        }
-
         private bool ShowPage(WizardPage page, eWizardPageChangeSource source)
         {
             if (page == null || page == selected) return page != null;
-            var old = selected;
-            var ce = new WizardCancelPageChangeEventArgs(old, page, source);
-            WizardPageChanging?.Invoke(this, ce);
-            if (ce.Cancel) return false;
-            page = ce.NewPage ?? page;
-            page.RaiseBeforeDisplayed();
             selected = page;
             foreach (var p in WizardPages)
             {
                 if (p == page) continue;
-                if (p.Visible) { p.Visible = false; if (p == old) p.RaiseAfterHidden(); }
+                if (p.Visible) { p.Visible = false; }
             }
             if (page.Parent != pageArea) pageArea.Controls.Add(page);
             page.Dock = DockStyle.Fill;
             page.Visible = true;
             page.BringToFront();
             UpdateChrome();
-            page.RaiseAfterDisplayed();
-            WizardPageChanged?.Invoke(this, new WizardPageChangeEventArgs(old, page, source));
             return true;
         }
 
@@ -315,13 +241,9 @@ namespace DevComponents.DotNetBar
             if (!e.Cancel) FinishButtonClick?.Invoke(this, e);
         }
 
-        /// <summary>As the Cancel button: raises CancelButtonClick; unless cancelled closes a modal parent form with Cancel.</summary>
+        /// <summary>As the Cancel button: closes a modal parent form with Cancel.</summary>
         public void NavigateCancel()
         {
-            var e = new CancelEventArgs();
-            selected?.RaiseCancel(e);
-            if (!e.Cancel) CancelButtonClick?.Invoke(this, e);
-            if (e.Cancel) return;
             var f = FindForm();
             if (f != null && f.Modal) f.DialogResult = DialogResult.Cancel;
         }

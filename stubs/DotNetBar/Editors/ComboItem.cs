@@ -12,8 +12,6 @@ namespace DevComponents.Editors
     public class ComboItem : Component
     {
         public ComboItem() { }
-        public ComboItem(string text) { Text = text; }
-        public ComboItem(string text, object value) { Text = text; Value = value; }
 
         public string Text { get; set; } = "";
         public object Value { get; set; }
@@ -25,10 +23,8 @@ namespace DevComponents.Editors
         public Color ForeColor { get; set; } = Color.Empty;
         public Color BackColor { get; set; } = Color.Empty;
         public Image Image { get; set; }
-        public int ImageIndex { get; set; } = -1;
         public StringAlignment TextAlignment { get; set; }
         public StringAlignment TextLineAlignment { get; set; }
-        public bool IsFontItem { get; set; }
 
         /// <summary>The text shown in the list: <see cref="Text"/> without markup.</summary>
         public override string ToString() => Markup.Strip(Text ?? "");
@@ -45,9 +41,7 @@ namespace DevComponents.Editors
         public string Text { get; set; } = "";
         public string Tooltip { get; set; } = "";
         public Image Image { get; set; }
-        public int DisplayPosition { get; set; }
         public bool AutoCheckOnClick { get; set; }
-        public bool ItemReference { get; set; }
     }
 
     /// <summary>Display format of a DateTimeInput.</summary>
