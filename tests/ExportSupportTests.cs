@@ -226,7 +226,7 @@ namespace Robotics.Tests
             Assert.NotNull(collector.CompleteScreen);
             string copied = Clipboard.GetText();
             Assert.Contains("System.InvalidOperationException : forced crash", copied);
-            Assert.Contains("*** NETWORK ***", copied);
+            Assert.Contains("*** MEMORY ***", copied);
 
             string dir = f.Ws + "Logs/";
             collector.SaveData(dir, true);

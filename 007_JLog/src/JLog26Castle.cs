@@ -123,8 +123,8 @@ namespace JLog
             Sensors[30].Guid = Guid.Parse("{C1FF3F43-C9D1-4393-B487-E36A2EAAF1E8}");
             Sensors[31].Guid = Guid.Parse("{ACFC9E4B-C006-4431-B861-1E604569A247}");
             #region min Sensoren
-            // Indexes 20 to 35 hold the channel-2 sensors and 36 to 51 the channel-3 cell
-            // voltages, 52 entries after the removal.
+            // Indexes 32 to 34 hold the minimum sensors and 35 to 51 the maximum sensors. At least
+            // 52 entries must remain after the removal.
             Sensors[32].Guid = Guid.Parse("{8A487846-7358-45F7-95DC-1550A349D66E}");
             Sensors[33].Guid = Guid.Parse("{08DA49AD-4C5A-4386-B89B-058E952163E6}");
             Sensors[34].Guid = Guid.Parse("{174F3171-39D6-41A3-826E-5E3D1F05A7C8}");

@@ -366,7 +366,7 @@ namespace BranoNex {
             // The dialog is modeless here, while the chart exports below use ShowDialog.
             frm.Show();
          } else {
-            MessageBoxEx.Show("<b>Not a valid Dataset Item</b><br/><br/>A " + ((ButtonItem)sender).Tag.ToString().ToUpper() + " Export can only be generated for a Dataset.<br/>Please select a Dataset from the Project Tree and try again." , @"Wrong Item selected", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
+            MessageBoxEx.Show("<b>Not a valid Dataset Item</b><br/><br/>A KML Export can only be generated for a Dataset.<br/>Please select a Dataset from the Project Tree and try again." , @"Wrong Item selected", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
          }
       }
 

@@ -202,7 +202,7 @@ namespace SolsaFen.Export
                                          ColorHelper.ColorToHexRGB(ColorHelper.GetColorFrom3ColorScale(i, 1, 16,
                                              System.Drawing.Color.Green, System.Drawing.Color.Yellow,
                                              System.Drawing.Color.Red)) + @""">" +
-                                         $"{valuestep * (i - 1) + minColorValue:0.00} to {valuestep * (i) + minColorValue:0.00}" + @"</td></tr>");
+                                         $"{valuestep * (i - 1) + minColorValue:0.00} to {valuestep * (i) + minColorValue:0.00} {"TBD"}" + @"</td></tr>");
                     }
 
                     sbKml.AppendLine(@"      </table>");

@@ -106,16 +106,16 @@ using LvLogger;
                 if (error != null)
                 {
                     sb.AppendLine(string.Format("\r\n{0, -22} : {1}", "Error Message", error.Message));
-                    sb.AppendLine(string.Format("{0, -22} : {1}", "Error Source", error.Source));
-                    sb.AppendLine(string.Format("{0, -22} : {1}", "Error TargetSite", error.TargetSite));
-                    sb.AppendLine(string.Format("{0, -22} :\r\n{1}", "Error StackTrace", error.StackTrace));
+                    sb.AppendLine(string.Format("{0, -22} : {1}", "Error Message", error.Source));
+                    sb.AppendLine(string.Format("{0, -22} : {1}", "Error Message", error.TargetSite));
+                    sb.AppendLine(string.Format("{0, -22} :\r\n{1}", "Error Message", error.StackTrace));
 
                     if (error.InnerException != null)
                     {
                         sb.AppendLine(string.Format("{0, -22} : {1}", "Inner Error Message", error.InnerException.Message));
-                        sb.AppendLine(string.Format("{0, -22} : {1}", "Inner Error Source", error.InnerException.Source));
-                        sb.AppendLine(string.Format("{0, -22} : {1}", "Inner Error TargetSite", error.InnerException.TargetSite));
-                        sb.AppendLine(string.Format("{0, -22} :\r\n{1}", "Inner Error StackTrace", error.InnerException.StackTrace));
+                        sb.AppendLine(string.Format("{0, -22} : {1}", "Inner Error Message", error.InnerException.Source));
+                        sb.AppendLine(string.Format("{0, -22} : {1}", "Inner Error Message", error.InnerException.TargetSite));
+                        sb.AppendLine(string.Format("{0, -22} :\r\n{1}", "Inner Error Message", error.InnerException.StackTrace));
                     }
                 }
 

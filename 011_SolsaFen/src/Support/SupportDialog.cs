@@ -96,10 +96,7 @@ namespace SolsaFen.Support
             }
             else
             {
-                text = text.Replace("{TITEL}", "System Information").Replace("{LINE1}",
-                                                                               "Below is the prepared information about this system and the application.")
-                    .Replace("{LINE2}",
-                             "Place a comment and use 'Send Report', save or copy the report, or close without sending.");
+                text = text.Replace("{TITEL}", "System Information").Replace("{LINE1}", "1").Replace("{LINE2}", "2");
             }
 
             Header.Text = text;
@@ -288,7 +285,7 @@ namespace SolsaFen.Support
                 builder.Append(Data.CpuInfo);
                 builder.AppendLine("\r\n*** MEMORY ***");
                 builder.Append(Data.MemoryInfo);
-                builder.AppendLine("\r\n*** NETWORK ***");
+                builder.AppendLine("\r\n*** NETWROK ***");
                 builder.Append(Data.NetworkInfos);
             }
 
@@ -374,7 +371,7 @@ namespace SolsaFen.Support
             // Cleared so the mail client's window is not kept behind this dialog.
             TopMost = false;
           
-            mapi.SendMailPopup("Error Log", GetReport());
+            mapi.SendMailPopup("Error Log From XYZ", GetReport());
         }
 
         /// <summary>
