@@ -120,7 +120,7 @@ namespace DevComponents.DotNetBar.Controls
             if (!Enabled || IsPopupOpen) return;
             if (dropDown == null)
             {
-                host = new ToolStripControlHost(tree) { Margin = Padding.Empty, Padding = Padding.Empty, AutoSize = false, ControlAlign = ContentAlignment.TopLeft };
+                host = new ItemControlHost(tree) { Margin = Padding.Empty, Padding = Padding.Empty, AutoSize = false, ControlAlign = ContentAlignment.TopLeft };
                 dropDown = new ToolStripDropDown { Padding = Padding.Empty, AutoSize = false, DropShadowEnabled = false };
                 dropDown.Items.Add(host);
                 dropDown.Closed += (s, e) => { pressed = false; Invalidate(); };
