@@ -176,6 +176,7 @@ namespace DevComponents.DotNetBar
         private RibbonTabItem selected;
         private Form hostForm;
         private MdiClient mdiClient;
+        private bool activatePending;
         private Form activeChild;
         private Form mergedForm;
         private readonly List<MergeRecord> merged = new List<MergeRecord>();
@@ -340,13 +341,26 @@ namespace DevComponents.DotNetBar
 
         /// <summary>
         /// An MDI child brought to the front becomes the active one, as on Windows (mono only
-        /// reorders the children): it is activated, so its containers are merged.
+        /// reorders the children): it is activated, so its containers are merged. One call is
+        /// pending at a time and it takes the front child when it runs, because activating a
+        /// child next to a maximized one lays the client out again.
         /// </summary>
         private void MdiClientLayout(object sender, LayoutEventArgs e)
         {
+            if (activatePending || FrontChild() == null || !IsHandleCreated) return;
+            activatePending = true;
+            BeginInvoke(new MethodInvoker(() =>
+            {
+                activatePending = false;
+                FrontChild()?.Activate();
+            }));
+        }
+
+        /// <summary>The visible MDI child in front when it is not the active one, else null.</summary>
+        private Form FrontChild()
+        {
             var top = mdiClient.Controls.Count > 0 ? mdiClient.Controls[0] as Form : null;
-            if (top == null || top == activeChild || !top.Visible || !IsHandleCreated) return;
-            BeginInvoke(new MethodInvoker(() => { if (!top.IsDisposed && top.Visible && top != activeChild) top.Activate(); }));
+            return top == null || top == activeChild || top.IsDisposed || !top.Visible ? null : top;
         }
 
         /// <summary>Keyboard shortcuts of the ribbon's items (tabs select, buttons click / open).</summary>
