@@ -83,7 +83,7 @@ namespace Robotics.Tests
             var rows = f.Tables(f.RunFile("Flytrex.Naza", "flytrex/naza_flight.bin"))[0];
 
             // the rows of the last GPS time wait for the next time and are not written
-            Assert.Equal(5, rows.Count);
+            Assert.Equal(7, rows.Count);
             AssertRow(rows[0], "naza_flight (15.06 21:53)", "Longitude", 8.5417, "Latitude", 47.3769, "Altitude", 408, "Ascent", 0, "Heading", null,
                 "Course over ground", 63.43494882292201, "Speed over ground", 8.049844718999244, "Speed 3D", 8.248636250920512,
                 "Path over ground", 0, "Distance from Start 3D", 0, "Azimuth", 0, "Sat in View", 8, "Temperatur", null, "Pressure", null);
@@ -94,7 +94,9 @@ namespace Robotics.Tests
                 "Distance from Start (horizontal)", 13.440222180208321, "Azimuth", 34.10472237561599, "Sat in View", 9);
             AssertRow(rows[4], null, "Heading", 180, "Latitude", null);
             var t0 = new DateTime(2014, 6, 15, 21, 53, 15);
-            Assert.Equal(new[] { t0, t0.AddMilliseconds(333), t0.AddMilliseconds(667), t0.AddSeconds(1), t0.AddSeconds(1.5) }, rows.Select(Date));
+            // an hour field past 7 on the month's last day is that hour of the next month's first day
+            Assert.Equal(new[] { t0, t0.AddMilliseconds(333), t0.AddMilliseconds(667), t0.AddSeconds(1), t0.AddSeconds(1.5), t0.AddSeconds(2),
+                new DateTime(2014, 7, 1, 8, 0, 0) }, rows.Select(Date));
         }
 
         /// <summary>

@@ -443,13 +443,13 @@ namespace Flytrex
                 // moved forward by one, and values up to 7 are moved up by 16.
                 if (hh > 0x07)
                 {
-                    d = d + 1;
+                    hh = hh + 24;
                 }
                 else
                 {
                     hh = hh + 16;
                 }
-                AktTime = new DateTime((int)y, (int)m, (int)d, (int)hh, (int)mm, (int)ss);
+                AktTime = new DateTime((int)y, (int)m, (int)d).AddHours(hh).AddMinutes(mm).AddSeconds(ss);
             }
 
             // A compass packet only refreshes Mask20 here. Its heading is decoded later in

@@ -17,9 +17,9 @@ def packet(ptype, payload):
     return pkt + checksum(pkt)
 
 def gps(year, month, day, hour, minute, second, lon, lat, alt, vx, vy, vz, sats, fix, mask):
-    # the parser adds 16 to an hour field up to 7
-    hh = hour - 16
-    assert 0 <= hh <= 7
+    # the parser adds 16 to an hour field up to 7; a field from 8 is that hour of the next day
+    hh = hour - 16 if hour >= 16 else hour
+    assert 0 <= hh <= 15
     word = ((year - 2000) << 25) | (month << 21) | (day << 16) | (hh << 12) | (minute << 6) | second
     body = bytearray((i * 37 + 11) & 0x7f for i in range(64))
     body[4:8] = struct.pack('<I', word)
@@ -65,6 +65,8 @@ data = b''.join([
     gps(2014, 6, 15, 21, 53, 16, 8.5418, 47.3770, 410.5, 3.0, -4.0, 1.0, 9, 3, 0xC3),
     compass(-200, 0, 0x11),
     gps(2014, 6, 15, 21, 53, 17, 8.5420, 47.3772, 412.0, 0.0, 0.0, 0.0, 9, 3, 0x27),
+    gps(2014, 6, 30, 8, 0, 0, 8.5421, 47.3773, 412.0, 0.0, 0.0, 0.0, 9, 3, 0x27),   # 1 July 08:00:00
+    gps(2014, 6, 30, 8, 0, 1, 8.5421, 47.3773, 412.0, 0.0, 0.0, 0.0, 9, 3, 0x27),
     bytes([0x55, 0xAA]),
 ])
 open('naza_flight.bin', 'wb').write(data)
