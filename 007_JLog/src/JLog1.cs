@@ -637,6 +637,7 @@ namespace JLog
                         {
                             number = double.Parse(datas[i]);
                             number = number * Sensors[i - 3].Factor;
+                            number += Sensors[i - 3].OffsetSum;
 
                             stbData.Append("'" + number.ToString(CultureInfo.InvariantCulture) + "',");
                         }
