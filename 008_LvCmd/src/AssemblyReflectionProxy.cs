@@ -61,7 +61,7 @@ public class AssemblyReflectionProxy : MarshalByRefObject
 
         // Here were actually reflecting the given assembly.
         var assembly = AppDomain.CurrentDomain.ReflectionOnlyGetAssemblies()
-            .FirstOrDefault(a => a.Location.CompareTo(_assemblyPath) == 0);
+            .FirstOrDefault(a => string.Equals(a.Location, Path.GetFullPath(_assemblyPath), StringComparison.OrdinalIgnoreCase));
 
         // Invoke the function, in other words - do the reflection.
         var result = func(assembly);
