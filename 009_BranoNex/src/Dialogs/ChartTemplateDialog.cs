@@ -213,8 +213,8 @@ namespace BranoNex.Dialogs
 
                 // Only the first series title is compared, as a hint that the template was saved
                 // from the same kind of chart.
-                string rcTitle = RepaintChart[0].Title;
-                string tpTitle = tplChart[0].Title;
+                string rcTitle = rcSeriesCnt > 0 ? RepaintChart[0].Title : null;
+                string tpTitle = tpSeriesCnt > 0 ? tplChart[0].Title : null;
                 if (rcTitle != tpTitle) {
                     problems += $"First series name is different  (Chart : {rcTitle}, Template : {tpTitle})<br/>";
                 }
