@@ -1006,9 +1006,11 @@ namespace BranoNex.Dialogs {
             if (!String.IsNullOrEmpty(TcpClientPort.Text)) {
                 // Non-digit characters are stripped from the port text. Setting Text raises
                 // TextChanged again, but the second pass finds only digits. If nothing is left,
-                // Int32.Parse throws on the empty string, and a very long digit run overflows.
+                // or the digit run is too long for an int, the port keeps its previous value.
                 TcpClientPort.Text = new string(TcpClientPort.Text.Where(Char.IsDigit).ToArray());
-                src.Port = Int32.Parse(TcpClientPort.Text);
+                int port;
+                if (Int32.TryParse(TcpClientPort.Text, out port))
+                    src.Port = port;
             }
         }
         #endregion
