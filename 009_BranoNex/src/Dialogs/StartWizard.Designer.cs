@@ -544,6 +544,7 @@ namespace BranoNex.Dialogs
             this.RemotePassword.PreventEnterBeep = true;
             this.RemotePassword.Size = new System.Drawing.Size(325, 20);
             this.RemotePassword.TabIndex = 24;
+            this.RemotePassword.UseSystemPasswordChar = true;
             // 
             // labelX11
             // 
