@@ -237,6 +237,7 @@ namespace BranoNex.Dialogs
                     }
                     break;
                 case ActionType.OpenFolder:
+                    WizardOk = true;
                     if (string.IsNullOrEmpty(ProjectPath))
                     {
                         WizardOk = false;
@@ -245,6 +246,7 @@ namespace BranoNex.Dialogs
                     }
                     break;
                 case ActionType.OpenRecent:
+                    WizardOk = true;
                     if (string.IsNullOrEmpty(ProjectPath))
                     {
                         WizardOk = false;
@@ -450,14 +452,14 @@ namespace BranoNex.Dialogs
         private void ProjectPathTree_KeyUp(object sender, KeyEventArgs e)
         {
             // 13 is the Enter key. It ends an in-place label edit and keeps the change.
-            if (e.KeyValue == 13)
+            if (e.KeyValue == 13 && ProjectPathTree.SelectedNode != null)
             {
                 ProjectPathTree.SelectedNode.EndEdit(false);
             }
         }
         private void ProjectPathTree_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (e.KeyChar == 13)
+            if (e.KeyChar == 13 && ProjectPathTree.SelectedNode != null)
             {
                 ProjectPathTree.SelectedNode.EndEdit(false);
             }
