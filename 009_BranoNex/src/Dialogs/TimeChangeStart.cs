@@ -99,11 +99,11 @@ namespace BranoNex.Dialogs
             if (RadioAddRemove.Checked)
             {
                 // An empty field counts as zero. Negative values shift the span backwards.
-                var days = String.IsNullOrEmpty(TextDays.Text) ? 0 : Convert.ToInt32(TextDays.Text);
-                var hours = String.IsNullOrEmpty(TextTimeHour.Text) ? 0 : Convert.ToInt32(TextTimeHour.Text);
-                var mins = String.IsNullOrEmpty(TextTimeMin.Text) ? 0 : Convert.ToInt32(TextTimeMin.Text);
-                var secs = String.IsNullOrEmpty(TextTimeSec.Text) ? 0 : Convert.ToInt32(TextTimeSec.Text);
-                var msecs = String.IsNullOrEmpty(TextTimeMsec.Text) ? 0 : Convert.ToInt32(TextTimeMsec.Text);
+                var days = String.IsNullOrEmpty(TextDays.Text) ? 0 : ParseField(TextDays.Text);
+                var hours = String.IsNullOrEmpty(TextTimeHour.Text) ? 0 : ParseField(TextTimeHour.Text);
+                var mins = String.IsNullOrEmpty(TextTimeMin.Text) ? 0 : ParseField(TextTimeMin.Text);
+                var secs = String.IsNullOrEmpty(TextTimeSec.Text) ? 0 : ParseField(TextTimeSec.Text);
+                var msecs = String.IsNullOrEmpty(TextTimeMsec.Text) ? 0 : ParseField(TextTimeMsec.Text);
 
                 TextDays.Enabled = true;
 
@@ -150,6 +150,17 @@ namespace BranoNex.Dialogs
         private void CalcTimerTick(object sender, EventArgs e)
         {
             CalcData();
+        }
+
+        /// <summary>
+        /// Reads a whole number from a field; text that is not a valid number counts as zero.
+        /// </summary>
+        /// <param name="text">The field text.</param>
+        /// <returns>The number, or zero.</returns>
+        private static int ParseField(string text)
+        {
+            int value;
+            return Int32.TryParse(text, out value) ? value : 0;
         }
     }
 }
