@@ -473,9 +473,10 @@ namespace BranoNex
         {
             ListBox.ObjectCollection items = LogBox.Items;
             // Joins all log lines with CRLF, including after the last line. Clipboard.SetText
-            // fails on an empty string, for example when the log is empty.
+            // fails on an empty string, so an empty log copies nothing.
             string text = items.Cast<object>().Aggregate(string.Empty, (current, item) => current + (item + "\r\n"));
-            System.Windows.Forms.Clipboard.SetText(text);
+            if (text.Length > 0)
+                System.Windows.Forms.Clipboard.SetText(text);
         }
 
         /******PROJECT MENU*****/
