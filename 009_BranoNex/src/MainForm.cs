@@ -551,7 +551,7 @@ namespace BranoNex
             Node node = ProjTree.GetNodeAt(pt.Y);
             // GetNodeAt is given only the Y coordinate, so any point on the row counts, not just
             // the label.
-            if (node != null)
+            if (node != null && node.Tag != null)
             {
                 var root = (Root)node.Tag;
                 if (root.NodeType == NodeTypes.Garbage || root.NodeType == NodeTypes.Folder)
@@ -565,6 +565,8 @@ namespace BranoNex
         private void ProjTree_NodeClick(object sender, TreeNodeMouseEventArgs e)
         {
             Node node = ProjTree.SelectedNode;
+            if (node == null) return;
+            if (node.Tag == null) return;
             Type testType = node.Tag.GetType();
             PropertyInfo[] props = testType.GetProperties();
             NodeProperties.Clear();
