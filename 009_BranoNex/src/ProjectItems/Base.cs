@@ -451,7 +451,7 @@ namespace BranoNex.ProjectItems
                                     // Clamps an order past the end to the child count, e.g. 3
                                     // children and TreeOrder 7 give placement 3 and a flag.
                                     placement = placementIndex;
-                                    if (placementIndex > (nodeCount + 1))
+                                    if (placementIndex > nodeCount)
                                     {
                                         // Use nodeCount as maximum Placement
                                         placement = nodeCount;
@@ -478,7 +478,7 @@ namespace BranoNex.ProjectItems
                         // every pass; a null end is kept as -1.
                         if (((Root)node.Tag).NodeType == NodeTypes.RawDataset)
                         {
-                            int startId = rdr.GetInt32("DatasetStartID");
+                            int startId = rdr.IsDBNull(14) ? -1 : rdr.GetInt32("DatasetStartID");
                             int endId = rdr.IsDBNull(15) ? -1 : rdr.GetInt32("DatasetEndID");
                             var r = (Root)node.Tag;
                             if (r.DataStartId != startId || r.DataEndId != endId)
