@@ -654,9 +654,6 @@ namespace Steema.TeeChart.Styles
             return pos;
         }
 
-        /// <summary>Adds a point; a null coordinate is stored as 0.</summary>
-        public int Add(double? x, double? y, double? z) => Add(x ?? 0, y ?? 0, z ?? 0);
-
         public override int AddXY(double x, double y) => Add(x, y, 0);
 
         /// <summary>Depth pixel of point index (0 = front).</summary>

@@ -334,7 +334,7 @@ namespace BranoNex.Views
                             {
                                 // Lat = x, Height = y, Long = z     
                                 Points3D points = (Points3D)Chart[0];
-                                points.Add(GpsValues.Latitude, GpsValues.Height, GpsValues.Longintude);
+                                points.Add((double)GpsValues.Latitude, (double)GpsValues.Height, (double)GpsValues.Longintude);
 
                                 Chart[1].Add((double)GpsValues.Speed);
                                 if (GpsValues.Speed > GpsValues.max)
