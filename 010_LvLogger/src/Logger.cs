@@ -162,9 +162,9 @@ namespace LvLogger
             {
                 // Outdent before adding the entry so a leave line aligns with its matching enter
                 // line; the indent grows only after the enter line is stored. Unbalanced
-                // enter/leave pairs can drive the indent negative, which makes the new string(' ',
-                // ...) call throw.
-                if (e.LogEntry.LogEntryType == LogEntryType.LeaveMethod) { LastLogsIndent -= 2; }
+                // enter/leave pairs are clamped at zero so the new string(' ', ...) call stays
+                // valid.
+                if (e.LogEntry.LogEntryType == LogEntryType.LeaveMethod) { LastLogsIndent = Math.Max(0, LastLogsIndent - 2); }
 
                 // Format argument order differs from position: {0}=thread, {3}=session,
                 // {2}=indent, {1}=title, e.g. "Mon 12:03:04.567 : [ 7, Serial    ]   Open port".
