@@ -296,6 +296,7 @@ namespace Robotics.Tests
             var file = device.Sources.OfType<DsFile>().First();
             device.SourceUsed = file;
             file.FileName = @"C:\data\jlog 1.log";
+            SolsaFenTests.Rows(f.Conn, "INSERT INTO device_settings (ProjectID, Host, SourceClass, Value) VALUES (" + projId + ", 'otherhost', '" + typeof(DsFile).FullName + "', 'other');");
             for (int i = 0; i < 2; i++)
             {
                 DeviceHelper.SaveSourceSettingsToDb(f.Conn, device);
@@ -303,6 +304,8 @@ namespace Robotics.Tests
                 Assert.NotNull(DeviceHelper.LoadSourceSettings(f.Conn, device));
                 Assert.Equal(@"C:\data\jlog 1.log", file.FileName);
             }
+            // another host's row for the same source keeps its own value
+            Assert.Equal("other", SolsaFenTests.Scalar(f.Conn, "SELECT Value FROM device_settings WHERE Host = 'otherhost' AND ProjectID = " + projId));
         }
 
         [Fact]

@@ -75,9 +75,8 @@ namespace SolsaFen.Database
             }
             else
             {
-                // The update matches on project and source class only, not on Host or SettingID,
-                // so it rewrites that source's value for every host in the project.
-                sql = $"UPDATE `device_settings` SET Value=:value where ProjectID={projId} AND SourceClass=:sourceClass;";
+                // The update matches on the given SettingID, so only that host's row is rewritten.
+                sql = $"UPDATE `device_settings` SET Value=:value where SettingID={settId} AND ProjectID={projId} AND SourceClass=:sourceClass;";
             }
 
             MySqlConnection conn = new MySqlConnection(connString);
@@ -253,8 +252,8 @@ namespace SolsaFen.Database
         /// <param name="settingId">ID of the corresponding Setting</param>
         public static void WriteControl(string connString, int settingId)
         {
-            // The given ID is matched against the ProjectID column.
-            string sql = $"UPDATE `device_settings` SET Control=NULL WHERE ProjectID='{settingId}';";
+            // The given ID is matched against the SettingID column.
+            string sql = $"UPDATE `device_settings` SET Control=NULL WHERE SettingID='{settingId}';";
 
             // An ID of zero or below clears Control on every row in the table, for all projects
             // and hosts.
