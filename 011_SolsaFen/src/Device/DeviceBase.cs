@@ -753,15 +753,26 @@ namespace SolsaFen.Device
             }
             catch(Exception ex)
             {
-                var faultString = string.Format("Fault Datapackage - Receive Time {0} - IsHeader {1}", dataPackage.ReceiveTime, dataPackage.IsHeader);
-                faultString += String.Format("\r\n> String  {0}", dataPackage.DataString.Replace("\r", "<CR>").Replace("\n", "<LF>"));
-                faultString += string.Format("\r\n> Hex     {0}", dataPackage.DataBinaryHex);
+                var faultString = "Fault Datapackage - No package received";
+                if (dataPackage != null)
+                {
+                    faultString = string.Format("Fault Datapackage - Receive Time {0} - IsHeader {1}", dataPackage.ReceiveTime, dataPackage.IsHeader);
+                    faultString += String.Format("\r\n> String  {0}", dataPackage.DataString.Replace("\r", "<CR>").Replace("\n", "<LF>"));
+                    faultString += string.Format("\r\n> Hex     {0}", dataPackage.DataBinaryHex);
+                }
                 
                 StatData.DoStatData(null, null, ex, StatData.LvTypes.DeviceError, faultString);
 
-                Logger.Device.LogError("Fault Datapackage - Receive Time {0} - IsHeader {1}", dataPackage.ReceiveTime, dataPackage.IsHeader);
-                Logger.Device.LogVerbose("> String  {0}", dataPackage.DataString.Replace("\r", "<CR>").Replace("\n", "<LF>"));
-                Logger.Device.LogVerbose("> Hex     {0}", dataPackage.DataBinaryHex);
+                if (dataPackage != null)
+                {
+                    Logger.Device.LogError("Fault Datapackage - Receive Time {0} - IsHeader {1}", dataPackage.ReceiveTime, dataPackage.IsHeader);
+                    Logger.Device.LogVerbose("> String  {0}", dataPackage.DataString.Replace("\r", "<CR>").Replace("\n", "<LF>"));
+                    Logger.Device.LogVerbose("> Hex     {0}", dataPackage.DataBinaryHex);
+                }
+                else
+                {
+                    Logger.Device.LogError(faultString);
+                }
                 
                 Logger.Device.LogException(ex);
                 Logger.Device.LogWarning("Stopping Device because an Error was raised");
