@@ -39,10 +39,10 @@ using LvLogger;
 
                 // The process name is lowercased before the check, so any host whose name contains
                 // "lvcmd" in any casing reads its version from LvCmd.exe, resolved against the
-                // working directory, instead of from the Windows Forms product version.
+                // application base directory, instead of from the Windows Forms product version.
                 if (Process.GetCurrentProcess().ProcessName.ToLower().Contains("lvcmd"))
                 {
-                    assemblyRun = Assembly.LoadFrom("LvCmd.exe");
+                    assemblyRun = Assembly.LoadFrom(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "LvCmd.exe"));
                     // The format "{0, -22}" left-aligns every label in a 22-character column, so
                     // the values line up in the report text.
                     sb.AppendLine(string.Format("{0, -22} : {1}", "LVS Version", assemblyRun.GetName().Version));
