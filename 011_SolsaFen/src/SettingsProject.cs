@@ -116,9 +116,9 @@ namespace SolsaFen
             }
             catch (Exception ex)
             {
-                // Load failures are logged, and the object is left with whatever was set before
-                // the failure.
+                // Load failures are logged, and the process exits with code 100.
                 Logger.Main.LogException(ex);
+                Environment.Exit(100);
             }
         }
 
