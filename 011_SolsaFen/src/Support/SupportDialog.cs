@@ -109,6 +109,9 @@ namespace SolsaFen.Support
         private Collector _data;
         private Collector Data { get { return _data; } set { _data = value; } }
 
+        // Set by PostMultipart when the last upload ended in an exception.
+        private bool _postFailed;
+
 
         #region
 
@@ -415,9 +418,15 @@ namespace SolsaFen.Support
             Status.Text = string.Empty;
             Status.Visible = true;
 
-            // The dialog closes the same way whatever this returns, whether a server reply or an
-            // exception message.
+            // The dialog closes on a server reply; on an exception message it stays open and shows
+            // the message.
             string sResponse = PostMultipart("http://reports.example/upload/index.php", postParams);
+
+            if (_postFailed)
+            {
+                Status.Text = "Send failed : " + sResponse;
+                return;
+            }
 
             Status.Text = "DONE";
             Application.DoEvents();
@@ -480,6 +489,7 @@ namespace SolsaFen.Support
         public string PostMultipart(string url, Dictionary<string, object> parameters)
         {
             // returns the server response, or the exception message in case of a failure
+            _postFailed = false;
 
             try
             {
@@ -567,6 +577,7 @@ namespace SolsaFen.Support
             }
             catch (Exception ex)
             {
+                _postFailed = true;
                 return ex.Message;
             }
         }
