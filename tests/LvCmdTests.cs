@@ -204,8 +204,9 @@ namespace Robotics.Tests
         public void BadIdGetsErrorAnswerAndServerKeepsServing()
         {
             var bad = f.Call("GET", "/api/data/channel/999999");
-            Assert.Equal(500, bad.Item1);
-            Assert.Contains("Error with your request", bad.Item2);
+            Assert.Equal(404, bad.Item1);
+            Assert.Contains("No data found in Database", bad.Item2);
+            Assert.Equal(404, f.Call("GET", "/api/data/id/999999").Item1);
 
             var device = f.Call("GET", "/api/device/id/" + f.Jlog.DeviceDatabaseId);
             Assert.Equal(200, device.Item1);

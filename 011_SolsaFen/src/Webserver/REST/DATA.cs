@@ -20,6 +20,12 @@ namespace SolsaFen.Webserver.REST
             {
                 command = "SELECT `DataTableName`, `DatasetStartID`, `DatasetEndID` FROM project WHERE ID = '" + SqlText.Escape(data.UriParts[3]) + "' AND Type = 3;";
                 Reader.GetRow(connString, command, result);
+                if (result.Count == 0)
+                {
+                    data.ResponseCode = 404;
+                    data.ResponseData = "No data found in Database";
+                    return;
+                }
 
                 command = "SELECT MAX(ID) FROM " + Identifier(result[0]) + ";";
                 Reader.GetRow(connString, command, result);
@@ -31,6 +37,12 @@ namespace SolsaFen.Webserver.REST
             {
                 command = "SELECT `DataTableName` FROM project WHERE ID = '" + SqlText.Escape(data.UriParts[3]) + "' AND Type = 1;";
                 Reader.GetRow(connString, command, result);
+                if (result.Count == 0)
+                {
+                    data.ResponseCode = 404;
+                    data.ResponseData = "No data found in Database";
+                    return;
+                }
 
                 command = "SELECT MAX(ID) FROM " + Identifier(result[0]) + ";";
                 Reader.GetRow(connString, command, result);
