@@ -11,6 +11,13 @@ namespace SolsaFen.Webserver.REST
             return "`" + name.Replace("`", "``") + "`";
         }
 
+        private static void RemoveDevice(string connString, long pId, List<string> tables)
+        {
+            foreach (var table in tables)
+                Reader.RunDbinsert(connString, "DROP TABLE IF EXISTS " + Identifier(table) + ";");
+            Reader.RunDbinsert(connString, "DELETE FROM project WHERE ID='" + pId + "' OR OriginalParent='" + pId + "';");
+        }
+
         public static void Get(string connString, Webdata data)
         {
             string command = "SELECT * FROM project pb LEFT JOIN device_settings se ON (se.SettingID = pb.DeviceSetting)";
@@ -148,6 +155,7 @@ namespace SolsaFen.Webserver.REST
                         return;
                     }
 
+                    var createdTables = new List<string>();
                     // loop over channels
                     for (int i = 1; i < deviceChannels+1; i++)
                     {
@@ -160,6 +168,7 @@ namespace SolsaFen.Webserver.REST
                         {
                             data.ResponseCode = 403;
                             data.ResponseData = "No Sensors found for device" + deviceId + " / Channel " + i;
+                            RemoveDevice(connString, pId, createdTables);
                             return;
                         }
 
@@ -198,6 +207,7 @@ namespace SolsaFen.Webserver.REST
                             {
                                 data.ResponseCode = 403;
                                 data.ResponseData = "Not supported Value Type : " + sensors[1];
+                                RemoveDevice(connString, pId, createdTables);
                                 return;
                             }
 
@@ -206,6 +216,7 @@ namespace SolsaFen.Webserver.REST
                         command = command.Replace("{%%DATAELEMENTS%%}", elementParts);
 
                         Reader.RunDbinsert(connString, command);
+                        createdTables.Add(tableName);
 
                         // add element to project
 
