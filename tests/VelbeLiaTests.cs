@@ -74,6 +74,14 @@ namespace Robotics.Tests
             // discharging stores the unsigned current, charge and energy
             AssertRow(ch1[2], "Discharging " + start.AddSeconds(3).ToShortTimeString(), "Spannung", 12.0, "Strom", 2.0, "Ladung", 0.1, "Watt-Stunden", 0.12, "Leistung", 11.9 * 2.0);
             AssertRow(ch2[0], "Discharging " + start.ToShortTimeString(), "Spannung", 11.8, "Strom", 1.0, "Ladung", 0.3, "Leistung", 11.7);
+
+            // a second file through the same device is dated from its own creation time
+            string second = f.Copy("velbelia/av4msexpert.log");
+            File.SetLastWriteTime(second, start.AddHours(1));
+            f.RunFile(device, second);
+            var again = f.Table(device.DbDataTableList[0]);
+            Assert.Equal(6, again.Count);
+            Assert.True(Math.Abs(((DateTime)again[3]["Date"] - File.GetCreationTime(second)).TotalMilliseconds) < 1, again[3]["Date"] + " is not the second file's time");
         }
     }
 }

@@ -563,6 +563,13 @@ namespace VelbeLia
 
         public override bool PreCheckFile(string file)
         {
+            // Each imported file starts with its own anchor, start time and first dataset.
+            for (var i = 0; i < 4; i++)
+            {
+                this.startSecond[i] = int.MaxValue;
+                this.lastMode[i] = 0;
+            }
+
             return true;
         }
 
