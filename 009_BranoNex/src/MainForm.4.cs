@@ -191,7 +191,7 @@ namespace BranoNex
             Point pt = ProjTree.PointToClient(Control.MousePosition);
             Node nd = ProjTree.GetNodeAt(pt.Y);
 
-            if (nd != null)
+            if (nd != null && nd.Tag != null)
             {
                 BranoNex.ProjectItems.Root tn = (BranoNex.ProjectItems.Root)nd.Tag;
                 if(tn.NodeType == NodeTypes.Device)
