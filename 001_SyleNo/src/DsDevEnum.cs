@@ -18,13 +18,13 @@ namespace SyleNo
 
 
 		#region Explicit helper methods
-		private static UInt32 GetDevREG_DWORD([In]IntPtr obj0, [In] ref DsSetupApi.SP_DEVINFO_DATA obj1, [In] UInt32 obj2)
+		private static UInt32 GetDevREG_DWORD([In]IntPtr deviceInfoSet, [In] ref DsSetupApi.SP_DEVINFO_DATA deviceInfoData, [In] UInt32 property)
             {
                 UInt32 BufferSize;
                 BufferSize = 512;
                 byte[] PropertyValueBuffer = new byte[ (int)BufferSize];
                 UInt32 _uintReturn = 0;
-                if (DsSetupApi.SetupDiGetDeviceRegistryProperty(obj0, ref obj1, obj2,
+                if (DsSetupApi.SetupDiGetDeviceRegistryProperty(deviceInfoSet, ref deviceInfoData, property,
                     out BufferSize, PropertyValueBuffer, BufferSize, out BufferSize))
                 {
                     // The four bytes are read little-endian: 10 27 00 00 gives 0x10 + 0x27 * 256 =
@@ -36,7 +36,7 @@ namespace SyleNo
                 return _uintReturn;
             }
 
-            private static string GetDevREG_SZ([In] IntPtr obj0, [In] ref DsSetupApi.SP_DEVINFO_DATA obj1, [In] UInt32 obj2)
+            private static string GetDevREG_SZ([In] IntPtr deviceInfoSet, [In] ref DsSetupApi.SP_DEVINFO_DATA deviceInfoData, [In] UInt32 property)
             {
                 Encoding Enc = Encoding.GetEncoding(System.Globalization.CultureInfo.CurrentCulture.TextInfo.ANSICodePage);
                 UInt32 BufferSize;
@@ -44,7 +44,7 @@ namespace SyleNo
                 byte[] PropertyValueBuffer = new byte[(int)BufferSize];
                 var _strReturn = string.Empty;
 
-                if (DsSetupApi.SetupDiGetDeviceRegistryProperty(obj0, ref obj1, obj2,
+                if (DsSetupApi.SetupDiGetDeviceRegistryProperty(deviceInfoSet, ref deviceInfoData, property,
                     out BufferSize, PropertyValueBuffer, BufferSize, out BufferSize))
                 {
                     // BufferSize holds the byte count written back by the call, and its last byte,
@@ -55,7 +55,7 @@ namespace SyleNo
                 return _strReturn;
             }
 
-            private static string[] GetDevREG_MULTI_SZ([In] IntPtr obj0, [In] ref DsSetupApi.SP_DEVINFO_DATA obj1, [In] UInt32 obj2)
+            private static string[] GetDevREG_MULTI_SZ([In] IntPtr deviceInfoSet, [In] ref DsSetupApi.SP_DEVINFO_DATA deviceInfoData, [In] UInt32 property)
             {
                 Encoding Enc = Encoding.GetEncoding(System.Globalization.CultureInfo.CurrentCulture.TextInfo.ANSICodePage);
                 UInt32 BufferSize;
@@ -63,7 +63,7 @@ namespace SyleNo
                 byte[] PropertyValueBuffer = new byte[(int)BufferSize];
                 string[] _strReturn = new string[0];
 
-                if (DsSetupApi.SetupDiGetDeviceRegistryProperty(obj0, ref obj1, obj2,
+                if (DsSetupApi.SetupDiGetDeviceRegistryProperty(deviceInfoSet, ref deviceInfoData, property,
                     out BufferSize, PropertyValueBuffer, BufferSize, out BufferSize))
                 {
                     var temp = Enc.GetString(PropertyValueBuffer, 0, (int)BufferSize - 1);
@@ -84,7 +84,6 @@ namespace SyleNo
             public static string[] DiGetRelations(string devInst, bool flBusOnly)
             {
                 UInt32 dwOpts;
-                var _arrRelations = new string[0];
 
                 dwOpts = (uint)(flBusOnly == false ? 8 : 32);
                 UInt32 pullSize;
@@ -93,9 +92,8 @@ namespace SyleNo
                 if ((DsSetupApi.CM_Get_Device_ID_List_Size(out pullSize, devInst, dwOpts) == 0) && (pullSize > 0))
                 {
                     var pBuffer = new byte[(int)pullSize];
-                    var IAuxCounterWriblock = DsSetupApi.CM_Get_Device_ID_List(devInst, pBuffer, pullSize, dwOpts);
-                    _arrRelations = BytesToStrArray(pBuffer);
-                    return _arrRelations;
+                    DsSetupApi.CM_Get_Device_ID_List(devInst, pBuffer, pullSize, dwOpts);
+                    return BytesToStrArray(pBuffer);
                 }
                 else
                     return null;
@@ -128,36 +126,36 @@ namespace SyleNo
                 return _objReturn.ToArray();
             }
 
-            public static string ReadRegKey([In]IntPtr obj0, out IntPtr param1)
+            public static string ReadRegKey([In]IntPtr keyHandle, out IntPtr rootKey)
             {
                 uint PrecedingLength = 0;
                 // A first call with no buffer only reports the length needed; the second call
                 // fills a buffer 2 bytes larger.
-                var obj1 = DsSetupApi.ZwQueryKey(obj0, 3, 0, 0, ref PrecedingLength);
+                DsSetupApi.ZwQueryKey(keyHandle, 3, 0, 0, ref PrecedingLength);
                 uint TotalLength = PrecedingLength + 2;
                 byte[] InformationBuffer = new byte[(int)TotalLength];
-                var obj3 = (int)DsSetupApi.ZwQueryKey(obj0, 3, InformationBuffer, TotalLength, ref TotalLength);
+                DsSetupApi.ZwQueryKey(keyHandle, 3, InformationBuffer, TotalLength, ref TotalLength);
                 // The first 4 bytes hold the name length, and the UTF-16 name follows them.
-                string _bstrName = Encoding.Unicode.GetString(InformationBuffer, 4, (int)TotalLength - 4);
-                param1 = IntPtr.Zero;
+                string keyName = Encoding.Unicode.GetString(InformationBuffer, 4, (int)TotalLength - 4);
+                rootKey = IntPtr.Zero;
 
                 // The native name starts with "\REGISTRY" (9 characters), so a match at 9 means
                 // the key is under MACHINE\SYSTEM. Cutting 18 characters ("\REGISTRY\MACHINE\")
                 // leaves a path such as "SYSTEM\..." relative to HKEY_LOCAL_MACHINE.
-                if (_bstrName.IndexOf("\\MACHINE\\SYSTEM") == 9)
+                if (keyName.IndexOf("\\MACHINE\\SYSTEM") == 9)
                 {
-                    param1 = HKEY_LOCAL_MACHINE;
-                    return _bstrName.Substring(18);
+                    rootKey = HKEY_LOCAL_MACHINE;
+                    return keyName.Substring(18);
                 }
-                if (_bstrName.IndexOf("\\MACHINE\\USER\\") == 9)
+                if (keyName.IndexOf("\\MACHINE\\USER\\") == 9)
                 {
-                    param1 = HKEY2;
-                    var _bstrReturn2 = _bstrName.Substring(15);
-                    return _bstrReturn2.Substring(_bstrReturn2.IndexOf('\\') + 1);
+                    rootKey = HKEY2;
+                    var userKeyPath = keyName.Substring(15);
+                    return userKeyPath.Substring(userKeyPath.IndexOf('\\') + 1);
                 }
                 // Names under neither prefix come back unchanged, with the root handle left as
                 // IntPtr.Zero.
-                return _bstrName;
+                return keyName;
             }
              #endregion
 
@@ -190,11 +188,11 @@ namespace SyleNo
 					return 0;
 				}
 
-				var lag = new DsSetupApi.SP_DEVINFO_DATA();
-				lag.cbSize = (uint)Marshal.SizeOf(lag);
+				var devInfoData = new DsSetupApi.SP_DEVINFO_DATA();
+				devInfoData.cbSize = (uint)Marshal.SizeOf(devInfoData);
 
-				var time = new DsSetupApi.SP_DEVICE_INTERFACE_DATA();
-				time.cbSize = Marshal.SizeOf(time);
+				var interfaceData = new DsSetupApi.SP_DEVICE_INTERFACE_DATA();
+				interfaceData.cbSize = Marshal.SizeOf(interfaceData);
 
 				var SPDID_DETAIL = new DsSetupApi.SP_DEVICE_INTERFACE_DETAIL_DATA();
 				{
@@ -208,69 +206,69 @@ namespace SyleNo
 				}
 
 
-				IntPtr num5_PtrDevicePath = Marshal.OffsetOf(typeof(DsSetupApi.SP_DEVICE_INTERFACE_DETAIL_DATA), "DevicePath");
+				IntPtr devicePathOffset = Marshal.OffsetOf(typeof(DsSetupApi.SP_DEVICE_INTERFACE_DETAIL_DATA), "DevicePath");
 				// The buffer size handed to the detail call is the offset of DevicePath plus 512
 				// characters. With an offset of 4 and 2-byte characters that is 4 + 1024 = 1028
 				// bytes, so longer paths make the call fail.
-				var num5_ptrDevicePath = num5_PtrDevicePath.ToInt32() + ((Marshal.SystemDefaultCharSize) * (512));
+				var detailDataSize = devicePathOffset.ToInt32() + ((Marshal.SystemDefaultCharSize) * (512));
 
-				uint count2 = 0;
+				uint memberIndex = 0;
 				// One 256-byte buffer is reused for the instance ID of every device.
-				var array = new byte[256];
+				var instanceIdBuffer = new byte[256];
 				if (isDevice)
 				{
-					while (DsSetupApi.SetupDiEnumDeviceInfo(hDevInfo, count2, ref lag))
+					while (DsSetupApi.SetupDiEnumDeviceInfo(hDevInfo, memberIndex, ref devInfoData))
 					{
 						var dev = new T();
 
-						dev.SPDRP.Address = GetDevREG_DWORD(hDevInfo, ref lag, DsSetupApi.SPDRP_ADDRESS);
-						dev.SPDRP.BusNumber = GetDevREG_DWORD(hDevInfo, ref lag, DsSetupApi.SPDRP_BUSNUMBER);
-						dev.SPDRP.Capabilities = GetDevREG_DWORD(hDevInfo, ref lag, DsSetupApi.SPDRP_CAPABILITIES);
-						dev.SPDRP.Characteristics = GetDevREG_DWORD(hDevInfo, ref lag, DsSetupApi.SPDRP_CHARACTERISTICS);
-						dev.SPDRP.Class = GetDevREG_SZ(hDevInfo, ref lag, DsSetupApi.SPDRP_CLASS);
-						dev.SPDRP.ClassGuid = GetDevREG_SZ(hDevInfo, ref lag, DsSetupApi.SPDRP_CLASSGUID);
-						dev.SPDRP.CompatibleIds = GetDevREG_MULTI_SZ(hDevInfo, ref lag, DsSetupApi.SPDRP_COMPATIBLEIDS);
-						dev.SPDRP.ConfigFlags = GetDevREG_DWORD(hDevInfo, ref lag, DsSetupApi.SPDRP_CONFIGFLAGS);
-						dev.SPDRP.DeviceDesc = GetDevREG_SZ(hDevInfo, ref lag, DsSetupApi.SPDRP_DEVICEDESC);
-						dev.SPDRP.DevType = GetDevREG_DWORD(hDevInfo, ref lag, DsSetupApi.SPDRP_DEVTYPE);
-						dev.SPDRP.Driver = GetDevREG_SZ(hDevInfo, ref lag, DsSetupApi.SPDRP_DRIVER);
-						dev.SPDRP.EnumeratorName = GetDevREG_SZ(hDevInfo, ref lag, DsSetupApi.SPDRP_ENUMERATOR_NAME);
-						dev.SPDRP.Exclusive = GetDevREG_DWORD(hDevInfo, ref lag, DsSetupApi.SPDRP_EXCLUSIVE);
-						dev.SPDRP.FriendlyName = GetDevREG_SZ(hDevInfo, ref lag, DsSetupApi.SPDRP_FRIENDLYNAME);
-						dev.SPDRP.HardwareId = GetDevREG_MULTI_SZ(hDevInfo, ref lag, DsSetupApi.SPDRP_HARDWAREID);
-						dev.SPDRP.InstallState = GetDevREG_DWORD(hDevInfo, ref lag, DsSetupApi.SPDRP_INSTALL_STATE);
-						dev.SPDRP.LegacyBusType = (DsSetupApi.INTERFACE_TYPE)GetDevREG_DWORD(hDevInfo, ref lag, DsSetupApi.SPDRP_LEGACYBUSTYPE);
-						dev.SPDRP.LocationInformation = GetDevREG_SZ(hDevInfo, ref lag, DsSetupApi.SPDRP_LOCATION_INFORMATION);
-						dev.SPDRP.LocationPaths = GetDevREG_MULTI_SZ(hDevInfo, ref lag, DsSetupApi.SPDRP_LOCATION_PATHS);
-						dev.SPDRP.LowerFilters = GetDevREG_MULTI_SZ(hDevInfo, ref lag, DsSetupApi.SPDRP_LOWERFILTERS);
-						dev.SPDRP.Mfg = GetDevREG_SZ(hDevInfo, ref lag, DsSetupApi.SPDRP_MFG);
-						dev.SPDRP.PhysicalDeviceObjectName = GetDevREG_SZ(hDevInfo, ref lag, DsSetupApi.SPDRP_PHYSICAL_DEVICE_OBJECT_NAME);
-						dev.SPDRP.RemovalPolicy = GetDevREG_DWORD(hDevInfo, ref lag, DsSetupApi.SPDRP_REMOVAL_POLICY);
-						dev.SPDRP.RemovalPolicyHwDefault = GetDevREG_DWORD(hDevInfo, ref lag, DsSetupApi.SPDRP_REMOVAL_POLICY_HW_DEFAULT);
-						dev.SPDRP.RemovalPolicyOverride = GetDevREG_DWORD(hDevInfo, ref lag, DsSetupApi.SPDRP_REMOVAL_POLICY_OVERRIDE);
-						dev.SPDRP.SecuritySds = GetDevREG_SZ(hDevInfo, ref lag, DsSetupApi.SPDRP_SECURITY_SDS);
-						dev.SPDRP.Service = GetDevREG_SZ(hDevInfo, ref lag, DsSetupApi.SPDRP_SERVICE);
-						dev.SPDRP.UiNumber = GetDevREG_DWORD(hDevInfo, ref lag, DsSetupApi.SPDRP_UI_NUMBER);
-						dev.SPDRP.UiNumberDescFormat = GetDevREG_SZ(hDevInfo, ref lag, DsSetupApi.SPDRP_UI_NUMBER_DESC_FORMAT);
-						dev.SPDRP.UpperFilters = GetDevREG_MULTI_SZ(hDevInfo, ref lag, DsSetupApi.SPDRP_UPPERFILTERS);
+						dev.SPDRP.Address = GetDevREG_DWORD(hDevInfo, ref devInfoData, DsSetupApi.SPDRP_ADDRESS);
+						dev.SPDRP.BusNumber = GetDevREG_DWORD(hDevInfo, ref devInfoData, DsSetupApi.SPDRP_BUSNUMBER);
+						dev.SPDRP.Capabilities = GetDevREG_DWORD(hDevInfo, ref devInfoData, DsSetupApi.SPDRP_CAPABILITIES);
+						dev.SPDRP.Characteristics = GetDevREG_DWORD(hDevInfo, ref devInfoData, DsSetupApi.SPDRP_CHARACTERISTICS);
+						dev.SPDRP.Class = GetDevREG_SZ(hDevInfo, ref devInfoData, DsSetupApi.SPDRP_CLASS);
+						dev.SPDRP.ClassGuid = GetDevREG_SZ(hDevInfo, ref devInfoData, DsSetupApi.SPDRP_CLASSGUID);
+						dev.SPDRP.CompatibleIds = GetDevREG_MULTI_SZ(hDevInfo, ref devInfoData, DsSetupApi.SPDRP_COMPATIBLEIDS);
+						dev.SPDRP.ConfigFlags = GetDevREG_DWORD(hDevInfo, ref devInfoData, DsSetupApi.SPDRP_CONFIGFLAGS);
+						dev.SPDRP.DeviceDesc = GetDevREG_SZ(hDevInfo, ref devInfoData, DsSetupApi.SPDRP_DEVICEDESC);
+						dev.SPDRP.DevType = GetDevREG_DWORD(hDevInfo, ref devInfoData, DsSetupApi.SPDRP_DEVTYPE);
+						dev.SPDRP.Driver = GetDevREG_SZ(hDevInfo, ref devInfoData, DsSetupApi.SPDRP_DRIVER);
+						dev.SPDRP.EnumeratorName = GetDevREG_SZ(hDevInfo, ref devInfoData, DsSetupApi.SPDRP_ENUMERATOR_NAME);
+						dev.SPDRP.Exclusive = GetDevREG_DWORD(hDevInfo, ref devInfoData, DsSetupApi.SPDRP_EXCLUSIVE);
+						dev.SPDRP.FriendlyName = GetDevREG_SZ(hDevInfo, ref devInfoData, DsSetupApi.SPDRP_FRIENDLYNAME);
+						dev.SPDRP.HardwareId = GetDevREG_MULTI_SZ(hDevInfo, ref devInfoData, DsSetupApi.SPDRP_HARDWAREID);
+						dev.SPDRP.InstallState = GetDevREG_DWORD(hDevInfo, ref devInfoData, DsSetupApi.SPDRP_INSTALL_STATE);
+						dev.SPDRP.LegacyBusType = (DsSetupApi.INTERFACE_TYPE)GetDevREG_DWORD(hDevInfo, ref devInfoData, DsSetupApi.SPDRP_LEGACYBUSTYPE);
+						dev.SPDRP.LocationInformation = GetDevREG_SZ(hDevInfo, ref devInfoData, DsSetupApi.SPDRP_LOCATION_INFORMATION);
+						dev.SPDRP.LocationPaths = GetDevREG_MULTI_SZ(hDevInfo, ref devInfoData, DsSetupApi.SPDRP_LOCATION_PATHS);
+						dev.SPDRP.LowerFilters = GetDevREG_MULTI_SZ(hDevInfo, ref devInfoData, DsSetupApi.SPDRP_LOWERFILTERS);
+						dev.SPDRP.Mfg = GetDevREG_SZ(hDevInfo, ref devInfoData, DsSetupApi.SPDRP_MFG);
+						dev.SPDRP.PhysicalDeviceObjectName = GetDevREG_SZ(hDevInfo, ref devInfoData, DsSetupApi.SPDRP_PHYSICAL_DEVICE_OBJECT_NAME);
+						dev.SPDRP.RemovalPolicy = GetDevREG_DWORD(hDevInfo, ref devInfoData, DsSetupApi.SPDRP_REMOVAL_POLICY);
+						dev.SPDRP.RemovalPolicyHwDefault = GetDevREG_DWORD(hDevInfo, ref devInfoData, DsSetupApi.SPDRP_REMOVAL_POLICY_HW_DEFAULT);
+						dev.SPDRP.RemovalPolicyOverride = GetDevREG_DWORD(hDevInfo, ref devInfoData, DsSetupApi.SPDRP_REMOVAL_POLICY_OVERRIDE);
+						dev.SPDRP.SecuritySds = GetDevREG_SZ(hDevInfo, ref devInfoData, DsSetupApi.SPDRP_SECURITY_SDS);
+						dev.SPDRP.Service = GetDevREG_SZ(hDevInfo, ref devInfoData, DsSetupApi.SPDRP_SERVICE);
+						dev.SPDRP.UiNumber = GetDevREG_DWORD(hDevInfo, ref devInfoData, DsSetupApi.SPDRP_UI_NUMBER);
+						dev.SPDRP.UiNumberDescFormat = GetDevREG_SZ(hDevInfo, ref devInfoData, DsSetupApi.SPDRP_UI_NUMBER_DESC_FORMAT);
+						dev.SPDRP.UpperFilters = GetDevREG_MULTI_SZ(hDevInfo, ref devInfoData, DsSetupApi.SPDRP_UPPERFILTERS);
 						dev.GuidClass = guidToCheck;
 
-						if (DsSetupApi.SetupDiGetDeviceInstanceId(hDevInfo, ref lag, array, 256, out var num7))
+						if (DsSetupApi.SetupDiGetDeviceInstanceId(hDevInfo, ref devInfoData, instanceIdBuffer, 256, out var instanceIdLength))
 						{
 							// The length includes the terminating null, which is dropped. IDs over
 							// 256 bytes make the call fail and leave InstanceId, BusRelations and
 							// DevInst unset.
-							dev.InstanceId = Encoding.ASCII.GetString(array, 0, (int)num7 - 1);
+							dev.InstanceId = Encoding.ASCII.GetString(instanceIdBuffer, 0, instanceIdLength - 1);
 							dev.BusRelations = DiGetRelations(dev.InstanceId, true);
-							dev.DevInst = lag.DevInst;
+							dev.DevInst = devInfoData.DevInst;
 						}
-						var ptrDevKey = DsSetupApi.SetupDiOpenDevRegKey(hDevInfo, ref lag, 1, 0, 1, 1);
+						var ptrDevKey = DsSetupApi.SetupDiOpenDevRegKey(hDevInfo, ref devInfoData, 1, 0, 1, 1);
 
 						if (ptrDevKey != DsSetupApi.INVALID_HANDLE_VALUE)
 						{
 							IntPtr valueRootKey;
 							dev.RegKey = ReadRegKey(ptrDevKey, out valueRootKey);
-							var num11 = DsSetupApi.RegCloseKey(ptrDevKey);
+							DsSetupApi.RegCloseKey(ptrDevKey);
 							// Registry.GetValue returns null when the key does not exist and
 							// String.Empty when only the value is missing.
 							dev.DevicePath = (string)Registry.GetValue("HKEY_LOCAL_MACHINE\\" + dev.RegKey, "SymbolicName", String.Empty);
@@ -280,26 +278,26 @@ namespace SyleNo
 						// The interface is looked up by the device's own index, so this path comes
 						// from the interface at the same position in the set. It replaces the
 						// SymbolicName value read above.
-						if (isdevInterface && DsSetupApi.SetupDiEnumDeviceInterfaces(hDevInfo, 0, ref guidToCheck, count2, ref time) &&
-								DsSetupApi.SetupDiGetDeviceInterfaceDetail(hDevInfo, ref time, ref SPDID_DETAIL, num5_ptrDevicePath, out var buffLength, IntPtr.Zero))
+						if (isdevInterface && DsSetupApi.SetupDiEnumDeviceInterfaces(hDevInfo, 0, ref guidToCheck, memberIndex, ref interfaceData) &&
+								DsSetupApi.SetupDiGetDeviceInterfaceDetail(hDevInfo, ref interfaceData, ref SPDID_DETAIL, detailDataSize, out var buffLength, IntPtr.Zero))
 						{
 							dev.DevicePath = SPDID_DETAIL.DevicePath;
 						}
 
 						if (driverInfo)
 						{
-							if (DsSetupApi.SetupDiBuildDriverInfoList(hDevInfo, ref lag, DsSetupApi.DriverType.SPDIT_COMPATDRIVER))
+							if (DsSetupApi.SetupDiBuildDriverInfoList(hDevInfo, ref devInfoData, DsSetupApi.DriverType.SPDIT_COMPATDRIVER))
 							{
 								var data = new DsSetupApi.SP_DRVINFO_DATA();
 
 								// Size must be set before enumeration; the index walks compatible
 								// drivers until the call returns false.
 								data.Size = Marshal.SizeOf(data);
-								uint num12 = 0;
-								while (DsSetupApi.SetupDiEnumDriverInfo(hDevInfo, ref lag, DsSetupApi.DriverType.SPDIT_COMPATDRIVER, num12, ref data))
+								uint driverIndex = 0;
+								while (DsSetupApi.SetupDiEnumDriverInfo(hDevInfo, ref devInfoData, DsSetupApi.DriverType.SPDIT_COMPATDRIVER, driverIndex, ref data))
 								{
 									dev.DeviceDriver.Add(data.ToString());
-									num12++;
+									driverIndex++;
 								}
 							}
 							else
@@ -309,73 +307,73 @@ namespace SyleNo
 						}
 						devList.Add (dev);
 
-						count2++;
+						memberIndex++;
 					}
 					Marshal.GetLastWin32Error();
 				}
 				else
 				{
-					while (DsSetupApi.SetupDiEnumDeviceInterfaces(hDevInfo, 0, ref guidToCheck, count2, ref time))
+					while (DsSetupApi.SetupDiEnumDeviceInterfaces(hDevInfo, 0, ref guidToCheck, memberIndex, ref interfaceData))
 					{
 
 						// Device info is fetched by the interface's index, so the property reads
 						// below use the device at that same position.
-						DsSetupApi.SetupDiEnumDeviceInfo(hDevInfo, count2, ref lag);
-						DsSetupApi.SetupDiGetDeviceInterfaceDetail(hDevInfo, ref time, ref SPDID_DETAIL, num5_ptrDevicePath, out var buflennNew, IntPtr.Zero);
+						DsSetupApi.SetupDiEnumDeviceInfo(hDevInfo, memberIndex, ref devInfoData);
+						DsSetupApi.SetupDiGetDeviceInterfaceDetail(hDevInfo, ref interfaceData, ref SPDID_DETAIL, detailDataSize, out var requiredSize, IntPtr.Zero);
 
 						// Entries whose detail call reports a zero length are skipped but still
 						// advance the index.
-						if (buflennNew != 0)
+						if (requiredSize != 0)
 						{
 							// This branch fills only the registry properties, DevicePath and
 							// drivers. InstanceId, BusRelations, DevInst, RegKey and PortName stay
 							// at their defaults.
 							var dev = new T();
-							dev.SPDRP.Address = GetDevREG_DWORD(hDevInfo, ref lag, DsSetupApi.SPDRP_ADDRESS);
-							dev.SPDRP.BusNumber = GetDevREG_DWORD(hDevInfo, ref lag, DsSetupApi.SPDRP_BUSNUMBER);
-							dev.SPDRP.Capabilities = GetDevREG_DWORD(hDevInfo, ref lag, DsSetupApi.SPDRP_CAPABILITIES);
-							dev.SPDRP.Characteristics = GetDevREG_DWORD(hDevInfo, ref lag, DsSetupApi.SPDRP_CHARACTERISTICS);
-							dev.SPDRP.Class = GetDevREG_SZ(hDevInfo, ref lag, DsSetupApi.SPDRP_CLASS);
-							dev.SPDRP.ClassGuid = GetDevREG_SZ(hDevInfo, ref lag, DsSetupApi.SPDRP_CLASSGUID);
-							dev.SPDRP.CompatibleIds = GetDevREG_MULTI_SZ(hDevInfo, ref lag, DsSetupApi.SPDRP_COMPATIBLEIDS);
-							dev.SPDRP.ConfigFlags = GetDevREG_DWORD(hDevInfo, ref lag, DsSetupApi.SPDRP_CONFIGFLAGS);
-							dev.SPDRP.DeviceDesc = GetDevREG_SZ(hDevInfo, ref lag, DsSetupApi.SPDRP_DEVICEDESC);
-							dev.SPDRP.DevType = GetDevREG_DWORD(hDevInfo, ref lag, DsSetupApi.SPDRP_DEVTYPE);
-							dev.SPDRP.Driver = GetDevREG_SZ(hDevInfo, ref lag, DsSetupApi.SPDRP_DRIVER);
-							dev.SPDRP.EnumeratorName = GetDevREG_SZ(hDevInfo, ref lag, DsSetupApi.SPDRP_ENUMERATOR_NAME);
-							dev.SPDRP.Exclusive = GetDevREG_DWORD(hDevInfo, ref lag, DsSetupApi.SPDRP_EXCLUSIVE);
-							dev.SPDRP.FriendlyName = GetDevREG_SZ(hDevInfo, ref lag, DsSetupApi.SPDRP_FRIENDLYNAME);
-							dev.SPDRP.HardwareId = GetDevREG_MULTI_SZ(hDevInfo, ref lag, DsSetupApi.SPDRP_HARDWAREID);
-							dev.SPDRP.InstallState = GetDevREG_DWORD(hDevInfo, ref lag, DsSetupApi.SPDRP_INSTALL_STATE);
-							dev.SPDRP.LegacyBusType = (DsSetupApi.INTERFACE_TYPE)GetDevREG_DWORD(hDevInfo, ref lag, DsSetupApi.SPDRP_LEGACYBUSTYPE);
-							dev.SPDRP.LocationInformation = GetDevREG_SZ(hDevInfo, ref lag, DsSetupApi.SPDRP_LOCATION_INFORMATION);
-							dev.SPDRP.LocationPaths = GetDevREG_MULTI_SZ(hDevInfo, ref lag, DsSetupApi.SPDRP_LOCATION_PATHS);
-							dev.SPDRP.LowerFilters = GetDevREG_MULTI_SZ(hDevInfo, ref lag, DsSetupApi.SPDRP_LOWERFILTERS);
-							dev.SPDRP.Mfg = GetDevREG_SZ(hDevInfo, ref lag, DsSetupApi.SPDRP_MFG);
-							dev.SPDRP.PhysicalDeviceObjectName = GetDevREG_SZ(hDevInfo, ref lag, DsSetupApi.SPDRP_PHYSICAL_DEVICE_OBJECT_NAME);
-							dev.SPDRP.RemovalPolicy = GetDevREG_DWORD(hDevInfo, ref lag, DsSetupApi.SPDRP_REMOVAL_POLICY);
-							dev.SPDRP.RemovalPolicyHwDefault = GetDevREG_DWORD(hDevInfo, ref lag, DsSetupApi.SPDRP_REMOVAL_POLICY_HW_DEFAULT);
-							dev.SPDRP.RemovalPolicyOverride = GetDevREG_DWORD(hDevInfo, ref lag, DsSetupApi.SPDRP_REMOVAL_POLICY_OVERRIDE);
-							dev.SPDRP.SecuritySds = GetDevREG_SZ(hDevInfo, ref lag, DsSetupApi.SPDRP_SECURITY_SDS);
-							dev.SPDRP.Service = GetDevREG_SZ(hDevInfo, ref lag, DsSetupApi.SPDRP_SERVICE);
-							dev.SPDRP.UiNumber = GetDevREG_DWORD(hDevInfo, ref lag, DsSetupApi.SPDRP_UI_NUMBER);
-							dev.SPDRP.UiNumberDescFormat = GetDevREG_SZ(hDevInfo, ref lag, DsSetupApi.SPDRP_UI_NUMBER_DESC_FORMAT);
-							dev.SPDRP.UpperFilters = GetDevREG_MULTI_SZ(hDevInfo, ref lag, DsSetupApi.SPDRP_UPPERFILTERS);
+							dev.SPDRP.Address = GetDevREG_DWORD(hDevInfo, ref devInfoData, DsSetupApi.SPDRP_ADDRESS);
+							dev.SPDRP.BusNumber = GetDevREG_DWORD(hDevInfo, ref devInfoData, DsSetupApi.SPDRP_BUSNUMBER);
+							dev.SPDRP.Capabilities = GetDevREG_DWORD(hDevInfo, ref devInfoData, DsSetupApi.SPDRP_CAPABILITIES);
+							dev.SPDRP.Characteristics = GetDevREG_DWORD(hDevInfo, ref devInfoData, DsSetupApi.SPDRP_CHARACTERISTICS);
+							dev.SPDRP.Class = GetDevREG_SZ(hDevInfo, ref devInfoData, DsSetupApi.SPDRP_CLASS);
+							dev.SPDRP.ClassGuid = GetDevREG_SZ(hDevInfo, ref devInfoData, DsSetupApi.SPDRP_CLASSGUID);
+							dev.SPDRP.CompatibleIds = GetDevREG_MULTI_SZ(hDevInfo, ref devInfoData, DsSetupApi.SPDRP_COMPATIBLEIDS);
+							dev.SPDRP.ConfigFlags = GetDevREG_DWORD(hDevInfo, ref devInfoData, DsSetupApi.SPDRP_CONFIGFLAGS);
+							dev.SPDRP.DeviceDesc = GetDevREG_SZ(hDevInfo, ref devInfoData, DsSetupApi.SPDRP_DEVICEDESC);
+							dev.SPDRP.DevType = GetDevREG_DWORD(hDevInfo, ref devInfoData, DsSetupApi.SPDRP_DEVTYPE);
+							dev.SPDRP.Driver = GetDevREG_SZ(hDevInfo, ref devInfoData, DsSetupApi.SPDRP_DRIVER);
+							dev.SPDRP.EnumeratorName = GetDevREG_SZ(hDevInfo, ref devInfoData, DsSetupApi.SPDRP_ENUMERATOR_NAME);
+							dev.SPDRP.Exclusive = GetDevREG_DWORD(hDevInfo, ref devInfoData, DsSetupApi.SPDRP_EXCLUSIVE);
+							dev.SPDRP.FriendlyName = GetDevREG_SZ(hDevInfo, ref devInfoData, DsSetupApi.SPDRP_FRIENDLYNAME);
+							dev.SPDRP.HardwareId = GetDevREG_MULTI_SZ(hDevInfo, ref devInfoData, DsSetupApi.SPDRP_HARDWAREID);
+							dev.SPDRP.InstallState = GetDevREG_DWORD(hDevInfo, ref devInfoData, DsSetupApi.SPDRP_INSTALL_STATE);
+							dev.SPDRP.LegacyBusType = (DsSetupApi.INTERFACE_TYPE)GetDevREG_DWORD(hDevInfo, ref devInfoData, DsSetupApi.SPDRP_LEGACYBUSTYPE);
+							dev.SPDRP.LocationInformation = GetDevREG_SZ(hDevInfo, ref devInfoData, DsSetupApi.SPDRP_LOCATION_INFORMATION);
+							dev.SPDRP.LocationPaths = GetDevREG_MULTI_SZ(hDevInfo, ref devInfoData, DsSetupApi.SPDRP_LOCATION_PATHS);
+							dev.SPDRP.LowerFilters = GetDevREG_MULTI_SZ(hDevInfo, ref devInfoData, DsSetupApi.SPDRP_LOWERFILTERS);
+							dev.SPDRP.Mfg = GetDevREG_SZ(hDevInfo, ref devInfoData, DsSetupApi.SPDRP_MFG);
+							dev.SPDRP.PhysicalDeviceObjectName = GetDevREG_SZ(hDevInfo, ref devInfoData, DsSetupApi.SPDRP_PHYSICAL_DEVICE_OBJECT_NAME);
+							dev.SPDRP.RemovalPolicy = GetDevREG_DWORD(hDevInfo, ref devInfoData, DsSetupApi.SPDRP_REMOVAL_POLICY);
+							dev.SPDRP.RemovalPolicyHwDefault = GetDevREG_DWORD(hDevInfo, ref devInfoData, DsSetupApi.SPDRP_REMOVAL_POLICY_HW_DEFAULT);
+							dev.SPDRP.RemovalPolicyOverride = GetDevREG_DWORD(hDevInfo, ref devInfoData, DsSetupApi.SPDRP_REMOVAL_POLICY_OVERRIDE);
+							dev.SPDRP.SecuritySds = GetDevREG_SZ(hDevInfo, ref devInfoData, DsSetupApi.SPDRP_SECURITY_SDS);
+							dev.SPDRP.Service = GetDevREG_SZ(hDevInfo, ref devInfoData, DsSetupApi.SPDRP_SERVICE);
+							dev.SPDRP.UiNumber = GetDevREG_DWORD(hDevInfo, ref devInfoData, DsSetupApi.SPDRP_UI_NUMBER);
+							dev.SPDRP.UiNumberDescFormat = GetDevREG_SZ(hDevInfo, ref devInfoData, DsSetupApi.SPDRP_UI_NUMBER_DESC_FORMAT);
+							dev.SPDRP.UpperFilters = GetDevREG_MULTI_SZ(hDevInfo, ref devInfoData, DsSetupApi.SPDRP_UPPERFILTERS);
 
 							dev.DevicePath = SPDID_DETAIL.DevicePath;
 
 							if (driverInfo)
 							{
-								if (DsSetupApi.SetupDiBuildDriverInfoList(hDevInfo, ref lag, DsSetupApi.DriverType.SPDIT_COMPATDRIVER))
+								if (DsSetupApi.SetupDiBuildDriverInfoList(hDevInfo, ref devInfoData, DsSetupApi.DriverType.SPDIT_COMPATDRIVER))
 								{
 									var data = new DsSetupApi.SP_DRVINFO_DATA();
 
 									data.Size = Marshal.SizeOf(data);
-									uint num12 = 0;
-									while (DsSetupApi.SetupDiEnumDriverInfo(hDevInfo, ref lag, DsSetupApi.DriverType.SPDIT_COMPATDRIVER, num12, ref data))
+									uint driverIndex = 0;
+									while (DsSetupApi.SetupDiEnumDriverInfo(hDevInfo, ref devInfoData, DsSetupApi.DriverType.SPDIT_COMPATDRIVER, driverIndex, ref data))
 									{
 										dev.DeviceDriver.Add(data.ToString());
-										num12++;
+										driverIndex++;
 									}
 								}
 								else
@@ -386,7 +384,7 @@ namespace SyleNo
 							devList.Add(dev);
 						}
 
-						count2++;
+						memberIndex++;
 					}
 					Marshal.GetLastWin32Error();
 				}
