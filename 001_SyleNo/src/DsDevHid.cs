@@ -135,14 +135,14 @@ namespace SyleNo
 
             var Success = false;
 
-			IntPtr lpData;
+			IntPtr preparsedData;
 
-			lpData = new IntPtr();
+			preparsedData = new IntPtr();
 			HidAttributes.Size = Marshal.SizeOf(HidAttributes);
 
 		    // DevicePath must be set before the call. If the open fails, every HID query below
 		    // fails, no property changes and the close is skipped.
-		    var objFile = DsKernel.CreateFile(DevicePath, FileAccess.ReadWrite, FileShare.ReadWrite,  IntPtr.Zero, FileMode.Open,
+		    var deviceHandle = DsKernel.CreateFile(DevicePath, FileAccess.ReadWrite, FileShare.ReadWrite,  IntPtr.Zero, FileMode.Open,
                 DsKernel.FileAttributes.Overlapped, IntPtr.Zero);
 
 			var buildNo = (string)Registry.GetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Windows NT\CurrentVersion",
@@ -155,7 +155,7 @@ namespace SyleNo
                 Thread.Sleep(250);
             }
 
-            Success = DsHidApi.HidD_GetAttributes(objFile.DangerousGetHandle(), ref HidAttributes);
+            Success = DsHidApi.HidD_GetAttributes(deviceHandle.DangerousGetHandle(), ref HidAttributes);
 
 			if (Success)
 			{
@@ -165,13 +165,12 @@ namespace SyleNo
 				Version = HidAttributes.VersionNumber;
 				Debug.WriteLine("OK : " + DevicePath);
                 Success = DsHidApi.HidD_GetPreparsedData(
-                    objFile.DangerousGetHandle(), ref lpData);
+                    deviceHandle.DangerousGetHandle(), ref preparsedData);
 				DsHidApi.HIDP_CAPS Capabilities;
 				Capabilities = new DsHidApi.HIDP_CAPS();
-				var num = 0;
 				// The preparsed data obtained above must be released with HidD_FreePreparsedData,
 				// which happens at the end of this block after the strings are read.
-				num = DsHidApi.HidP_GetCaps(lpData, ref Capabilities);
+				DsHidApi.HidP_GetCaps(preparsedData, ref Capabilities);
 				InputReportByteLength = Capabilities.InputReportByteLength;
 				OutputReportByteLength = Capabilities.OutputReportByteLength;
 				FeatureReportByteLength = Capabilities.FeatureReportByteLength;
@@ -191,24 +190,24 @@ namespace SyleNo
 
 				// 126 bytes hold 63 UTF-16 characters. Nulls are stripped because the whole buffer
 				// is decoded, padding included.
-				var StringBuffer = 126;
-				var buffer = new byte[StringBuffer];
+				var stringBufferLength = 126;
+				var buffer = new byte[stringBufferLength];
                 if (DsHidApi.HidD_GetManufacturerString(
-                    objFile.DangerousGetHandle(), buffer, StringBuffer))
+                    deviceHandle.DangerousGetHandle(), buffer, stringBufferLength))
 				{
 					Manufacturer = Encoding.Unicode.GetString(buffer).Replace("\0",string.Empty);
 				}
 
-				buffer = new byte[StringBuffer];
+				buffer = new byte[stringBufferLength];
 
-				if (DsHidApi.HidD_GetProductString(objFile.DangerousGetHandle(), buffer, StringBuffer))
+				if (DsHidApi.HidD_GetProductString(deviceHandle.DangerousGetHandle(), buffer, stringBufferLength))
 				{
 					ProductString = Encoding.Unicode.GetString(buffer).Replace("\0", string.Empty);
 				}
 
-				buffer = new byte[StringBuffer];
+				buffer = new byte[stringBufferLength];
 
-				if (DsHidApi.HidD_GetSerialNumberString(objFile.DangerousGetHandle(), buffer, StringBuffer))
+				if (DsHidApi.HidD_GetSerialNumberString(deviceHandle.DangerousGetHandle(), buffer, stringBufferLength))
 				{
 					SerialNumberString = Encoding.Unicode.GetString(buffer).Replace("\0", string.Empty);
 				}
@@ -217,13 +216,13 @@ namespace SyleNo
 				// concatenated as empty: product "Pad" with no manufacturer gives "Pad ()".
 				FriendlyName = ProductString + " (" + Manufacturer + ")";
 
-                Success = DsHidApi.HidD_FreePreparsedData(lpData);
+                Success = DsHidApi.HidD_FreePreparsedData(preparsedData);
 			}
 
-			if (! objFile.IsInvalid)
+			if (! deviceHandle.IsInvalid)
 			{
 				//Closing
-				objFile.Close();
+				deviceHandle.Close();
 			}
 		}
 	}
