@@ -44,9 +44,8 @@ namespace SyleNo {
                 data.RestDataBinary = ms.ToArray();
                 Logger.Core.LogDebug("New (Endsign) : {0} (Size:{1})", dp.DataString, dp.DataString.Length);
                 if (onLogDeviceMonitor != null) {
-                    var args2 = new DataLogEventArgs(dp.ReceiveTime, dp.DataString, null,
-                        DataLogEventArgs.DataFlows.ReceivedProcessor);
-                    onLogDeviceMonitor(null, args2);
+                    onLogDeviceMonitor(null, new DataLogEventArgs(dp.ReceiveTime, dp.DataString, null,
+                        DataLogEventArgs.DataFlows.ReceivedProcessor));
                 }
                 if (!terminalMode) inQueue.Enqueue(dp);
                 indexOfEndSign = data.RestDataString.IndexOf(endSign, StringComparison.Ordinal);
@@ -87,8 +86,7 @@ namespace SyleNo {
                 data.RestDataBinary = ms.ToArray();
                 Logger.Core.LogDebug("New (EndsignMulti) : {0} (Size:{1})", dp.DataString, dp.DataString.Length);
                 if (onLogDeviceMonitor != null) {
-                    var args2 = new DataLogEventArgs(dp.ReceiveTime, dp.DataString, null, DataLogEventArgs.DataFlows.ReceivedProcessor);
-                    onLogDeviceMonitor(null, args2);
+                    onLogDeviceMonitor(null, new DataLogEventArgs(dp.ReceiveTime, dp.DataString, null, DataLogEventArgs.DataFlows.ReceivedProcessor));
                 }
                 if (!terminalMode) inQueue.Enqueue(dp);
                 countEndSignData = (data.RestDataString.Length - data.RestDataString.Replace(endSign, string.Empty).Length) / endSign.Length;
@@ -119,9 +117,8 @@ namespace SyleNo {
                 data.RestDataBinary = ms.ToArray();
                 Logger.Core.LogDebug("New (Fix String Len) : {0} (Size:{1})", dp.DataString, dp.DataString.Length);
                 if (onLogDeviceMonitor != null) {
-                    var args2 = new DataLogEventArgs(dp.ReceiveTime, dp.DataString, null,
-                        DataLogEventArgs.DataFlows.ReceivedProcessor);
-                    onLogDeviceMonitor(null, args2);
+                    onLogDeviceMonitor(null, new DataLogEventArgs(dp.ReceiveTime, dp.DataString, null,
+                        DataLogEventArgs.DataFlows.ReceivedProcessor));
                 }
                 if (!terminalMode) inQueue.Enqueue(dp);
             }
@@ -150,9 +147,8 @@ namespace SyleNo {
                 data.RestDataBinary = ms.ToArray();
                 Logger.Core.LogDebug("New (Fix Bin Len) : {0} (Size:{1})", dp.DataBinaryHex, dp.DataBinary.Length);
                 if (onLogDeviceMonitor != null) {
-                    var args2 = new DataLogEventArgs(dp.ReceiveTime, dp.DataString, null,
-                        DataLogEventArgs.DataFlows.ReceivedProcessor);
-                    onLogDeviceMonitor(null, args2);
+                    onLogDeviceMonitor(null, new DataLogEventArgs(dp.ReceiveTime, dp.DataString, null,
+                        DataLogEventArgs.DataFlows.ReceivedProcessor));
                 }
                 if (!terminalMode) inQueue.Enqueue(dp);
             }
@@ -182,8 +178,7 @@ namespace SyleNo {
                 data.RestDataBinary = ms.ToArray();
                 Logger.Core.LogDebug("New (BinaryFixedByte) : {0} (Size:{1})", dp.DataString, dp.DataString.Length);
                 if (onLogDeviceMonitor != null) {
-                    var args2 = new DataLogEventArgs(dp.ReceiveTime, dp.DataString, null, DataLogEventArgs.DataFlows.ReceivedProcessor);
-                    onLogDeviceMonitor(null, args2);
+                    onLogDeviceMonitor(null, new DataLogEventArgs(dp.ReceiveTime, dp.DataString, null, DataLogEventArgs.DataFlows.ReceivedProcessor));
                 }
                 if (!terminalMode) inQueue.Enqueue(dp);
                 foundIndex = Array.IndexOf(data.RestDataBinary, byt);
@@ -215,8 +210,7 @@ namespace SyleNo {
                 Logger.Core.LogDebug("New (BinaryEndBytes) : (Size:{1,2}) {0}", string.Concat(dp.DataBinary.Select(b => b.ToString("X2") + " ").ToArray()), dp.DataBinary.Length);
 
                 if (onLogDeviceMonitor != null) {
-                    var args2 = new DataLogEventArgs(dp.ReceiveTime, dp.DataString, null, DataLogEventArgs.DataFlows.ReceivedProcessor);
-                    onLogDeviceMonitor(null, args2);
+                    onLogDeviceMonitor(null, new DataLogEventArgs(dp.ReceiveTime, dp.DataString, null, DataLogEventArgs.DataFlows.ReceivedProcessor));
                 }
                 if (!terminalMode) inQueue.Enqueue(dp);
                 foundIndex = SearchByteArray(data.RestDataBinary, endBytes);
@@ -252,8 +246,7 @@ namespace SyleNo {
                 Logger.Core.LogDebug("New (BinaryStartEndBytes) : (Size:{1,2}) {0}", string.Concat(dp.DataBinary.Select(b => b.ToString("X2") + " ").ToArray()),
                     dp.DataBinary.Length);
                 if (onLogDeviceMonitor != null) {
-                    var args2 = new DataLogEventArgs(dp.ReceiveTime, dp.DataString, null, DataLogEventArgs.DataFlows.ReceivedProcessor);
-                    onLogDeviceMonitor(null, args2);
+                    onLogDeviceMonitor(null, new DataLogEventArgs(dp.ReceiveTime, dp.DataString, null, DataLogEventArgs.DataFlows.ReceivedProcessor));
                 }
                 if (!terminalMode) inQueue.Enqueue(dp);
                 foundStartIndex = SearchByteArray(data.RestDataBinary, startBytes);
