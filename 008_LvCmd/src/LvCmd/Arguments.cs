@@ -27,7 +27,7 @@ namespace LvCmd
             {
                 foreach (var arg in args)
                 {
-                    string result;
+                    string exeFolder;
                     bool executed = false;
 
                     // Contains matches "/?" anywhere in the argument, and help ends the process
@@ -64,8 +64,8 @@ namespace LvCmd
                         // directory. With the exe in C:\app, ".\proj\" becomes C:\app\proj\.
                         if (ProjectFolder.Contains(".\\"))
                         {
-                            result = Path.GetDirectoryName(Environment.GetCommandLineArgs()[0]);
-                            ProjectFolder = Path.Combine(result, ProjectFolder);
+                            exeFolder = Path.GetDirectoryName(Environment.GetCommandLineArgs()[0]);
+                            ProjectFolder = Path.Combine(exeFolder, ProjectFolder);
                             ProjectFolder = Path.GetFullPath(new Uri(ProjectFolder).LocalPath);
                         }
 
