@@ -85,20 +85,20 @@ namespace SolsaFen.Webserver
                 received.Write(buffer, 0, read);
                 data.Request = Encoding.UTF8.GetString(received.ToArray());
 
-                int pos = data.Request.IndexOf("\r\n\r\n", StringComparison.Ordinal);
-                int cpos = -1;
+                int headerEnd = data.Request.IndexOf("\r\n\r\n", StringComparison.Ordinal);
+                int contentLength = -1;
                 Match m = Regex.Match(data.Request, @"Content-Length:\s*([0-9]+)\s", RegexOptions.None);
                 if (m.Success)
                 {
-                    cpos = Convert.ToInt32(m.Groups[1].Value);
+                    contentLength = Convert.ToInt32(m.Groups[1].Value);
                 }
 
-                if (pos > -1 && cpos == -1)
+                if (headerEnd > -1 && contentLength == -1)
                 {
                     data.Request = data.Request.Substring(0, data.Request.IndexOf("\r\n\r\n", StringComparison.Ordinal) + 4);
                     break;
                 }
-                if (cpos > -1 && pos > 0 && received.Length >= pos + 4 + cpos)
+                if (contentLength > -1 && headerEnd > 0 && received.Length >= headerEnd + 4 + contentLength)
                 {
                     break;
                 }

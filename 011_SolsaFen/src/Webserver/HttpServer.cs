@@ -20,21 +20,21 @@ namespace SolsaFen.Webserver
         
         public bool CheckServerPortIsAvailable()
         {
-            var foundport = true;
+            var portAvailable = true;
 
             IPGlobalProperties ipGlobalProperties = IPGlobalProperties.GetIPGlobalProperties();
             IPEndPoint[] tcpConnInfoArray = ipGlobalProperties.GetActiveTcpListeners();
-            foreach (var tcpiinfo in tcpConnInfoArray)
+            foreach (var endPoint in tcpConnInfoArray)
             {
-                if (tcpiinfo.Port == serverport)
+                if (endPoint.Port == serverport)
                 {
-                    foundport = false;
+                    portAvailable = false;
                     break;                    
                 }
             }
 
-            Logger.WebServer.LogVerbose("Webserver Port {0} available = {1}",serverport, foundport);
-            return foundport;
+            Logger.WebServer.LogVerbose("Webserver Port {0} available = {1}",serverport, portAvailable);
+            return portAvailable;
         }
 
         public void StartServer()

@@ -17,18 +17,18 @@ namespace SolsaFen.Webserver
 
         public static string GetApache2PathLinux()
         {
-            string strId;
+            string apache2Path;
 
             var procStartInfo = new ProcessStartInfo("/bin/bash") {Arguments = "-c 'which apache2'", UseShellExecute = false, RedirectStandardOutput = true, CreateNoWindow = true};
             var proc = new Process { StartInfo = procStartInfo };
             proc.Start();
 
             using (var reader = proc.StandardOutput)
-                strId = reader.ReadToEnd().Replace("\r",string.Empty).Replace("\n",string.Empty);
+                apache2Path = reader.ReadToEnd().Replace("\r",string.Empty).Replace("\n",string.Empty);
 
             proc.Close();
-            Logger.WebServer.LogVerbose("Linux : Detect apache2 with which : {0}", strId);
-            return strId;
+            Logger.WebServer.LogVerbose("Linux : Detect apache2 with which : {0}", apache2Path);
+            return apache2Path;
         }
 
         private static void KillProcessAndChildren(int pid)
@@ -211,18 +211,18 @@ namespace SolsaFen.Webserver
 
                     if (pid != -1)
                     {
-                        string configparam = string.Format("-c 'kill -TERM {0}'", pid);
+                        string killArgs = string.Format("-c 'kill -TERM {0}'", pid);
                         
                         var pConfig = new ProcessStartInfo
                         {
                             FileName = "/bin/bash",
-                            Arguments = configparam,
+                            Arguments = killArgs,
                             UseShellExecute = false,
                             RedirectStandardOutput = true,
                             RedirectStandardError = true,
                             CreateNoWindow = true
                         };
-                        Logger.WebServer.LogDebug("Config : " + configparam);
+                        Logger.WebServer.LogDebug("Config : " + killArgs);
 
                         using (var process = Process.Start(pConfig))
                         {

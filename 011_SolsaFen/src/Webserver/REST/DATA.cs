@@ -72,10 +72,10 @@ namespace SolsaFen.Webserver.REST
 
                 if (data.UriParts.Contains("channellast"))
                 {
-                    var viewable = Convert.ToInt32(result[1]);
-                    var part = viewable - Convert.ToInt32(data.UriParts[4]);
-                    if (part < 0) part = 0;
-                    command = "SELECT * FROM " + Identifier(result[0]) + " WHERE ID >= " + part + " AND ID <= " + viewable;
+                    var maxId = Convert.ToInt32(result[1]);
+                    var firstId = maxId - Convert.ToInt32(data.UriParts[4]);
+                    if (firstId < 0) firstId = 0;
+                    command = "SELECT * FROM " + Identifier(result[0]) + " WHERE ID >= " + firstId + " AND ID <= " + maxId;
                 }
             }
 
