@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using SolsaFen.Database;
 
 namespace SolsaFen.Webserver.REST
 {
@@ -102,7 +103,7 @@ namespace SolsaFen.Webserver.REST
 
             switch (Convert.ToInt32(result[1]))
             {
-                case 0: 
+                case DbProject.TypeDevice: 
                     // Calculate TreeOrder
                     query = "Select max(TreeOrder) FROM project WHERE TreeLevel=0;";
                     Reader.GetRow(connString, query, parts);
@@ -251,15 +252,15 @@ namespace SolsaFen.Webserver.REST
                     data.ResponseData = "{\"ID\":" + pId + "}";
                     data.ResponseHeaderAddon = "Location: project/id/" + pId + "\r\n";
                     break;
-                case 1: // Channel -> Not allowed. Will automatic create
+                case DbProject.TypeChannel: // Channel -> Not allowed. Will automatic create
                     data.ResponseCode = 403;
                     data.ResponseData = "Adding a Channel is not allowed. Channels are created while device creation.";
                     return;
-                case 2: // Folder
+                case DbProject.TypeFolder: // Folder
                     data.ResponseCode = 403;
                     data.ResponseData = "Adding a folder is not implemented yet.";
                     return;
-                case 3:
+                case DbProject.TypeRawDataset:
 
                     // Calculate TreeOrder
                     query = "Select max(TreeOrder) FROM project WHERE TreeLevel=2 and TreeParent='" + SqlText.Escape(result[5]) + "';";
