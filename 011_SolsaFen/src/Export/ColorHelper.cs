@@ -197,8 +197,7 @@ namespace SolsaFen.Export
                 chars[i * 2] = hexDigits[b >> 4];
                 chars[i * 2 + 1] = hexDigits[b & 0xF];
             }
-            string s = "#" + new string(chars);
-            return s;
+            return "#" + new string(chars);
         }
 
         ///<summary>
@@ -223,8 +222,7 @@ namespace SolsaFen.Export
                 chars[i * 2] = hexDigits[b >> 4];
                 chars[i * 2 + 1] = hexDigits[b & 0xF];
             }
-            string s = "#" + new string(chars);
-            return s;
+            return "#" + new string(chars);
         }
 
         ///<summary>

@@ -210,7 +210,7 @@ namespace SolsaFen.Export {
                 MessageBox.Show(ex.ToString());
                 Logger.View.LogError(string.Format("Error: {0}", ex));
             } finally {
-                // 3: always called  
+                // always called  
                 if (reader != null)
                     reader.Close();
 
@@ -425,7 +425,7 @@ namespace SolsaFen.Export {
                 MessageBox.Show(ex.ToString());
                 Logger.View.LogError(string.Format("Error: {0}", ex));
             } finally {
-                // 3: always called  
+                // always called  
                 if (reader != null)
                     reader.Close();
 
@@ -673,7 +673,7 @@ namespace SolsaFen.Export {
                 MessageBox.Show(ex.ToString());
                 Logger.View.LogError(string.Format("Error: {0}", ex));
             } finally {
-                // 3: always called  
+                // always called  
                 if (reader != null)
                     reader.Close();
 

@@ -48,7 +48,7 @@ namespace SolsaFen.Export
             var gpsData = new List<GpsData>();
             var maxAlti = double.MinValue;
             var minAlti = double.MaxValue;
-            var nextAlti = double.MaxValue;
+            var previousAlti = double.MaxValue;
             double diffAlti = 0;
             double lastDiffAlti = 0;
             var minVario = double.MaxValue;
@@ -114,13 +114,13 @@ namespace SolsaFen.Export
                         if (gpsData[i].ColorValue < minColorValue)
                             minColorValue = gpsData[i].ColorValue;
                         sumColorValue += gpsData[i].ColorValue;
-                        // nextAlti still holds double.MaxValue only on the first point, which gets
+                        // previousAlti still holds double.MaxValue only on the first point, which gets
                         // a vario of 0. Every later vario averages the current and previous height
                         // differences. The difference is previous height minus current height, so
                         // a climb gives a negative value.
-                        if (nextAlti < double.MaxValue)
+                        if (previousAlti < double.MaxValue)
                         {
-                            diffAlti = nextAlti - gpsData[i].Height;
+                            diffAlti = previousAlti - gpsData[i].Height;
                             gpsData[i].Vario = (diffAlti + lastDiffAlti) / 2;
                         }
                         else
@@ -129,7 +129,7 @@ namespace SolsaFen.Export
                             minVario = gpsData[i].Vario;
                         if (gpsData[i].Vario > maxVario)
                             maxVario = gpsData[i].Vario;
-                        nextAlti = gpsData[i].Height;
+                        previousAlti = gpsData[i].Height;
                         // diffAlti is carried into the next iteration so each vario is smoothed
                         // over two steps.
                         lastDiffAlti = diffAlti;
@@ -149,10 +149,7 @@ namespace SolsaFen.Export
                     sumColorValue /= gpsData.Count;
                     foreach (GpsData data in gpsData)
                     {
-                        // GpsData is a class, so newData is the same object as data and Idx is set
-                        // on the list item itself.
-                        GpsData newData = data;
-                        newData.Idx = GetIndex(minColorValue, maxColorValue, newData.ColorValue, 16);
+                        data.Idx = GetIndex(minColorValue, maxColorValue, data.ColorValue, 16);
                     }
                     sbKml.AppendLine(@"<?xml version=""1.0"" encoding=""UTF-8""?>");
 
@@ -257,8 +254,7 @@ namespace SolsaFen.Export
                     // the first folder is written, because that folder reads the old Idx values.
                     foreach (GpsData data in gpsData)
                     {
-                        GpsData newData = data;
-                        newData.Idx = GetIndex(minVario, maxVario, newData.Vario, 16);
+                        data.Idx = GetIndex(minVario, maxVario, data.Vario, 16);
                     }
 
                     sbKml.AppendLine(@"    <Folder>");
