@@ -52,8 +52,7 @@ namespace SolsaFen.Database
 
             while (reader.Read())
             {
-                RawDataset dataSet = new RawDataset{Text = reader.GetString(1), StartId = reader.GetInt32(0), EndId = null};
-                rawDatasetList.Add(dataSet);
+                rawDatasetList.Add(new RawDataset{Text = reader.GetString(1), StartId = reader.GetInt32(0), EndId = null});
             }
 
             reader.Close();
@@ -117,7 +116,7 @@ namespace SolsaFen.Database
             // For device 3, channel 2 this gives "d3_ch2_yyyyMMdd_HHmmss". Two calls in the same
             // second for the same channel yield the same name.
             string tableName = string.Format("d{0}_ch{1}_{2}", deviceId, deviceChannel, DateTime.Now.ToString("yyyyMMdd_HHmmss"));
-            string dataElements = tableSchema.Replace("{%%NAME%%}", tableName);
+            string createTableSql = tableSchema.Replace("{%%NAME%%}", tableName);
             
             MySqlConnection conn = new MySqlConnection(connString);
 
@@ -161,9 +160,9 @@ namespace SolsaFen.Database
 
             conn.Close();
 
-            dataElements = dataElements.Replace("{%%DATAELEMENTS%%}", dataEntries);
+            createTableSql = createTableSql.Replace("{%%DATAELEMENTS%%}", dataEntries);
 
-            if (DbTables.CreateTable(connString, dataElements, tableName))
+            if (DbTables.CreateTable(connString, createTableSql, tableName))
                 return tableName;
             return null;
         }
@@ -181,17 +180,17 @@ namespace SolsaFen.Database
             conn.Open();
             MySqlDataReader reader = cmd.ExecuteReader();
             reader.Read();
-            int? indexCount = null;
+            int? maxIndex = null;
 
             if (!reader.IsDBNull(0))
             {
-                indexCount = Convert.ToInt32(reader.GetValue(0).ToString());
+                maxIndex = Convert.ToInt32(reader.GetValue(0).ToString());
             }
             reader.Close();
 
             conn.Close();
 
-            return indexCount;
+            return maxIndex;
         }
 
         public static int GetRowCount(string connstring, string tableName, int startId, int endId)

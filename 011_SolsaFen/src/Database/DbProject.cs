@@ -95,8 +95,7 @@ namespace SolsaFen.Database
                             text += "  ";
                         }
 
-                        String txt = Regex.Replace(mdr.GetString("Text"), "<(.|\n)*?>", String.Empty);
-                        text += string.Format("{0, -40}", txt);
+                        text += string.Format("{0, -40}", Regex.Replace(mdr.GetString("Text"), "<(.|\n)*?>", String.Empty));
 
                         // Column indices 18 (Host) and 22 (Active) depend on the column order of
                         // SELECT * across project followed by device_settings. Adding or
@@ -288,8 +287,7 @@ namespace SolsaFen.Database
 
             while (mdr.Read())
             {
-                RawDataset ds = new RawDataset { DatabaseId = mdr.GetInt32(0), Text = mdr.GetString(1), StartId = mdr.GetInt32(2), EndId = (mdr.IsDBNull(3) ? new int?() : mdr.GetInt32(3)) };
-                dList.Add(ds);
+                dList.Add(new RawDataset { DatabaseId = mdr.GetInt32(0), Text = mdr.GetString(1), StartId = mdr.GetInt32(2), EndId = (mdr.IsDBNull(3) ? new int?() : mdr.GetInt32(3)) });
             }
 
             mdr.Close();

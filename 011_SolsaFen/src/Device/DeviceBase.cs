@@ -1216,9 +1216,7 @@ namespace SolsaFen.Device
             var table = DbData.CreateDataTable(this.DbConnectionString, this.DeviceId, channelNr);
 
             //Create new project channel with new | clone Id
-            var projChannel = DbProject.CreateChannel(this.DbConnectionString, this.ProjectId, this.DeviceId, channelNr, this.ChannelCount + 1, table);
-
-            return projChannel;
+            return DbProject.CreateChannel(this.DbConnectionString, this.ProjectId, this.DeviceId, channelNr, this.ChannelCount + 1, table);
         }
 
         #endregion

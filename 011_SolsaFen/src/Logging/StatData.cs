@@ -77,9 +77,9 @@ using LvLogger;
                 if (Environment.OSVersion.ToString().Contains("Windows"))
                 {
                     var mosGetMemory = new ManagementObjectSearcher("Select * From Win32_ComputerSystem");
-                    foreach (var moKb in mosGetMemory.Get())
+                    foreach (var item in mosGetMemory.Get())
                     {
-                        var mo = (ManagementObject)moKb;
+                        var mo = (ManagementObject)item;
                         var physicalMemory = Convert.ToDouble(mo["TotalPhysicalMemory"]);
                         // Each object returned by the query adds its own Memory line.
                         // TotalPhysicalMemory is in bytes, so 17179869184 / (1024 * 1024) gives
