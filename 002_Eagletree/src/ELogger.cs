@@ -571,7 +571,7 @@ namespace Eagletree
             DatasetNames = new List<string>();
             // Sentinel compared in ConvertGraphicData. It must stay equal to the value checked
             // there.
-            StartDate = new DateTime(1,1,1,0,0,0);
+            StartDate = DateTime.MinValue;
             TitleLineDetected = false;
             // FileExtension is only updated for a DsFile source. HandleHeaderLine calls ToLower on
             // it when the title line arrives.
@@ -811,7 +811,7 @@ namespace Eagletree
                     // (dateString[0], [1], [2]). Only the first converted line of a run sets it.
                     // No time of day is taken, so every timestamp is midnight of that date plus
                     // token 0.
-                    if (StartDate == new DateTime(1,1,1,0,0,0))
+                    if (StartDate == DateTime.MinValue)
                     {
                         string[] dateString = numbers[30].Split(',')[0].Split('/');
                         this.StartDate = new DateTime(Convert.ToInt32(dateString[2]),Convert.ToInt32(dateString[0]),Convert.ToInt32(dateString[1]));
@@ -886,7 +886,7 @@ namespace Eagletree
                 // V4Fdr uses a different token layout: the date is at token 33, temperatures at 13
                 // to 15, and G-forces at 10 to 12.
                 case FileTypes.V4Fdr:
-                    if (StartDate == new DateTime(1,1,1,0,0,0))
+                    if (StartDate == DateTime.MinValue)
                     {
                         // Same month/day/year reading as for V3Fdr, taken from token 33.
                         string[] dateString = numbers[33].Split(',')[0].Split('/');

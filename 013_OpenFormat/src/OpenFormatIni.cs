@@ -341,14 +341,14 @@ namespace OpenFormat
 
             if(SourceUsed.GetType() == typeof(DsFile))
             {
-                var fileNameWithEx = Path.GetFileNameWithoutExtension(((DsFile) SourceUsed).FileName);
-                var date = !String.IsNullOrEmpty(fileNameWithEx)
+                var fileNameWithoutExt = Path.GetFileNameWithoutExtension(((DsFile) SourceUsed).FileName);
+                var date = !String.IsNullOrEmpty(fileNameWithoutExt)
                     ? File.GetCreationTime(((DsFile) SourceUsed).FileName)
                     : DateTime.Now;
 
                 // The default DateTime means no creation time was obtained, so the current time is
                 // used.
-                if(date == new DateTime(1, 1, 1, 0, 0, 0))
+                if(date == DateTime.MinValue)
                     date = DateTime.Now;
 
                 for (int i = 0; i < 8; i++)
@@ -514,7 +514,7 @@ namespace OpenFormat
                     // New sensor entries continue numbering after the highest order already stored
                     // for this channel.
                     var order = GetLastSensorOrder(DeviceId, i + 1);
-                    var fieldBefore = "Date" as string;
+                    var fieldBefore = "Date";
 
                     for (int x = 0; x < ValueInfos.Count; x++)
                     {
