@@ -313,13 +313,13 @@ namespace Flytrex
 
             // The binary source hands raw bytes to BinarySourceDataProcessor, which cuts them into
             // packets.
-            DsBinary aa;
-            aa = new DsBinary
+            DsBinary binarySource;
+            binarySource = new DsBinary
             {
                 DataProcessorType = DataProcessorTypes.USER
             };
-            aa.CustomDataProcessor += new DsCore.CustomProcEventHandler(BinarySourceDataProcessor);
-            Sources.Add(aa);
+            binarySource.CustomDataProcessor += new DsCore.CustomProcEventHandler(BinarySourceDataProcessor);
+            Sources.Add(binarySource);
             this.SourceUsed = Sources[0];
 
             // Index 0 of DatasetChange and DatasetName belongs to the only channel.
@@ -480,8 +480,7 @@ namespace Flytrex
         public override bool CheckValidData(DataPackage dataPackage)
         {
             int[] validLen = { 64, 12, 28, 11};
-            bool b = validLen.Contains(dataPackage.DataBinary.Length);
-            return b;
+            return validLen.Contains(dataPackage.DataBinary.Length);
         }
 
         public override void HandleHeaderLine(DataPackage dataPackage)
@@ -553,7 +552,7 @@ namespace Flytrex
             {
                 // AktTime stays at default(DateTime) until the first valid 64-byte packet sets it.
                 // Rows before that point would have no time base.
-                b = (this.AktTime != new DateTime(1, 1, 1, 0, 0, 0));
+                b = (this.AktTime != DateTime.MinValue);
                 if (!b)
                 {
                     Logger.Device.LogWarning("Flytrex - ignore Data - Waiting for first GPS data package");
@@ -657,10 +656,10 @@ namespace Flytrex
                     heading = heading + 360;
                 }
 
-                // cog holds the horizontal speed and sog the 3D speed, both in km/h. They fill the
-                // Speed over ground and Speed 3D slots, while heading fills Course over ground.
-                double cog = Math.Sqrt(gspeedX * gspeedX + gspeedY * gspeedY) * 3.6;
-                double sog = Math.Sqrt(Math.Pow(gspeedX, 2) + Math.Pow(gspeedY, 2) + Math.Pow(gspeedZ, 2)) * 3.6;
+                // The horizontal speed and the 3D speed, both in km/h. They fill the Speed over
+                // ground and Speed 3D slots, while heading fills Course over ground.
+                double speedOverGround = Math.Sqrt(gspeedX * gspeedX + gspeedY * gspeedY) * 3.6;
+                double speed3D = Math.Sqrt(Math.Pow(gspeedX, 2) + Math.Pow(gspeedY, 2) + Math.Pow(gspeedZ, 2)) * 3.6;
 
                 double pog;
                 if (this.latLast < -99999)
@@ -729,8 +728,8 @@ namespace Flytrex
                     ascent,                  // 3  - Asc
                     null,                    // 4  - Heading
                     heading,                 // 5  - cog
-                    cog,                     // 6  - sog
-                    sog,                     // 7  - sog 3d
+                    speedOverGround,                     // 6  - sog
+                    speed3D,                     // 7  - sog 3d
                     pog,                     // 8  - path
                     pthreeD,                 // 9  - path 3d
                     dst,                     // 10 - dst from start
@@ -853,7 +852,7 @@ namespace Flytrex
 
             // Rows are only flushed once two different GPS times are known. On the first GPS
             // packet LastTime is still default, so rows keep collecting.
-            if (AktTime != LastTime && LastTime != new DateTime(1, 1, 1, 0, 0, 0))
+            if (AktTime != LastTime && LastTime != DateTime.MinValue)
             {
                 double msPerBurst = (AktTime - LastTime).TotalMilliseconds;
                 // Example: LastTime 12:00:00, AktTime 12:00:01 and 4 buffered rows give 1000/3 ≈
