@@ -689,11 +689,10 @@ namespace VelbeLia
                     // keeps its recorded times; live sources use the current time.
                     if (this.SourceUsed.GetType() == typeof(DsFile))
                     {
-                        var dt = ((DsFile)this.SourceUsed).FileCreationTime;
                         // Row times are startTime plus (timeSinceStart - startSecond) seconds, so
                         // with a start at 10:15:20, startSecond 120 and a line at 300 the row is
                         // dated 10:18:20.
-                        this.startTime[channelId] = dt;
+                        this.startTime[channelId] = ((DsFile)this.SourceUsed).FileCreationTime;
                     }
                     else
                     {
@@ -761,8 +760,8 @@ namespace VelbeLia
             var currentUnsigned = double.Parse(splittedData[8]) * 0.0001;
             var chargeSigned = double.Parse(splittedData[9]) * 0.001;
             var chargeUnsigend = double.Parse(splittedData[10]) * 0.001;
-            var ampereHourSigned = double.Parse(splittedData[11]) * 0.001;
-            var ampereHourUnsigend = double.Parse(splittedData[12]) * 0.001;
+            var wattHourSigned = double.Parse(splittedData[11]) * 0.001;
+            var wattHourUnsigned = double.Parse(splittedData[12]) * 0.001;
 
             double outputPower;
             // In discharge mode (2) the unsigned current is used, so power stays positive. In
@@ -788,13 +787,13 @@ namespace VelbeLia
             {
                 valueString.Append("'" + currentUnsigned.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
                 valueString.Append("'" + chargeUnsigend.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
-                valueString.Append("'" + ampereHourUnsigend.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                valueString.Append("'" + wattHourUnsigned.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
             }
             else
             {
                 valueString.Append("'" + currentSigned.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
                 valueString.Append("'" + chargeSigned.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
-                valueString.Append("'" + ampereHourSigned.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                valueString.Append("'" + wattHourSigned.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
             }
 
             valueString.Append("'" + outputPower.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
