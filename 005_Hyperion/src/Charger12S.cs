@@ -1023,8 +1023,8 @@ namespace Hyperion
             // TCS, and pack Ri. An entry of -1 means that version does not send the field.
             int[] matrix = new int[0];
 
-            double spannung_tot = 0.0;
-            double strom_tot = 0.0;
+            double K1Temp = 0.0;
+            double K2Temp = 0.0;
             double? K1RC1 = default(double?), K1RC2 = default(double?), K1RC3 = default(double?), K1RC4 = default(double?), K1RC5 = default(double?), K1RC6 = default(double?),
                 K2RC1 = default(double?), K2RC2 = default(double?), K2RC3 = default(double?), K2RC4 = default(double?), K2RC5 = default(double?), K2RC6 = default(double?),
                 K1PackRi = default(double?), K2PackRi = default(double?), K1Tcs = default(double?), K2Tcs = default(double?),
@@ -1047,24 +1047,21 @@ namespace Hyperion
                     // temperatures are read here from their fixed positions instead of through the
                     // table.
                     matrix = new[] { 7, -1, 21, 26, 31, -1, -1, -1, 47, 52, 57, 62, 67, 72, -1, -1, -1, -1, -1, -1, -1, -1, 77, -1, 91, 96, 101, -1, -1, -1, 117, 122, 127, 132, 137, 142, -1, -1, -1, -1, -1, -1, -1, -1 };
-                    // Despite its name, spannung_tot holds the channel 1 temperature and strom_tot
-                    // holds the channel 2 temperature. They are written to the temperature
-                    // columns.
-                    spannung_tot = Int32.Parse(dataPackage.DataString.Substring(36, 4), NumberStyles.HexNumber);
+                    K1Temp = Int32.Parse(dataPackage.DataString.Substring(36, 4), NumberStyles.HexNumber);
                     // The temperature is sent in tenths. A sign flag of 0 makes it negative, and a
                     // unit flag of 1 converts from Fahrenheit. For example, 0x0384 = 900 gives
                     // 90.0, and then (90 − 32) × 5 / 9 = 32.2 °C.
-                    spannung_tot /= 10.0;
+                    K1Temp /= 10.0;
                     tempWert = Int32.Parse(dataPackage.DataString.Substring(41, 2), NumberStyles.HexNumber);
-                    if (tempWert == 0) spannung_tot *= -1;
+                    if (tempWert == 0) K1Temp *= -1;
                     tempWert = Int32.Parse(dataPackage.DataString.Substring(44, 2), NumberStyles.HexNumber);
-                    if (tempWert == 1) spannung_tot = (spannung_tot - 32) * 5.0 / 9.0;
-                    strom_tot = Int32.Parse(dataPackage.DataString.Substring(106, 4), NumberStyles.HexNumber);
-                    strom_tot /= 10.0;
+                    if (tempWert == 1) K1Temp = (K1Temp - 32) * 5.0 / 9.0;
+                    K2Temp = Int32.Parse(dataPackage.DataString.Substring(106, 4), NumberStyles.HexNumber);
+                    K2Temp /= 10.0;
                     tempWert = Int32.Parse(dataPackage.DataString.Substring(111, 2), NumberStyles.HexNumber);
-                    if (tempWert == 0) strom_tot *= -1;
+                    if (tempWert == 0) K2Temp *= -1;
                     tempWert = Int32.Parse(dataPackage.DataString.Substring(114, 2), NumberStyles.HexNumber);
-                    if (tempWert == 1) strom_tot = (strom_tot - 32) * 5.0 / 9.0;
+                    if (tempWert == 1) K2Temp = (K2Temp - 32) * 5.0 / 9.0;
                     break;
                 case ProtocolType.Ver32:
                     matrix = new[] { 19, -1, 39, 43, 47, 51, 55, 59, 63, 67, 71, 75, 79, 83, -1, -1, -1, -1, -1, -1, -1, -1, 87, -1, 107, 111, 115, 119, 123, 127, 131, 135, 139, 143, 147, 151, -1, -1, -1, -1, -1, -1, -1, -1 };
@@ -1116,12 +1113,12 @@ namespace Hyperion
             // Otherwise the value parsed in the old-format case, or 0.0, is kept.
             if (matrix[5] != -1)
             {
-                spannung_tot = Int32.Parse(dataPackage.DataString.Substring(matrix[5], 4), NumberStyles.HexNumber);
-                spannung_tot /= 10.0;
+                K1Temp = Int32.Parse(dataPackage.DataString.Substring(matrix[5], 4), NumberStyles.HexNumber);
+                K1Temp /= 10.0;
                 tempWert = Int32.Parse(dataPackage.DataString.Substring(matrix[6], 4), NumberStyles.HexNumber);
-                if (tempWert == 0) spannung_tot *= -1;
+                if (tempWert == 0) K1Temp *= -1;
                 tempWert = Int32.Parse(dataPackage.DataString.Substring(matrix[7], 4), NumberStyles.HexNumber);
-                if (tempWert == 1) spannung_tot = (spannung_tot - 32) * 5.0 / 9.0;
+                if (tempWert == 1) K1Temp = (K1Temp - 32) * 5.0 / 9.0;
             }
             double K1VC1 = Int32.Parse(dataPackage.DataString.Substring(matrix[8], 4), NumberStyles.HexNumber);
             K1VC1 /= 1000.0;
@@ -1186,12 +1183,12 @@ namespace Hyperion
             K2Capa *= chargelimit2;
             if (matrix[27] != -1)
             {
-                strom_tot = Int32.Parse(dataPackage.DataString.Substring(matrix[27], 4), NumberStyles.HexNumber);
-                strom_tot /= 10.0;
+                K2Temp = Int32.Parse(dataPackage.DataString.Substring(matrix[27], 4), NumberStyles.HexNumber);
+                K2Temp /= 10.0;
                 tempWert = Int32.Parse(dataPackage.DataString.Substring(matrix[28], 4), NumberStyles.HexNumber);
-                if (tempWert == 0) strom_tot *= -1;
+                if (tempWert == 0) K2Temp *= -1;
                 tempWert = Int32.Parse(dataPackage.DataString.Substring(matrix[29], 4), NumberStyles.HexNumber);
-                if (tempWert == 1) strom_tot = (strom_tot - 32) * 5.0 / 9.0;
+                if (tempWert == 1) K2Temp = (K2Temp - 32) * 5.0 / 9.0;
             }
             double K2VC1 = Int32.Parse(dataPackage.DataString.Substring(matrix[30], 4), NumberStyles.HexNumber);
             K2VC1 /= 1000.0;
@@ -1279,8 +1276,8 @@ namespace Hyperion
                         sb3.Append("'" + K2InputA.Value.ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                     else
                         sb3.Append("NULL, ");
-                    sb3.Append("'" + (spannung_tot).ToString(CultureInfo.GetCultureInfo("en-GB")) + "',"); //T1
-                    sb3.Append("'" + (strom_tot).ToString(CultureInfo.GetCultureInfo("en-GB")) + "',"); //T2
+                    sb3.Append("'" + (K1Temp).ToString(CultureInfo.GetCultureInfo("en-GB")) + "',"); //T1
+                    sb3.Append("'" + (K2Temp).ToString(CultureInfo.GetCultureInfo("en-GB")) + "',"); //T2
                     sb3.Append("'" + K1VC1.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',"); //1
                     sb3.Append("'" + K1VC2.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',"); //2
                     sb3.Append("'" + K1VC3.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',"); //3
@@ -1389,8 +1386,8 @@ namespace Hyperion
                         sb.Append("'" + K1InputA.Value.ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                     else
                         sb.Append("NULL, ");
-                    // Channel 1 writes spannung_tot, its temperature.
-                    sb.Append("'" + (spannung_tot).ToString(CultureInfo.GetCultureInfo("en-GB")) + "',"); //T
+                    // Channel 1 writes K1Temp, its temperature.
+                    sb.Append("'" + (K1Temp).ToString(CultureInfo.GetCultureInfo("en-GB")) + "',"); //T
                     sb.Append("'" + K1VC1.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
                     sb.Append("'" + K1VC2.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
                     sb.Append("'" + K1VC3.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
@@ -1455,8 +1452,8 @@ namespace Hyperion
                         sb2.Append("'" + K2InputA.Value.ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                     else
                         sb2.Append("NULL, ");
-                    // Channel 2 writes strom_tot, its temperature.
-                    sb2.Append("'" + (strom_tot).ToString(CultureInfo.GetCultureInfo("en-GB")) + "',"); //T
+                    // Channel 2 writes K2Temp, its temperature.
+                    sb2.Append("'" + (K2Temp).ToString(CultureInfo.GetCultureInfo("en-GB")) + "',"); //T
                     sb2.Append("'" + K2VC1.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
                     sb2.Append("'" + K2VC2.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
                     sb2.Append("'" + K2VC3.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");

@@ -1971,11 +1971,10 @@ namespace Hyperion
             // means the field is absent in that firmware.
             int[] offsets = { };
             int temp;
-            // This is channel 1's temperature despite the name. It stays 0 for layouts that carry
+            // This is channel 1's temperature. It stays 0 for layouts that carry
             // no temperature fields.
-            double tempretureSingle = 0;
-            // This is channel 2's temperature despite the name.
-            double tempreturePack = 0;
+            double temperature_0 = 0;
+            double temperature_1 = 0;
             // cell1R..cell7R belong to channel 1 and cell8R..cell14R to channel 2. They stay null
             // when the layout lacks them, and null is written as SQL NULL.
             double? cell1R = null;
@@ -1998,10 +1997,9 @@ namespace Hyperion
             double? tcs_1 = null;
             double? currentIn_0 = null;
             double? currentIn_1 = null;
-            // This stays 1 unless the Ver55/Ver58 flag word is 1. It scales only the charge value,
-            // not any voltage.
-            int voltMult0 = 1;
-            int voltMult1 = 1;
+            // This stays 1 unless the Ver55/Ver58 flag word is 1. It scales only the charge value.
+            int chargeMult0 = 1;
+            int chargeMult1 = 1;
 
             switch (Protocol)
             {
@@ -2015,21 +2013,21 @@ namespace Hyperion
                     // are -1 here to skip the generic temperature block.
                     offsets = new[] { 7, -1, 21, 26, 31, -1, -1, -1, 47, 52, 57, 62, 67, 72, 77, -1, -1, -1, -1, -1, -1, -1, -1, -1, 82, -1, 96, 101, 106, -1, -1, -1, 122, 127, 132, 137, 142, 147, 152, -1, -1, -1, -1, -1, -1, -1, -1, -1 };
                     // The raw value is tenths of a degree. For example, 0x00FA = 250 gives 25.0.
-                    tempretureSingle = Int32.Parse(dataPackage.DataString.Substring(36, 4), NumberStyles.HexNumber);
-                    tempretureSingle /= 10d;
+                    temperature_0 = Int32.Parse(dataPackage.DataString.Substring(36, 4), NumberStyles.HexNumber);
+                    temperature_0 /= 10d;
                     temp = Int32.Parse(dataPackage.DataString.Substring(41, 2), NumberStyles.HexNumber);
                     // A sign field of 0 makes the temperature negative; any other value keeps it
                     // positive.
-                    if (temp == 0) tempretureSingle *= -1;
+                    if (temp == 0) temperature_0 *= -1;
                     temp = Int32.Parse(dataPackage.DataString.Substring(44, 2), NumberStyles.HexNumber);
-                    if (temp == 1) tempretureSingle = (tempretureSingle - 32) * 5.0 / 9.0;
+                    if (temp == 1) temperature_0 = (temperature_0 - 32) * 5.0 / 9.0;
 
-                    tempreturePack = Int32.Parse(dataPackage.DataString.Substring(111, 4), NumberStyles.HexNumber);
-                    tempreturePack /= 10d;
+                    temperature_1 = Int32.Parse(dataPackage.DataString.Substring(111, 4), NumberStyles.HexNumber);
+                    temperature_1 /= 10d;
                     temp = Int32.Parse(dataPackage.DataString.Substring(116, 2), NumberStyles.HexNumber);
-                    if (temp == 0) tempreturePack *= -1;
+                    if (temp == 0) temperature_1 *= -1;
                     temp = Int32.Parse(dataPackage.DataString.Substring(119, 2), NumberStyles.HexNumber);
-                    if (temp == 1) tempreturePack = (tempreturePack - 32) * 5.0 / 9.0;
+                    if (temp == 1) temperature_1 = (temperature_1 - 32) * 5.0 / 9.0;
                     break;
 
                 case ProtocolType.Ver32:
@@ -2058,9 +2056,9 @@ namespace Hyperion
                     // A flag of 1 multiplies channel 1's charge by 10. For example, raw 0x0BB8 =
                     // 3000 is stored as 30000 mAh.
                     if (Int32.Parse(dataPackage.DataString.Substring(55, 4), NumberStyles.HexNumber) == 1)
-                        voltMult0 = 10;
+                        chargeMult0 = 10;
                     if (Int32.Parse(dataPackage.DataString.Substring(151, 4), NumberStyles.HexNumber) == 1)
-                        voltMult1 = 10;
+                        chargeMult1 = 10;
                     break;
 
                 case ProtocolType.Ver58:
@@ -2068,9 +2066,9 @@ namespace Hyperion
                     // resistances.
                     offsets = new[] { 23, 27, 47, 51, 55, 63, 67, 71, 75, 79, 83, 87, 91, 95, 99, 103, 107, 111, 115, 119, 123, 127, 131, 135, 151, 155, 175, 179, 183, 191, 195, 199, 203, 207, 211, 215, 219, 223, 227, 231, 235, 239, 243, 247, 251, 255, 259, 263 };
                     if (Int32.Parse(dataPackage.DataString.Substring(59, 4), NumberStyles.HexNumber) == 1)
-                        voltMult0 = 10;
+                        chargeMult0 = 10;
                     if (Int32.Parse(dataPackage.DataString.Substring(187, 4), NumberStyles.HexNumber) == 1)
-                        voltMult1 = 10;
+                        chargeMult1 = 10;
                     break;
             }
 
@@ -2095,17 +2093,17 @@ namespace Hyperion
             double charge_0 = Int32.Parse(dataPackage.DataString.Substring(offsets[4], 4), NumberStyles.HexNumber);
             // Charge is stored in mAh with no scaling other than the multiplier, unlike the
             // voltage and current fields, which are divided by 1000.
-            charge_0 *= voltMult0;
+            charge_0 *= chargeMult0;
 
             // Only the value offset is tested. Slots 6 and 7 must be filled whenever slot 5 is.
             if (offsets[5] != -1)
             {
-                tempretureSingle = Int32.Parse(dataPackage.DataString.Substring(offsets[5], 4), NumberStyles.HexNumber);
-                tempretureSingle /= 10d;
+                temperature_0 = Int32.Parse(dataPackage.DataString.Substring(offsets[5], 4), NumberStyles.HexNumber);
+                temperature_0 /= 10d;
                 temp = Int32.Parse(dataPackage.DataString.Substring(offsets[6], 4), NumberStyles.HexNumber);
-                if (temp == 0) tempretureSingle *= -1;
+                if (temp == 0) temperature_0 *= -1;
                 temp = Int32.Parse(dataPackage.DataString.Substring(offsets[7], 4), NumberStyles.HexNumber);
-                if (temp == 1) tempretureSingle = (tempretureSingle - 32) * 5.0 / 9.0;
+                if (temp == 1) temperature_0 = (temperature_0 - 32) * 5.0 / 9.0;
             }
 
             // CELLEN
@@ -2173,16 +2171,16 @@ namespace Hyperion
             current_1 /= 1000d;
 
             double charge_1 = Int32.Parse(dataPackage.DataString.Substring(offsets[28], 4), NumberStyles.HexNumber);
-            charge_1 *= voltMult1;
+            charge_1 *= chargeMult1;
 
             if (offsets[29] != -1)
             {
-                tempreturePack = Int32.Parse(dataPackage.DataString.Substring(offsets[29], 4), NumberStyles.HexNumber);
-                tempreturePack /= 10d;
+                temperature_1 = Int32.Parse(dataPackage.DataString.Substring(offsets[29], 4), NumberStyles.HexNumber);
+                temperature_1 /= 10d;
                 temp = Int32.Parse(dataPackage.DataString.Substring(offsets[30], 4), NumberStyles.HexNumber);
-                if (temp == 0) tempreturePack *= -1;
+                if (temp == 0) temperature_1 *= -1;
                 temp = Int32.Parse(dataPackage.DataString.Substring(offsets[31], 4), NumberStyles.HexNumber);
-                if (temp == 1) tempreturePack = (tempreturePack - 32) * 5.0 / 9.0;
+                if (temp == 1) temperature_1 = (temperature_1 - 32) * 5.0 / 9.0;
             }
 
             // CELLEN
@@ -2252,19 +2250,19 @@ namespace Hyperion
                     // Each value is formatted with en-GB so the decimal separator is always '.',
                     // whatever the host culture. The leading comma follows the Date value that
                     // AddTimeValue adds.
-                    sb_C.Append(",'" + ((double)totalVoltage).ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
-                    sb_C.Append("'" + ((double)voltage_0).ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
-                    sb_C.Append("'" + ((double)voltage_1).ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
-                    sb_C.Append("'" + ((double)totalCurrent).ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
-                    sb_C.Append("'" + ((double)current_0).ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
-                    sb_C.Append("'" + ((double)current_1).ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
-                    sb_C.Append("'" + ((double)charge_0).ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
-                    sb_C.Append("'" + ((double)charge_1).ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
-                    sb_C.Append("'" + ((double)totalPower).ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
-                    sb_C.Append("'" + ((double)power_0).ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
-                    sb_C.Append("'" + ((double)power_1).ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
-                    sb_C.Append("'" + ((double)voltageIn_0).ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
-                    sb_C.Append("'" + ((double)voltageIn_1).ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                    sb_C.Append(",'" + totalVoltage.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                    sb_C.Append("'" + voltage_0.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                    sb_C.Append("'" + voltage_1.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                    sb_C.Append("'" + totalCurrent.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                    sb_C.Append("'" + current_0.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                    sb_C.Append("'" + current_1.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                    sb_C.Append("'" + charge_0.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                    sb_C.Append("'" + charge_1.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                    sb_C.Append("'" + totalPower.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                    sb_C.Append("'" + power_0.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                    sb_C.Append("'" + power_1.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                    sb_C.Append("'" + voltageIn_0.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                    sb_C.Append("'" + voltageIn_1.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
 
                     if (currentIn_0.HasValue)
                         sb_C.Append("'" + ((double)currentIn_0).ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
@@ -2278,22 +2276,22 @@ namespace Hyperion
 
                     // The value order must match the column list for channel 2 in
                     // CreateDbMultiInsertStart exactly, or values land in the wrong columns.
-                    sb_C.Append("'" + ((double)tempretureSingle).ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
-                    sb_C.Append("'" + ((double)tempreturePack).ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
-                    sb_C.Append("'" + ((double)cell1_0).ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
-                    sb_C.Append("'" + ((double)cell2_0).ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
-                    sb_C.Append("'" + ((double)cell3_0).ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
-                    sb_C.Append("'" + ((double)cell4_0).ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
-                    sb_C.Append("'" + ((double)cell5_0).ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
-                    sb_C.Append("'" + ((double)cell6_0).ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
-                    sb_C.Append("'" + ((double)cell7_0).ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
-                    sb_C.Append("'" + ((double)cell1_1).ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
-                    sb_C.Append("'" + ((double)cell2_1).ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
-                    sb_C.Append("'" + ((double)cell3_1).ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
-                    sb_C.Append("'" + ((double)cell4_1).ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
-                    sb_C.Append("'" + ((double)cell5_1).ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
-                    sb_C.Append("'" + ((double)cell6_1).ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
-                    sb_C.Append("'" + ((double)cell7_1).ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                    sb_C.Append("'" + temperature_0.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                    sb_C.Append("'" + temperature_1.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                    sb_C.Append("'" + cell1_0.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                    sb_C.Append("'" + cell2_0.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                    sb_C.Append("'" + cell3_0.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                    sb_C.Append("'" + cell4_0.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                    sb_C.Append("'" + cell5_0.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                    sb_C.Append("'" + cell6_0.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                    sb_C.Append("'" + cell7_0.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                    sb_C.Append("'" + cell1_1.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                    sb_C.Append("'" + cell2_1.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                    sb_C.Append("'" + cell3_1.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                    sb_C.Append("'" + cell4_1.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                    sb_C.Append("'" + cell5_1.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                    sb_C.Append("'" + cell6_1.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                    sb_C.Append("'" + cell7_1.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
 
                     if (cell1R.HasValue)
                         sb_C.Append("'" + ((double)cell1R).ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
@@ -2403,25 +2401,25 @@ namespace Hyperion
                 {
                     // The order must match the column list for channel 0 in
                     // CreateDbMultiInsertStart.
-                    sb_0.Append(",'" + ((double)voltage_0).ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
-                    sb_0.Append("'" + ((double)current_0).ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
-                    sb_0.Append("'" + ((double)charge_0).ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
-                    sb_0.Append("'" + ((double)power_0).ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
-                    sb_0.Append("'" + ((double)voltageIn_0).ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                    sb_0.Append(",'" + voltage_0.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                    sb_0.Append("'" + current_0.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                    sb_0.Append("'" + charge_0.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                    sb_0.Append("'" + power_0.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                    sb_0.Append("'" + voltageIn_0.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
 
                     if (currentIn_0.HasValue)
                         sb_0.Append("'" + ((double)currentIn_0).ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                     else
                         sb_0.Append("NULL, ");
 
-                    sb_0.Append("'" + ((double)tempretureSingle).ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
-                    sb_0.Append("'" + ((double)cell1_0).ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
-                    sb_0.Append("'" + ((double)cell2_0).ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
-                    sb_0.Append("'" + ((double)cell3_0).ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
-                    sb_0.Append("'" + ((double)cell4_0).ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
-                    sb_0.Append("'" + ((double)cell5_0).ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
-                    sb_0.Append("'" + ((double)cell6_0).ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
-                    sb_0.Append("'" + ((double)cell7_0).ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                    sb_0.Append("'" + temperature_0.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                    sb_0.Append("'" + cell1_0.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                    sb_0.Append("'" + cell2_0.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                    sb_0.Append("'" + cell3_0.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                    sb_0.Append("'" + cell4_0.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                    sb_0.Append("'" + cell5_0.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                    sb_0.Append("'" + cell6_0.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                    sb_0.Append("'" + cell7_0.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
 
                     if (cell1R.HasValue)
                         sb_0.Append("'" + ((double)cell1R).ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
@@ -2481,26 +2479,26 @@ namespace Hyperion
                 if (aktOpMode[1] > 0)
                 {
                     // Channel 2's unlinked row uses cell8R..cell14R as its cell 1-7 Ri values, and
-                    // tempreturePack as its temperature.
-                    sb_1.Append(",'" + ((double)voltage_1).ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
-                    sb_1.Append("'" + ((double)current_1).ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
-                    sb_1.Append("'" + ((double)charge_1).ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
-                    sb_1.Append("'" + ((double)power_1).ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
-                    sb_1.Append("'" + ((double)voltageIn_1).ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                    // temperature_1 as its temperature.
+                    sb_1.Append(",'" + voltage_1.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                    sb_1.Append("'" + current_1.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                    sb_1.Append("'" + charge_1.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                    sb_1.Append("'" + power_1.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                    sb_1.Append("'" + voltageIn_1.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
 
                     if (currentIn_1.HasValue)
                         sb_1.Append("'" + ((double)currentIn_1).ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                     else
                         sb_1.Append("NULL, ");
 
-                    sb_1.Append("'" + ((double)tempreturePack).ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
-                    sb_1.Append("'" + ((double)cell1_1).ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
-                    sb_1.Append("'" + ((double)cell2_1).ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
-                    sb_1.Append("'" + ((double)cell3_1).ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
-                    sb_1.Append("'" + ((double)cell4_1).ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
-                    sb_1.Append("'" + ((double)cell5_1).ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
-                    sb_1.Append("'" + ((double)cell6_1).ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
-                    sb_1.Append("'" + ((double)cell7_1).ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                    sb_1.Append("'" + temperature_1.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                    sb_1.Append("'" + cell1_1.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                    sb_1.Append("'" + cell2_1.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                    sb_1.Append("'" + cell3_1.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                    sb_1.Append("'" + cell4_1.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                    sb_1.Append("'" + cell5_1.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                    sb_1.Append("'" + cell6_1.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                    sb_1.Append("'" + cell7_1.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
 
                     if (cell8R.HasValue)
                         sb_1.Append("'" + ((double)cell8R).ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");

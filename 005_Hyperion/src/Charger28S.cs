@@ -2809,8 +2809,8 @@ namespace Hyperion
             int[] part = new int[0];
 		    // This is a multiplier for the charge value. It stays 1 unless the telegram sets the
 		    // flag, and then charge is scaled by 10.
-		    int bi1 = 1;
-		    int bi2 = 1;
+		    int chargeMult1 = 1;
+		    int chargeMult2 = 1;
 
             switch (Protocol)
             {
@@ -2826,15 +2826,15 @@ namespace Hyperion
                     part = new[] { 23, -1, 43, 47, 51, 59, 63, 67, 71, 75, 79, 83, 87, 91, 95, 99, 103, 107, 111, 115, 119, 123, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, 127, 131, 147, -1, 167, 171, 175, 183, 187, 191, 195, 199, 203, 207, 211, 215, 219, 223, 227, 231, 235, 239, 243, 247, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, 251, 255 };
                     // The charge scale flag is read from a per-unit field whose offset depends on
                     // the protocol.
-                    if (int.Parse(dataPackage.DataString.Substring(55, 4), NumberStyles.HexNumber) == 1) bi1 = 10;
-                    if (int.Parse(dataPackage.DataString.Substring(179, 4), NumberStyles.HexNumber) == 1) bi2 = 10;
+                    if (int.Parse(dataPackage.DataString.Substring(55, 4), NumberStyles.HexNumber) == 1) chargeMult1 = 10;
+                    if (int.Parse(dataPackage.DataString.Substring(179, 4), NumberStyles.HexNumber) == 1) chargeMult2 = 10;
                     break;
                 case ProtocolType.Ver58:
                     // Only Ver58 provides every field, and its offsets fit inside the
                     // 396-character telegram.
                     part = new[] { 23, 27, 47, 51, 55, 63, 67, 71, 75, 79, 83, 87, 91, 95, 99, 103, 107, 111, 115, 119, 123, 127, 131, 135, 139, 143, 147, 151, 155, 159, 163, 167, 171, 175, 179, 183, 187, 191, 207, 211, 231, 235, 239, 247, 251, 255, 259, 263, 267, 271, 275, 279, 283, 287, 291, 295, 299, 303, 307, 311, 315, 319, 323, 327, 331, 335, 339, 343, 347, 351, 355, 359, 363, 367, 371, 375 };
-                    if (int.Parse(dataPackage.DataString.Substring(59, 4), NumberStyles.HexNumber) == 1) bi1 = 10;
-                    if (int.Parse(dataPackage.DataString.Substring(243, 4), NumberStyles.HexNumber) == 1) bi2 = 10;
+                    if (int.Parse(dataPackage.DataString.Substring(59, 4), NumberStyles.HexNumber) == 1) chargeMult1 = 10;
+                    if (int.Parse(dataPackage.DataString.Substring(243, 4), NumberStyles.HexNumber) == 1) chargeMult2 = 10;
                     break;
             }
 
@@ -2849,7 +2849,7 @@ namespace Hyperion
             double i_1 = ParseHex(data, part[3]) / 1000;
             // Charge is not divided. For example, "01F4" = 500 gives 500 or, with the flag set,
             // 5000.
-            double q_1 = ParseHex(data, part[4]) * bi1;
+            double q_1 = ParseHex(data, part[4]) * chargeMult1;
             // Under Ver50 and Ver55 the sign and unit offsets are -1. ParseTemperature only checks
             // the value offset, so any offset passed here must exist in the telegram.
             double tr_1 = ParseTemperature(data, part[5], part[6], part[7]);
@@ -2863,7 +2863,7 @@ namespace Hyperion
             double? iIn_2 = ParseHexOptional(data, part[39]) / 1000;
             double u_2 = ParseHex(data, part[40]) / 1000;
             double i_2 = ParseHex(data, part[41]) / 1000;
-            double q_2 = ParseHex(data, part[42]) * bi2;
+            double q_2 = ParseHex(data, part[42]) * chargeMult2;
             double tr_2 = ParseTemperature(data, part[43], part[44], part[45]);
             double[] tz_2 = ParseCells(data, part, 46);
             double?[] ri_2 = ParseOptionalCells(data, part, 60);

@@ -1,8 +1,6 @@
 using System;
 using System.Drawing;
 
-using ConnectionParameters = System.Object;
-
 namespace Hyperion
 {
     /// <summary>
