@@ -989,8 +989,8 @@ using LvLogger;
 
             // Voltages, currents and cell voltages are sent in thousandths, e.g. "3A98" = 15000,
             // which becomes 15.0 V.
-            double currentVoltage = int.Parse(dataPackage.DataString.Substring(5, 4), NumberStyles.HexNumber);
-            currentVoltage /= 1000;
+            double inputVoltage = int.Parse(dataPackage.DataString.Substring(5, 4), NumberStyles.HexNumber);
+            inputVoltage /= 1000;
             double outputVoltage = int.Parse(dataPackage.DataString.Substring(15, 4), NumberStyles.HexNumber);
             outputVoltage /= 1000;
             double outputCurrent = int.Parse(dataPackage.DataString.Substring(19, 4), NumberStyles.HexNumber);
@@ -1045,8 +1045,8 @@ using LvLogger;
 
             // Channel 2 repeats channel 1's layout starting at offset 91, but it has only four
             // cell fields, ending at offset 134 just before the trailing characters.
-            double currentVoltage2 = int.Parse(dataPackage.DataString.Substring(91, 4), NumberStyles.HexNumber);
-            currentVoltage2 /= 1000;
+            double inputVoltage2 = int.Parse(dataPackage.DataString.Substring(91, 4), NumberStyles.HexNumber);
+            inputVoltage2 /= 1000;
             double ouputVoltage2 = int.Parse(dataPackage.DataString.Substring(99, 4), NumberStyles.HexNumber);
             ouputVoltage2 /= 1000;
             double ouputCurrent2 = int.Parse(dataPackage.DataString.Substring(103, 4), NumberStyles.HexNumber);
@@ -1078,7 +1078,7 @@ using LvLogger;
                 // The en-GB culture forces a dot as the decimal separator, independent of the
                 // machine's locale, so the SQL literals parse the same everywhere. The leading
                 // comma separates these values from the Date value written by AddTimeValue.
-                vals.Append(",'" + currentVoltage.ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
+                vals.Append(",'" + inputVoltage.ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                 vals.Append("'" + outputVoltage.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
                 vals.Append("'" + outputCurrent.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");   
                 // Capacity comes before power here to match the column order `Output
@@ -1125,7 +1125,7 @@ using LvLogger;
             // list.
             if (opmode2 > 0)
             {
-                vals2.Append(",'" + currentVoltage2.ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
+                vals2.Append(",'" + inputVoltage2.ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                 vals2.Append("'" + ouputVoltage2.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
                 vals2.Append("'" + ouputCurrent2.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
                 vals2.Append("'" + outputCapacity2.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");

@@ -1110,13 +1110,13 @@ namespace Welvoria
             // Modes counted as loggable: 1 and 2 are charge and discharge, 5 is a finish state,
             // and 7, 8 and 9 are the named special modes in DecodeName. A frame is kept if either
             // output is in one of these modes.
-            int[] operationCh1 = { 1, 2, 5, 7, 8, 9 };
+            int[] validModes = { 1, 2, 5, 7, 8, 9 };
             // Mode byte of output 1 is at offset 9 and that of output 2 at offset 67. Each
             // output's block is 58 characters apart, and the same offsets are used in every
             // method.
             int currOpMode = int.Parse(dataPackage.DataString.Substring(9, 2), NumberStyles.HexNumber);
             int currOpModeCh2 = int.Parse(dataPackage.DataString.Substring(67, 2), NumberStyles.HexNumber);
-            bool valid = operationCh1.Contains(currOpMode) || operationCh1.Contains(currOpModeCh2);
+            bool valid = validModes.Contains(currOpMode) || validModes.Contains(currOpModeCh2);
 
             if (!valid)
             {
@@ -1134,7 +1134,7 @@ namespace Welvoria
         {
             // This must stay identical to the list in CheckValidLogData, so that a frame accepted
             // there can also open a dataset here.
-            int[] operationCh1 = { 1, 2, 5, 7, 8, 9 };
+            int[] validModes = { 1, 2, 5, 7, 8, 9 };
 
             int currOpMode = int.Parse(dataPackage.DataString.Substring(9, 2), NumberStyles.HexNumber);
             int currStatus = int.Parse(dataPackage.DataString.Substring(11, 2), NumberStyles.HexNumber);
@@ -1176,7 +1176,7 @@ namespace Welvoria
                 // An output whose mode is not in the accepted list keeps its flag false. Its
                 // lastOpMode, lastStatus and lastCycle are still overwritten below, so returning
                 // to an accepted mode counts as a change.
-                if (operationCh1.Contains(currOpMode))
+                if (validModes.Contains(currOpMode))
                 {
                     // For a single output, any change in mode, status or cycle starts a new
                     // dataset, as does a gap of more than 10 s. For example, a charge at cycle 1
@@ -1190,7 +1190,7 @@ namespace Welvoria
 
                 changeDataset = false;
 
-                if (operationCh1.Contains(currOpModeCh2))
+                if (validModes.Contains(currOpModeCh2))
                 {
                     changeDataset = !(DatasetName[1] != null && currOpModeCh2 == lastOpMode[1] && currStatusCh2 == lastStatus[1] && currCycleCh2 == lastCycle[1]) ||
                                     DateTime.Now.Subtract(lastOkData[1]).TotalSeconds > 10;
@@ -1417,38 +1417,37 @@ namespace Welvoria
             var sbCh2 = new StringBuilder();
 
             int operationCh1 = int.Parse(dataPackage.DataString.Substring(9, 2), NumberStyles.HexNumber),
-                cycleCh1 = int.Parse(dataPackage.DataString.Substring(11, 2), NumberStyles.HexNumber),
+                statusCh1 = int.Parse(dataPackage.DataString.Substring(11, 2), NumberStyles.HexNumber),
                 operationCh2 = int.Parse(dataPackage.DataString.Substring(67, 2), NumberStyles.HexNumber),
-                cycleCh2 = int.Parse(dataPackage.DataString.Substring(69, 2), NumberStyles.HexNumber);
-            // Same two-output test as in CheckDatasetChange and GetDatasetName, but here the
-            // status fields at offsets 11 and 69 are held in variables named cycleCh1 and
-            // cycleCh2. Any change to the condition has to be made in all three places, or rows
-            // end up in a table whose dataset flag was never set.
-            bool changeOnlyCh2 = (operationCh1 == 1 & operationCh2 == 1 & cycleCh1 == 9 & cycleCh2 == 9) ||
-                (operationCh1 == 2 & operationCh2 == 2 & cycleCh1 == 5 & cycleCh2 == 5);
+                statusCh2 = int.Parse(dataPackage.DataString.Substring(69, 2), NumberStyles.HexNumber);
+            // Same two-output test as in CheckDatasetChange and GetDatasetName. Any change to the
+            // condition has to be made in all three places, or rows end up in a table whose
+            // dataset flag was never set.
+            bool changeOnlyCh2 = (operationCh1 == 1 & operationCh2 == 1 & statusCh1 == 9 & statusCh2 == 9) ||
+                (operationCh1 == 2 & operationCh2 == 2 & statusCh1 == 5 & statusCh2 == 5);
 
             // Four-hex-digit fields are read as unsigned counts and scaled by 1/1000. For example,
             // "2EE0" = 12000 becomes 12.0. No field is sign-extended.
-            double cell1 = int.Parse(dataPackage.DataString.Substring(5, 4), NumberStyles.HexNumber);
-            cell1 /= 1000;
-            double cell2 = int.Parse(dataPackage.DataString.Substring(15, 4), NumberStyles.HexNumber);
-            cell2 /= 1000;
-            double voltageCh1 = int.Parse(dataPackage.DataString.Substring(19, 4), NumberStyles.HexNumber);
+            double inputVoltageCh1 = int.Parse(dataPackage.DataString.Substring(5, 4), NumberStyles.HexNumber);
+            inputVoltageCh1 /= 1000;
+            double voltageCh1 = int.Parse(dataPackage.DataString.Substring(15, 4), NumberStyles.HexNumber);
             voltageCh1 /= 1000;
+            double currentCh1 = int.Parse(dataPackage.DataString.Substring(19, 4), NumberStyles.HexNumber);
+            currentCh1 /= 1000;
             // Power is the product of the two values parsed from offsets 15 and 19. For example,
             // 12.0 and 2.5 give 30.0.
-            double powerCh1 = cell2 * voltageCh1;
-            double currentCh1 = int.Parse(dataPackage.DataString.Substring(23, 4), NumberStyles.HexNumber);
-            // Capacity is read in tenths, so "03E8" = 1000 becomes 100.0.
-            double capacityCh1 = int.Parse(dataPackage.DataString.Substring(27, 4), NumberStyles.HexNumber);
-            capacityCh1 /= 10;
-            int typeCh1 = int.Parse(dataPackage.DataString.Substring(31, 2), NumberStyles.HexNumber);
-            // A flag byte of 0 at offset 31 (offset 89 for output 2) makes the capacity negative.
-            if (typeCh1 == 0)
-                capacityCh1 *= -1;
-            typeCh1 = int.Parse(dataPackage.DataString.Substring(33, 2), NumberStyles.HexNumber);
-            if (typeCh1 == 1)
-                capacityCh1 = (capacityCh1 - 32) * 5 / 9;
+            double powerCh1 = voltageCh1 * currentCh1;
+            double capacityCh1 = int.Parse(dataPackage.DataString.Substring(23, 4), NumberStyles.HexNumber);
+            // Temperature is read in tenths, so "03E8" = 1000 becomes 100.0.
+            double temperatureCh1 = int.Parse(dataPackage.DataString.Substring(27, 4), NumberStyles.HexNumber);
+            temperatureCh1 /= 10;
+            int tempFlag = int.Parse(dataPackage.DataString.Substring(31, 2), NumberStyles.HexNumber);
+            // A flag byte of 0 at offset 31 (offset 89 for output 2) makes the temperature negative.
+            if (tempFlag == 0)
+                temperatureCh1 *= -1;
+            tempFlag = int.Parse(dataPackage.DataString.Substring(33, 2), NumberStyles.HexNumber);
+            if (tempFlag == 1)
+                temperatureCh1 = (temperatureCh1 - 32) * 5 / 9;
             double c1 = int.Parse(dataPackage.DataString.Substring(35, 4), NumberStyles.HexNumber);
             c1 /= 1000;
             double c2 = int.Parse(dataPackage.DataString.Substring(39, 4), NumberStyles.HexNumber);
@@ -1463,24 +1462,24 @@ namespace Welvoria
             c6 /= 1000;
             double c7 = int.Parse(dataPackage.DataString.Substring(59, 4), NumberStyles.HexNumber);
             c7 /= 1000;
-            double temp1 = int.Parse(dataPackage.DataString.Substring(63, 4), NumberStyles.HexNumber);
-            temp1 /= 1000;
-            double cell1Ch2 = int.Parse(dataPackage.DataString.Substring(73, 4), NumberStyles.HexNumber);
-            cell1Ch2 /= 1000;
-            double cell2Ch2 = int.Parse(dataPackage.DataString.Substring(77, 4), NumberStyles.HexNumber);
-            cell2Ch2 /= 1000;
-            double powerCh2 = cell1Ch2 * cell2Ch2;
+            double inputVoltageCh2 = int.Parse(dataPackage.DataString.Substring(63, 4), NumberStyles.HexNumber);
+            inputVoltageCh2 /= 1000;
+            double voltageCh2 = int.Parse(dataPackage.DataString.Substring(73, 4), NumberStyles.HexNumber);
+            voltageCh2 /= 1000;
+            double currentCh2 = int.Parse(dataPackage.DataString.Substring(77, 4), NumberStyles.HexNumber);
+            currentCh2 /= 1000;
+            double powerCh2 = voltageCh2 * currentCh2;
             // Unlike the neighbouring four-digit fields, this value is stored without division by
             // 1000.
-            double voltageCh2 = int.Parse(dataPackage.DataString.Substring(81, 4), NumberStyles.HexNumber);
-            double capacityCh2 = int.Parse(dataPackage.DataString.Substring(85, 4), NumberStyles.HexNumber);
-            capacityCh2 /= 10;
-            typeCh1 = int.Parse(dataPackage.DataString.Substring(89, 2), NumberStyles.HexNumber);
-            if (typeCh1 == 0)
-                capacityCh2 *= -1;
-            typeCh1 = int.Parse(dataPackage.DataString.Substring(91, 2), NumberStyles.HexNumber);
-            if (typeCh1 == 1)
-                capacityCh2 = (capacityCh2 - 32) * 5 / 9;
+            double capacityCh2 = int.Parse(dataPackage.DataString.Substring(81, 4), NumberStyles.HexNumber);
+            double temperatureCh2 = int.Parse(dataPackage.DataString.Substring(85, 4), NumberStyles.HexNumber);
+            temperatureCh2 /= 10;
+            tempFlag = int.Parse(dataPackage.DataString.Substring(89, 2), NumberStyles.HexNumber);
+            if (tempFlag == 0)
+                temperatureCh2 *= -1;
+            tempFlag = int.Parse(dataPackage.DataString.Substring(91, 2), NumberStyles.HexNumber);
+            if (tempFlag == 1)
+                temperatureCh2 = (temperatureCh2 - 32) * 5 / 9;
             double c1Ch2 = int.Parse(dataPackage.DataString.Substring(93, 4), NumberStyles.HexNumber);
             c1Ch2 /= 1000;
             double c2Ch2 = int.Parse(dataPackage.DataString.Substring(97, 4), NumberStyles.HexNumber);
@@ -1500,26 +1499,26 @@ namespace Welvoria
             {
                 // Combined values add output 1 and output 2 figures. For example, 12.0 + 11.8
                 // gives 23.8 for the voltage column.
-                double voltageChAll = cell2 + cell1Ch2;
-                double capacityChAll = currentCh1 + voltageCh2;
+                double voltageChAll = voltageCh1 + voltageCh2;
+                double capacityChAll = capacityCh1 + capacityCh2;
                 double powerChAll = powerCh1 + powerCh2;
                 // Values are formatted with the en-GB culture so decimals always use a point,
                 // whatever the machine locale, and the SQL literals keep parsing. The column order
                 // must match the list built in CreateDbMultiInsertStart for channel 2.
-                sb.Append(",'" + cell1.ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
+                sb.Append(",'" + inputVoltageCh1.ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                 sb.Append("'" + voltageChAll.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
-                sb.Append("'" + cell2.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
-                sb.Append("'" + cell1Ch2.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
                 sb.Append("'" + voltageCh1.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
-                sb.Append("'" + cell2Ch2.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
-                sb.Append("'" + capacityChAll.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
-                sb.Append("'" + currentCh1.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
                 sb.Append("'" + voltageCh2.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                sb.Append("'" + currentCh1.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                sb.Append("'" + currentCh2.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                sb.Append("'" + capacityChAll.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                sb.Append("'" + capacityCh1.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                sb.Append("'" + capacityCh2.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
                 sb.Append("'" + powerChAll.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
                 sb.Append("'" + powerCh1.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
                 sb.Append("'" + powerCh2.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
-                sb.Append("'" + capacityCh1.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
-                sb.Append("'" + capacityCh2.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                sb.Append("'" + temperatureCh1.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                sb.Append("'" + temperatureCh2.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
                 sb.Append("'" + c1.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
                 sb.Append("'" + c2.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
                 sb.Append("'" + c3.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
@@ -1560,12 +1559,12 @@ namespace Welvoria
                     // The column order must match the table-0 list in CreateDbMultiInsertStart:
                     // Date is added separately, and these 13 values plus Break and BreakName make
                     // up the 15 columns after it.
-                    sb.Append(",'" + cell1.ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
-                    sb.Append("'" + cell2.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                    sb.Append(",'" + inputVoltageCh1.ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                     sb.Append("'" + voltageCh1.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
                     sb.Append("'" + currentCh1.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
-                    sb.Append("'" + powerCh1.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
                     sb.Append("'" + capacityCh1.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                    sb.Append("'" + powerCh1.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                    sb.Append("'" + temperatureCh1.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
                     sb.Append("'" + c1.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
                     sb.Append("'" + c2.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
                     sb.Append("'" + c3.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
@@ -1589,12 +1588,12 @@ namespace Welvoria
                 {
                     // Output 2's row starts with the value at offset 63, before its own fields,
                     // filling the "Input Voltage" column of table 1.
-                    sbCh2.Append(",'" + temp1.ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
-                    sbCh2.Append("'" + cell1Ch2.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
-                    sbCh2.Append("'" + cell2Ch2.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                    sbCh2.Append(",'" + inputVoltageCh2.ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                     sbCh2.Append("'" + voltageCh2.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
-                    sbCh2.Append("'" + powerCh2.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                    sbCh2.Append("'" + currentCh2.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
                     sbCh2.Append("'" + capacityCh2.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                    sbCh2.Append("'" + powerCh2.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                    sbCh2.Append("'" + temperatureCh2.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
                     sbCh2.Append("'" + c1Ch2.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
                     sbCh2.Append("'" + c2Ch2.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
                     sbCh2.Append("'" + c3Ch2.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");

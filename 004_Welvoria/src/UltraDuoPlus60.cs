@@ -1456,8 +1456,8 @@ namespace Welvoria
 
             // Each numeric field is four hex digits read as an unsigned 16-bit value from 0 to
             // 65535. For example, "0FA0" is 4000, which divided by 1000 gives 4.0.
-            double cap = int.Parse(dataPackage.DataString.Substring(11, 4), NumberStyles.HexNumber);
-            cap = cap / 1000;
+            double inputVoltage = int.Parse(dataPackage.DataString.Substring(11, 4), NumberStyles.HexNumber);
+            inputVoltage = inputVoltage / 1000;
 
             // --- Channel 1 ------------------------------------------------------
 
@@ -1468,7 +1468,7 @@ namespace Welvoria
             // Power is derived here and never read from the frame. For example, 12.6 V * 2.0 A =
             // 25.2 W. It uses the voltage and current after scaling to volts and amperes.
             double power = voltOut * curr;   // Leistung in W
-            double voltIn = int.Parse(dataPackage.DataString.Substring(29, 4), NumberStyles.HexNumber);    // in mV
+            double capacity = int.Parse(dataPackage.DataString.Substring(29, 4), NumberStyles.HexNumber);    // in mAh
             // Temperature is sent in tenths of a degree. For example, "00FA" is 250, which becomes
             // 25.0.
             double temperature = int.Parse(dataPackage.DataString.Substring(33, 4), NumberStyles.HexNumber);    // in °C oder °F
@@ -1503,17 +1503,17 @@ namespace Welvoria
 
             // --- Channel 2 ------------------------------------------------------
 
-            double cap2 = int.Parse(dataPackage.DataString.Substring(75, 4), NumberStyles.HexNumber);        // in mAh
-            cap2 = cap2 / 1000;
+            double inputVoltage2 = int.Parse(dataPackage.DataString.Substring(75, 4), NumberStyles.HexNumber);        // in mV
+            inputVoltage2 = inputVoltage2 / 1000;
 
             // Channel 2 fields mirror channel 1 at +64 characters: output voltage at 85, current
-            // at 89, input at 93, temperature at 97, and flags at 101 and 103.
+            // at 89, capacity at 93, temperature at 97, and flags at 101 and 103.
             double voltOut2 = int.Parse(dataPackage.DataString.Substring(85, 4), NumberStyles.HexNumber);    // in mV
             voltOut2 = voltOut2 / 1000;
             double curr2 = int.Parse(dataPackage.DataString.Substring(89, 4), NumberStyles.HexNumber);    // in mA
             curr2 = curr2 / 1000;
             double power2 = voltOut2 * curr2;   // Leistung in W
-            double voltIn2 = int.Parse(dataPackage.DataString.Substring(93, 4), NumberStyles.HexNumber);    // in mV
+            double capacity2 = int.Parse(dataPackage.DataString.Substring(93, 4), NumberStyles.HexNumber);    // in mAh
             double temperature2 = int.Parse(dataPackage.DataString.Substring(97, 4), NumberStyles.HexNumber);    // in °C oder °F
             temperature2 = temperature2 / 10;
             int tempType2 = int.Parse(dataPackage.DataString.Substring(101, 2), NumberStyles.HexNumber);
@@ -1547,7 +1547,7 @@ namespace Welvoria
             // values side by side. The per-channel tables get nothing for this frame.
             if (isBalance)
             {
-                double voltIn3 = voltIn + voltIn2;
+                double capacityTotal = capacity + capacity2;
                 double voltOut3 = voltOut + voltOut2;
                 double power3 = power + power2;
 
@@ -1556,15 +1556,15 @@ namespace Welvoria
                 // culture would split one value into two.
                 CultureInfo ci = CultureInfo.GetCultureInfo("en-GB");
 
-                tmpDbGraphicData.Append(",'" + cap.ToString(ci) + "', ");
+                tmpDbGraphicData.Append(",'" + inputVoltage.ToString(ci) + "', ");
                 tmpDbGraphicData.Append("'" + voltOut3.ToString(ci) + "',");
                 tmpDbGraphicData.Append("'" + voltOut.ToString(ci) + "',");
                 tmpDbGraphicData.Append("'" + voltOut2.ToString(ci) + "',");
                 tmpDbGraphicData.Append("'" + curr.ToString(ci) + "',");
                 tmpDbGraphicData.Append("'" + curr2.ToString(ci) + "',");
-                tmpDbGraphicData.Append("'" + voltIn3.ToString(ci) + "',");
-                tmpDbGraphicData.Append("'" + voltIn.ToString(ci) + "',");
-                tmpDbGraphicData.Append("'" + voltIn2.ToString(ci) + "',");
+                tmpDbGraphicData.Append("'" + capacityTotal.ToString(ci) + "',");
+                tmpDbGraphicData.Append("'" + capacity.ToString(ci) + "',");
+                tmpDbGraphicData.Append("'" + capacity2.ToString(ci) + "',");
                 tmpDbGraphicData.Append("'" + power3.ToString(ci) + "',");
                 tmpDbGraphicData.Append("'" + power.ToString(ci) + "',");
                 tmpDbGraphicData.Append("'" + power2.ToString(ci) + "',");
@@ -1612,10 +1612,10 @@ namespace Welvoria
                 {
                     // The order of appended values must match the column list that
                     // CreateDbMultiInsertStart builds for channel indexes 0 and 1.
-                    tmpDbGraphicData.Append(",'" + cap.ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
+                    tmpDbGraphicData.Append(",'" + inputVoltage.ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                     tmpDbGraphicData.Append("'" + voltOut.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
                     tmpDbGraphicData.Append("'" + curr.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
-                    tmpDbGraphicData.Append("'" + voltIn.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                    tmpDbGraphicData.Append("'" + capacity.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
                     tmpDbGraphicData.Append("'" + power.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
                     tmpDbGraphicData.Append("'" + temperature.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
                     tmpDbGraphicData.Append("'" + cell01.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
@@ -1643,10 +1643,10 @@ namespace Welvoria
                 // from the same frame.
                 if (mode2 > 0)
                 {
-                    tmpDbGraphicData2.Append(",'" + cap2.ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
+                    tmpDbGraphicData2.Append(",'" + inputVoltage2.ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                     tmpDbGraphicData2.Append("'" + voltOut2.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
                     tmpDbGraphicData2.Append("'" + curr2.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
-                    tmpDbGraphicData2.Append("'" + voltIn2.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                    tmpDbGraphicData2.Append("'" + capacity2.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
                     tmpDbGraphicData2.Append("'" + power2.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
                     tmpDbGraphicData2.Append("'" + temperature2.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
                     tmpDbGraphicData2.Append("'" + cell08.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");

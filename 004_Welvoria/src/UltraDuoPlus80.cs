@@ -601,12 +601,12 @@ namespace Welvoria
             // Each channel's block has the same layout, with channel 2 starting 58 characters
             // after channel 1. Channel 1 has its mode byte at 7 and channel 2 at 65. Each field is
             // hex text, two characters per byte.
-            var bytM2 = Int32.Parse(dataPackage.DataString.Substring(7, 2), NumberStyles.HexNumber);
-            var bytM4 = Int32.Parse(dataPackage.DataString.Substring(65, 2), NumberStyles.HexNumber);
+            var opMode1 = Int32.Parse(dataPackage.DataString.Substring(7, 2), NumberStyles.HexNumber);
+            var opMode2 = Int32.Parse(dataPackage.DataString.Substring(65, 2), NumberStyles.HexNumber);
 
             // The frame is logged if either channel is in mode 1 or 2. A frame where only one
             // channel is active still passes.
-            var result = opModes.Contains(bytM2) || opModes.Contains(bytM4);
+            var result = opModes.Contains(opMode1) || opModes.Contains(opMode2);
 
             if (!result)
             {
@@ -624,7 +624,7 @@ namespace Welvoria
         public override bool CheckDatasetChange(DataPackage dataPackage)
         {
             var opModes = new[] { 1, 2 }; // include only valid operationModes
-            var bool1 = false;
+            var changed = false;
 
             //read values Ch1
             var opMode = Int32.Parse(dataPackage.DataString.Substring(7, 2), NumberStyles.HexNumber);
@@ -643,22 +643,22 @@ namespace Welvoria
                 // mode, status or cycle differs from the previous frame; or more than 10 s have
                 // passed since the previous frame. On the first frame lastOkData is still
                 // DateTime.MinValue, so the time test is also true then.
-                bool1 = (DatasetName[0] == null) || ((opMode != lastOpMode[0]) || (status != lastStatus[0]) || (cycle != lastCycle[0])) | (DateTime.Now.Subtract(lastOkData[0]).TotalSeconds > 10);
-                if (bool1) Logger.Device.LogVerbose("UDP80 - New Dataset on Channel 1");
+                changed = (DatasetName[0] == null) || ((opMode != lastOpMode[0]) || (status != lastStatus[0]) || (cycle != lastCycle[0])) | (DateTime.Now.Subtract(lastOkData[0]).TotalSeconds > 10);
+                if (changed) Logger.Device.LogVerbose("UDP80 - New Dataset on Channel 1");
             }
 
-            DatasetChange[0] = bool1;
+            DatasetChange[0] = changed;
 
             // The flag is reset so that a channel in a mode other than 1 or 2 always reports no
             // change, whatever channel 1 did.
-            bool1 = false;
+            changed = false;
             if (opModes.Contains(opMode2))
             {
-                bool1 = (DatasetName[1] == null) || ((opMode2 != lastOpMode[1]) || (status2 != lastStatus[1]) || (cycle2 != lastCycle[1])) | (DateTime.Now.Subtract(lastOkData[1]).TotalSeconds > 10);
-                if (bool1) Logger.Device.LogVerbose("UDP80 - New Dataset on Channel 2");
+                changed = (DatasetName[1] == null) || ((opMode2 != lastOpMode[1]) || (status2 != lastStatus[1]) || (cycle2 != lastCycle[1])) | (DateTime.Now.Subtract(lastOkData[1]).TotalSeconds > 10);
+                if (changed) Logger.Device.LogVerbose("UDP80 - New Dataset on Channel 2");
             }
 
-            DatasetChange[1] = bool1;
+            DatasetChange[1] = changed;
 
             //save next lastvalues
             lastOpMode[0] = opMode;
