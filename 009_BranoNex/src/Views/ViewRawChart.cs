@@ -517,16 +517,13 @@ namespace BranoNex.Views
           // not grown is not re-queried and redrawn.
           if (iStart > 0 && iStop > 1 && iCount > 1 && (iStart != this.lastStart || iStop != this.lastEnd) && this.SensorValues.Count > 0)
           {
-            Sensor sensor;
-
             // Repainting is held back while every line is cleared and refilled from the worker
             // thread. It is switched back on once all rows are in.
             this.DrawChart.AutoRepaint = false;
 
             // TempData nach Referenzkanal ! (time = x)
-            foreach (Sensor tempSensor in this.SensorValues)
+            foreach (Sensor sensor in this.SensorValues)
             {
-              sensor = tempSensor;
               sensor.Line.Clear();
             }
 
@@ -536,9 +533,8 @@ namespace BranoNex.Views
               mySqlConnection.Open();
 
               string fieldString = null;
-              foreach (Sensor tempSensor in this.SensorValues)
+              foreach (Sensor sensor in this.SensorValues)
               {
-                sensor = tempSensor;
                 // MySQL quotes an identifier in backticks and escapes a backtick inside it by
                 // doubling it. A title such as a`b becomes `a``b`. A null title becomes an empty
                 // identifier.
@@ -1151,15 +1147,13 @@ namespace BranoNex.Views
     /// <param name="e"></param>
     private void ChartTimeFromZero(object sender, EventArgs e)
     {
-      Series serie;
       // The state is read from the first series, so the chart needs at least one series here.
       // Every series is switched together so all of them stay on one time base.
       if (this.DrawChart[0].GetHorizAxis.IsDateTime)
       {
         buttonItem4.Checked = true;
-        foreach (object tempSerie in this.DrawChart.Series)
+        foreach (Series serie in this.DrawChart.Series)
         {
-          serie = (Series)tempSerie;
           serie.XValues.DateTime = false;
         }
         // Ten decimals keep millisecond resolution in the numeric labels (1 ms ≈ 0.0000000116
@@ -1170,9 +1164,8 @@ namespace BranoNex.Views
       else
       {
         buttonItem4.Checked = false;
-        foreach (object tempSerie in this.DrawChart.Series)
+        foreach (Series serie in this.DrawChart.Series)
         {
-          serie = (Series)tempSerie;
           serie.XValues.DateTime = true;
         }
       }
@@ -1344,9 +1337,8 @@ namespace BranoNex.Views
         // Two points with the same X would divide by zero, so 0 is returned instead.
         if (Math.Abs(xdelta) > 0.00000000001)
         {
-          double fXPos = ydelta * (xvalue - serie.XValues.Value[iFound - 1]) / xdelta +
+          return ydelta * (xvalue - serie.XValues.Value[iFound - 1]) / xdelta +
                                     serie.YValues.Value[iFound - 1];
-          return fXPos;
         }
         return 0;
       }
@@ -1400,15 +1392,14 @@ namespace BranoNex.Views
         else
         {
           int iValueCount = 0;
-          double fValueCount = 0;
+          double valueSum = 0;
           // Both end points are included. Y values 2, 4, 6 between the cursors give 12 / 3 = 4.
           for (int iCount = iStartPoint; iCount < iEndPoint + 1; iCount++)
           {
             iValueCount++;
-            fValueCount += serie.YValues[iCount];
+            valueSum += serie.YValues[iCount];
           }
-          double fXPos = fValueCount / iValueCount;
-          return fXPos;
+          return valueSum / iValueCount;
         }
       }
     }
@@ -1892,26 +1883,26 @@ namespace BranoNex.Views
         // points of the axis. An axis from 0 to 100 puts them at 25 and 75.
         if (Math.Abs(this.Cursor1.XValue - this.Cursor2.XValue) < 0.000000001)
         {
-          double vertVal = (this.MessSerie.GetHorizAxis.Maximum - this.MessSerie.GetHorizAxis.Minimum) / 4;
-          this.Cursor1.XValue = this.MessSerie.GetHorizAxis.Minimum + vertVal;
-          this.Cursor2.XValue = this.MessSerie.GetHorizAxis.Minimum + vertVal * 3;
+          double xQuarter = (this.MessSerie.GetHorizAxis.Maximum - this.MessSerie.GetHorizAxis.Minimum) / 4;
+          this.Cursor1.XValue = this.MessSerie.GetHorizAxis.Minimum + xQuarter;
+          this.Cursor2.XValue = this.MessSerie.GetHorizAxis.Minimum + xQuarter * 3;
         }
 
         if (Math.Abs(this.Cursor1.YValue - this.Cursor2.YValue) < 0.000000001)
         {
-          double horVal = (this.MessSerie.GetVertAxis.Maximum - this.MessSerie.GetVertAxis.Minimum) / 4;
+          double yQuarter = (this.MessSerie.GetVertAxis.Maximum - this.MessSerie.GetVertAxis.Minimum) / 4;
 
           // For Difference, cursor 1 goes to the upper quarter and cursor 2 to the lower one. For
           // the other types it is the reverse, so the slope starts out rising.
           if (this.MeasureType == MeasureTypes.Difference)
           {
-            this.Cursor1.YValue = this.MessSerie.GetVertAxis.Minimum + horVal * 3;
-            this.Cursor2.YValue = this.MessSerie.GetVertAxis.Minimum + horVal;
+            this.Cursor1.YValue = this.MessSerie.GetVertAxis.Minimum + yQuarter * 3;
+            this.Cursor2.YValue = this.MessSerie.GetVertAxis.Minimum + yQuarter;
           }
           else
           {
-            this.Cursor1.YValue = this.MessSerie.GetVertAxis.Minimum + horVal;
-            this.Cursor2.YValue = this.MessSerie.GetVertAxis.Minimum + horVal * 3;
+            this.Cursor1.YValue = this.MessSerie.GetVertAxis.Minimum + yQuarter;
+            this.Cursor2.YValue = this.MessSerie.GetVertAxis.Minimum + yQuarter * 3;
           }          
         }
       }
@@ -2141,20 +2132,20 @@ namespace BranoNex.Views
       // both cursors on the axes.
       if (this.MeasureType == MeasureTypes.Difference || this.MeasureType == MeasureTypes.Slope)
       {
-        double horVal = (this.MessSerie.GetHorizAxis.Maximum - this.MessSerie.GetHorizAxis.Minimum) / 4;
-        this.Cursor1.XValue = this.MessSerie.GetHorizAxis.Minimum + horVal;
-        this.Cursor2.XValue = this.MessSerie.GetHorizAxis.Minimum + horVal * 3;
+        double xQuarter = (this.MessSerie.GetHorizAxis.Maximum - this.MessSerie.GetHorizAxis.Minimum) / 4;
+        this.Cursor1.XValue = this.MessSerie.GetHorizAxis.Minimum + xQuarter;
+        this.Cursor2.XValue = this.MessSerie.GetHorizAxis.Minimum + xQuarter * 3;
 
-        double vertVal = (this.MessSerie.GetVertAxis.Maximum - this.MessSerie.GetVertAxis.Minimum) / 4;
+        double yQuarter = (this.MessSerie.GetVertAxis.Maximum - this.MessSerie.GetVertAxis.Minimum) / 4;
         if (this.MeasureType == MeasureTypes.Difference)
         {
-          this.Cursor1.YValue = this.MessSerie.GetVertAxis.Minimum + vertVal * 3;
-          this.Cursor2.YValue = this.MessSerie.GetVertAxis.Minimum + vertVal;
+          this.Cursor1.YValue = this.MessSerie.GetVertAxis.Minimum + yQuarter * 3;
+          this.Cursor2.YValue = this.MessSerie.GetVertAxis.Minimum + yQuarter;
         }
         else
         {
-          this.Cursor1.YValue = this.MessSerie.GetVertAxis.Minimum + vertVal;
-          this.Cursor2.YValue = this.MessSerie.GetVertAxis.Minimum + vertVal * 3;
+          this.Cursor1.YValue = this.MessSerie.GetVertAxis.Minimum + yQuarter;
+          this.Cursor2.YValue = this.MessSerie.GetVertAxis.Minimum + yQuarter * 3;
         }
       }
       else
@@ -2388,8 +2379,7 @@ namespace BranoNex.Views
         string settingFile = SettingsGlobal.Basefolder + "\\ChartTemplate\\" + askFileName + ".lvs_ct";
         if (File.Exists(settingFile))
         {
-          DialogResult test = MessageBox.Show("The Template file exists:\r\n" + settingFile + "\r\n\r\nOK for override / Cancel for exit", "File Exists", MessageBoxButtons.OKCancel, MessageBoxIcon.Exclamation);
-          if (test == DialogResult.Cancel)
+          if (MessageBox.Show("The Template file exists:\r\n" + settingFile + "\r\n\r\nOK for override / Cancel for exit", "File Exists", MessageBoxButtons.OKCancel, MessageBoxIcon.Exclamation) == DialogResult.Cancel)
           {
             return;
           }
@@ -2622,8 +2612,8 @@ namespace BranoNex.Views
     private void DrawChart_MouseWheel(object sender, MouseEventArgs e)
     {
       //lets check for some key modifiers
-      bool bShift = Control.ModifierKeys == Keys.Control;
-      bool bControl = Control.ModifierKeys == Keys.Shift;
+      bool bControl = Control.ModifierKeys == Keys.Control;
+      bool bShift = Control.ModifierKeys == Keys.Shift;
       bool bAlt = Control.ModifierKeys == Keys.Alt;
       bool bShiftControl = Control.ModifierKeys == (Keys.Shift | Keys.Control);
 
@@ -2639,57 +2629,57 @@ namespace BranoNex.Views
 
         // A delta of +120 gives 5.4 and -120 gives -6. A negative factor grows the box, so the
         // chart zooms out.
-        double Adjustoffset = (e.Delta > 0 ? 0.045 * e.Delta : 0.05 * e.Delta);
+        double zoomPercent = (e.Delta > 0 ? 0.045 * e.Delta : 0.05 * e.Delta);
 
         // Each edge moves by the pointer's distance from that edge times the factor, so the zoom
         // stays around the pointer. With the plot from 50 to 650 and X = 350, delta 120 moves both
         // sides in by 300 × 5.4 / 100 ≈ 16 px.
-        int CoordStartX = Convert.ToInt32((e.X - this.DrawChart.Chart.ChartRect.Left) * Adjustoffset / 100);
-        int CoordStartY = Convert.ToInt32((this.DrawChart.Chart.ChartRect.Right - e.X) * Adjustoffset / 100);
-        int CoordEndX = Convert.ToInt32((this.DrawChart.Chart.ChartRect.Bottom - e.Y) * Adjustoffset / 100);
-        int CoordEndY = Convert.ToInt32((e.Y - this.DrawChart.Chart.ChartRect.Top) * Adjustoffset / 100);
-        int xrectleft, yrecttop, xrectright, ydrecttom;
+        int leftInset = Convert.ToInt32((e.X - this.DrawChart.Chart.ChartRect.Left) * zoomPercent / 100);
+        int rightInset = Convert.ToInt32((this.DrawChart.Chart.ChartRect.Right - e.X) * zoomPercent / 100);
+        int bottomInset = Convert.ToInt32((this.DrawChart.Chart.ChartRect.Bottom - e.Y) * zoomPercent / 100);
+        int topInset = Convert.ToInt32((e.Y - this.DrawChart.Chart.ChartRect.Top) * zoomPercent / 100);
+        int left, top, width, height;
 
-        Rectangle rct;
+        Rectangle zoomRect;
 
         //ZoomIN, Both Axes
-        if (!bShift && !bControl && (e.Button == MouseButtons.None || e.Button == MouseButtons.Middle))
+        if (!bControl && !bShift && (e.Button == MouseButtons.None || e.Button == MouseButtons.Middle))
         {
-          xrectleft = this.DrawChart.Chart.ChartRect.Left + CoordStartX;
-          yrecttop = this.DrawChart.Chart.ChartRect.Top + CoordEndY;
-          xrectright = this.DrawChart.Chart.ChartRect.Right - CoordStartY - xrectleft;
-          ydrecttom = this.DrawChart.Chart.ChartRect.Bottom - CoordEndX - yrecttop;
-          rct = new Rectangle(xrectleft, yrecttop, xrectright, ydrecttom);
-          this.DrawChart.Zoom.ZoomRect(rct);
+          left = this.DrawChart.Chart.ChartRect.Left + leftInset;
+          top = this.DrawChart.Chart.ChartRect.Top + topInset;
+          width = this.DrawChart.Chart.ChartRect.Right - rightInset - left;
+          height = this.DrawChart.Chart.ChartRect.Bottom - bottomInset - top;
+          zoomRect = new Rectangle(left, top, width, height);
+          this.DrawChart.Zoom.ZoomRect(zoomRect);
         }
 
         //ZoomIN, Horizontal
-        if (bShift && !bControl && (e.Button == MouseButtons.None || e.Button == MouseButtons.Middle))
+        if (bControl && !bShift && (e.Button == MouseButtons.None || e.Button == MouseButtons.Middle))
         {
-          xrectleft = this.DrawChart.Chart.ChartRect.Left + CoordStartX;
-          yrecttop = this.DrawChart.Chart.ChartRect.Top;
-          xrectright = this.DrawChart.Chart.ChartRect.Right - CoordStartY - xrectleft;
-          ydrecttom = this.DrawChart.Chart.ChartRect.Bottom - yrecttop;
-          rct = new Rectangle(xrectleft, yrecttop, xrectright, ydrecttom);
-          this.DrawChart.Zoom.ZoomRect(rct);
+          left = this.DrawChart.Chart.ChartRect.Left + leftInset;
+          top = this.DrawChart.Chart.ChartRect.Top;
+          width = this.DrawChart.Chart.ChartRect.Right - rightInset - left;
+          height = this.DrawChart.Chart.ChartRect.Bottom - top;
+          zoomRect = new Rectangle(left, top, width, height);
+          this.DrawChart.Zoom.ZoomRect(zoomRect);
         }
 
         //ZoomIN, Vertical
-        if (!bShift && bControl && (e.Button == MouseButtons.None || e.Button == MouseButtons.Middle))
+        if (!bControl && bShift && (e.Button == MouseButtons.None || e.Button == MouseButtons.Middle))
         {
-          xrectleft = this.DrawChart.Chart.ChartRect.Left;
-          yrecttop = this.DrawChart.Chart.ChartRect.Top + CoordEndY;
-          xrectright = this.DrawChart.Chart.ChartRect.Right - xrectleft;
-          ydrecttom = this.DrawChart.Chart.ChartRect.Bottom - yrecttop - CoordEndX;
-          rct = new Rectangle(xrectleft, yrecttop, xrectright, ydrecttom);
-          this.DrawChart.Zoom.ZoomRect(rct);
+          left = this.DrawChart.Chart.ChartRect.Left;
+          top = this.DrawChart.Chart.ChartRect.Top + topInset;
+          width = this.DrawChart.Chart.ChartRect.Right - left;
+          height = this.DrawChart.Chart.ChartRect.Bottom - top - bottomInset;
+          zoomRect = new Rectangle(left, top, width, height);
+          this.DrawChart.Zoom.ZoomRect(zoomRect);
         }
 
         if (bShiftControl && (e.Button == MouseButtons.None || e.Button == MouseButtons.Middle))
         {
-          int rcl = Convert.ToInt32((this.DrawChart.Chart.ChartRect.Right - this.DrawChart.Chart.ChartRect.Left) * Adjustoffset / 100) * -1;
-          int rct1 = Convert.ToInt32((this.DrawChart.Chart.ChartRect.Bottom - this.DrawChart.Chart.ChartRect.Top) * Adjustoffset / 100) * -1;
-          this.DrawChart.Chart.ChartRect.Inflate(rcl, rct1);
+          int inflateX = Convert.ToInt32((this.DrawChart.Chart.ChartRect.Right - this.DrawChart.Chart.ChartRect.Left) * zoomPercent / 100) * -1;
+          int inflateY = Convert.ToInt32((this.DrawChart.Chart.ChartRect.Bottom - this.DrawChart.Chart.ChartRect.Top) * zoomPercent / 100) * -1;
+          this.DrawChart.Chart.ChartRect.Inflate(inflateX, inflateY);
           this.DrawChart.Zoom.ZoomRect(DrawChart.Chart.ChartRect);
         }
       }
