@@ -166,38 +166,38 @@ namespace BranoNex
                     if (selected != null)
                     {
                         NodeTypes nt = NodeTypes.None;
-                        string space = string.Empty;
+                        string nodeText = string.Empty;
                         Type type = selected.Tag.GetType();
                         // A Channel produces a moving live chart and a RawDataset a start/stop
                         // chart. Any other tag leaves nt as None and leads to the help message.
                         if (type == typeof (Channel))
                         {
                             nt = NodeTypes.ChartMoving;
-                            space = "Live Chart";
+                            nodeText = "Live Chart";
                         }
                         if (type == typeof (RawDataset))
                         {
                             nt = NodeTypes.ChartStartStop;
-                            space = selected.Text;
+                            nodeText = selected.Text;
                         }
                         if (nt != NodeTypes.None)
                         {
-                            Root x = (Root) selected.Tag;
-                            Node node = Base.CreateNode(nt, space);
+                            Root source = (Root) selected.Tag;
+                            Node node = Base.CreateNode(nt, nodeText);
                             selected.Nodes.Add(node);
                             ProjTree.SelectedNode = node;
                             selected.Expand();
 
                             PiChart item = new PiChart();
                             item.Project = proj;
-                            item.NodeFormText = space;
+                            item.NodeFormText = nodeText;
                             item.NodeType = nt;
-                            item.DataTableName = x.DataTableName;
+                            item.DataTableName = source.DataTableName;
                             item.TreeParentId = ((Root) selected.Tag).ProjectId;
-                            item.DeviceId = x.DeviceId;
-                            item.Channel = x.Channel;
-                            item.DataStartId = x.DataStartId;
-                            item.DataEndId = x.DataEndId;
+                            item.DeviceId = source.DeviceId;
+                            item.Channel = source.Channel;
+                            item.DataStartId = source.DataStartId;
+                            item.DataEndId = source.DataEndId;
                             item.ViewItem = true;
                             node.Tag = item;
                             item.CreateWindow(node, true, true);
@@ -904,7 +904,7 @@ namespace BranoNex
                     new Form { ShowInTaskbar = false, Width = 400, Height = 300 };
                 // The editor opens on the vertical axis of the selected series inside a temporary
                 // modal form.
-                AxisEditor axisEditor = new AxisEditor(ChartListBox.SelectedSeries.GetVertAxis, form);
+                new AxisEditor(ChartListBox.SelectedSeries.GetVertAxis, form);
                 form.Text = "Axis Editor : " + ChartListBox.SelectedSeries.Title;
                 form.ShowDialog();
             }

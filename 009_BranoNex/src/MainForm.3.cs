@@ -29,7 +29,7 @@ namespace BranoNex {
          if(ser != null) {
             var frm = new Form { ShowInTaskbar = false, Width = 400, Height = 300 };
             SeriesEditor.HideSourceTab = true;
-            var ed = new SeriesEditor(ChartListBox.SelectedSeries, frm);
+            new SeriesEditor(ChartListBox.SelectedSeries, frm);
             frm.Text = "Axis Editor : " + ChartListBox.SelectedSeries.Title;
             frm.ShowDialog();
          }
@@ -409,11 +409,11 @@ namespace BranoNex {
       private void buttonItem27_Click(object sender, EventArgs e) {
          // Opens the application's data folder under the user's local application data in the
          // shell; mono on Unix opens no folder itself, there xdg-open starts the file manager.
-         var dataNew = System.Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + System.IO.Path.DirectorySeparatorChar + "LogView Studio";
+         var dataFolder = System.Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + System.IO.Path.DirectorySeparatorChar + "LogView Studio";
          if (Environment.OSVersion.Platform == PlatformID.Unix)
-            System.Diagnostics.Process.Start("xdg-open", "\"" + dataNew + "\"");
+            System.Diagnostics.Process.Start("xdg-open", "\"" + dataFolder + "\"");
          else
-            System.Diagnostics.Process.Start(dataNew);
+            System.Diagnostics.Process.Start(dataFolder);
       }
 
       private void LogBox_DrawItem(object sender, DrawItemEventArgs e) {

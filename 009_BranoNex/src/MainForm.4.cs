@@ -56,20 +56,20 @@ namespace BranoNex
                             // dropping the last digit and keeping the three before it gives the
                             // 0.1 µs to 100 µs part below whole milliseconds, e.g. 12345678 ticks
                             // gives "1234567", then "567".
-                            string milliSeconds = timeDiff.Ticks.ToString();
+                            string microDigits = timeDiff.Ticks.ToString();
                             // Four or fewer tick digits keep the whole string, so a tiny offset
                             // carries its raw tick digits into the fraction.
-                            if (milliSeconds.Length > 4)
+                            if (microDigits.Length > 4)
                             {
-                                milliSeconds = milliSeconds.Remove(milliSeconds.Length - 1);
-                                milliSeconds = milliSeconds.Substring(milliSeconds.Length - 3);
+                                microDigits = microDigits.Remove(microDigits.Length - 1);
+                                microDigits = microDigits.Substring(microDigits.Length - 3);
                             }
 
                             string runQueryTemplate = "UPDATE {0} SET `Date` = {1}(`Date`, {2}) WHERE ID >= {3} and ID <= {4};";
                             // Whole days go through ADDDATE/SUBDATE and the sign is taken from
                             // Days alone, so a span of zero days yields a zero-day update that
                             // changes nothing.
-                            string runResult = string.Format(runQueryTemplate, actItem.DataTableName, (timeDiff.Days > 0) ? "ADDDATE" : "SUBDATE", Math.Abs(timeDiff.Days), actItem.DataStartId.Value, actItem.DataEndId.Value);
+                            string updateSql = string.Format(runQueryTemplate, actItem.DataTableName, (timeDiff.Days > 0) ? "ADDDATE" : "SUBDATE", Math.Abs(timeDiff.Days), actItem.DataStartId.Value, actItem.DataEndId.Value);
 
                             // The remainder is written as a literal "h:m:s.mmmfff", where {5} is
                             // the millisecond component and {6} the three sub-millisecond digits,
@@ -79,39 +79,39 @@ namespace BranoNex
                             // Direction comes from the sign of the whole span, while every
                             // component is passed as an absolute value, so both statements move
                             // the rows the same way.
-                            runResult += string.Format(runQueryTemplate, actItem.DataTableName, (timeDiff.Ticks > 0) ? "ADDTIME" : "SUBTIME", 
+                            updateSql += string.Format(runQueryTemplate, actItem.DataTableName, (timeDiff.Ticks > 0) ? "ADDTIME" : "SUBTIME", 
                                                        Math.Abs(timeDiff.Hours), Math.Abs(timeDiff.Minutes), Math.Abs(timeDiff.Seconds), 
-                                                       Math.Abs(timeDiff.Milliseconds), milliSeconds, actItem.DataStartId.Value, actItem.DataEndId.Value);
+                                                       Math.Abs(timeDiff.Milliseconds), microDigits, actItem.DataStartId.Value, actItem.DataEndId.Value);
                                                                                                                     
                             // Both UPDATE statements go to the database in one string. They touch
                             // only the ID range StartId..EndId, which is why a dataset without
                             // both IDs was rejected above.
-                            SolsaFen.Database.DbMain.ExecUpdate(proj.ConnectionString, runResult);
+                            SolsaFen.Database.DbMain.ExecUpdate(proj.ConnectionString, updateSql);
                         }
 
                         break;
                     case NodeTypes.ChartStartStop:
 
-                        Steema.TeeChart.TChart charty = (actItem.ViewForm as BranoNex.Views.ViewRawChart).DrawChart;
+                        Steema.TeeChart.TChart chart = (actItem.ViewForm as BranoNex.Views.ViewRawChart).DrawChart;
                         // These factors turn each span component into OLE Automation date units
-                        // (fractions of a day), the unit TeeChart uses on a date axis. "mil" is
-                        // one thousandth of a millisecond.
-                        double mil = new TimeSpan(0, 0, 0, 0, 1).TotalDays / 1000d;
+                        // (fractions of a day), the unit TeeChart uses on a date axis.
+                        // oneMicrosecond is one thousandth of a millisecond.
+                        double oneMicrosecond = new TimeSpan(0, 0, 0, 0, 1).TotalDays / 1000d;
                         double msec = new TimeSpan(0, 0, 0, 0, 1).TotalDays;
                         double sec = new TimeSpan(0, 0, 0, 1, 0).TotalDays;
                         double min = new TimeSpan(0, 0, 1, 0, 0).TotalDays;
                         double hour = new TimeSpan(0, 1, 0, 0, 0).TotalDays;
                         double day = new TimeSpan(1, 0, 0, 0, 0).TotalDays;
-                        fromTime = DateTime.FromOADate(charty.Axes.Bottom.MinXValue);
-                        endTime = DateTime.FromOADate(charty.Axes.Bottom.MaxXValue);
+                        fromTime = DateTime.FromOADate(chart.Axes.Bottom.MinXValue);
+                        endTime = DateTime.FromOADate(chart.Axes.Bottom.MaxXValue);
 
                         // A negative minimum swaps the two values shown in the dialog. This only
                         // changes the range displayed there; the shift applied below is the same
                         // either way.
-                        if (charty.Axes.Bottom.MinXValue < 0)
+                        if (chart.Axes.Bottom.MinXValue < 0)
                         {
-                            fromTime = DateTime.FromOADate(charty.Axes.Bottom.MaxXValue);
-                            endTime = DateTime.FromOADate(charty.Axes.Bottom.MinXValue);
+                            fromTime = DateTime.FromOADate(chart.Axes.Bottom.MaxXValue);
+                            endTime = DateTime.FromOADate(chart.Axes.Bottom.MinXValue);
                         }
 
                         TimeChangeStart changeDlg1 = new TimeChangeStart(fromTime, endTime);
@@ -120,18 +120,18 @@ namespace BranoNex
                         if (changeDlg1.DialogResult == DialogResult.OK)
                         {
                             var timeSpan = changeDlg1.TimeDiff;
-                            string milliSeconds = timeSpan.Ticks.ToString(System.Globalization.CultureInfo.InvariantCulture);
-                            if(milliSeconds.Length > 4)
+                            string microDigits = timeSpan.Ticks.ToString(System.Globalization.CultureInfo.InvariantCulture);
+                            if(microDigits.Length > 4)
                             {
-                                milliSeconds = milliSeconds.Remove(milliSeconds.Length - 1);
-                                milliSeconds = milliSeconds.Substring(milliSeconds.Length - 3);
+                                microDigits = microDigits.Remove(microDigits.Length - 1);
+                                microDigits = microDigits.Substring(microDigits.Length - 3);
                             }
                             // Here the three sub-millisecond digits are read as a count of
-                            // microseconds and added with the "mil" factor. Unlike the database
+                            // microseconds and added with the oneMicrosecond factor. Unlike the database
                             // path, this treats a 4-digit tick value as microseconds as well.
-                            int millisec = Convert.ToInt32(milliSeconds);
+                            int microseconds = Convert.ToInt32(microDigits);
                             
-                            foreach (Series aSeries in charty.Series)
+                            foreach (Series aSeries in chart.Series)
                             {
                                 for (int x = 0; x < aSeries.XValues.Count; x++)
                                 {
@@ -143,12 +143,12 @@ namespace BranoNex
                                     aSeries.XValues[x] = aSeries.XValues[x] + (timeSpan.Minutes * min);
                                     aSeries.XValues[x] = aSeries.XValues[x] + (timeSpan.Seconds * sec);
                                     aSeries.XValues[x] = aSeries.XValues[x] + (timeSpan.Milliseconds * msec);
-                                    aSeries.XValues[x] = aSeries.XValues[x] + (millisec * mil);
+                                    aSeries.XValues[x] = aSeries.XValues[x] + (microseconds * oneMicrosecond);
                                 }
 
                             }
                             // The new X values do not show until the chart redraws.
-                            charty.Refresh();
+                            chart.Refresh();
                         }
 
                         break;
@@ -257,9 +257,9 @@ namespace BranoNex
                         // The new file name is stored in the database before Start, so the saved
                         // source settings match the file that was loaded.
                         SolsaFen.Device.DeviceHelper.SaveSourceSettingsToDb(proj.ConnectionString, item.DeviceWork);
-                        var dwskResult = item.DeviceWork.Start();
+                        var startResult = item.DeviceWork.Start();
 
-                        if (dwskResult == SolsaFen.Device.DeviceBase.StartResult.Ok)
+                        if (startResult == SolsaFen.Device.DeviceBase.StartResult.Ok)
                         {                            
                             // Only a successful start marks the device active in the database. A
                             // Disabled result is left without a message.
@@ -269,13 +269,13 @@ namespace BranoNex
                         }
                         else
                         {
-                            if (dwskResult != SolsaFen.Device.DeviceBase.StartResult.Disabled)
+                            if (startResult != SolsaFen.Device.DeviceBase.StartResult.Disabled)
                             {
-                                Logger.Device.LogWarning("Device start aborted : " + item.DeviceWork.StartResultToString(dwskResult));
+                                Logger.Device.LogWarning("Device start aborted : " + item.DeviceWork.StartResultToString(startResult));
                                 DevComponents.DotNetBar.MessageBoxEx.Show(
                                     "<b>The Device could not start.</b><br/>" +
                                     "<br/>" +
-                                    "<b>Reason : </b>" + item.DeviceWork.StartResultToString(dwskResult), "Device Start aborted",
+                                    "<b>Reason : </b>" + item.DeviceWork.StartResultToString(startResult), "Device Start aborted",
                                     MessageBoxButtons.OK, MessageBoxIcon.Stop, MessageBoxDefaultButton.Button1);
                             }
                         }
@@ -722,19 +722,19 @@ namespace BranoNex
                 return;
             }
 
-            string result = string.Empty;
+            string host = string.Empty;
             // An empty or cancelled entry adds no host. The result of the insert is only logged
             // and not shown to the user.
-            DialogResult retValue = SolsaFen.Helper.GuiHelper.InputBox("Insert Hostname or IP for Remote Access", "Host or IP", ref result);
-            if (retValue == DialogResult.OK && !String.IsNullOrEmpty(result))
+            DialogResult retValue = SolsaFen.Helper.GuiHelper.InputBox("Insert Hostname or IP for Remote Access", "Host or IP", ref host);
+            if (retValue == DialogResult.OK && !String.IsNullOrEmpty(host))
             {
-                if (SolsaFen.Database.DbMain.AddHostForAccess(proj.ConnectionString, result))
+                if (SolsaFen.Database.DbMain.AddHostForAccess(proj.ConnectionString, host))
                 {
-                    Logger.Database.LogVerbose("Insert new Host '{0}' to Database", result);
+                    Logger.Database.LogVerbose("Insert new Host '{0}' to Database", host);
                 }
                 else
                 {
-                    Logger.Database.LogError("Insert new Host '{0}' to Database failed", result);
+                    Logger.Database.LogError("Insert new Host '{0}' to Database failed", host);
                 }
             }
         }

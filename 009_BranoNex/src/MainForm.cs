@@ -652,9 +652,8 @@ namespace BranoNex
 
         private void ProjTree_KeyUp(object sender, KeyEventArgs e)
         {
-            // Key value 46 is the Delete key. Holding Shift passes true as the last argument of
-            // DeleteNode.
-            if (e.KeyValue == 46)
+            // Holding Shift passes true as the last argument of DeleteNode.
+            if (e.KeyValue == (int)Keys.Delete)
             {
                 Node node = ProjTree.SelectedNode;
                 Base.DeleteNode(proj.ConnectionString,ProjTree,node,e.Shift);

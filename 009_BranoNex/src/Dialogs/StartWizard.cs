@@ -451,15 +451,15 @@ namespace BranoNex.Dialogs
         }
         private void ProjectPathTree_KeyUp(object sender, KeyEventArgs e)
         {
-            // 13 is the Enter key. It ends an in-place label edit and keeps the change.
-            if (e.KeyValue == 13 && ProjectPathTree.SelectedNode != null)
+            // Enter ends an in-place label edit and keeps the change.
+            if (e.KeyValue == (int)Keys.Enter && ProjectPathTree.SelectedNode != null)
             {
                 ProjectPathTree.SelectedNode.EndEdit(false);
             }
         }
         private void ProjectPathTree_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (e.KeyChar == 13 && ProjectPathTree.SelectedNode != null)
+            if (e.KeyChar == (char)Keys.Enter && ProjectPathTree.SelectedNode != null)
             {
                 ProjectPathTree.SelectedNode.EndEdit(false);
             }
@@ -664,10 +664,10 @@ namespace BranoNex.Dialogs
             {
                 var doc = new XmlDocument();
                 doc.Load(ProjectPath + "LogViewStudio.xml");
-                XmlNode xvalue1 = doc.SelectSingleNode(string.Format("LogViewStudio/Name"));
-                if (xvalue1 != null)
+                XmlNode nameNode = doc.SelectSingleNode("LogViewStudio/Name");
+                if (nameNode != null)
                 {
-                    return !string.IsNullOrEmpty(xvalue1.InnerText) ? xvalue1.InnerText : "-- EMPTY --";
+                    return !string.IsNullOrEmpty(nameNode.InnerText) ? nameNode.InnerText : "-- EMPTY --";
                 }
                 return "N/A";
             }
@@ -840,9 +840,9 @@ namespace BranoNex.Dialogs
                 // Access control lists are a Windows feature; elsewhere the file listing below is the check.
                 if (Environment.OSVersion.Platform != PlatformID.Unix)
                 {
-                    DirectorySecurity ds = Directory.GetAccessControl(folderPath);
+                    Directory.GetAccessControl(folderPath);
                 }
-                string[] files = Directory.GetFiles(folderPath);
+                Directory.GetFiles(folderPath);
                 return true;
             }
             catch (UnauthorizedAccessException)
