@@ -480,12 +480,11 @@ namespace BranoNex.ProjectItems
                         {
                             int startId = rdr.IsDBNull(14) ? -1 : rdr.GetInt32("DatasetStartID");
                             int endId = rdr.IsDBNull(15) ? -1 : rdr.GetInt32("DatasetEndID");
-                            var r = (Root)node.Tag;
-                            if (r.DataStartId != startId || r.DataEndId != endId)
+                            if (rootTag.DataStartId != startId || rootTag.DataEndId != endId)
                             {
                                 Logger.Gui.LogDebug("Update Start/End for ID:{0}", rootTag.ProjectId);
-                                r.DataStartId = startId;
-                                r.DataEndId = endId;
+                                rootTag.DataStartId = startId;
+                                rootTag.DataEndId = endId;
                             }
                         }
 

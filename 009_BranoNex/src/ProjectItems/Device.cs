@@ -22,12 +22,12 @@ namespace BranoNex.ProjectItems
     /// </summary>
     public class Device : Root
     {
-        private DeviceBase _db;
+        private DeviceBase _deviceWork;
 
         public DeviceBase DeviceWork
         {
-            set { _db = value; }
-            get { return _db; }
+            set { _deviceWork = value; }
+            get { return _deviceWork; }
         }
 
         ~Device()
@@ -123,7 +123,7 @@ namespace BranoNex.ProjectItems
             foreach (var useableDevice in Project.UseableDevices.Where(useableDevice => useableDevice.DeviceGuid == deviceGuid))
             {
                 Logger.Device.LogVerbose("Device found !");
-                var ddl = DbProject.GetDataTables(Project.ConnectionString, ProjectId);
+                var channelTables = DbProject.GetDataTables(Project.ConnectionString, ProjectId);
                 DeviceWork = DllManager.GetInstance(useableDevice.DeviceAssembly, useableDevice.DeviceClassName,
                     Project.ConnectionString, false);
                 DeviceWork.ProjectId = ProjectId;
@@ -146,7 +146,7 @@ namespace BranoNex.ProjectItems
                 // of the channel id list belongs to index i of the table list.
                 DeviceWork.DbDataTableList.Clear();
                 DeviceWork.DbProjBaseChannelId.Clear();
-                foreach (var entry in ddl)
+                foreach (var entry in channelTables)
                 {
                     DeviceWork.DbProjBaseChannelId.Add(entry.Key);
                     DeviceWork.DbDataTableList.Add(entry.Value);

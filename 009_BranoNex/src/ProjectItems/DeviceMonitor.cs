@@ -15,7 +15,7 @@ namespace BranoNex.ProjectItems
   {
     #region Members
 
-    private DeviceBase da;
+    private DeviceBase device;
 
     #endregion Members
 
@@ -23,8 +23,8 @@ namespace BranoNex.ProjectItems
 
     public DeviceBase Device
     {
-      set { da = value; }
-      get { return da; }
+      set { device = value; }
+      get { return device; }
     }
 
     #endregion Properties

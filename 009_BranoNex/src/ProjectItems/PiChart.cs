@@ -104,21 +104,21 @@ namespace BranoNex.ProjectItems
                     // The series index in the chart is the key linking each SensorValue element to
                     // its series on load.
                     var idx = view.DrawChart.Series.IndexOf(sv.Line).ToString(CultureInfo.InvariantCulture);
-                    var nCull = node.SelectSingleNode("SensorValue[@Idx = '" + idx + "']");
+                    var sensorNode = node.SelectSingleNode("SensorValue[@Idx = '" + idx + "']");
                     // Reuses an existing element for this index, otherwise creates one, so
                     // repeated saves do not duplicate entries.
-                    nCull = nCull == null
+                    sensorNode = sensorNode == null
                         ? XmlTools.CreateXmlNode(node, "SensorValue", sv.Title)
                         : XmlTools.ChangeNodeText(Project.Conf.Data, node, "SensorValue[@Idx = '" + idx + "']", sv.Title);
 
-                    XmlTools.ChangeAttribText(Project.Conf.Data, nCull, "Idx", idx);
-                    XmlTools.ChangeAttribText(Project.Conf.Data, nCull, "StackSI",
+                    XmlTools.ChangeAttribText(Project.Conf.Data, sensorNode, "Idx", idx);
+                    XmlTools.ChangeAttribText(Project.Conf.Data, sensorNode, "StackSI",
                                               sv.AxisStackSingle.ToString(CultureInfo.InvariantCulture));
-                    XmlTools.ChangeAttribText(Project.Conf.Data, nCull, "StackGI",
+                    XmlTools.ChangeAttribText(Project.Conf.Data, sensorNode, "StackGI",
                                               sv.AxisStackGroup.ToString(CultureInfo.InvariantCulture));
-                    XmlTools.ChangeAttribText(Project.Conf.Data, nCull, "LvSI",
+                    XmlTools.ChangeAttribText(Project.Conf.Data, sensorNode, "LvSI",
                                               sv.AxisLogviewSingle.ToString(CultureInfo.InvariantCulture));
-                    XmlTools.ChangeAttribText(Project.Conf.Data, nCull, "LvGI",
+                    XmlTools.ChangeAttribText(Project.Conf.Data, sensorNode, "LvGI",
                                               sv.AxisLogviewGroup.ToString(CultureInfo.InvariantCulture));
                 }
 

@@ -209,7 +209,7 @@ namespace BranoNex.ProjectItems
                     };
                     // The first open form is taken to be the main window and becomes the dialog
                     // owner.
-                    var res = TaskDialog.Show((IWin32Window) Application.OpenForms[0], tdi);
+                    var res = TaskDialog.Show(Application.OpenForms[0], tdi);
                     if (res == eTaskDialogResult.Ok)
                     {
                         return 2;
@@ -759,37 +759,37 @@ namespace BranoNex.ProjectItems
             }
             if (show == false) return;
 
-            var w = FormWindowState.Normal;
+            var windowState = FormWindowState.Normal;
             var x = 0;
             var y = 0;
             var h = 400;
-            var wi = 600;
+            var width = 600;
 
 
             var ws = root.SelectSingleNode("WindowState");
             if (ws != null)
             {
-                w = (FormWindowState)Enum.Parse(typeof(FormWindowState), ws.InnerText);
+                windowState = (FormWindowState)Enum.Parse(typeof(FormWindowState), ws.InnerText);
             }
-            visible = XmlTools.ReadAttribute(root.SelectSingleNode("Window"), "X");
-            if (!string.IsNullOrEmpty(visible))
+            var attrValue = XmlTools.ReadAttribute(root.SelectSingleNode("Window"), "X");
+            if (!string.IsNullOrEmpty(attrValue))
             {
-                x = Convert.ToInt32(visible);
+                x = Convert.ToInt32(attrValue);
             }
-            visible = XmlTools.ReadAttribute(root.SelectSingleNode("Window"), "Y");
-            if (!string.IsNullOrEmpty(visible))
+            attrValue = XmlTools.ReadAttribute(root.SelectSingleNode("Window"), "Y");
+            if (!string.IsNullOrEmpty(attrValue))
             {
-                y = Convert.ToInt32(visible);
+                y = Convert.ToInt32(attrValue);
             }
-            visible = XmlTools.ReadAttribute(root.SelectSingleNode("Window"), "H");
-            if (!string.IsNullOrEmpty(visible))
+            attrValue = XmlTools.ReadAttribute(root.SelectSingleNode("Window"), "H");
+            if (!string.IsNullOrEmpty(attrValue))
             {
-                h = Convert.ToInt32(visible);
+                h = Convert.ToInt32(attrValue);
             }
-            visible = XmlTools.ReadAttribute(root.SelectSingleNode("Window"), "W");
-            if (!string.IsNullOrEmpty(visible))
+            attrValue = XmlTools.ReadAttribute(root.SelectSingleNode("Window"), "W");
+            if (!string.IsNullOrEmpty(attrValue))
             {
-                wi = Convert.ToInt32(visible);
+                width = Convert.ToInt32(attrValue);
             }
             var f = Enumerable.FirstOrDefault(Enumerable.Select(
                 Enumerable.Where(
@@ -809,9 +809,9 @@ namespace BranoNex.ProjectItems
             f.WindowState = FormWindowState.Normal;
             f.Top = y;
             f.Left = x;
-            f.Width = wi;
+            f.Width = width;
             f.Height = h;
-            f.WindowState = w;
+            f.WindowState = windowState;
             f.Show();
         }
 
@@ -849,25 +849,25 @@ namespace BranoNex.ProjectItems
             {
                 Application.OpenForms[0].StartPosition = FormStartPosition.Manual;
 
-                var bla = XmlTools.ReadAttribute(root.SelectSingleNode("Window"), "X");
-                if (!string.IsNullOrEmpty(bla))
+                var attrValue = XmlTools.ReadAttribute(root.SelectSingleNode("Window"), "X");
+                if (!string.IsNullOrEmpty(attrValue))
                 {
-                    Application.OpenForms[0].Left = Convert.ToInt32(bla);
+                    Application.OpenForms[0].Left = Convert.ToInt32(attrValue);
                 }
-                bla = XmlTools.ReadAttribute(root.SelectSingleNode("Window"), "Y");
-                if (!string.IsNullOrEmpty(bla))
+                attrValue = XmlTools.ReadAttribute(root.SelectSingleNode("Window"), "Y");
+                if (!string.IsNullOrEmpty(attrValue))
                 {
-                    Application.OpenForms[0].Top = Convert.ToInt32(bla);
+                    Application.OpenForms[0].Top = Convert.ToInt32(attrValue);
                 }
-                bla = XmlTools.ReadAttribute(root.SelectSingleNode("Window"), "H");
-                if (!string.IsNullOrEmpty(bla))
+                attrValue = XmlTools.ReadAttribute(root.SelectSingleNode("Window"), "H");
+                if (!string.IsNullOrEmpty(attrValue))
                 {
-                    Application.OpenForms[0].Height = Convert.ToInt32(bla);
+                    Application.OpenForms[0].Height = Convert.ToInt32(attrValue);
                 }
-                bla = XmlTools.ReadAttribute(root.SelectSingleNode("Window"), "W");
-                if (!string.IsNullOrEmpty(bla))
+                attrValue = XmlTools.ReadAttribute(root.SelectSingleNode("Window"), "W");
+                if (!string.IsNullOrEmpty(attrValue))
                 {
-                    Application.OpenForms[0].Width = Convert.ToInt32(bla);
+                    Application.OpenForms[0].Width = Convert.ToInt32(attrValue);
                 }
             }
         }
