@@ -48,8 +48,8 @@ namespace BranoNex.Dialogs
         private Button BtnNone;
         private Button BtnDefault;
         private CheckBox SeriesName;
-        private TChart ac;
-        public TChart RepaintChart { get => ac; set => ac = value; }
+        private TChart repaintChart;
+        public TChart RepaintChart { get => repaintChart; set => repaintChart = value; }
 
         /// <summary>
         /// Fills the list from *.lvs_ct files in the ChartTemplate folder, showing names without

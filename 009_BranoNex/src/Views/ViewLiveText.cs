@@ -153,8 +153,6 @@ namespace BranoNex.Views
                         reader = cmd.ExecuteReader();
                         while (reader.Read())
                         {
-                            MethodInvoker invoker = null;
-
                             // ausgabe in die textbox
                             // Anzahl der felder, die reader empfangen hat 
                             int num = reader.FieldCount;
@@ -207,7 +205,7 @@ namespace BranoNex.Views
                             lock (Locker)
                             {
                                 if (dataHandlerActive)
-                                    textBox1.Invoke(invoker = (() => textBox1.Text = toshow));
+                                    textBox1.Invoke(new MethodInvoker(() => textBox1.Text = toshow));
                             }
                         }
                     }

@@ -136,7 +136,7 @@ namespace BranoNex.Views
             GpsValues.max = Chart[1].MaxYValue();
             GpsValues.min = Chart[1].MinYValue();
 
-            for (int iLoop = 0; iLoop < ((Steema.TeeChart.Styles.Points3D)Chart[0]).XValues.Count - 1; iLoop++)
+            for (int iLoop = 0; iLoop < points.XValues.Count - 1; iLoop++)
             {
                 Chart.Graphics3D.Pen.Color = ColorHelper.GetColorFrom2ColorScale(Chart[1].YValues[iLoop],
                                                                                  GpsValues.min,
@@ -144,10 +144,10 @@ namespace BranoNex.Views
                                                                                  System.Drawing.Color.Blue,
                                                                                  System.Drawing.Color.Red);
                 Chart.Graphics3D.MoveTo(Chart[0].CalcXPos(iLoop), Chart[0].CalcYPos(iLoop),
-                    ((Steema.TeeChart.Styles.Points3D)Chart[0]).CalcZPos(iLoop));
+                    points.CalcZPos(iLoop));
 
                 Chart.Graphics3D.LineTo(Chart[0].CalcXPos(iLoop + 1), Chart[0].CalcYPos(iLoop + 1),
-                    ((Steema.TeeChart.Styles.Points3D)Chart[0]).CalcZPos(iLoop + 1));
+                    points.CalcZPos(iLoop + 1));
             }
         }
 

@@ -17,8 +17,8 @@ namespace BranoNex.Views
         private System.Windows.Forms.DataGridView dataGridView1;
         private System.ComponentModel.IContainer components = null;
 
-        private StaticTable fn;
-        public StaticTable StatTable { get { return fn; } set { fn = value; } }
+        private StaticTable statTable;
+        public StaticTable StatTable { get { return statTable; } set { statTable = value; } }
 
         /// <summary>
         /// The table must be set before GetData runs, because the query reads its connection
