@@ -322,38 +322,38 @@ namespace SolsaFen.Database
                     }
                 }
                 RawDataset parentDs;
-                foreach (var dataTable in dbDataList)
+                foreach (var rawDataset in dbDataList)
                 {
                     //Search if raw dataset exists in project
-                    parentDs = dbDatasetList.FirstOrDefault(projDs => dataTable.StartId == projDs.StartId);
+                    parentDs = dbDatasetList.FirstOrDefault(projDs => rawDataset.StartId == projDs.StartId);
                     if (parentDs == null)
                     {
                         //New dataset
-                        Logger.Device.LogVerbose("..DB Create Raw Dataset : " + dataTable.Text + " Chn:" + (i + 1));
+                        Logger.Device.LogVerbose("..DB Create Raw Dataset : " + rawDataset.Text + " Chn:" + (i + 1));
                         // dbDataTableList and dbProjBaseChannelId are read with the same index, so
                         // the two lists must have the same order and length. Channel numbers are
                         // 1-based, so list entry 0 is channel 1.
-                        CreateRawDataset(connstring, dataTable.Text, dbProjBaseChannelId[i], deviceProjectId, deviceId, (i+1), dbDataTableList[i], dataTable.StartId.Value, dataTable.EndId);
+                        CreateRawDataset(connstring, rawDataset.Text, dbProjBaseChannelId[i], deviceProjectId, deviceId, (i+1), dbDataTableList[i], rawDataset.StartId.Value, rawDataset.EndId);
                     }
                     else
                     {
                         //old is set as Incomplete dataset
-                        if (!(parentDs.EndId.HasValue) && (dataTable.EndId.HasValue))
+                        if (!(parentDs.EndId.HasValue) && (rawDataset.EndId.HasValue))
                         {
                             Logger.Database.LogVerbose("..DB Update RawDataset End Id : Proj ID {0, -5} Start {1, -8} End {2, -8}",
-                                parentDs.DatabaseId, dataTable.StartId, dataTable.EndId);
+                                parentDs.DatabaseId, rawDataset.StartId, rawDataset.EndId);
                             MySqlConnection conn = new MySqlConnection(connstring);
                             conn.Open();
                             MySqlCommand comm = new MySqlCommand() { Connection = conn };
                             comm.CommandText = string.Format("UPDATE project SET DatasetEndID = {0} WHERE project.ID = {1};",
-                                                             dataTable.EndId, parentDs.DatabaseId);
+                                                             rawDataset.EndId, parentDs.DatabaseId);
                             int rowsAffected = comm.ExecuteNonQuery();
                             conn.Close();
                         }
                         // When setLast is true, a still-open set that is also open in the data
                         // table is closed at the table's highest Id. If that table is empty, the
                         // end becomes 0.
-                        if ((parentDs.EndId == null) && ((dataTable.EndId == null) && setLast))
+                        if ((parentDs.EndId == null) && ((rawDataset.EndId == null) && setLast))
                         {
                             MySqlConnection conn = new MySqlConnection(connstring);
                             MySqlCommand comm = conn.CreateCommand();
@@ -363,7 +363,7 @@ namespace SolsaFen.Database
                             mdr.Read();
                             var maxId = (mdr.IsDBNull(0) ? 0 : mdr.GetInt32(0));
                             Logger.Database.LogVerbose("..DB Update Last End Id : Proj ID {0, -5} Start {1} End {2} [{3}]",
-                                parentDs.DatabaseId, dataTable.StartId, maxId, dbDataTableList[i]);
+                                parentDs.DatabaseId, rawDataset.StartId, maxId, dbDataTableList[i]);
                             mdr.Close();
                             conn.Close();
 

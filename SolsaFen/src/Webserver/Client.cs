@@ -157,13 +157,13 @@ namespace SolsaFen.Webserver
 
                     data.ResponseHeader += "\r\n";
                     
-                    var buffResponseHeader = Encoding.UTF8.GetBytes(data.ResponseHeader);
-                    client.GetStream().Write(buffResponseHeader, 0, buffResponseHeader.Length);
+                    var headerBytes = Encoding.UTF8.GetBytes(data.ResponseHeader);
+                    client.GetStream().Write(headerBytes, 0, headerBytes.Length);
 
                     if (!string.IsNullOrEmpty(data.ResponseData))
                     {
-                        buffResponseHeader = Encoding.UTF8.GetBytes(data.ResponseData);
-                        client.GetStream().Write(buffResponseHeader, 0, buffResponseHeader.Length);
+                        var bodyBytes = Encoding.UTF8.GetBytes(data.ResponseData);
+                        client.GetStream().Write(bodyBytes, 0, bodyBytes.Length);
                     }
                 }
                 else

@@ -198,16 +198,16 @@ namespace SolsaFen.Webserver.REST
                         
             
                         string elementParts = string.Empty;
-                        foreach (var sensors in chParts)
+                        foreach (var sensor in chParts)
                         {
-                            if (sensors[1].ToLower().Contains("double"))
-                                elementParts += Identifier(sensors[0]) + " DOUBLE NULL DEFAULT NULL,";
-                            else if (sensors[1].ToLower().Contains("int32"))
-                                elementParts += Identifier(sensors[0]) + " INT(11) NULL DEFAULT NULL,";
+                            if (sensor[1].ToLower().Contains("double"))
+                                elementParts += Identifier(sensor[0]) + " DOUBLE NULL DEFAULT NULL,";
+                            else if (sensor[1].ToLower().Contains("int32"))
+                                elementParts += Identifier(sensor[0]) + " INT(11) NULL DEFAULT NULL,";
                             else
                             {
                                 data.ResponseCode = 403;
-                                data.ResponseData = "Not supported Value Type : " + sensors[1];
+                                data.ResponseData = "Not supported Value Type : " + sensor[1];
                                 RemoveDevice(connString, pId, createdTables);
                                 return;
                             }

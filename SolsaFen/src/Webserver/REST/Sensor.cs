@@ -84,17 +84,17 @@ namespace SolsaFen.Webserver.REST
             }
 
             //Decode Json String and Check if there are any data
-            List<string> dsensor = Reader.DecodeJsonline(data.RequestData);
-            if (dsensor.Count == 0)
+            List<string> sensorFields = Reader.DecodeJsonline(data.RequestData);
+            if (sensorFields.Count == 0)
             {
                 data.ResponseCode = 403;
                 data.ResponseData = "Error with JSON Data";
                 return;
             }
-            if (dsensor.Count != 15)
+            if (sensorFields.Count != 15)
             {
                 data.ResponseCode = 403;
-                data.ResponseData = "Sensor data element count is wrong. Is " + dsensor.Count + " and must be 15";
+                data.ResponseData = "Sensor data element count is wrong. Is " + sensorFields.Count + " and must be 15";
                 return;
             }
 
@@ -105,21 +105,21 @@ namespace SolsaFen.Webserver.REST
                                   + "`OneAxisGroup`, `Visible`, `Metatags`) VALUES (";
             sqlStatement += "'" + Guid.NewGuid() + "', ";
 
-            foreach (var sensor in dsensor)
+            foreach (var field in sensorFields)
             {
-                if (sensor == null)
+                if (field == null)
                 {
                     sqlStatement += "NULL, ";
                 }
                 else
                 {
-                    if (sensor == String.Empty)
+                    if (field == String.Empty)
                     {
                         sqlStatement += "'', ";
                     }
                     else
                     {
-                        sqlStatement += "'" + Reader.EscapeSqlValue(sensor) + "', ";
+                        sqlStatement += "'" + Reader.EscapeSqlValue(field) + "', ";
                     }
                 }
             }
