@@ -765,23 +765,23 @@ namespace Welvoria
         /// <param name="dataPackage">The received data package, to analyse it for the dataset name</param>
         public override void GetDatasetName(DataPackage dataPackage)
         {
-            var moder = (dataPackage.DataBinary[14] * 256) + dataPackage.DataBinary[13];
-            var statr = (dataPackage.DataBinary[16] * 256) + dataPackage.DataBinary[15];
-            var cycler = (dataPackage.DataBinary[18] * 256) + dataPackage.DataBinary[17];
-            var mod = (dataPackage.DataBinary[128] * 256) + dataPackage.DataBinary[127];
-            var stat = (dataPackage.DataBinary[130] * 256) + dataPackage.DataBinary[129];
-            var cycle = (dataPackage.DataBinary[132] * 256) + dataPackage.DataBinary[131];
+            var opMode1 = (dataPackage.DataBinary[14] * 256) + dataPackage.DataBinary[13];
+            var status1 = (dataPackage.DataBinary[16] * 256) + dataPackage.DataBinary[15];
+            var cycle1 = (dataPackage.DataBinary[18] * 256) + dataPackage.DataBinary[17];
+            var opMode2 = (dataPackage.DataBinary[128] * 256) + dataPackage.DataBinary[127];
+            var status2 = (dataPackage.DataBinary[130] * 256) + dataPackage.DataBinary[129];
+            var cycle2 = (dataPackage.DataBinary[132] * 256) + dataPackage.DataBinary[131];
 
             // The name is rebuilt only for a channel flagged in CheckDatasetChange, which must
             // therefore run first. An unflagged channel keeps its previous name.
             if (this.DatasetChange[0])
             {
-                this.DatasetName[0] = this.DecodeName(moder, statr);
+                this.DatasetName[0] = this.DecodeName(opMode1, status1);
                 // The cycle count is appended only from the second cycle on. For example, mode 1,
                 // status 2, cycle 3 gives "Normal Charge Cycle : 3".
-                if (cycler > 1)
+                if (cycle1 > 1)
                 {
-                    this.DatasetName[0] += " Cycle : " + cycler;
+                    this.DatasetName[0] += " Cycle : " + cycle1;
                 }
 
                 Logger.Device.LogVerbose("Polaron - Dataset Name for Ch1 : " + this.DatasetName[0]);
@@ -789,10 +789,10 @@ namespace Welvoria
 
             if (this.DatasetChange[1])
             {
-                this.DatasetName[1] = this.DecodeName(mod, stat);
-                if (cycle > 1)
+                this.DatasetName[1] = this.DecodeName(opMode2, status2);
+                if (cycle2 > 1)
                 {
-                    this.DatasetName[1] += " Cycle : " + cycle;
+                    this.DatasetName[1] += " Cycle : " + cycle2;
                 }
 
                 Logger.Device.LogVerbose("Polaron - Dataset Name for Ch2 : " + this.DatasetName[1]);
@@ -870,15 +870,15 @@ namespace Welvoria
             // example, input voltage is read from bytes 125/126 instead of 11/12.
             var ui = (dataPackage.DataBinary[126] * 256) + dataPackage.DataBinary[125];
             double uiv = ui / 1000d;
-            double ii = (dataPackage.DataBinary[146] * 256) + dataPackage.DataBinary[145];
-            ii = ii / 1000;
-            double io = (dataPackage.DataBinary[148] * 256) + dataPackage.DataBinary[147];
-            io = io / 1000;
+            double voltOutCh2 = (dataPackage.DataBinary[146] * 256) + dataPackage.DataBinary[145];
+            voltOutCh2 = voltOutCh2 / 1000;
+            double currentCh2 = (dataPackage.DataBinary[148] * 256) + dataPackage.DataBinary[147];
+            currentCh2 = currentCh2 / 1000;
             double loadCh2 = (dataPackage.DataBinary[150] * 256) + dataPackage.DataBinary[149];
 
             double tempCh2 = (dataPackage.DataBinary[152] * 256) + dataPackage.DataBinary[151];
             tempCh2 /= 10;
-            double power2 = ii * io;
+            double power2 = voltOutCh2 * currentCh2;
             sign = (dataPackage.DataBinary[154] * 256) + dataPackage.DataBinary[153];
             if (sign == 0)
             {
@@ -946,8 +946,8 @@ namespace Welvoria
             if (modCh2 > 0)
             {
                 valuesCh2.Append(",'" + uiv.ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
-                valuesCh2.Append("'" + ii.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
-                valuesCh2.Append("'" + io.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                valuesCh2.Append("'" + voltOutCh2.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                valuesCh2.Append("'" + currentCh2.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
                 valuesCh2.Append("'" + loadCh2.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
                 valuesCh2.Append("'" + power2.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
                 valuesCh2.Append("'" + tempCh2.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");

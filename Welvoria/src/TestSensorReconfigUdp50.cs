@@ -684,17 +684,17 @@ namespace Welvoria
             // (5), balance (7), tyre heater (8) and motor (9), which are the same modes DecodeName
             // names. This list must stay equal to the one in CheckDatasetChange, or a logged line
             // could never open a dataset.
-            int[] ok = { 1, 2, 5, 7, 8, 9 };
+            int[] validModes = { 1, 2, 5, 7, 8, 9 };
 
             var opMode1 = int.Parse(dataPackage.DataString.Substring(9, 2), NumberStyles.HexNumber);
             var opMode2 = int.Parse(dataPackage.DataString.Substring(67, 2), NumberStyles.HexNumber);
             // The line is logged if either channel is in a listed mode; an idle channel does not
             // block the other one.
-            var testValues = (ok.Contains(opMode1) || ok.Contains(opMode2));
+            var valid = (validModes.Contains(opMode1) || validModes.Contains(opMode2));
 
-            if (!testValues)
+            if (!valid)
                 LvLogger.Logger.Device.LogWarning("Test UDP50 - CheckValidLogData = false");
-            return testValues;
+            return valid;
         }
 
         public override void PreConvert(DataPackage dataPackage)
@@ -706,7 +706,7 @@ namespace Welvoria
         {
             // Same mode list as in CheckValidLogData; only a channel in one of these modes can
             // start a new dataset.
-            int[] wait = { 1, 2, 5, 7, 8, 9 };
+            int[] validModes = { 1, 2, 5, 7, 8, 9 };
 
             // Channel 1 keeps mode, status and cycle as two hex digits each at offsets 9, 11 and
             // 13. Channel 2 keeps the same fields 58 characters later, at offsets 67, 69 and 71.
@@ -719,7 +719,7 @@ namespace Welvoria
 
 
             var newDataset = false;
-            if (wait.Contains(opMode1))
+            if (validModes.Contains(opMode1))
             {
                 // A new run starts on the first named line (no name yet), on any change of mode,
                 // status or cycle, or after a gap of more than 10 seconds since the previous line.
@@ -736,7 +736,7 @@ namespace Welvoria
             DatasetChange[0] = newDataset;
 
             newDataset = false;
-            if (wait.Contains(opMode2))
+            if (validModes.Contains(opMode2))
             {
                 newDataset = ((this.DatasetName[1] == null) ||
                               opMode2 != lastOpMode[1] || status2 != lastStatus[1] || cycle2 != lastCycle[1] ||
@@ -959,27 +959,27 @@ namespace Welvoria
             // Four hex digits divided by 1000; e.g. "0FA0" is 4000, giving 4.0.
             timerValue /= 1000;
 
-            double b1_Batt_NTCTemp = int.Parse(dataPackage.DataString.Substring(15, 4), NumberStyles.HexNumber); //UNET
-            b1_Batt_NTCTemp /= 1000;
+            double b1_OutputVoltage = int.Parse(dataPackage.DataString.Substring(15, 4), NumberStyles.HexNumber); //UNET
+            b1_OutputVoltage /= 1000;
             double b1_BatteryCurrent = int.Parse(dataPackage.DataString.Substring(19, 4), NumberStyles.HexNumber); //I
             b1_BatteryCurrent /= 1000;
 
             // Product of the two scaled fields above; e.g. 12.0 * 2.0 gives 24.0.
-            double b1_BatteryPower = b1_Batt_NTCTemp * b1_BatteryCurrent;
+            double b1_BatteryPower = b1_OutputVoltage * b1_BatteryCurrent;
 
             // The charge field is stored as read, with no scaling.
             double b1_Charge = int.Parse(dataPackage.DataString.Substring(23, 4), NumberStyles.HexNumber); //Charge
 
-            double b1_IrInt_mOhm1 = int.Parse(dataPackage.DataString.Substring(27, 4), NumberStyles.HexNumber); //Irint
+            double b1_Temperature = int.Parse(dataPackage.DataString.Substring(27, 4), NumberStyles.HexNumber); //Irint
             // Scaled by ten; e.g. "01F4" is 500, giving 50.0.
-            b1_IrInt_mOhm1 /= 10;
+            b1_Temperature /= 10;
             var tempSign = int.Parse(dataPackage.DataString.Substring(31, 2), NumberStyles.HexNumber); //Irint Sign
             // A sign byte of 0 makes the value negative; e.g. 50.0 becomes -50.0.
-            if (tempSign == 0) b1_IrInt_mOhm1 *= -1;
+            if (tempSign == 0) b1_Temperature *= -1;
 
             var tempEnd = int.Parse(dataPackage.DataString.Substring(33, 2), NumberStyles.HexNumber); //Temp End
             // When the end byte is 1 the value is in Fahrenheit and is converted to Celsius.
-            if (tempEnd == 1) b1_IrInt_mOhm1 = (b1_IrInt_mOhm1 - 32) * 5 / 9;
+            if (tempEnd == 1) b1_Temperature = (b1_Temperature - 32) * 5 / 9;
 
             // Seven cell voltages follow at four-character steps from offset 35 to 59, each
             // divided by 1000.
@@ -1005,22 +1005,22 @@ namespace Welvoria
             // Channel 2
             double b2_BatteryVoltage = int.Parse(dataPackage.DataString.Substring(73, 4), NumberStyles.HexNumber); //UInUSBValue
             b2_BatteryVoltage /= 1000;
-            double b2_Batt_NTCTemp = int.Parse(dataPackage.DataString.Substring(77, 4), NumberStyles.HexNumber); //UNetValue
-            b2_Batt_NTCTemp /= 1000;
+            double b2_OutputCurrent = int.Parse(dataPackage.DataString.Substring(77, 4), NumberStyles.HexNumber); //UNetValue
+            b2_OutputCurrent /= 1000;
 
             // Product of the two scaled fields at offsets 73 and 77, computed the same way as the
             // channel 1 power.
-            var b2_BatteryPower = b2_BatteryVoltage * b2_Batt_NTCTemp;
+            var b2_BatteryPower = b2_BatteryVoltage * b2_OutputCurrent;
 
             double b2_Charge = int.Parse(dataPackage.DataString.Substring(81, 4), NumberStyles.HexNumber); //Charge
 
-            double b2_IrInt_mOhm1 = int.Parse(dataPackage.DataString.Substring(85, 4), NumberStyles.HexNumber); //IntValue
-            b2_IrInt_mOhm1 /= 10;
+            double b2_Temperature = int.Parse(dataPackage.DataString.Substring(85, 4), NumberStyles.HexNumber); //IntValue
+            b2_Temperature /= 10;
             tempSign = int.Parse(dataPackage.DataString.Substring(89, 2), NumberStyles.HexNumber); //IntSign
-            if (tempSign == 0) b2_IrInt_mOhm1 *= -1;
+            if (tempSign == 0) b2_Temperature *= -1;
 
             tempEnd = int.Parse(dataPackage.DataString.Substring(91, 2), NumberStyles.HexNumber); //TempEnd
-            if (tempEnd == 1) b2_IrInt_mOhm1 = (b2_IrInt_mOhm1 - 32) * 5 / 9;
+            if (tempEnd == 1) b2_Temperature = (b2_Temperature - 32) * 5 / 9;
 
             // The channel 2 cell voltages run from offset 93 to 117 in four-character steps,
             // ending before the closing carriage return at 125.
@@ -1045,11 +1045,11 @@ namespace Welvoria
                 // Each value is formatted with the en-GB culture so the decimal separator is
                 // always a dot inside the SQL text, whatever the machine's locale.
                 valueString0.Append(",'" + timerValue.ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
-                valueString0.Append("'" + b1_Batt_NTCTemp.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                valueString0.Append("'" + b1_OutputVoltage.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
                 valueString0.Append("'" + b1_BatteryCurrent.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
                 valueString0.Append("'" + b1_Charge.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
                 valueString0.Append("'" + b1_BatteryPower.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
-                valueString0.Append("'" + b1_IrInt_mOhm1.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                valueString0.Append("'" + b1_Temperature.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
                 valueString0.Append("'" + cell1No0.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
                 valueString0.Append("'" + cell2No1.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
                 valueString0.Append("'" + cell3No2.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
@@ -1079,10 +1079,10 @@ namespace Welvoria
             {
                 valueString1.Append(",'" + b2_timerValue.ToString(CultureInfo.GetCultureInfo("en-GB")) + "', ");
                 valueString1.Append("'" + b2_BatteryVoltage.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
-                valueString1.Append("'" + b2_Batt_NTCTemp.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                valueString1.Append("'" + b2_OutputCurrent.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
                 valueString1.Append("'" + b2_Charge.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
                 valueString1.Append("'" + b2_BatteryPower.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
-                valueString1.Append("'" + b2_IrInt_mOhm1.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
+                valueString1.Append("'" + b2_Temperature.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
                 valueString1.Append("'" + b2_cell1No0.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
                 valueString1.Append("'" + b2_cell2No1.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
                 valueString1.Append("'" + b2_cell3No2.ToString(CultureInfo.GetCultureInfo("en-GB")) + "',");
@@ -1127,7 +1127,7 @@ namespace Welvoria
         public override void ShowToolbox()
         {
             TestSensorReconfigForm settingForm = new TestSensorReconfigForm();
-            DialogResult result = settingForm.ShowDialog();
+            settingForm.ShowDialog();
         }
         #endregion
 

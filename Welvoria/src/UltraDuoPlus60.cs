@@ -1164,10 +1164,10 @@ namespace Welvoria
             // two outputs are logged together as channel index 2 rather than separately.
             // GetDatasetName and ConvertGraphicData repeat this exact test, so all three copies
             // must stay identical or names and rows will go to different channels.
-            bool isBalance = (mode1 == 0x01) && (mode2 == 0x01) && (status1 == 0x09) && (status2 == 0x09) ||
+            bool isLinked = (mode1 == 0x01) && (mode2 == 0x01) && (status1 == 0x09) && (status2 == 0x09) ||
                                         (mode1 == 0x02) && (mode2 == 0x02) && (status1 == 0x05) && (status2 == 0x05);
 
-            if (isBalance)
+            if (isLinked)
             {
                 // Per-channel breaks are suppressed while combined, because ConvertGraphicData
                 // writes only the index 2 table for such frames.
@@ -1397,13 +1397,13 @@ namespace Welvoria
             int status2 = int.Parse(dataPackage.DataString.Substring(81, 2), NumberStyles.HexNumber);
             int cycle2 = int.Parse(dataPackage.DataString.Substring(83, 2), NumberStyles.HexNumber);
 
-            bool isBalance = (mode1 == 0x01) && (mode2 == 0x01) && (status1 == 0x09) && (status2 == 0x09) ||
+            bool isLinked = (mode1 == 0x01) && (mode2 == 0x01) && (status1 == 0x09) && (status2 == 0x09) ||
                                         (mode1 == 0x02) && (mode2 == 0x02) && (status1 == 0x05) && (status2 == 0x05);
 
             // Names are assigned only where CheckDatasetChange set a change flag for this frame,
             // so a name stays fixed for the whole dataset. That method must run first for the
             // flags to be current.
-            if (isBalance)
+            if (isLinked)
             {
                 if (DatasetChange[2])
                 {
@@ -1451,7 +1451,7 @@ namespace Welvoria
             int mode2 = int.Parse(dataPackage.DataString.Substring(79, 2), NumberStyles.HexNumber);
             int status2 = int.Parse(dataPackage.DataString.Substring(81, 2), NumberStyles.HexNumber);
 
-            bool isBalance = (mode1 == 0x01) && (mode2 == 0x01) && (status1 == 0x09) && (status2 == 0x09) ||
+            bool isLinked = (mode1 == 0x01) && (mode2 == 0x01) && (status1 == 0x09) && (status2 == 0x09) ||
                                         (mode1 == 0x02) && (mode2 == 0x02) && (status1 == 0x05) && (status2 == 0x05);
 
             // Each numeric field is four hex digits read as an unsigned 16-bit value from 0 to
@@ -1545,7 +1545,7 @@ namespace Welvoria
 
             // In a combined frame only the index 2 table receives a row, with both channels'
             // values side by side. The per-channel tables get nothing for this frame.
-            if (isBalance)
+            if (isLinked)
             {
                 double capacityTotal = capacity + capacity2;
                 double voltOut3 = voltOut + voltOut2;

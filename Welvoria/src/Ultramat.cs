@@ -289,11 +289,11 @@ namespace Welvoria
         {
             // Column names must match the sensor titles, and their order must match the value
             // order built in ConvertGraphicData.
-            string newTable = "INSERT INTO " + DbDataTableList[channelId];
+            string insertSql = "INSERT INTO " + DbDataTableList[channelId];
             switch (channelId)
             {
                 case 0: //U,I,P
-                    newTable +=
+                    insertSql +=
                         " (`Date`"
                         + ", `Input Voltage`,`Voltage`,`Current`,`Capacity`,`Power`"
                         + ", `Cell 1`,`Cell 2`,`Cell 3`,`Cell 4`,`Cell 5`,`Cell 6`"
@@ -301,7 +301,7 @@ namespace Welvoria
                     break;
             }
 
-            DbDataMultiInsert[channelId].Begin(newTable);
+            DbDataMultiInsert[channelId].Begin(insertSql);
         }
 
         public override void RequireDataWithTimer(DataPackage dataPackage)
@@ -354,10 +354,10 @@ namespace Welvoria
             // Characters 7-8 hold the operating mode as two hex digits. Only modes 1, 2 and 4 are
             // logged. Any other mode, 0 and 3 included, sends the line to no-log handling.
             int op = Int32.Parse(dataPackage.DataString.Substring((1 + 3 * 2), 2), NumberStyles.HexNumber);
-            bool referenceData = allowdOpMode.Contains(op);
-            if (referenceData == false)
+            bool isLoggedMode = allowdOpMode.Contains(op);
+            if (isLoggedMode == false)
                 Logger.Device.LogWarning("Umat16 - CheckValidLogData = false");
-            return referenceData;
+            return isLoggedMode;
         }
 
         public override void PreConvert(DataPackage dataPackage)
@@ -372,7 +372,7 @@ namespace Welvoria
             // read the mode from characters 7-8 and the cycle from characters 9-10.
             int op = Int32.Parse(dataPackage.DataString.Substring((1 + 3*2), 2), NumberStyles.HexNumber);
             int cycle = Int32.Parse(dataPackage.DataString.Substring((1 + 4 * 2), 2), NumberStyles.HexNumber);
-            bool referenceData = false;
+            bool newDataset = false;
 
             if (allowdOpMode.Contains(op))
             {
@@ -380,16 +380,16 @@ namespace Welvoria
                 // the mode or cycle changes, or after a gap of more than 10 seconds since the last
                 // line. For example, a line 12 s after the previous one opens a new dataset even
                 // if the mode and cycle are the same.
-                referenceData = (DatasetName[0] == null || op != lastOpMode || cycle != lastCycle) ||
+                newDataset = (DatasetName[0] == null || op != lastOpMode || cycle != lastCycle) ||
                                 DateTime.Now.Subtract(lastOkData).TotalSeconds > 10;
-                if (referenceData)
+                if (newDataset)
                     Logger.Device.LogVerbose("Umat16 - New Dataset on Channel 1");
             }
 
             // These values are updated for every line, including lines whose mode is not logged. A
             // return from such a mode therefore starts a new dataset, because op differs from
             // lastOpMode.
-            DatasetChange[0] = referenceData;
+            DatasetChange[0] = newDataset;
             lastOpMode = op;
             lastCycle = cycle;
             lastOkData = DateTime.Now;
@@ -426,7 +426,7 @@ namespace Welvoria
         {
             var t = new StringBuilder();
 
-            int stat = Int32.Parse(dataPackage.DataString.Substring((1 + 3 * 2), 2), NumberStyles.HexNumber);
+            int opMode = Int32.Parse(dataPackage.DataString.Substring((1 + 3 * 2), 2), NumberStyles.HexNumber);
 
             // Fields are 4 hex digits in millivolts or milliamps, divided by 1000. For example,
             // "2EE0" is 12000, which gives 12 V. Characters 7-10 are mode and cycle, so output
@@ -467,7 +467,7 @@ namespace Welvoria
 
             // A line with mode 0 adds no row. CheckValidLogData normally filters such lines out
             // before this point.
-            if (stat > 0)
+            if (opMode > 0)
             {
                 // A fixed culture forces '.' as the decimal separator so the SQL values parse on
                 // any system locale.

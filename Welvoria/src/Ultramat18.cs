@@ -393,23 +393,23 @@ namespace Welvoria
         {
             // Only channel 0 has a column list. Any other channelId would begin the statement with
             // just the table name.
-            var upd = "INSERT INTO " + DbDataTableList[channelId];
+            var insertSql = "INSERT INTO " + DbDataTableList[channelId];
             switch (channelId)
             {
                 case 0:
                     // This column list and its order must match the values built in
                     // ConvertGraphicData. Adding or moving a sensor means changing both places.
-                    upd += " (`Date`";
-                    upd += ", `Input Voltage`,`Voltage`,`Current`,`Capacity`,`Power`";
-                    upd += ", `Cell 1`,`Cell 2`,`Cell 3`,`Cell 4`,`Cell 5`,`Cell 6`";
-                    upd += ", `Cell 7`,`Cell 8`,`Cell 9`,`Cell 10`,`Cell 11`,`Cell 12`";
-                    upd += ", `Break`,`BreakName`) VALUES ";
+                    insertSql += " (`Date`";
+                    insertSql += ", `Input Voltage`,`Voltage`,`Current`,`Capacity`,`Power`";
+                    insertSql += ", `Cell 1`,`Cell 2`,`Cell 3`,`Cell 4`,`Cell 5`,`Cell 6`";
+                    insertSql += ", `Cell 7`,`Cell 8`,`Cell 9`,`Cell 10`,`Cell 11`,`Cell 12`";
+                    insertSql += ", `Break`,`BreakName`) VALUES ";
                     break;
 
             }
             // Rows added later through AddTimeValue and AddValues are collected under this INSERT
             // header for channel 0.
-            DbDataMultiInsert[channelId].Begin(upd);
+            DbDataMultiInsert[channelId].Begin(insertSql);
         }
         #endregion
 
@@ -456,27 +456,27 @@ namespace Welvoria
             /* ********************************************* */
             /* SYS ST 1,2,4                                  */
             /* ********************************************* */
-            var opMode = new[] { 1, 2, 4 };   // Charging : 1, Discharging : 2, OP Finished : 4
+            var validModes = new[] { 1, 2, 4 };   // Charging : 1, Discharging : 2, OP Finished : 4
             // Characters 7-8 hold the operating mode as two hex digits. Example: "02" gives 2,
             // which is discharging. Only 1, 2 and 4 are logged; every other mode is reported as
             // not loggable.
             var valOpMode = int.Parse(dataPackage.DataString.Substring(7, 2), System.Globalization.NumberStyles.HexNumber);
-            var cntConfig = opMode.Contains(valOpMode);
+            var isLoggedMode = validModes.Contains(valOpMode);
 
-            if (!cntConfig)
+            if (!isLoggedMode)
             {
                 // A packet with a valid frame but a mode outside 1, 2 and 4 is logged as not
                 // loggable, so no row is written for it.
                 Logger.Device.LogWarning("Umat18 - CheckValidLogData = false");
             }
-            return cntConfig;
+            return isLoggedMode;
         }
         public override void PreConvert(DataPackage dataPackage)
         {
         }
         public override bool CheckDatasetChange(DataPackage dataPackage)
         {
-            var opMode = new[] { 1, 2, 4 };
+            var validModes = new[] { 1, 2, 4 };
             // Characters 9-10 hold the cycle number as two hex digits. Example: "05" gives cycle
             // 5.
             var valOpMode = int.Parse(dataPackage.DataString.Substring(7, 2), System.Globalization.NumberStyles.HexNumber);
@@ -485,7 +485,7 @@ namespace Welvoria
             /* *********************************** */
             /* CHECK DATASET CHANGE                */
             /* *********************************** */
-            if (opMode.Contains(valOpMode))
+            if (validModes.Contains(valOpMode))
             {
                 // A new dataset starts on the first packet (no name yet), on a change of mode or
                 // cycle, or after more than 10 seconds without a packet. lastOkData begins as
