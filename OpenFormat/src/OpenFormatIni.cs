@@ -95,35 +95,35 @@ namespace OpenFormat
             Sensors = new List<Sensor>();
             Sources = new List<DsCore>();
 
-            var syleNo1 = new DsSerial();
-            syleNo1.Baudrate = 9600;
-            syleNo1.DataBits = 8;
-            syleNo1.Parity = Parity.None;
-            syleNo1.StopBits = StopBits.One;
-            syleNo1.DataProcessorType = DataProcessorTypes.String;
-            syleNo1.Encoding = Encoding.GetEncoding(1252);
+            var serialSource = new DsSerial();
+            serialSource.Baudrate = 9600;
+            serialSource.DataBits = 8;
+            serialSource.Parity = Parity.None;
+            serialSource.StopBits = StopBits.One;
+            serialSource.DataProcessorType = DataProcessorTypes.String;
+            serialSource.Encoding = Encoding.GetEncoding(1252);
 
-            if (enumSource) syleNo1.UpdateDevices(true, false);
-            Sources.Add(syleNo1);
+            if (enumSource) serialSource.UpdateDevices(true, false);
+            Sources.Add(serialSource);
 
-            var syleNo2 = new DsSerialLinux();
-            syleNo2.Serial.BaudRate = 9600;
-            syleNo2.Serial.DataBits = 8;
-            syleNo2.Serial.Parity = Parity.None;
-            syleNo2.Serial.StopBits = StopBits.One;
-            syleNo2.DataProcessorType = DataProcessorTypes.String;
-            syleNo2.Encoding = Encoding.GetEncoding(1252);
-            Sources.Add(syleNo2);
+            var serialLinuxSource = new DsSerialLinux();
+            serialLinuxSource.Serial.BaudRate = 9600;
+            serialLinuxSource.Serial.DataBits = 8;
+            serialLinuxSource.Serial.Parity = Parity.None;
+            serialLinuxSource.Serial.StopBits = StopBits.One;
+            serialLinuxSource.DataProcessorType = DataProcessorTypes.String;
+            serialLinuxSource.Encoding = Encoding.GetEncoding(1252);
+            Sources.Add(serialLinuxSource);
 
-            var syleNo3 = new DsFile { DataProcessorType = DataProcessorTypes.String };
-            syleNo3.Encoding = Encoding.GetEncoding(1252);
-            Sources.Add(syleNo3);
+            var fileSource = new DsFile { DataProcessorType = DataProcessorTypes.String };
+            fileSource.Encoding = Encoding.GetEncoding(1252);
+            Sources.Add(fileSource);
 
-            var syleNo4 = new DsTcpClient {DataProcessorType = DataProcessorTypes.String};
-            syleNo4.IpHost = "192.168.30.177";
-            syleNo4.Port = 12345;
-            syleNo4.Encoding = Encoding.GetEncoding(1252);
-            Sources.Add(syleNo4);
+            var tcpSource = new DsTcpClient {DataProcessorType = DataProcessorTypes.String};
+            tcpSource.IpHost = "192.168.30.177";
+            tcpSource.Port = 12345;
+            tcpSource.Encoding = Encoding.GetEncoding(1252);
+            Sources.Add(tcpSource);
 
             SourceUsed = Sources[0];
 

@@ -550,7 +550,7 @@ namespace OpenFormat
 
 				var inserts = string.Empty;
 				var alter = string.Empty;
-				string lastPrefix;
+				string previousColumn;
 				for (int i = 0; i < Channels[Chn].ValueInfos.Count; i++)
 				{
 					// The column lookup is by lower-case title; existing columns are skipped and
@@ -575,10 +575,10 @@ namespace OpenFormat
 					// `Date` for the first one, so the table column order follows the header
 					// order. This relies on the previous column existing by the time its ALTER
 					// runs, which holds because the statements run in header order.
-					lastPrefix = i == 0 ? "Date" : Channels[Chn].ValueInfos[i - 1].Title;
+					previousColumn = i == 0 ? "Date" : Channels[Chn].ValueInfos[i - 1].Title;
 					alter += string.Format(
 						"ALTER TABLE `{0}` ADD COLUMN `{1}` DOUBLE NULL DEFAULT NULL AFTER `{2}`;",
-						DbDataTableList[Chn], EscapeSqlIdentifier(Channels[Chn].ValueInfos[i].Title), EscapeSqlIdentifier(lastPrefix));
+						DbDataTableList[Chn], EscapeSqlIdentifier(Channels[Chn].ValueInfos[i].Title), EscapeSqlIdentifier(previousColumn));
 					Logger.Device.LogVerbose("Extend Database with Sensor {0} - OrderID {1}", Channels[Chn].ValueInfos[i].Title, orderId);
 				}
 
