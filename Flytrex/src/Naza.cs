@@ -1100,7 +1100,7 @@ namespace Flytrex
         /// Distance between two points on the WGS-84 ellipsoid, in km. It starts from a spherical
         /// great-circle angle and adds first-order corrections for the flattening f.
         /// </summary>
-        private Double DistanceWgs84Km(Double latLast, Double lonlast, Double lat, Double lon)
+        private Double DistanceWgs84Km(Double latA, Double lonA, Double latB, Double lonB)
         {
             //WGS - 84
             double a = 6378.137;  // km Equator
@@ -1117,9 +1117,9 @@ namespace Flytrex
             double ff;
             double hh;
 
-            s = (latLast + lat) / 2;
-            d = (latLast - lat) / 2;
-            e = (lonlast - lon) / 2;
+            s = (latA + latB) / 2;
+            d = (latA - latB) / 2;
+            e = (lonA - lonB) / 2;
 
             s = Deg2Rad(s);
             d = Deg2Rad(d);

@@ -65,7 +65,7 @@ namespace Hyperion
 
             //guid is uniquely identifing the device (e.g. by register procedure, when starting)
             //guid should be renerated when source code is changed (new GUID)
-            //use tools -> GUI Generator.EXE
+            //use tools -> GUID Generator (guidgen.exe)
             Guid = new Guid("{6C6B278C-5D6D-4B32-A724-171B1537972F}");
 
             //current version of the driver

@@ -1081,30 +1081,30 @@ namespace JLog
 			// field raises an exception instead of returning false. The validList check below only
 			// runs after this parse has succeeded.
 			int channel = int.Parse (dataList [0].Replace ("$", string.Empty));
-			bool data = false;
+			bool lengthMatches = false;
 			switch (channel)
 			{
 			case 1:
 				// A 35-field line gives 31 values (fields 3 to 33) and a 24-field line 20. A
 				// variant takes only the length whose values match its own channel-1 sensors,
 				// which are the columns the INSERT header lists for channel 0.
-				data = (dataList.Length == 35 || dataList.Length == 24) && dataList.Length - 4 == Sensors.Count (sensor => sensor.Channel == 1);
+				lengthMatches = (dataList.Length == 35 || dataList.Length == 24) && dataList.Length - 4 == Sensors.Count (sensor => sensor.Channel == 1);
 				break;
 
 			case 2:
 				// 20 fields give 16 values (fields 3 to 18), matching the 16 channel-2 sensors and
 				// the 16 column names in the channel-1 INSERT header. Variants without channel-2
 				// sensors reject the line.
-				data = dataList.Length == 20 && Sensors.Count (sensor => sensor.Channel == 2) == 16;
+				lengthMatches = dataList.Length == 20 && Sensors.Count (sensor => sensor.Channel == 2) == 16;
 				break;
 
 			case 3:
-				data = dataList.Length == 20 && Sensors.Count (sensor => sensor.Channel == 3) == 16;
+				lengthMatches = dataList.Length == 20 && Sensors.Count (sensor => sensor.Channel == 3) == 16;
 				break;
 
 			}
 
-			bool checkValidLogData = validList.Contains (dataList [0]) && data;
+			bool checkValidLogData = validList.Contains (dataList [0]) && lengthMatches;
 			if (checkValidLogData == false)
 				Logger.Device.LogWarning ("JLog 2.X Base - CheckValidLogData = false");
 			return checkValidLogData;

@@ -512,33 +512,33 @@ namespace Skyrc
                 var cells = dataPackage.DataBinary[37];
                 var mode = dataPackage.DataBinary[38];
 
-                string channelName;
+                string datasetName;
 
                 // An unlisted range gives "UNKNOWN " plus the decimal value, for example "UNKNOWN
                 // 9".
                 switch (range)
                 {
                     case 0x00:
-                        channelName = "Lipo";
+                        datasetName = "Lipo";
                         break;
                     case 0x01:
-                        channelName = "LiIon";
+                        datasetName = "LiIon";
                         break;
                     case 0x02:
-                        channelName = "LiFe";
+                        datasetName = "LiFe";
                         break;
                     case 0x03:
-                        channelName = "NiCD";
+                        datasetName = "NiCD";
                         break;
                     case 0x04:
-                        channelName = "NiMH";
+                        datasetName = "NiMH";
                         break;
                     case 0x05:
-                        channelName = "Pb";
+                        datasetName = "Pb";
                         break;
 
                     default:
-                        channelName = "UNKNOWN " + range;
+                        datasetName = "UNKNOWN " + range;
                         break;
                 }
 
@@ -552,22 +552,22 @@ namespace Skyrc
                         switch (mode)
                         {
                             case 0x00:
-                                channelName += " - Charge";
+                                datasetName += " - Charge";
                                 break;
                             case 0x01:
-                                channelName += " - Discharge";
+                                datasetName += " - Discharge";
                                 break;
                             case 0x02:
-                                channelName += " - Storage Charge";
+                                datasetName += " - Storage Charge";
                                 break;
                             case 0x03:
-                                channelName += " - Fast Charge";
+                                datasetName += " - Fast Charge";
                                 break;
                             case 0x04:
-                                channelName += " - Balance Charge";
+                                datasetName += " - Balance Charge";
                                 break;
                             default:
-                                channelName += " - UNKNOWN - " + mode;
+                                datasetName += " - UNKNOWN - " + mode;
                                 break;
                         }
                         break;
@@ -576,22 +576,22 @@ namespace Skyrc
                         switch (mode)
                         {
                             case 0x00:
-                                channelName += " - Charge";
+                                datasetName += " - Charge";
                                 break;
                             case 0x01:
-                                channelName += " - Automatic filling";
+                                datasetName += " - Automatic filling";
                                 break;
                             case 0x02:
-                                channelName += " - Discharge";
+                                datasetName += " - Discharge";
                                 break;
                             case 0x03:
-                                channelName += " - RE-PEAK";
+                                datasetName += " - RE-PEAK";
                                 break;
                             case 0x04:
-                                channelName += " - cycle charge";
+                                datasetName += " - cycle charge";
                                 break;
                             default:
-                                channelName += " - UNKNOWN - " + mode;
+                                datasetName += " - UNKNOWN - " + mode;
                                 break;
                         }
                         break;
@@ -599,14 +599,14 @@ namespace Skyrc
                         switch (mode)
                         {
                             case 0x00:
-                                channelName += " - Charge";
+                                datasetName += " - Charge";
                                 break;
                             case 0x01:
-                                channelName += " - Discharge";
+                                datasetName += " - Discharge";
                                 break;
 
                             default:
-                                channelName += " - UNKNOWN - " + mode;
+                                datasetName += " - UNKNOWN - " + mode;
                                 break;
                         }
                         break;
@@ -616,10 +616,10 @@ namespace Skyrc
                 // gives "Lipo - Balance Charge (4S)".
                 if (cells > 0)
                 {
-                    channelName += " (" + cells + "S)";
+                    datasetName += " (" + cells + "S)";
                 }
 
-                DatasetName[0] = channelName;
+                DatasetName[0] = datasetName;
             }
         }
 
