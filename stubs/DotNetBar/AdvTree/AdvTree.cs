@@ -750,13 +750,12 @@ namespace DevComponents.AdvTree
             }
             else if (mouseDownNode != null)
             {
-                var node = HitTest(e.X, e.Y, out Part part, out int cellIndex);
+                var node = HitTest(e.X, e.Y, out _, out _);
                 var down = mouseDownNode;
                 mouseDownNode = null;
                 if (node == down)
                 {
-                    var args = new TreeNodeMouseEventArgs(node, e.Button, e.Clicks, e.Delta, e.X, e.Y);
-                    NodeClick?.Invoke(this, args);
+                    NodeClick?.Invoke(this, new TreeNodeMouseEventArgs(node, e.Button, e.Clicks, e.Delta, e.X, e.Y));
                 }
             }
             mouseDownNode = null;
@@ -766,7 +765,7 @@ namespace DevComponents.AdvTree
 
         protected override void OnMouseDoubleClick(MouseEventArgs e)
         {
-            var node = HitTest(e.X, e.Y, out Part part, out int cellIndex);
+            var node = HitTest(e.X, e.Y, out Part part, out _);
             if (node != null && part != Part.Expand && part != Part.CheckBox && part != Part.HostedItem)
             {
                 if (e.Button == MouseButtons.Left && DoubleClickTogglesNode && node.Nodes.Count > 0 && node.TreeControl == this)
@@ -1009,8 +1008,7 @@ namespace DevComponents.AdvTree
         {
             if (cell?.Parent == null || cell.Parent.TreeControl != this) return;
             if (editCell != null) EndCellEdit(false, action);
-            var node = cell.Parent;
-            node.EnsureVisible();
+            cell.Parent.EnsureVisible();
             var e = new CellEditEventArgs(cell, action, cell.Text);
             BeforeCellEdit?.Invoke(this, e);
             if (e.Cancel) return;

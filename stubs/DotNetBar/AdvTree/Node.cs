@@ -309,7 +309,7 @@ namespace DevComponents.AdvTree
             }
         }
 
-        /// <summary>Returns the first node with the given Name (searching the whole subtree when <paramref name="searchAllChildren"/>).</summary>
+        /// <summary>Returns every node with the given Name (searching the whole subtree when <paramref name="searchAllChildren"/>).</summary>
         public Node[] Find(string name, bool searchAllChildren)
         {
             var result = new List<Node>();

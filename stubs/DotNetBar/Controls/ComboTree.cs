@@ -208,23 +208,23 @@ namespace DevComponents.DotNetBar.Controls
             var g = e.Graphics;
             g.Clear(Enabled ? BackColor : SystemColors.Control);
             var node = SelectedNode;
-            var text = new Rectangle(3, 0, Math.Max(0, Width - 24), Height);
+            var textArea = new Rectangle(3, 0, Math.Max(0, Width - 24), Height);
             Color fore = Enabled ? ForeColor : SystemColors.GrayText;
             if (Focused && !IsPopupOpen)
             {
-                using (var b = new SolidBrush(SystemColors.Highlight)) g.FillRectangle(b, new Rectangle(2, 2, text.Width, Height - 4));
+                using (var b = new SolidBrush(SystemColors.Highlight)) g.FillRectangle(b, new Rectangle(2, 2, textArea.Width, Height - 4));
                 fore = SystemColors.HighlightText;
             }
             if (node != null)
             {
-                int x = text.X;
+                int x = textArea.X;
                 for (int i = 0; i < node.Cells.Count; i++)
                 {
                     int w;
                     if (i < tree.Columns.Count && tree.Columns[i].Width.Absolute > 0) w = tree.Columns[i].Width.Absolute;
-                    else w = text.Right - x;
+                    else w = textArea.Right - x;
                     if (i == 0) w -= 3;
-                    var r = Rectangle.Intersect(new Rectangle(x, 0, Math.Max(0, w - 4), Height), text);
+                    var r = Rectangle.Intersect(new Rectangle(x, 0, Math.Max(0, w - 4), Height), textArea);
                     if (r.Width > 0)
                     {
                         if (i == 0 && node.Image != null)
@@ -235,18 +235,18 @@ namespace DevComponents.DotNetBar.Controls
                         TreeMarkup.Draw(g, node.Cells[i].Text, Font, fore, r, Focused && !IsPopupOpen);
                     }
                     x += w;
-                    if (x >= text.Right) break;
+                    if (x >= textArea.Right) break;
                 }
             }
             else if (!string.IsNullOrEmpty(WatermarkText))
             {
-                TextRenderer.DrawText(g, WatermarkText, Font, text, SystemColors.GrayText,
+                TextRenderer.DrawText(g, WatermarkText, Font, textArea, SystemColors.GrayText,
                     TextFormatFlags.VerticalCenter | TextFormatFlags.NoPrefix | TextFormatFlags.EndEllipsis);
             }
             // drop-down button
-            var br = ButtonRect;
-            if (br.Width > 0 && br.Height > 0)
-                ControlPaint.DrawComboButton(g, br, !Enabled ? ButtonState.Inactive : pressed ? ButtonState.Pushed : ButtonState.Normal);
+            var buttonRect = ButtonRect;
+            if (buttonRect.Width > 0 && buttonRect.Height > 0)
+                ControlPaint.DrawComboButton(g, buttonRect, !Enabled ? ButtonState.Inactive : pressed ? ButtonState.Pushed : ButtonState.Normal);
             ControlPaint.DrawBorder(g, ClientRectangle, SystemColors.ControlDark, ButtonBorderStyle.Solid);
             base.OnPaint(e);
         }

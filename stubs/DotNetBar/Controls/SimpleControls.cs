@@ -95,11 +95,6 @@ namespace DevComponents.DotNetBar.Controls
             if (PreventEnterBeep && e.KeyChar == '\r' && !Multiline) e.Handled = true;
             base.OnKeyPress(e);
         }
-
-        protected override void OnEnabledChanged(EventArgs e)
-        {
-            base.OnEnabledChanged(e);
-        }
     }
 }
 

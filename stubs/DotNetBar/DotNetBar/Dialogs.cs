@@ -166,7 +166,6 @@ namespace DevComponents.DotNetBar
                 {
                     foreach (var cmd in info.Buttons.Where(c => c != null))
                     {
-                        var cmdRef = cmd;
                         var lines = Markup.Strip(cmd.Text).Split('\n');
                         var b = new Button
                         {
@@ -180,7 +179,7 @@ namespace DevComponents.DotNetBar
                             Tag = cmd
                         };
                         b.FlatAppearance.BorderSize = 0;
-                        b.Click += (s, e) => cmdRef.Execute();
+                        b.Click += (s, e) => cmd.Execute();
                         Controls.Add(b);
                         y += b.Height + 4;
                     }

@@ -545,10 +545,9 @@ namespace DevComponents.DotNetBar
                 autoHideStrip.LayoutStyle = vertical ? ToolStripLayoutStyle.VerticalStackWithOverflow : ToolStripLayoutStyle.HorizontalStackWithOverflow;
                 foreach (var i in visibleItems)
                 {
-                    var it = i;
                     var b = ItemBuilder.Keep(new ToolStripButton(Markup.Strip(i.Text)));
                     b.Tag = null; b.TextDirection = vertical ? ToolStripTextDirection.Vertical90 : ToolStripTextDirection.Horizontal;
-                    b.Click += (s, e) => { selectedItem = it; AutoHide = false; };
+                    b.Click += (s, e) => { selectedItem = i; AutoHide = false; };
                     autoHideStrip.Items.Add(b);
                 }
                 autoHideStrip.Visible = true;

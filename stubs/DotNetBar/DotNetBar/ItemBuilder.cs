@@ -31,14 +31,6 @@ namespace DevComponents.DotNetBar
         /// </summary>
         public static T Keep<T>(T o) where T : class { GC.SuppressFinalize(o); return o; }
 
-        /// <summary>Replaces the content of <paramref name="target"/> with views of <paramref name="items"/>.</summary>
-        public static void Build(ToolStripItemCollection target, IEnumerable<BaseItem> items, ViewKind kind)
-        {
-            Release(target);
-            target.Clear();
-            AddViews(target, items, kind);
-        }
-
         public static void AddViews(ToolStripItemCollection target, IEnumerable<BaseItem> items, ViewKind kind)
         {
             foreach (var item in items)

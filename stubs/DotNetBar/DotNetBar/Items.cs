@@ -202,9 +202,8 @@ namespace DevComponents.DotNetBar
 
         internal override void FillMenu(ToolStripItemCollection target)
         {
-            foreach (var c in Palette)
+            foreach (var col in Palette)
             {
-                var col = c;
                 var bmp = new Bitmap(16, 16);
                 using (var g = Graphics.FromImage(bmp))
                 {
@@ -363,8 +362,7 @@ namespace DevComponents.DotNetBar
             box.AutoSize = true;
             box.BackColor = Color.Transparent;
             box.Click += (s, e) => RaiseClick();
-            var host = new ItemControlHost(box);
-            return host;
+            return new ItemControlHost(box);
         }
 
         internal override void ApplyState(ToolStripItem v)
@@ -384,18 +382,16 @@ namespace DevComponents.DotNetBar
     public class ComboBoxItem : BaseItem
     {
         internal readonly ComboBox Combo;
-        private bool inSync;
 
         public ComboBoxItem()
         {
             Combo = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 120, IntegralHeight = false };
             Combo.SelectedIndexChanged += (s, e) =>
             {
-                if (inSync) return;
                 UpdateViews();
                 SelectedIndexChanged?.Invoke(this, EventArgs.Empty);
             };
-            Combo.TextChanged += (s, e) => { if (!inSync) base.OnTextChanged(EventArgs.Empty); };
+            Combo.TextChanged += (s, e) => { base.OnTextChanged(EventArgs.Empty); };
             Combo.GotFocus += (s, e) => RaiseGotFocus();
         }
 

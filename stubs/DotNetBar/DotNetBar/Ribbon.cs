@@ -369,7 +369,7 @@ namespace DevComponents.DotNetBar
             if (e.Handled || e.KeyData == Keys.None) return;
             foreach (var item in Items.ToArray().Concat(QuickToolbarItems.ToArray()))
             {
-                if (!item.Enabled || !item.Visible || !item.Shortcuts.Any(sc => (Keys)(int)sc == e.KeyData)) continue;
+                if (!item.Enabled || !item.Visible || !item.Shortcuts.Any(sc => (Keys)sc == e.KeyData)) continue;
                 if (item is RibbonTabItem tab) tab.Select();
                 else if (item is ButtonItem b && b.HasMenu && b.AutoExpandOnClick) b.Expand();
                 else item.RaiseClick();
