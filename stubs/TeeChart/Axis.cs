@@ -273,8 +273,7 @@ namespace Steema.TeeChart
         public void AdjustMaxMin()
         {
             cacheVersion = -1;
-            double mn, mx;
-            GetRange(out mn, out mx);
+            GetRange(out _, out _);
         }
 
         /// <summary>Smallest X value of the active series on this axis (0 when none).</summary>

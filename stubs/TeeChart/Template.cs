@@ -121,8 +121,7 @@ namespace Steema.TeeChart
 
         public void Save(Stream stream)
         {
-            XmlDocument doc = TemplateXml.Write(chart, IncludeData);
-            doc.Save(stream);
+            TemplateXml.Write(chart, IncludeData).Save(stream);
         }
     }
 

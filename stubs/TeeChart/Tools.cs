@@ -434,8 +434,7 @@ namespace Steema.TeeChart.Tools
                 using (var b = Shape.Brush.CreateBrush()) g.FillRectangle(b, box);
                 if (Shape.Pen.Visible) using (var p = Shape.Pen.CreatePen()) g.DrawRectangle(p, box);
             }
-            Color tc = Shape.Font.Color;
-            using (var tb = new SolidBrush(tc)) g.DrawString(text, Shape.Font.DrawingFont, tb, x + 3, y + 2);
+            using (var tb = new SolidBrush(Shape.Font.Color)) g.DrawString(text, Shape.Font.DrawingFont, tb, x + 3, y + 2);
         }
     }
 }
