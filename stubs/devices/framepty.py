@@ -13,7 +13,7 @@ def frame(arg):
 
 
 def open_pty(link):
-    """Opens a pty pair, makes the device side raw and links it at link; returns the master fd.
+    """Opens a pty pair, makes the device side raw and links it at link; returns the (master, slave) fd pair.
     The device side stays open here so data written before a reader opens it is kept."""
     master, slave = os.openpty()
     tty.setraw(slave)

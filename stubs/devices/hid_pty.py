@@ -16,18 +16,18 @@ import sys
 
 from framepty import frame, open_pty
 
-p = argparse.ArgumentParser()
-p.add_argument("link")
-p.add_argument("replies", nargs="+")
-p.add_argument("--length", type=int, default=65)
-p.add_argument("--poll", default="")
-p.add_argument("--request-length", type=int, default=0)
-a = p.parse_args()
-request_length = a.request_length or a.length
+parser = argparse.ArgumentParser()
+parser.add_argument("link")
+parser.add_argument("replies", nargs="+")
+parser.add_argument("--length", type=int, default=65)
+parser.add_argument("--poll", default="")
+parser.add_argument("--request-length", type=int, default=0)
+args = parser.parse_args()
+request_length = args.request_length or args.length
 
-poll = bytes.fromhex(a.poll)
-replies = [frame(r).ljust(a.length, b"\0")[:a.length] for r in a.replies]
-master, slave = open_pty(a.link)
+poll = bytes.fromhex(args.poll)
+replies = [frame(r).ljust(args.length, b"\0")[:args.length] for r in args.replies]
+master, slave = open_pty(args.link)
 signal.signal(signal.SIGTERM, lambda *_: sys.exit(0))
 try:
     pending, sent = b"", 0
@@ -40,4 +40,4 @@ try:
                 os.write(master, replies[sent % len(replies)])
                 sent += 1
 finally:
-    os.remove(a.link)
+    os.remove(args.link)

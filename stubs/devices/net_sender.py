@@ -12,28 +12,28 @@ import time
 
 from framepty import frame
 
-p = argparse.ArgumentParser()
-p.add_argument("proto", choices=["tcp", "udp"])
-p.add_argument("port", type=int)
-p.add_argument("lines", nargs="*")
-p.add_argument("--interval", type=float, default=0.05)
-a = p.parse_args()
+parser = argparse.ArgumentParser()
+parser.add_argument("proto", choices=["tcp", "udp"])
+parser.add_argument("port", type=int)
+parser.add_argument("lines", nargs="*")
+parser.add_argument("--interval", type=float, default=0.05)
+args = parser.parse_args()
 
-if a.proto == "udp":
+if args.proto == "udp":
     s = socket.socket(socket.AF_INET, socket.SOCK_DGRAM)
-    for line in a.lines:
-        s.sendto(frame(line), ("127.0.0.1", a.port))
-        time.sleep(a.interval)
+    for line in args.lines:
+        s.sendto(frame(line), ("127.0.0.1", args.port))
+        time.sleep(args.interval)
     sys.exit(0)
 
 server = socket.socket(socket.AF_INET, socket.SOCK_STREAM)
 server.setsockopt(socket.SOL_SOCKET, socket.SO_REUSEADDR, 1)
-server.bind(("127.0.0.1", a.port))
+server.bind(("127.0.0.1", args.port))
 server.listen(1)
 print("ready", flush=True)
 conn, _ = server.accept()
-for line in a.lines:
+for line in args.lines:
     conn.sendall(frame(line))
-    time.sleep(a.interval)
+    time.sleep(args.interval)
 while conn.recv(4096):
     pass

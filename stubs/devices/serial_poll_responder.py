@@ -66,7 +66,7 @@ def main():
     with open(args.values) as f:
         frames = [build_frame(v) for v in json.load(f)]
 
-    signal.signal(signal.SIGTERM, lambda *a: sys.exit(0))
+    signal.signal(signal.SIGTERM, lambda *_: sys.exit(0))
     master, slave = pty.openpty()
     tty.setraw(slave)
     if os.path.lexists(args.link):

@@ -16,26 +16,26 @@ import time
 
 from framepty import dump, frame, open_pty
 
-p = argparse.ArgumentParser()
-p.add_argument("link")
-p.add_argument("frames", nargs="*")
-p.add_argument("--delay", type=float, default=0.0)
-p.add_argument("--interval", type=float, default=0.05)
-p.add_argument("--repeat", type=int, default=1)
-a = p.parse_args()
+parser = argparse.ArgumentParser()
+parser.add_argument("link")
+parser.add_argument("frames", nargs="*")
+parser.add_argument("--delay", type=float, default=0.0)
+parser.add_argument("--interval", type=float, default=0.05)
+parser.add_argument("--repeat", type=int, default=1)
+args = parser.parse_args()
 
-master, slave = open_pty(a.link)
+master, slave = open_pty(args.link)
 signal.signal(signal.SIGTERM, lambda *_: sys.exit(0))
 try:
     threading.Thread(target=dump, args=(master,), daemon=True).start()
-    time.sleep(a.delay)
+    time.sleep(args.delay)
     n = 0
-    while a.repeat == 0 or n < a.repeat:
-        for f in a.frames:
+    while args.repeat == 0 or n < args.repeat:
+        for f in args.frames:
             os.write(master, frame(f))
-            time.sleep(a.interval)
+            time.sleep(args.interval)
         n += 1
     while True:
         time.sleep(1)
 finally:
-    os.remove(a.link)
+    os.remove(args.link)
