@@ -104,8 +104,8 @@ namespace Robotics.Tests
         public void RemoteProjectTakesTheGuidOfTheRemoteDatabase()
         {
             int port = SolsaFenTests.FreePort();
-            string host = NewProjectFolder(false, "127.0.0.1,127.0.0.2", port);
-            Project hostProj = Load(host);
+            string hostWs = NewProjectFolder(false, "127.0.0.1,127.0.0.2", port);
+            Project hostProj = Load(hostWs);
             Assert.Equal(DbStates.DbLocalCreatedOnline, hostProj.DatabaseState);
             try
             {

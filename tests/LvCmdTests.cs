@@ -183,13 +183,13 @@ namespace Robotics.Tests
             string id = Regex.Match(put.Item2, @"^\{""ID"":(\d+)\}$").Groups[1].Value;
             Assert.NotEmpty(id);
 
-            var row = LvCmdFixture.Rows(f.Call("GET", "/api/data/channelpart/" + f.ChannelIds[0] + "/" + id + "/" + id).Item2);
-            Assert.Equal(2, row.Count);
-            Assert.Equal("2024-01-05 03:04:05", LvCmdFixture.Cell(row, 1, "Date"));
-            Assert.Equal("1.5", LvCmdFixture.Cell(row, 1, "U-BEC"));
-            Assert.Equal("27", LvCmdFixture.Cell(row, 1, "UbecDropAlarm"));
-            Assert.Equal("1", LvCmdFixture.Cell(row, 1, "Break"));
-            Assert.Equal("Rest break", LvCmdFixture.Cell(row, 1, "BreakName"));
+            var rows = LvCmdFixture.Rows(f.Call("GET", "/api/data/channelpart/" + f.ChannelIds[0] + "/" + id + "/" + id).Item2);
+            Assert.Equal(2, rows.Count);
+            Assert.Equal("2024-01-05 03:04:05", LvCmdFixture.Cell(rows, 1, "Date"));
+            Assert.Equal("1.5", LvCmdFixture.Cell(rows, 1, "U-BEC"));
+            Assert.Equal("27", LvCmdFixture.Cell(rows, 1, "UbecDropAlarm"));
+            Assert.Equal("1", LvCmdFixture.Cell(rows, 1, "Break"));
+            Assert.Equal("Rest break", LvCmdFixture.Cell(rows, 1, "BreakName"));
         }
 
         [Fact]
