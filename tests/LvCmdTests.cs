@@ -8,6 +8,7 @@ using System.Net;
 using System.Runtime.Serialization.Json;
 using System.Text;
 using System.Text.RegularExpressions;
+using System.Threading;
 using System.Xml;
 using System.Xml.Linq;
 using LvCmd;
@@ -15,6 +16,7 @@ using SolsaFen;
 using SolsaFen.Database;
 using SolsaFen.Device;
 using SolsaFen.Project;
+using SolsaFen.Webserver.REST;
 using Xunit;
 
 namespace Robotics.Tests
@@ -84,12 +86,13 @@ namespace Robotics.Tests
             SolsaFenTests.DeleteProject(Ws);
         }
 
-        public Tuple<int, string> Call(string method, string path, string body = null)
+        public Tuple<int, string> Call(string method, string path, string body = null, string contentType = null)
         {
             var request = (HttpWebRequest)WebRequest.Create("http://127.0.0.1:" + WebPort + path);
             request.Method = method;
             request.KeepAlive = false;
             request.ServicePoint.Expect100Continue = false;
+            if (contentType != null) request.ContentType = contentType;
             if (body != null)
             {
                 byte[] bytes = Encoding.UTF8.GetBytes(body);
@@ -224,12 +227,67 @@ namespace Robotics.Tests
             Assert.Equal(text, LvCmdFixture.Cell(LvCmdFixture.Rows(answer.Item2), 1, "Text"));
         }
 
+        /// <summary>
+        /// CSV quotes a text that holds the separator, a quote or a line break; both JSON writers
+        /// escape such a text and write a decimal with a dot where the culture's mark is a comma.
+        /// </summary>
+        [Fact]
+        public void CsvAndJsonKeepTheirLayoutForAnyValue()
+        {
+            const string text = "Akku;\"A\"\r\nB";
+            int folder = DbProject.CreateFolder(f.Conn, text, 0, 99, 0);
+
+            var csv = f.Call("GET", "/api/project/id/" + folder, null, "text/csv");
+            Assert.Equal(200, csv.Item1);
+            Assert.Contains("\"Akku;\"\"A\"\"\r\nB\"", csv.Item2);
+
+            string sql = "SELECT Text, CAST(1.5 AS DECIMAL(4,2)) AS Amount FROM project WHERE ID = " + folder + ";";
+            var culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                foreach (var json in new[] { Reader.GetJson(f.Conn, sql), Reader.GetJsonOld(f.Conn, sql) })
+                {
+                    var rows = LvCmdFixture.Rows(json);
+                    Assert.Equal(text, LvCmdFixture.Cell(rows, 1, "Text"));
+                    Assert.Equal("1.50", LvCmdFixture.Cell(rows, 1, "Amount"));
+                }
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        /// <summary>A query that fails gives its connection back: with a pool of one the next query still gets it.</summary>
+        [Fact]
+        public void FailedQueryGivesItsConnectionBack()
+        {
+            string conn = f.Conn + ";Pooling=true;Max Pool Size=1;Connection Timeout=5;";
+            Assert.ThrowsAny<Exception>(() => Reader.GetJson(conn, "SELECT * FROM no_such_table;"));
+            Assert.Equal("[[\"One\"],[1]]", Reader.GetJson(conn, "SELECT 1 AS One;"));
+        }
+
         [Fact]
         public void StaticRouteServesIndexPage()
         {
             var page = f.Call("GET", "/");
             Assert.Equal(200, page.Item1);
             Assert.Contains("/api/project", page.Item2);
+
+            // A file whose name has no dot is served too.
+            string name = "plain" + Guid.NewGuid().ToString("N");
+            File.WriteAllText("www/" + name, "plain text");
+            try
+            {
+                var file = f.Call("GET", "/" + name);
+                Assert.Equal(200, file.Item1);
+                Assert.Equal("plain text", file.Item2);
+            }
+            finally
+            {
+                File.Delete("www/" + name);
+            }
         }
     }
 

@@ -191,7 +191,7 @@ namespace SolsaFen.Webserver
                 return;
             }
 
-            var ext = data.Uri.Substring(data.Uri.LastIndexOf('.'));
+            var ext = Path.GetExtension(data.Uri);
 
             string mime;
 
