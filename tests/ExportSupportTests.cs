@@ -123,6 +123,8 @@ namespace Robotics.Tests
             Assert.Equal(points.Length + 2, csv.Length);
             Assert.Equal(points.Select(p => double.Parse(p[5], CultureInfo.InvariantCulture)),
                 csv.Skip(2).Select(l => double.Parse(l.Split(';')[lat], CultureInfo.InvariantCulture)));
+            // The name's quotes are doubled inside the quoted field.
+            Assert.Contains(";\"Ridge\"\"A\"\"&<B>\\\\1 (flight)\"", csv[2]);
 
             var xml = XDocument.Load(Export(new ExportDialog(ExportDialog.ExportTypes.DatasetXml, f.Conn, f.Dataset), "flight.xml")).Root;
             Assert.Equal(name, xml.Element("Name").Value);

@@ -162,10 +162,10 @@ namespace SolsaFen.Export {
                                         break;
                                     case TypeCode.String:
                                         sb.Append("\"");
-                                        // Strings are wrapped in double quotes and backslashes are
-                                        // doubled. Embedded quotes and separators are left as they
-                                        // are.
-                                        sb.Append(reader.GetString(i).Replace("\\", "\\\\"));
+                                        // Strings are wrapped in double quotes, backslashes and
+                                        // embedded quotes are doubled, so separators and line
+                                        // breaks stay inside the field.
+                                        sb.Append(reader.GetString(i).Replace("\\", "\\\\").Replace("\"", "\"\""));
                                         sb.Append("\"");
                                         break;
                                     default:
