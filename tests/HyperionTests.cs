@@ -255,7 +255,8 @@ namespace Robotics.Tests
         /// both; the second frame in Fahrenheit, channel 2 below zero; the 10 A flag on one
         /// output), a frame of an unknown length, then two linked frames of the first version
         /// (status 4 on both outputs, or the link word) and two of the last (link word, now
-        /// discharging), which go to the linked table only. Every other frame starts with 0x06.
+        /// discharging), which go to the linked table only. Every other frame starts with 0x06;
+        /// a telegram cut short is passed over.
         /// </summary>
         private void AssertCharger(Charger ch)
         {
@@ -298,6 +299,7 @@ namespace Robotics.Tests
             // A valid frame grown by one field: its version is known, its length is not.
             string unknown = Frame(ch, ch.Protos.Last(), separate[0].Item2, false);
             frames.Insert(2, unknown.Insert(unknown.Length - 1, "0000"));
+            frames.Insert(3, "\f0012\r");
 
             var tables = f.RunSerial("Hyperion." + ch.Class, Hex(frames), 2 * separate.Count + linked.Count);
 

@@ -468,8 +468,8 @@ namespace Hyperion
                 {
                     // The firmware version is the four hex digits at offset 11. For example "0037"
                     // is 55 and selects Ver55, and "0028" is 40 and selects Ver4X. A packet
-                    // shorter than 15 characters makes Substring throw here.
-                    int version = Int32.Parse(dataPackage.DataString.Substring(11, 4), NumberStyles.HexNumber);
+                    // shorter than 15 characters has version 0 and stays Unknown.
+                    int version = dataPackage.DataString.Length < 15 ? 0 : Int32.Parse(dataPackage.DataString.Substring(11, 4), NumberStyles.HexNumber);
 
                     // The ranges below do not overlap and are checked in turn, so only one of them
                     // can match. Versions below 32, exactly 49, and 60 or above match none of them

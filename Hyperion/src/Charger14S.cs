@@ -1474,9 +1474,9 @@ namespace Hyperion
                 else
                 {
                     // The 4-digit hex word at position 11 selects the layout. For example, "0038"
-                    // is 0x38, which falls in 0x37..0x39 and gives Ver55. The string must be at
-                    // least 15 characters long or Substring throws.
-                    int header = Int32.Parse(dataPackage.DataString.Substring(11, 4), NumberStyles.HexNumber);
+                    // is 0x38, which falls in 0x37..0x39 and gives Ver55. A string shorter than
+                    // 15 characters has header 0 and stays Unknown.
+                    int header = dataPackage.DataString.Length < 15 ? 0 : Int32.Parse(dataPackage.DataString.Substring(11, 4), NumberStyles.HexNumber);
                     // The ranges are checked independently. Values that no rule covers (0x31, 0x3C
                     // and above, below 0x20) leave Protocol as Unknown.
                     if (header == 0x20) Protocol = ProtocolType.Ver32;

@@ -2360,7 +2360,8 @@ namespace Hyperion
 			    Protocol = ProtocolType.Unknown;
 
                 // Prüfe Protokoll
-                int firm = int.Parse(dataPackage.DataString.Substring(11, 4), System.Globalization.NumberStyles.HexNumber);
+                // A telegram too short to hold the word has firmware 0 and stays Unknown.
+                int firm = dataPackage.DataString.Length < 15 ? 0 : int.Parse(dataPackage.DataString.Substring(11, 4), System.Globalization.NumberStyles.HexNumber);
                 // The ranges are half-open and do not overlap, so at most one of these assignments
                 // applies. For example, hex "0037" = 55 gives Ver55, and 60 or above stays
                 // Unknown.
