@@ -129,6 +129,42 @@ namespace Robotics.Tests
         }
 
         /// <summary>
+        /// Measuring on a chart whose only series is switched off shows a message box and leaves
+        /// measuring off.
+        /// </summary>
+        [Fact]
+        public void MeasureWithoutAnActiveSeriesIsRefused()
+        {
+            var jlog = f.Devices.Single(d => d.DeviceClassName == "JLog.JLog1");
+            var chart = new PiChart { Project = new Project { ConnectionString = f.Conn }, NodeType = NodeTypes.ChartStartStop, DeviceId = jlog.DeviceDatabaseId, Channel = 1 };
+            using (var view = new ViewRawChart(chart, false))
+            {
+                var line = new FastLine { Active = false };
+                line.Add(1, 1);
+                line.Add(2, 2);
+                view.DrawChart.Series.Add(line);
+                var single = (DevComponents.DotNetBar.ButtonItem)typeof(ViewRawChart).GetField("MeasureSingleCurve", Private).GetValue(view);
+
+                bool shown = false;
+                var timer = new Timer { Interval = 100 };
+                timer.Tick += (s, e) =>
+                {
+                    var box = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.GetType().Name.Contains("MessageBox"));
+                    if (box == null) return;
+                    timer.Stop();
+                    shown = true;
+                    box.Close();
+                };
+                timer.Start();
+                single.RaiseClick();
+                timer.Dispose();
+
+                Assert.True(shown);
+                Assert.False(single.Checked);
+            }
+        }
+
+        /// <summary>
         /// Tools › Change Start Time on a dataset: 1 day 2 hours 4 ms added and OK pressed right
         /// after typing moves every stored date of the dataset (and no other) by exactly that.
         /// </summary>

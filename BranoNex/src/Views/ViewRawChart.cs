@@ -2184,8 +2184,8 @@ namespace BranoNex.Views
           }
 
           this.MeasureItemSelect.SelectedItem = bestSerie;
-          // This is also true when no series is active, leaving an empty list with no selection.
-          ok = true;
+          // Without an active series the list stays empty and nothing can be measured.
+          ok = bestSerie != null;
         }
       }
       else
