@@ -226,20 +226,30 @@ namespace LvLogger
         }
 
 
+        [ThreadStatic] private static bool inSiError;
+
         private static void SiError(object sender, ErrorEventArgs e)
         {
             // Logging through Main while handling a logging error may raise this event again if
-            // the connection is still failing.
-            Main.LogDebug("LOG EXCEPTION : " + e.Exception.Message);
-            Main.LogDebug(e.Exception.StackTrace);
-
-            Main.LogWarning("Can not connect to Logging Console. Connectionstring : " + Si.Connections);
-
-            if (e.Exception.InnerException != null)
+            // the connection is still failing; that nested call returns at once.
+            if (inSiError) return;
+            inSiError = true;
+            try
             {
-                Main.LogDebug(e.Exception.InnerException.Message);
-            }
+                Main.LogDebug("LOG EXCEPTION : " + e.Exception.Message);
+                Main.LogDebug(e.Exception.StackTrace);
 
+                Main.LogWarning("Can not connect to Logging Console. Connectionstring : " + Si.Connections);
+
+                if (e.Exception.InnerException != null)
+                {
+                    Main.LogDebug(e.Exception.InnerException.Message);
+                }
+            }
+            finally
+            {
+                inSiError = false;
+            }
         }
 
 
