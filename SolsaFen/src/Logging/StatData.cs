@@ -154,7 +154,7 @@ using LvLogger;
                 // logged by DoStatData.
                 if (!Debugger.IsAttached)
                 {
-                    var callReq = (HttpWebRequest)WebRequest.Create("http://www.usage-stats.example/lvstudio/use.php");
+                    var callReq = (HttpWebRequest)WebRequest.Create("https://www.usage-stats.example/lvstudio/use.php");
 
                     // The request times out after 12 seconds.
                     callReq.Timeout = 12000;
